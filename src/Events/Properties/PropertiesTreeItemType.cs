@@ -1,0 +1,12 @@
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Properties
+{
+    public enum PropertiesTreeItemType
+    {
+        None,
+        UserInformations,
+        CompanyInformations,
+        ProjectInformations,
+        ProjectProtection,
+        ApplicationProtection
+    }
+}

@@ -1,0 +1,27 @@
+using System.Windows.Controls;
+using System.Windows.Input;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules
+{
+    /// <summary>
+    /// Interaction logic for HardwareTabStatusIcon.xaml
+    /// </summary>
+    public partial class HardwareTabStatusIcon : UserControl
+    {
+        public HardwareTabStatusIcon()
+        {
+            InitializeComponent();
+        }
+
+        private void OnIconStatusClick(object sender, MouseButtonEventArgs e)
+        {
+            var mainPresenter = DataContext as MainPresenter;
+
+            if (mainPresenter != null)
+            {
+                mainPresenter.AttachedView.NavigateToConfigErrorWindow();
+            }
+        }
+    }
+}

@@ -1,0 +1,143 @@
+using System;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Commissioning;
+using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioningTree.ViewModels
+{
+    public class CommissioningTreeItemViewModel : ViewModelBase
+    {
+        #region Fields
+
+        private readonly ObservableCollection<CommissioningTreeItemViewModel> _children;
+        private readonly CommissioningTreeItemType _type;
+        private bool _isSelected;
+        private string _name;
+        private string _icon;
+        private bool _isExpanded = true;
+
+        #endregion
+
+        #region Propeties
+
+        public bool IsVisible
+        {
+            get
+            {
+                switch (_type)
+                {
+                    case CommissioningTreeItemType.RtcTime:
+                        return SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.Cpu.TechnicalConfiguration.InternalRtc;
+                    default:
+                        return true;
+                }
+            }
+        }
+
+        public Guid Id { get; private set; }
+
+        public ObservableCollection<CommissioningTreeItemViewModel> Children
+        {
+            get { return _children; }
+        }
+
+        public CommissioningTreeItemType Type
+        {
+            get { return _type; }
+        }
+
+        public string Icon
+        {
+            get { return _icon; }
+            set
+            {
+                _icon = value;
+                OnPropertyChanged("Icon");
+            }
+        }
+
+        public bool IsSelected
+        {
+            get { return _isSelected; }
+            set
+            {
+                if (_isSelected != value && _type != CommissioningTreeItemType.None)
+                {
+                    _isSelected = value;
+                    OnPropertyChanged("IsSelected");
+                }
+            }
+        }
+
+        public bool IsExpanded
+        {
+            get { return _isExpanded; }
+            set
+            {
+                if (_isExpanded != value)
+                {
+                    _isExpanded = value;
+                    OnPropertyChanged("IsExpanded");
+                }
+            }
+        }
+
+        public string Name
+        {
+            get { return _name; }
+            set
+            {
+                _name = value;
+                OnPropertyChanged("Name");
+            }
+        }
+
+        #endregion
+
+        #region Constructors
+
+        public CommissioningTreeItemViewModel(string name)
+        {
+            Id = Guid.NewGuid();
+            _name = name;
+            _children = new ObservableCollection<CommissioningTreeItemViewModel>();
+            _icon = string.Empty;
+            SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.Cpu.PropertyChanged += HardwareConfiguration_PropertyChanged;
+        }
+
+        public void HardwareConfiguration_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            OnPropertyChanged("IsVisible");
+        }
+
+        public CommissioningTreeItemViewModel(string name, CommissioningTreeItemType type)
+            : this(name)
+        {
+            _type = type;
+        }
+
+        #endregion
+
+        #region Public Methods
+
+        public ObservableCollection<CommissioningTreeItemViewModel> GetAllChildren()
+        {
+            var result = new ObservableCollection<CommissioningTreeItemViewModel>();
+
+            foreach (CommissioningTreeItemViewModel commissioningTreeItemView in Children)
+            {
+                result.Add(commissioningTreeItemView);
+
+                foreach (CommissioningTreeItemViewModel child in commissioningTreeItemView.GetAllChildren())
+                {
+                    result.Add(child);
+                }
+            }
+
+            return result;
+        }
+        #endregion
+    }
+}

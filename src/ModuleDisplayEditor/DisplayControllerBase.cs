@@ -1,0 +1,18 @@
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers;
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor
+{
+    /// <summary>
+    /// Base class used to create a controller for a display editor.
+    /// </summary>
+    /// <typeparam name="TView">The type of the view.</typeparam>
+    public class DisplayControllerBase<TView> : BaseController<IDisplayView>, IDisplayController where TView : IDisplayView
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="T:DisplayControllerBase&lt;TView&gt;"/> class.
+        /// </summary>
+        public DisplayControllerBase()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor
+{
+    public interface IDisplayEditorView : IDisplayView, ICommonView
+    {
+        void ShowMultilingualSupportDisabledConfirmation();
+    }
+}

@@ -1,0 +1,8 @@
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Converters
+{
+    public enum EnableColumnForTypeEnum
+    {
+        PlsAndPwm,
+        OnlyPls
+    }
+}

@@ -1,0 +1,35 @@
+using System.Windows.Input;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ViewModels
+{
+    public class DiscretInputPresenter : DiscretInputController, IPresenterConfiguration
+    {
+        private ICommand _applyAllCommand;
+        private ICommand _cancelAllCommand;
+
+        public ICommand ApplyAllCommand
+        {
+            get
+            {
+                return _applyAllCommand ?? (_applyAllCommand = new RelayCommand(ApplyAllCommandExecute, ApplyAllCommandCanExecute));
+            }
+        }
+              
+        public ICommand CancelAllCommand
+        {
+            get
+            {
+                return _cancelAllCommand ?? (_cancelAllCommand = new RelayCommand(CancelAllCommandExecute, CancelAllCommandCanExecute));
+            }
+        }
+
+        public string GetSelectedAddress { get { return SelectedDataObjectVm == null ? null : SelectedDataObjectVm.BaseObject.Address; } }
+
+        public DiscretInputPresenter(DeviceObject source) : base(source)
+        {
+        }
+    }
+}
