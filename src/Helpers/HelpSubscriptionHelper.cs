@@ -15,10 +15,8 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Effects;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.AttachedProperties;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Xaml;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
-using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Modal;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers
 {

@@ -79,7 +79,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties
             //IF project is locked on start
             if(Entities.SoMachineBasicContext.Instance.CurrentProject.IsPasswordLocked)
             {
-                var popupWindow = new Controls.PopupWindows
+                var popupWindow = new UI.Controls.PopupWindows
                 {
                     Owner = System.Windows.Application.Current.MainWindow,
                     WindowStyle = System.Windows.WindowStyle.None,

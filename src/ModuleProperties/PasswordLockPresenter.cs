@@ -1,9 +1,7 @@
 using System;
 using System.Globalization;
 using System.Windows.Input;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperties;
-using JaldeMex.ShellToolkit.Views.Events;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 

@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using JaldeMex.Automation.SoMachineBasic.Resources;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 
@@ -45,7 +44,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.SystemSettings
             get { return _isSelected; }
             set
             {
-                if (_type != SystemSettingsTreeItemType.Group)
+                if (_type != SystemSettingsTreeItemType.None)
                 {
                     if (_isSelected != value)
                     {
