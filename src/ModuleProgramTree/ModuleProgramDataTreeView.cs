@@ -363,7 +363,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
     /// Sets the focus on selected tree item.
     /// </summary>
     /// <param name="treeView">The tree view.</param>
-    private void SetFocusOnSelectedTreeItem(ProgramTreeView treeView)
+    private void SetFocusOnSelectedTreeItem(ProgramTreeView.ProgramTreeView treeView)
     {
       var listbox = treeView;
       if (listbox != null && listbox.SelectedItem != null)

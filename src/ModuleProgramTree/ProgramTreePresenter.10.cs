@@ -3,36 +3,20 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.InstructionPanelArea;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.MacroProxy;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.Grafcet;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.ProgramSymbolListEditor.ModuleProgramList;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Rules.Pou;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Clipboard;
-using JaldeMex.Automation.SoMachineBasic.Business.Presenters;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CoherencyProcess;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.GlobalWorkFlow;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Utility;
-using JaldeMex.Automation.SoMachineBasic.Common.Presenters;
-using JaldeMex.Automation.SoMachineBasic.Common.Presenters.ApplicationPanel;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ProgramTreeView;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ViewModels;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ViewModels.Interfaces;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.View.Program;
-using JaldeMex.SoMachineBasic.Presenters.GlobalWorkFlow;
 using ProgramTreeItemType = JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ProgramTreeItemType;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonResources.Global;
-using JaldeMex.Automation.SoMachineBasic.Common.Presenters.Dialogs;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.Instructions;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
@@ -447,7 +431,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
         /// </summary>
         private bool IsInsertNewPouAboveSelectedItemCommandAvailable()
         {
-            if (CurrentProject.ManagementLevel >= ProjectManagementLevelEnum.Level_16_0_4 && _selectedApplicationItem != null && _selectedPous.Count == 1)
+            if (CurrentProject.ManagementLevel >= JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.LinkedToDevice.Task.ControllerLevel.ExpertIndustrial && _selectedApplicationItem != null && _selectedPous.Count == 1)
             {
                 if (_selectedApplicationItem.Type == ProgramTreeItemType.ProgramPou || _selectedApplicationItem.Type == ProgramTreeItemType.PouItem)
                 {

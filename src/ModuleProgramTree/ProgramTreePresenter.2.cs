@@ -7,9 +7,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.ProgramOrganizationUnitsHelper;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Grafcet;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.LinkedToProjectModel.IEC61131;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.LinkedToDevice.Task;
 using System.Linq.Expressions;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ReservedWordsChecker;

@@ -1,5 +1,3 @@
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHost;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHost.Project;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
@@ -8,7 +6,6 @@ using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Clipboard;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.FastTask;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ViewModels;
@@ -24,8 +21,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
     {
         public event EventHandler<TextBoxEditionModeEventArgs> TextBoxEditionChanging
         {
-            add { aip += value; }
-            remove { aip -= value; }
+            add { _textBoxEditionModeHandler += value; }
+            remove { _textBoxEditionModeHandler -= value; }
         }
 
         public ICommand CutSelectedRungsCommand

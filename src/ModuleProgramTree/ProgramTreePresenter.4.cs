@@ -8,24 +8,22 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
     using Resources;
     using Helpers;
     using Business.Controllers;
+    using Business.Controllers.BaseControllers;
     using Business.Controllers.ApplicationContext;
     using Business.Controllers.CommonView;
     using Business.Controllers.ModuleProgramTree;
     using Business.Controllers.ModuleProgramWorkspace;
     using Business.Controllers.ModuleProgramWorkspace.Mapping;
     using Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou;
-    using Business.Services.PouService;
     using Common.CommonCore.CopyService;
     using Common.CommonCore.UndoRedo;
-    using Common.CommonResources;
-    using Entities.Device;
+    using HardwareIcons = Resources.HardwareIcons;
     using Entities.Program.NewProgramModel.Pou;
     using Entities.Program.NewProgramModel.Pou.Grafcet;
     using Entities.Program.NewProgramModel.Pou.IlLadder;
     using Entities.PLCObjects.DeviceEntities;
-    using Events.Program;
+    using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program;
     using Presenters.Common;
-    using Presenters.HardwareRegions.View;
     using ProgramTreeView;
     using ViewModels;
 

@@ -6,31 +6,17 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgram;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.Ccom;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.Grafcet;
-using JaldeMex.Automation.SoMachineBasic.Business.Commands.Project.NewProgram;
-using JaldeMex.Automation.SoMachineBasic.CommonCatalog.Resources;
-using JaldeMex.Automation.SoMachineBasic.CommonCatalog.Resources.Help;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
-using JaldeMex.Automation.SoMachineBasic.Display.UserLabelsInterfaces;
-using JaldeMex.Automation.SoMachineBasic.Entities.Project;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Grafcet;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Ccom;
-using JaldeMex.Automation.SoMachineBasic.Services.Application;
-using JaldeMex.Automation.SoMachineBasic.Services.Device;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Properties;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ProgramTreeView;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.RibbonTools;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ViewModels;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.Window;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 {

@@ -449,9 +449,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
             if (e.PropertyName.Equals("RenamingMode"))
             {
                 ProgramTreeItemViewModel programTreeItemViewModel = sender as ProgramTreeItemViewModel;
-                if (programTreeItemViewModel != null && TextBoxEditionModeEvent != null)
+                if (programTreeItemViewModel != null && _textBoxEditionModeHandler != null)
                 {
-                    TextBoxEditionModeEvent(this, new TextBoxEditionModeEventArgs(programTreeItemViewModel.RenamingMode, SuspendReason.ModuleProgramTreeOnSelectedTreeViewItemHasChanged));
+                    _textBoxEditionModeHandler(this, new TextBoxEditionModeEventArgs(programTreeItemViewModel.RenamingMode, SuspendReason.ModuleProgramTreeOnSelectedTreeViewItemHasChanged));
                 }
             }
         }

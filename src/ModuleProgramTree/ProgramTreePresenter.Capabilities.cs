@@ -6,16 +6,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
     using System.Collections.ObjectModel;
     using System.Collections.Specialized;
     using System.Linq;
-    using JaldeMex.Automation.SoMachineBasic.BusinessCatalog;
     using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
     using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
-    using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities.Plc;
     using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
     using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
     using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
     using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
-    using JaldeMex.Automation.SoMachineBasic.Entities.Project;
-    using JaldeMex.Automation.SoMachineBasic.Presenters;
     using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ViewModels;
     using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ProgramTreeView;
     using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;

@@ -1,3 +1,5 @@
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationContext;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
     /// <summary>
@@ -15,6 +17,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         public static SoMachineBasicContext Instance
         {
             get { return instance; }
+        }
+
+        private readonly IApplicationContext _applicationContext = new ApplicationContextState();
+
+        /// <summary>
+        /// Gets the state of the application (connection, program state).
+        /// </summary>
+        public IApplicationContext ApplicationContext
+        {
+            get { return this._applicationContext; }
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.LinkedToDevice.Task;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
@@ -17,7 +19,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         {
             this.GlobalProperties = new GlobalProperties();
             this.HardwareConfiguration = new HardwareConfiguration();
+            this.SoftwareConfiguration = new SoftwareConfiguration();
+            this.ManagementLevel = ControllerLevel.ExpertIndustrial;
         }
+
+        /// <summary>
+        /// Gets the program of the project.
+        /// </summary>
+        public SoftwareConfiguration SoftwareConfiguration { get; private set; }
+
+        /// <summary>
+        /// Gets or sets the functional level of the controller the project is for.
+        /// </summary>
+        public ControllerLevel ManagementLevel { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether the project is protected and not yet unlocked.

@@ -1,3 +1,5 @@
+using System.Collections.ObjectModel;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
 {
     /// <summary>
@@ -30,7 +32,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         public Plc()
         {
             this.SerialLineConfiguration = new SerialLineConfiguration();
+            this.Cpu = new Cpu();
+            this.Extensions = new ObservableCollection<DeviceObject>();
         }
+
+        /// <summary>
+        /// Gets the controller's own device.
+        /// </summary>
+        public Cpu Cpu { get; private set; }
+
+        /// <summary>
+        /// Gets the extension modules.
+        /// </summary>
+        public ObservableCollection<DeviceObject> Extensions { get; private set; }
 
         /// <summary>
         /// Gets the configuration of the serial line.

@@ -1,0 +1,46 @@
+using System;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring
+{
+    /// <summary>
+    /// Controller of the watch lists of the current project and of the selected one.
+    /// </summary>
+    public class WatchListController : BaseController<ICommonView>
+    {
+        private WatchListViewModel _selectedWatchList;
+
+        /// <summary>
+        /// Gets or sets the selected watch list.
+        /// </summary>
+        public WatchListViewModel SelectedWatchList
+        {
+            get { return this._selectedWatchList; }
+            set
+            {
+                if (this._selectedWatchList != value)
+                {
+                    this._selectedWatchList = value;
+                    this.RaisePropertyChanged("SelectedWatchList");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets the view model of a watch list of the current project, null when there is none with this id.
+        /// </summary>
+        public WatchListViewModel GetWatchListViewModel(Guid id)
+        {
+            if (this._selectedWatchList != null && this._selectedWatchList.Entity.Id == id)
+            {
+                return this._selectedWatchList;
+            }
+
+            var entity = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.WatchLists.FirstOrDefault(w => w.Id == id);
+            return entity == null ? null : new WatchListViewModel(entity);
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou
+{
+    /// <summary>
+    /// Controller of a POU: the POU and its state.
+    /// </summary>
+    public abstract class PouController : BaseController<ICommonView>
+    {
+        private readonly ProgramOrganizationUnits _pou;
+        private MessageLevel _pouStatus;
+
+        protected PouController(ProgramOrganizationUnits pou)
+        {
+            this._pou = pou;
+        }
+
+        /// <summary>
+        /// Gets the POU.
+        /// </summary>
+        public ProgramOrganizationUnits Pou
+        {
+            get { return this._pou; }
+        }
+
+        /// <summary>
+        /// Gets the state of the POU, the worst of its parts.
+        /// </summary>
+        public MessageLevel PouStatus
+        {
+            get { return this._pouStatus; }
+            protected set
+            {
+                if (this._pouStatus != value)
+                {
+                    this._pouStatus = value;
+                    this.RaisePropertyChanged("PouStatus");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Stops listening to the POU and its parts.
+        /// </summary>
+        public abstract void Release();
+    }
+}

@@ -1,0 +1,16 @@
+namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
+{
+    /// <summary>
+    /// Why the undo/redo service is suspended: which text is being edited.
+    /// </summary>
+    public enum SuspendReason
+    {
+        None,
+        Name_Pou,
+        Description_Pou,
+        Name_Rung,
+        Description_Rung,
+        Renumber_Rung,
+        ModuleProgramTreeOnSelectedTreeViewItemHasChanged
+    }
+}

@@ -1,0 +1,15 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
+{
+    /// <summary>
+    /// The state of a program element after its check, from none to fatal.
+    /// </summary>
+    public enum MessageLevel
+    {
+        None,
+        Ok,
+        Message,
+        Warning,
+        Error,
+        Fatal
+    }
+}

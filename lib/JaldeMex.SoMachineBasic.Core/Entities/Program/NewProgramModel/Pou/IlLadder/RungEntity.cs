@@ -1,0 +1,69 @@
+using System;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder
+{
+    /// <summary>
+    /// A rung of an IL/ladder POU: its name, place, comment and instruction list.
+    /// </summary>
+    public class RungEntity : EntityBase
+    {
+        private string _name = string.Empty;
+        private int _rungIndex;
+        private string _comment = string.Empty;
+        private string _ilCode = string.Empty;
+
+        public RungEntity()
+        {
+            this.Id = Guid.NewGuid();
+        }
+
+        /// <summary>
+        /// Gets the id of the rung.
+        /// </summary>
+        public Guid Id { get; private set; }
+
+        /// <summary>
+        /// Gets or sets the name of the rung.
+        /// </summary>
+        public string Name
+        {
+            get { return this._name; }
+            set { this.SetValue(ref this._name, value, "Name"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the position of the rung in its POU, from 0.
+        /// </summary>
+        public int RungIndex
+        {
+            get { return this._rungIndex; }
+            set { this.SetValue(ref this._rungIndex, value, "RungIndex"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the comment of the rung.
+        /// </summary>
+        public string Comment
+        {
+            get { return this._comment; }
+            set { this.SetValue(ref this._comment, value, "Comment"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the instruction list of the rung.
+        /// </summary>
+        public string IlCode
+        {
+            get { return this._ilCode; }
+            set { this.SetValue(ref this._ilCode, value, "IlCode"); }
+        }
+
+        /// <summary>
+        /// Copies the rung with a new id.
+        /// </summary>
+        public RungEntity Clone()
+        {
+            return new RungEntity { Name = this.Name, Comment = this.Comment, IlCode = this.IlCode };
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou
+{
+    /// <summary>
+    /// The programming languages of a POU.
+    /// </summary>
+    public enum LanguageType
+    {
+        LD,
+        IL,
+        ST,
+        FBD
+    }
+}

@@ -1,0 +1,9 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou
+{
+    /// <summary>
+    /// A free POU assigned to the periodic (fast) task.
+    /// </summary>
+    public class PeriodicPou : Subroutine
+    {
+    }
+}

@@ -1,0 +1,75 @@
+// Stand-in for the maker's shell toolkit (JaldeMex.CustomerSoftware.Pace.ShellToolkit): its dialog
+// window with a custom content and a row of buttons, each closing the window with its result.
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
+{
+    /// <summary>
+    /// A button of a dialog: its caption and the result it gives.
+    /// </summary>
+    public class DialogButtonItem
+    {
+        public string Caption { get; set; }
+
+        public DialogButtonResult Result { get; set; }
+    }
+
+    /// <summary>
+    /// What a dialog shows: a title, a content and buttons.
+    /// </summary>
+    public class DialogInformation
+    {
+        private readonly List<DialogButtonItem> _buttons = new List<DialogButtonItem>();
+
+        public string Title { get; set; }
+
+        public object CustomContent { get; set; }
+
+        public IList<DialogButtonItem> Buttons
+        {
+            get { return this._buttons; }
+        }
+
+        public void AddButtonItem(DialogButtonItem item)
+        {
+            this._buttons.Add(item);
+        }
+    }
+
+    /// <summary>
+    /// A modal window showing a dialog's content and buttons; Result is the button clicked, None
+    /// when the window was closed otherwise.
+    /// </summary>
+    public class DialogWindow : Window
+    {
+        public DialogWindow(DialogInformation information)
+        {
+            this.Title = information.Title;
+            var panel = new DockPanel { Margin = new Thickness(8) };
+            var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
+            DockPanel.SetDock(buttons, Dock.Bottom);
+            foreach (var item in information.Buttons)
+            {
+                var button = new Button { Content = item.Caption, MinWidth = 75, Margin = new Thickness(4, 8, 0, 0) };
+                var result = item.Result;
+                button.Click += (s, e) =>
+                {
+                    this.Result = result;
+                    this.DialogResult = result != DialogButtonResult.Cancel && result != DialogButtonResult.No;
+                };
+                buttons.Children.Add(button);
+            }
+
+            panel.Children.Add(buttons);
+            panel.Children.Add(new ContentControl { Content = information.CustomContent });
+            this.Content = panel;
+        }
+
+        /// <summary>
+        /// Gets the result of the button that closed the window.
+        /// </summary>
+        public DialogButtonResult Result { get; private set; }
+    }
+}
