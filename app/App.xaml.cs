@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Windows;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Services.ProductVersionProviderService;
 using Microsoft.Practices.Prism.Events;
@@ -29,6 +31,10 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             SystemSettingsStore.Load(Path.Combine(settingsFolder, "SystemSettings.json"));
 
             SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+
+            var undoRedo = new UndoRedoService();
+            locator.Register<IUndoRedoService>(undoRedo);
+            locator.Register<IProgramWorkspaceController>(new ProgramWorkspaceController(undoRedo));
 
             this.MainWindow = new MainWindow();
             this.MainWindow.Show();

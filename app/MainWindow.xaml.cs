@@ -1,27 +1,72 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows;
+using System.Windows.Input;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties.Views;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.SystemSettings;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
+using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox;
+using Microsoft.Practices.ServiceLocation;
 
 namespace JaldeMex.Automation.SoMachineBasic.App
 {
     /// <summary>
     /// The main window: a tab per module, each with its tree on the left and its workspace on the right.
     /// </summary>
-    public partial class MainWindow : Window, IMainView
+    public partial class MainWindow : Window, IMainView, ICommonView
     {
+        /// <summary>
+        /// Undoes the last edit of the project (Ctrl+Z).
+        /// </summary>
+        public static readonly ICommand UndoCommand = new RelayCommand(() => UndoRedo.Undo(), () => UndoRedo.CanUndo);
+
+        /// <summary>
+        /// Redoes the last undone edit (Ctrl+Y).
+        /// </summary>
+        public static readonly ICommand RedoCommand = new RelayCommand(() => UndoRedo.Redo(), () => UndoRedo.CanRedo);
+
+        /// <summary>
+        /// Copies, cuts and pastes in the active part (Ctrl+C, Ctrl+X, Ctrl+V).
+        /// </summary>
+        public static readonly ICommand CopyCommand = new RelayCommand(CopyManager.Copy, CopyManager.CanCopy);
+
+        public static readonly ICommand CutCommand = new RelayCommand(CopyManager.Cut, CopyManager.CanCut);
+
+        public static readonly ICommand PasteCommand = new RelayCommand(CopyManager.Paste, CopyManager.CanPaste);
+
+        private static IUndoRedoService UndoRedo
+        {
+            get { return ServiceLocator.Current.GetInstance<IUndoRedoService>(); }
+        }
+
         public MainWindow()
         {
             InitializeComponent();
             var presenter = new MainPresenter(Path.Combine(System.AppContext.BaseDirectory, "Help")) { AttachedView = this };
             DataContext = presenter;
             systemSettingsTab.Content = new SystemSettingsView(this);
+
+            // The program workspace reports refused names here; the program tree copies and pastes while it has the focus.
+            ((ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>()).AttachedView = this;
+            programTreeView.IsKeyboardFocusWithinChanged += (s, e) => programTreeView.Presenter.IsActive = (bool)e.NewValue;
+        }
+
+        public void ShowReportMessages(IEnumerable<ReportMessage> messages, string reportName, bool allowSave = false)
+        {
+            var text = string.Join(System.Environment.NewLine, messages.Select(m => m.Message));
+            MessageDialogBox.ShowDialog(reportName, text, DialogIcon.Warning, DialogButtons.OK);
         }
 
         public bool AskPassword(ProjectProtection protection)

@@ -73,5 +73,131 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
                 return ResourceManager.GetString("TransitionNodeName", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Add POU.
+        /// </summary>
+        public static string AddPouMenu {
+            get {
+                return ResourceManager.GetString("AddPouMenu", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Add Grafcet POU.
+        /// </summary>
+        public static string AddGrafcetPouMenu {
+            get {
+                return ResourceManager.GetString("AddGrafcetPouMenu", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Insert POU.
+        /// </summary>
+        public static string InsertPouMenu {
+            get {
+                return ResourceManager.GetString("InsertPouMenu", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Insert Grafcet POU.
+        /// </summary>
+        public static string InsertGrafcetPouMenu {
+            get {
+                return ResourceManager.GetString("InsertGrafcetPouMenu", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Rename.
+        /// </summary>
+        public static string RenameMenu {
+            get {
+                return ResourceManager.GetString("RenameMenu", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Cut.
+        /// </summary>
+        public static string CutMenu {
+            get {
+                return ResourceManager.GetString("CutMenu", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Paste above.
+        /// </summary>
+        public static string PasteAboveMenu {
+            get {
+                return ResourceManager.GetString("PasteAboveMenu", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Add free POU.
+        /// </summary>
+        public static string AddFreePouMenu {
+            get {
+                return ResourceManager.GetString("AddFreePouMenu", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Assign free POU.
+        /// </summary>
+        public static string AssignFreePouMenu {
+            get {
+                return ResourceManager.GetString("AssignFreePouMenu", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Unassign free POU.
+        /// </summary>
+        public static string UnassignFreePouMenu {
+            get {
+                return ResourceManager.GetString("UnassignFreePouMenu", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Add rung.
+        /// </summary>
+        public static string AddRungMenu {
+            get {
+                return ResourceManager.GetString("AddRungMenu", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Insert rung.
+        /// </summary>
+        public static string InsertRungMenu {
+            get {
+                return ResourceManager.GetString("InsertRungMenu", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Add rung objects to watch list.
+        /// </summary>
+        public static string AddRungObjectsToWatchListMenu {
+            get {
+                return ResourceManager.GetString("AddRungObjectsToWatchListMenu", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Add watch list.
+        /// </summary>
+        public static string AddWatchListMenu {
+            get {
+                return ResourceManager.GetString("AddWatchListMenu", resourceCulture);
+            }
+        }
     }
 }
