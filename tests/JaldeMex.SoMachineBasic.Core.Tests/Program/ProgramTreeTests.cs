@@ -1,0 +1,230 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ReservedWordsChecker;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
+using Microsoft.Practices.ServiceLocation;
+using Xunit;
+
+namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
+{
+    public class ProgramTreeTests
+    {
+        private class Locator : ServiceLocatorImplBase
+        {
+            public readonly Dictionary<Type, object> Services = new Dictionary<Type, object>();
+
+            protected override object DoGetInstance(Type serviceType, string key) { return Services[serviceType]; }
+
+            protected override IEnumerable<object> DoGetAllInstances(Type serviceType) { return Services.Values.Where(serviceType.IsInstanceOfType); }
+        }
+
+        private class ReportView : ICommonView
+        {
+            public readonly List<string> Messages = new List<string>();
+
+            public void ShowReportMessages(IEnumerable<ReportMessage> messages, string reportName, bool allowSave = false)
+            {
+                Messages.AddRange(messages.Select(m => m.Message));
+            }
+        }
+
+        private class TreeView : IProgramTreeView
+        {
+            public readonly List<string> DeletionErrors = new List<string>();
+            public Subroutine Choice;
+
+            public void BringTreeItemIntoView(object selectedTreeNodeViewModel) { }
+            public void SetFocusInApplicationTreeView() { }
+            public void SetFocusInToolTreeView() { }
+            public void ShowSubroutineDeletionError(string linkedElement) { DeletionErrors.Add(linkedElement); }
+            public Subroutine GetFreePouSelectionByDoubleClick() { return null; }
+            public Subroutine AskFreePouSelection(IEnumerable<Subroutine> subroutines, Subroutine defaultItem) { return Choice; }
+        }
+
+        private class Tree : ProgramTreeController
+        {
+            public void AddPou() { AddNewPouCommandExecute(); }
+            public void AddFreePou() { AddNewFreePouCommandExecute(); }
+            public void CopyPous() { CopySelectedPousCommandExecute(); }
+            public void PasteToFree() { PastePousCommandToTaskFreeExecute(); }
+            public bool CanPastePous { get { return PastePousCommandCanExecute(); } }
+            public void AddRung() { AddNewRungCommandExecute(); }
+            public void InsertRung() { InsertRungCommandExecute(); }
+            public void AssignFreePou(string address) { AssignFreePouCommandExecute(address); }
+        }
+
+        // One workspace for every test, as in the application: it follows the current project.
+        private static readonly UndoRedoService SharedUndoRedo = new UndoRedoService();
+        private static readonly ReportView SharedReport = new ReportView();
+        private static readonly ProgramWorkspaceController SharedWorkspace = new ProgramWorkspaceController(SharedUndoRedo) { AttachedView = SharedReport };
+
+        private readonly UndoRedoService _undoRedo = SharedUndoRedo;
+        private readonly ProgramWorkspaceController _workspace = SharedWorkspace;
+        private readonly ReportView _report = SharedReport;
+        private readonly TreeView _view = new TreeView();
+        private readonly Tree _tree;
+
+        public ProgramTreeTests()
+        {
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            this._report.Messages.Clear();
+            var locator = new Locator();
+            locator.Services[typeof(IUndoRedoService)] = this._undoRedo;
+            locator.Services[typeof(IProgramWorkspaceController)] = this._workspace;
+            ServiceLocator.SetLocatorProvider(() => locator);
+            this._tree = new Tree { AttachedView = this._view };
+        }
+
+        private static Entities.Program.SoftwareConfiguration Program
+        {
+            get { return SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration; }
+        }
+
+        [Fact]
+        public void NameRulesRefuseReservedLongAndDuplicateNames()
+        {
+            Assert.Null(NameRules.Check(string.Empty, new[] { string.Empty }));
+            Assert.Null(NameRules.Check("Conveyor", new[] { "Pump" }));
+            Assert.NotNull(NameRules.Check("LD", new string[0]));
+            Assert.NotNull(NameRules.Check(new string('a', NameRules.MaxLength + 1), new string[0]));
+            Assert.NotNull(NameRules.Check("pump", new[] { "Pump" }));
+        }
+
+        [Fact]
+        public void AddedPousAreNumberedSelectedAndUndone()
+        {
+            this._tree.AddPou();
+            this._tree.AddPou();
+
+            Assert.Equal(new[] { 1, 2 }, Program.MastPous.Select(p => p.PouIndex));
+            Assert.Equal(Program.MastPous[1], this._workspace.SelectedPouController.Pou);
+            Assert.Equal(2, this._workspace.PouControllers.Count);
+
+            this._undoRedo.Undo();
+            Assert.Single(Program.MastPous);
+            this._undoRedo.Redo();
+            Assert.Equal(2, Program.MastPous.Count);
+        }
+
+        [Fact]
+        public void DeletingPousKeepsTheIndexesAndUndoPutsThemBack()
+        {
+            this._tree.AddPou();
+            this._tree.AddPou();
+            var first = Program.MastPous[0];
+            this._workspace.SelectedPouController = this._workspace.GetPouController(first.Id);
+
+            this._tree.DeleteSelectedPousCommandExecute();
+
+            Assert.Equal(1, Program.MastPous.Single().PouIndex);
+            this._undoRedo.Undo();
+            Assert.Same(first, Program.MastPous[0]);
+            Assert.Equal(new[] { 1, 2 }, Program.MastPous.Select(p => p.PouIndex));
+        }
+
+        [Fact]
+        public void ARefusedNameIsReportedAndNotKept()
+        {
+            this._tree.AddPou();
+            this._tree.AddPou();
+            Program.MastPous[0].Name = "Pump";
+
+            Program.MastPous[1].Name = "PUMP";
+
+            Assert.Equal(string.Empty, Program.MastPous[1].Name);
+            Assert.Single(this._report.Messages);
+            this._undoRedo.Undo();
+            Assert.Equal(string.Empty, Program.MastPous[0].Name);
+        }
+
+        [Fact]
+        public void RungsAreAddedInsertedAndDeletedInOrder()
+        {
+            this._tree.AddPou();
+            var pou = (IlLadderController)this._workspace.SelectedPouController;
+            var first = pou.Pou.RungEntities[0];
+            this._tree.AddRung();
+            pou.SelectedRung = pou.GetRungController(first.Id);
+            this._tree.InsertRung();
+
+            Assert.Equal(3, pou.Rungs.Count);
+            Assert.Equal(1, first.RungIndex);
+            Assert.Equal(pou.Pou.RungEntities.Select(r => r.Id), pou.Rungs.Select(r => r.Entity.Id));
+
+            this._tree.DeleteSelectedRungsCommandExecute();
+            Assert.Equal(2, pou.Rungs.Count);
+            Assert.Equal(0, pou.Pou.RungEntities[0].RungIndex);
+        }
+
+        [Fact]
+        public void CopiedPousArePastedAsNewFreePous()
+        {
+            this._tree.AddFreePou();
+            Program.FreePous[0].Name = "Alarm";
+            this._tree.CopyPous();
+
+            Assert.True(this._tree.CanPastePous);
+            this._tree.PasteToFree();
+
+            Assert.Equal(2, Program.FreePous.Count);
+            Assert.NotEqual(Program.FreePous[0].Id, Program.FreePous[1].Id);
+            Assert.NotEqual(Program.FreePous[0].Number, Program.FreePous[1].Number);
+            Assert.Equal(string.Empty, Program.FreePous[1].Name);
+        }
+
+        [Fact]
+        public void ASubroutineThatAnEventCallsIsNotDeleted()
+        {
+            var input = new DiscretInput { Address = "%I0.2" };
+            SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs.Add(input);
+            this._tree.AddFreePou();
+            this._view.Choice = Program.FreePous[0];
+
+            this._tree.AssignFreePou("%I0.2");
+            Assert.Equal("SR0", input.SubroutineNumber);
+            Assert.Single(Program.EventPous);
+
+            this._workspace.SelectedPouController = this._workspace.GetPouController(Program.EventPous[0]);
+            this._tree.DeleteSelectedPousCommandExecute();
+
+            Assert.Equal(new[] { "%I0.2" }, this._view.DeletionErrors);
+            Assert.Single(Program.EventPous);
+        }
+
+        [Fact]
+        public void UndoWaitsWhileANameIsEdited()
+        {
+            var editor = new Editor();
+            this._undoRedo.Register(editor);
+            this._tree.AddPou();
+
+            editor.Edit(true);
+            this._undoRedo.Undo();
+            Assert.Single(Program.MastPous);
+
+            editor.Edit(false);
+            this._undoRedo.Undo();
+            Assert.Empty(Program.MastPous);
+        }
+
+        private class Editor : ITextBoxEditionMode
+        {
+            public event EventHandler<TextBoxEditionModeEventArgs> TextBoxEditionChanging;
+
+            public void Edit(bool editing)
+            {
+                TextBoxEditionChanging(this, new TextBoxEditionModeEventArgs(editing, SuspendReason.Name_Pou));
+            }
+        }
+    }
+}
