@@ -8,8 +8,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         None,
         Ok,
         Message,
+        Required,
         Warning,
         Error,
+        Critical,
         Fatal
     }
 }

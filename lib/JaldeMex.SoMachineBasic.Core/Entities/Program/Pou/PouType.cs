@@ -1,11 +1,15 @@
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
 {
     /// <summary>
-    /// The kinds of POU a rung belongs to.
+    /// The kinds of POU (and of POU part) a rung or an editor belongs to.
     /// </summary>
     public enum PouType
     {
         IlLadder,
-        State
+        State,
+        Step,
+        Transition,
+        Grafcet,
+        ILVariableString
     }
 }
