@@ -30,7 +30,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
         [SuppressMessage("SonarQube", "S3776:Refactor this method to reduce its Cognitive Complexity from 19 to the 15 allowed.", Justification = "This is our historical method")]
         private void OnProgramTreePresenterCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            var selectedSubroutine = _selectedToolboxItem as PouTreeItemViewModel;
+            var selectedSubroutine = _selectedApplicationItem as PouTreeItemViewModel;
             if (e.Action == NotifyCollectionChangedAction.Reset)
             {
                 foreach (var program in _taskMast.Children)

@@ -61,6 +61,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
             public void AddRung() { AddNewRungCommandExecute(); }
             public void InsertRung() { InsertRungCommandExecute(); }
             public void AssignFreePou(string address) { AssignFreePouCommandExecute(address); }
+            public bool CanMove(int delta) { return MoveSelectedPousCommandCanExecute(delta); }
+            public void Move(int delta) { MoveSelectedPousCommandExecute(delta); }
         }
 
         // One workspace for every test, as in the application: it follows the current project.
@@ -145,6 +147,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
             Assert.Single(this._report.Messages);
             this._undoRedo.Undo();
             Assert.Equal(string.Empty, Program.MastPous[0].Name);
+        }
+
+        [Fact]
+        public void MovedPousKeepTheirControllersInOrder()
+        {
+            this._tree.AddPou();
+            this._tree.AddPou();
+            var second = Program.MastPous[1];
+
+            Assert.False(this._tree.CanMove(1));
+            this._tree.Move(-1);
+
+            Assert.Same(second, Program.MastPous[0]);
+            Assert.Equal(1, second.PouIndex);
+            Assert.Equal(Program.MastPous, this._workspace.PouControllers.Select(c => c.Pou));
+            this._undoRedo.Undo();
+            Assert.Equal(2, second.PouIndex);
         }
 
         [Fact]

@@ -216,7 +216,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 var from = list.IndexOf(pou);
                 var to = from + delta;
-                this._undoRedo.Do(() => Move(list, from, to), () => Move(list, to, from));
+                this._undoRedo.Do(() => this.Move(list, from, to), () => this.Move(list, to, from));
             }
         }
 
@@ -402,11 +402,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             return subroutines.FirstOrDefault(s => s.Number == number);
         }
 
-        private static void Move(IList list, int from, int to)
+        private void Move(IList list, int from, int to)
         {
-            var item = list[from];
-            list.RemoveAt(from);
-            list.Insert(to, item);
+            if (list == this._configuration.MastPous)
+            {
+                this._configuration.MastPous.Move(from, to);
+            }
+            else if (list == this._configuration.FreePous)
+            {
+                this._configuration.FreePous.Move(from, to);
+            }
         }
 
         private IList ListOf(ProgramOrganizationUnits pou)
@@ -490,6 +495,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             this._undoRedo.Clear();
             this._configuration = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration;
             this.Attach(true);
+            this.RenumberMastPous();
             foreach (var pou in this.AllPous())
             {
                 this.PouControllers.Add(this.NewController(pou));
@@ -499,8 +505,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 this.WatchName(watchList, true);
             }
-
-            this.RenumberMastPous();
         }
 
         private void Attach(bool attach)
@@ -567,6 +571,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private void OnPousChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             var isMast = sender == this._configuration.MastPous;
+            if (e.Action == NotifyCollectionChangedAction.Move)
+            {
+                var moved = this.PouControllers.First(c => c.Pou == e.OldItems[0]);
+                var from = this.PouControllers.IndexOf(moved);
+                if (isMast)
+                {
+                    this.RenumberMastPous();
+                    this.PouControllers.Move(e.OldStartingIndex, e.NewStartingIndex);
+                }
+                else
+                {
+                    // The subroutines follow the master task's POUs: the move only tells that their order changed.
+                    var to = Math.Max(this._configuration.MastPous.Count, Math.Min(this.PouControllers.Count - 1, from + e.NewStartingIndex - e.OldStartingIndex));
+                    this.PouControllers.Move(from, to);
+                }
+
+                return;
+            }
+
             if (e.OldItems != null)
             {
                 foreach (ProgramOrganizationUnits pou in e.OldItems)
