@@ -8,6 +8,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Po
         LD,
         IL,
         ST,
-        FBD
+        FBD,
+
+        LanguageIL = IL
     }
 }
