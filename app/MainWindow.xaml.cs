@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
@@ -25,7 +24,7 @@ namespace JaldeMex.Automation.SoMachineBasic.App
     /// <summary>
     /// The main window: a tab per module, each with its tree on the left and its workspace on the right.
     /// </summary>
-    public partial class MainWindow : Window, IMainView, ICommonView
+    public partial class MainWindow : Window, IMainView, IProgramWorkspaceView
     {
         /// <summary>
         /// Undoes the last edit of the project (Ctrl+Z).

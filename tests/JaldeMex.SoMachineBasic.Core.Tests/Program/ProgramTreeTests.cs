@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
@@ -28,7 +27,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
             protected override IEnumerable<object> DoGetAllInstances(Type serviceType) { return Services.Values.Where(serviceType.IsInstanceOfType); }
         }
 
-        private class ReportView : ICommonView
+        private class ReportView : IProgramWorkspaceView
         {
             public readonly List<string> Messages = new List<string>();
 

@@ -6,7 +6,6 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.Grafcet;
@@ -20,6 +19,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
+using Microsoft.Practices.ServiceLocation;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
 {
@@ -28,7 +28,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// step with the project's POU lists, records every edit for undo, and refuses (reports and
     /// reverts) a POU, rung or watch list name that breaks the name rules.
     /// </summary>
-    public class ProgramWorkspaceController : BaseController<ICommonView>, IProgramWorkspaceController
+    public class ProgramWorkspaceController : BaseController<IProgramWorkspaceView>, IProgramWorkspaceController
     {
         private readonly IUndoRedoService _undoRedo;
         private readonly Dictionary<Guid, string> _rungNames = new Dictionary<Guid, string>();
@@ -36,6 +36,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private SoftwareConfiguration _configuration;
         private PouController _selectedPouController;
         private bool _reverting;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ProgramWorkspaceController"/> class on the undo/redo service of the service locator.
+        /// </summary>
+        public ProgramWorkspaceController()
+            : this(ServiceLocator.Current.GetInstance<IUndoRedoService>())
+        {
+        }
 
         public ProgramWorkspaceController(IUndoRedoService undoRedo)
         {
