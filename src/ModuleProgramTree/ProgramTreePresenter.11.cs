@@ -19,7 +19,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
         {
             if (_selectedApplicationItem != null && _selectedApplicationItem.Type == ProgramTreeItemType.ProgsDirEditorNode)
             {
-                return ((GrafcetInClipboard() && CurrentProject.ManagementLevel >= JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.LinkedToDevice.Task.ControllerLevel.ExpertIndustrial) || !GrafcetInClipboard()) && base.PastePousCommandCanExecute();
+                return ((GrafcetInClipboard() && CurrentProject.ManagementLevel >= JaldeMex.Automation.SoMachineBasic.Entities.Projects.LogicBuilderManagementLevel.Core) || !GrafcetInClipboard()) && base.PastePousCommandCanExecute();
             }
 
             return false;
