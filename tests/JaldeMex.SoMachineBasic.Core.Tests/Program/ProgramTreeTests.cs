@@ -61,6 +61,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
             public void InsertRung() { InsertRungCommandExecute(); }
             public void AssignFreePou(string address) { AssignFreePouCommandExecute(address); }
             public bool CanMove(int delta) { return MoveSelectedPousCommandCanExecute(delta); }
+            public void AddWatchList() { AddNewWatchListCommandExecute(); }
+            public void AddRungObjectsToWatchList() { AddRungObjectsToWatchListExecute(); }
+            public void Unassign(Subroutine subroutine) { UnassignFreePouCommandExecute(subroutine); }
             public void Move(int delta) { MoveSelectedPousCommandExecute(delta); }
         }
 
@@ -217,6 +220,51 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
 
             Assert.Equal(new[] { "%I0.2" }, this._view.DeletionErrors);
             Assert.Single(Program.EventPous);
+        }
+
+        [Fact]
+        public void UnassigningAnEventPouMakesItFreeAndFreesItsInput()
+        {
+            var input = new DiscretInput { Address = "%I0.3" };
+            SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs.Add(input);
+            this._tree.AddFreePou();
+            this._view.Choice = Program.FreePous[0];
+            this._tree.AssignFreePou("%I0.3");
+
+            this._tree.Unassign(Program.EventPous[0]);
+
+            Assert.Empty(Program.EventPous);
+            Assert.Single(Program.FreePous);
+            Assert.Equal(string.Empty, input.SubroutineNumber);
+        }
+
+        [Fact]
+        public void WatchListsNeedAFreeName()
+        {
+            this._tree.AddWatchList();
+            this._tree.AddWatchList();
+            var second = Program.WatchLists[1];
+
+            second.Name = string.Empty;
+            second.Name = "WATCHLIST1";
+
+            Assert.Equal("WatchList2", second.Name);
+            Assert.Equal(2, this._report.Messages.Count);
+        }
+
+        [Fact]
+        public void TheObjectsOfTheSelectedRungsGoOnceToTheSelectedWatchList()
+        {
+            this._tree.AddWatchList();
+            this._workspace.WatchListController.SelectedWatchList = this._workspace.WatchListController.GetWatchListViewModel(Program.WatchLists[0].Id);
+            this._tree.AddPou();
+            var pou = (IlLadderController)this._workspace.SelectedPouController;
+            pou.Pou.RungEntities[0].IlCode = "LD %I0.1\nAND %M12\nST %Q0.0\nLD %I0.1";
+            pou.SelectedRung = pou.Rungs[0];
+
+            this._tree.AddRungObjectsToWatchList();
+
+            Assert.Equal(new[] { "%I0.1", "%M12", "%Q0.0" }, Program.WatchLists[0].Objects);
         }
 
         [Fact]
