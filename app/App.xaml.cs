@@ -1,7 +1,16 @@
 using System;
 using System.IO;
 using System.Windows;
+using System.Collections.Generic;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
+using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
+using JaldeMex.ControllerStandIn;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Services.ProductVersionProviderService;
 using Microsoft.Practices.Prism.Events;
@@ -23,6 +32,7 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             locator.Register<IEventAggregator>(new EventAggregator());
             locator.Register<IProductVersionProvider>(new ProductVersionProvider());
             ServiceLocator.SetLocatorProvider(() => locator);
+            RegisterCommissioning(locator);
 
             var settingsFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "JaldeMex.SoMachineBasic");
             Directory.CreateDirectory(settingsFolder);
@@ -32,6 +42,39 @@ namespace JaldeMex.Automation.SoMachineBasic.App
 
             this.MainWindow = new MainWindow();
             this.MainWindow.Show();
+        }
+
+        /// <summary>
+        /// The catalog versions and their functional levels, the catalog details of the
+        /// stand-in's CPU, and the controller stand-in at the address of its setting.
+        /// </summary>
+        private static void RegisterCommissioning(ServiceRegistry locator)
+        {
+            const string StandInReference = "CPU24E";
+            locator.Register<IManagementLevelService>(new ManagementLevelService(new Dictionary<Version, ManagementLevel>
+            {
+                { new Version(1, 0), ManagementLevel.L1 },
+                { new Version(1, 4), ManagementLevel.Level4 },
+                { new Version(1, 5), ManagementLevel.Level05_Or_More },
+                { new Version(1, 6), ManagementLevel.Level06_Or_More },
+                { new Version(1, 7), ManagementLevel.ProPlusOEM }
+            }));
+            var catalog = new CatalogCustomService();
+            catalog.Add(new Version(1, 0), StandInReference, new Dictionary<DetailFields, string>
+            {
+                { DetailFields.M, "512" }, { DetailFields.Mw, "2000" }, { DetailFields.NbRetainBits, "128" }, { DetailFields.NbRetainBytes, "1000" }
+            });
+            catalog.Add(new Version(1, 6), StandInReference, new Dictionary<DetailFields, string>
+            {
+                { DetailFields.M, "1024" }, { DetailFields.Mw, "8000" }, { DetailFields.NbRetainBits, "256" }, { DetailFields.NbRetainBytes, "2000" }
+            });
+            locator.Register<ICatalogCustomService>(catalog);
+
+            var address = AppContext.GetData("ControllerStandInAddress") as string ?? "127.0.0.1";
+            var controller = new StandInController("Controller", StandInReference, "00-00-00-00-00-01", "1.4.0.0", 1024, 8000);
+            ConnectionPollingService.Instance.DeviceProvider = new StandInControllerProvider(controller, address);
+            VersioningController.FirmwareFolder = Path.Combine(AppContext.BaseDirectory, "Firmwares");
+            CommissioningTexts.Lookup = LocalizationResources.ResourceManager.GetString;
         }
     }
 }

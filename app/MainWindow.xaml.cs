@@ -1,6 +1,9 @@
 using System.IO;
 using System.Windows;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main;
+using JaldeMex.Automation.SoMachineBasic.Business.ProjectManagement.Twido.Macros;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioning.StartPageCommissioning;
+using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties;
@@ -22,6 +25,34 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             var presenter = new MainPresenter(Path.Combine(System.AppContext.BaseDirectory, "Help")) { AttachedView = this };
             DataContext = presenter;
             systemSettingsTab.Content = new SystemSettingsView(this);
+            startPage.Content = new StartPageConnectionView(this, presenter);
+        }
+
+        public bool IsStartPageShown
+        {
+            get { return startPage.Visibility == Visibility.Visible; }
+        }
+
+        public void HideStartPage()
+        {
+            startPage.Visibility = Visibility.Collapsed;
+        }
+
+        public void NavigateToCommissioningWindow()
+        {
+            commissioningTab.IsSelected = true;
+        }
+
+        public void NavigateToSoftwareManagementLevelWindow()
+        {
+            programTab.IsSelected = true;
+        }
+
+        public MacroConversionFlag AskMacroTypesAllowedToBeConverted(MacroConversionFlag detectedTypes)
+        {
+            return MessageDialogBox.ShowDialog(Title, detectedTypes.ToString(), DialogIcon.Question, DialogButtons.YesNo) == DialogButtonResult.Yes
+                ? detectedTypes
+                : MacroConversionFlag.None;
         }
 
         public bool AskPassword(ProjectProtection protection)

@@ -1,3 +1,5 @@
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationContext;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
     /// <summary>
@@ -9,12 +11,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         private SoMachineBasicProject _currentProject = new SoMachineBasicProject();
 
+        private readonly IApplicationContext _applicationContext = new Business.Controllers.ApplicationContext.ApplicationContext();
+
         /// <summary>
         /// Gets the single context of the application.
         /// </summary>
         public static SoMachineBasicContext Instance
         {
             get { return instance; }
+        }
+
+        /// <summary>
+        /// Gets the state of the application shared by the modules.
+        /// </summary>
+        public IApplicationContext ApplicationContext
+        {
+            get { return this._applicationContext; }
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
@@ -9,6 +10,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
     public class SoMachineBasicProject : EntityBase
     {
         private bool _isPasswordLocked;
+        private ManagementLevel _managementLevel = ManagementLevel.L1;
+        private bool _isDefaultProject = true;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="SoMachineBasicProject"/> class.
@@ -26,6 +29,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         {
             get { return this._isPasswordLocked; }
             set { this.SetValue(ref this._isPasswordLocked, value, "IsPasswordLocked"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the functional level of the application.
+        /// </summary>
+        public ManagementLevel ManagementLevel
+        {
+            get { return this._managementLevel; }
+            set { this.SetValue(ref this._managementLevel, value, "ManagementLevel"); }
+        }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the project is the one made at start, neither
+        /// opened nor uploaded.
+        /// </summary>
+        public bool IsDefaultProject
+        {
+            get { return this._isDefaultProject; }
+            set { this.SetValue(ref this._isDefaultProject, value, "IsDefaultProject"); }
+        }
+
+        /// <summary>
+        /// Tells whether the project differs from a new one: its name, its description or its level.
+        /// </summary>
+        public bool IsDeepDirty()
+        {
+            var informations = this.GlobalProperties.ProjectInformations;
+            return !string.IsNullOrEmpty(informations.ProjectName) || !string.IsNullOrEmpty(informations.Description)
+                || this.ManagementLevel != ManagementLevel.L1;
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
     using Resources;
     using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
+    using UserNotification = JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 
     /// <summary>
     /// Interaction logic for ConnectionModeUserControl.xaml

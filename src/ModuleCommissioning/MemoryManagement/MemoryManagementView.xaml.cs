@@ -19,7 +19,6 @@ using DialogResult = System.Windows.Forms.DialogResult;
 using DialogBox = JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox.MessageDialogBox;
 using DialogButtons = JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox.DialogButtons;
 using DialogIcon = JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox.DialogIcon;
-using UIHelper = JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common.UIHelper;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioning.MemoryManagement
 {

@@ -10,7 +10,9 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
         Question,
         Warning,
         Error,
-        Information
+        Information,
+        Generic = None,
+        Nothing = None
     }
 
     public enum DialogButtons
@@ -18,7 +20,14 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
         OK = 0,
         OKCancel = 1,
         YesNoCancel = 3,
-        YesNo = 4
+        YesNo = 4,
+        Ok = OK,
+        Close = OK,
+        OkCancel = OKCancel,
+        OkAndCancel = OKCancel,
+        RetryAndCancel = OKCancel,
+        YesAndNo = YesNo,
+        YesNoAndCancel = YesNoCancel
     }
 
     public enum DialogButtonResult
@@ -27,7 +36,8 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
         OK,
         Cancel,
         Yes,
-        No
+        No,
+        Ok = OK
     }
 
     /// <summary>
@@ -53,6 +63,26 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
             }
         }
 
+        public static DialogButtonResult ShowDialog(string title, string message, string details, DialogIcon icon, DialogButtons buttons)
+        {
+            return ShowDialog(title, string.IsNullOrEmpty(details) ? message : message + "\n\n" + details, icon, buttons);
+        }
+
+        public static DialogButtonResult ShowDialog(string title, string message, string details)
+        {
+            return ShowDialog(title, message, details, DialogIcon.None, DialogButtons.OK);
+        }
+
+        /// <summary>
+        /// Shows a dialog of two buttons (the first answers OK, the second Cancel) as an OK/Cancel box.
+        /// </summary>
+        public static DialogButtonResult ShowDialog(DialogInformation information)
+        {
+            var result = ShowDialog(information.Title, information.Instruction, information.Icon, DialogButtons.OKCancel);
+            var index = result == DialogButtonResult.OK ? 0 : 1;
+            return index < information.Buttons.Count ? information.Buttons[index].Result : DialogButtonResult.None;
+        }
+
         private static MessageBoxImage ToImage(DialogIcon icon)
         {
             switch (icon)
@@ -69,5 +99,44 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
                     return MessageBoxImage.None;
             }
         }
+    }
+}
+
+namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
+{
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// A dialog described by its title, icon, instruction and buttons.
+    /// </summary>
+    public class DialogInformation
+    {
+        private readonly List<DialogButtonItem> _buttons = new List<DialogButtonItem>();
+
+        public string Title { get; set; }
+
+        public DialogIcon Icon { get; set; }
+
+        public string Instruction { get; set; }
+
+        public IList<DialogButtonItem> Buttons
+        {
+            get { return this._buttons; }
+        }
+
+        public void AddButtonItem(DialogButtonItem item)
+        {
+            this._buttons.Add(item);
+        }
+    }
+
+    /// <summary>
+    /// A button of a dialog: its caption and the result it gives.
+    /// </summary>
+    public class DialogButtonItem
+    {
+        public string Caption { get; set; }
+
+        public DialogButtonResult Result { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
+using JaldeMex.Automation.SoMachineBasic.Business.ProjectManagement.Twido.Macros;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 
@@ -23,6 +24,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main
         void NavigateToDisplayErrorWindow();
 
         void NavigateToTraceView();
+
+        /// <summary>
+        /// Gets a value indicating whether the start page is shown.
+        /// </summary>
+        bool IsStartPageShown { get; }
+
+        void HideStartPage();
+
+        void NavigateToCommissioningWindow();
+
+        void NavigateToSoftwareManagementLevelWindow();
+
+        /// <summary>
+        /// Asks which of the macro types found may be converted.
+        /// </summary>
+        MacroConversionFlag AskMacroTypesAllowedToBeConverted(MacroConversionFlag detectedTypes);
     }
 
     /// <summary>

@@ -30,7 +30,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         public Plc()
         {
             this.SerialLineConfiguration = new SerialLineConfiguration();
+            this.Cpu = new Cpu();
         }
+
+        /// <summary>
+        /// Gets the CPU.
+        /// </summary>
+        public Cpu Cpu { get; private set; }
 
         /// <summary>
         /// Gets the configuration of the serial line.

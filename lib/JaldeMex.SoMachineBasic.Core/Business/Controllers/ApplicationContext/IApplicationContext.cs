@@ -1,0 +1,22 @@
+using System.ComponentModel;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationContext
+{
+    /// <summary>
+    /// State of the application shared by the modules: connection, operations, run state.
+    /// </summary>
+    public interface IApplicationContext : INotifyPropertyChanged
+    {
+        /// <summary>Gets or sets a value indicating whether a controller is connected.</summary>
+        bool IsConnected { get; set; }
+
+        /// <summary>Gets or sets a value indicating whether an operation on the controller runs.</summary>
+        bool OperationInProgress { get; set; }
+
+        /// <summary>Gets or sets a value indicating whether the simulator is launched.</summary>
+        bool IsSimuLaunched { get; set; }
+
+        /// <summary>Gets or sets a value indicating whether the connected controller runs.</summary>
+        bool IsRunning { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
+{
+    /// <summary>
+    /// Functional level of an application: the higher, the more features it may use.
+    /// </summary>
+    public enum ManagementLevel
+    {
+        Undefined = 0,
+        L1 = 1,
+        Level4 = 4,
+        Level05_Or_More = 5,
+        Level06_Or_More = 6,
+        ProPlusOEM = 7
+    }
+}

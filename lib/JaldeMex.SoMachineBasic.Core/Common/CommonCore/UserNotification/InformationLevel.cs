@@ -1,0 +1,14 @@
+namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification
+{
+    /// <summary>
+    /// Level of a message shown to the user.
+    /// </summary>
+    public enum InformationLevel
+    {
+        Information,
+        Question,
+        Warning,
+        Error,
+        Fatal
+    }
+}

@@ -1,0 +1,128 @@
+// Stand-in for the controller (the PLC), a device this machine lacks. It keeps what a controller
+// keeps: its application, its run/stop state, its clock, its memory and its firmware version; it
+// refuses an application built for another CPU and any download while it runs. Everything else
+// is worked out by the connection code.
+using System;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
+
+namespace JaldeMex.ControllerStandIn
+{
+    public class StandInController : IPlcDevice
+    {
+        private readonly bool[] _bits;
+        private readonly ushort[] _words;
+        private TimeSpan _clockOffset;
+
+        public StandInController(string name, string reference, string macAddress, string firmwareVersion, int bitCount, int wordCount)
+        {
+            this.Name = name;
+            this.Reference = reference;
+            this.MacAddress = macAddress;
+            this.FirmwareVersion = firmwareVersion;
+            this._bits = new bool[bitCount];
+            this._words = new ushort[wordCount];
+        }
+
+        public string Name { get; private set; }
+
+        public string Reference { get; private set; }
+
+        public string MacAddress { get; private set; }
+
+        public bool IsReachable
+        {
+            get { return true; }
+        }
+
+        public string FirmwareVersion { get; private set; }
+
+        public bool IsRunning { get; private set; }
+
+        public PlcApplication Application { get; private set; }
+
+        public int MemoryBitCount
+        {
+            get { return this._bits.Length; }
+        }
+
+        public int MemoryWordCount
+        {
+            get { return this._words.Length; }
+        }
+
+        public bool Download(PlcApplication application)
+        {
+            if (this.IsRunning || (!string.IsNullOrEmpty(application.Reference) && application.Reference != this.Reference))
+            {
+                return false;
+            }
+
+            this.Application = application;
+            return true;
+        }
+
+        public bool Run()
+        {
+            this.IsRunning = this.Application != null;
+            return this.IsRunning;
+        }
+
+        public void Stop()
+        {
+            this.IsRunning = false;
+        }
+
+        public void Erase()
+        {
+            this.IsRunning = false;
+            this.Application = null;
+            Array.Clear(this._bits, 0, this._bits.Length);
+            Array.Clear(this._words, 0, this._words.Length);
+        }
+
+        public DateTime ReadClock()
+        {
+            return DateTime.Now + this._clockOffset;
+        }
+
+        public void WriteClock(DateTime value)
+        {
+            this._clockOffset = value - DateTime.Now;
+        }
+
+        public bool[] ReadBits(int first, int count)
+        {
+            var values = new bool[count];
+            Array.Copy(this._bits, first, values, 0, count);
+            return values;
+        }
+
+        public void WriteBits(int first, bool[] values)
+        {
+            Array.Copy(values, 0, this._bits, first, values.Length);
+        }
+
+        public ushort[] ReadWords(int first, int count)
+        {
+            var values = new ushort[count];
+            Array.Copy(this._words, first, values, 0, count);
+            return values;
+        }
+
+        public void WriteWords(int first, ushort[] values)
+        {
+            Array.Copy(values, 0, this._words, first, values.Length);
+        }
+
+        public bool UpdateFirmware(string version, byte[] image)
+        {
+            if (this.IsRunning || image == null || image.Length == 0)
+            {
+                return false;
+            }
+
+            this.FirmwareVersion = version;
+            return true;
+        }
+    }
+}
