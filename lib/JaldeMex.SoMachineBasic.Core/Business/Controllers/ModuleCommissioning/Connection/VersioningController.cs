@@ -70,10 +70,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             private set { this.SetValue(ref this._plcApplicationLevel, value, "PlcApplicationLevel"); }
         }
 
-        /// <summary>Gets the catalog version of the controller's application, null when none.</summary>
+        /// <summary>
+        /// Gets the catalog version of the controller's application; for a controller without
+        /// one, that of its firmware; null when not connected.
+        /// </summary>
         public Version CatalogVersionPlcApplication
         {
-            get { return this._managementLevelService.GetCatalogVersion(this._plcApplicationLevel); }
+            get
+            {
+                return this._plcApplicationLevel != ManagementLevel.Undefined
+                    ? this._managementLevelService.GetCatalogVersion(this._plcApplicationLevel)
+                    : this._managementLevelService.GetCatalogVersion(this._levelMaxPlc);
+            }
         }
 
         /// <summary>Gets the highest functional level of the software.</summary>

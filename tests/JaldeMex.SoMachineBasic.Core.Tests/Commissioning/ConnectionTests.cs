@@ -1,0 +1,133 @@
+using System;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using Xunit;
+
+namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
+{
+    public class ConnectionTests : IDisposable
+    {
+        private readonly FakePlc _plc = new FakePlc();
+        private readonly FakeCommissioningView _view = new FakeCommissioningView();
+        private readonly ConnectionController _connection;
+
+        public ConnectionTests()
+        {
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            ConnectionPollingService.Instance.DeviceProvider = _plc;
+            _connection = new ConnectionController(FakePlc.Levels()) { AttachedView = _view };
+            _connection.ConnectionDevicesController.ConnectionViewModel.SelectedConnectionMode = ConnectionModes.Ethernet;
+            _connection.ConnectionDevicesController.SetDefaultSelectedDevice();
+        }
+
+        public void Dispose()
+        {
+            _connection.DisconnectCommandExecute();
+        }
+
+        [Fact]
+        public void ConnectThenDisconnectChangesTheConnectionState()
+        {
+            _connection.ConnectCommandExecute();
+            Assert.True(_connection.ApplicationContext.IsConnected);
+            Assert.Equal(PlcStates.Empty, _connection.PlcState);
+            Assert.False(_connection.ConnectCommandCanExecute());
+
+            _connection.DisconnectCommandExecute();
+            Assert.False(_connection.ApplicationContext.IsConnected);
+            Assert.Equal(PlcStates.NotConnected, _connection.PlcState);
+        }
+
+        [Fact]
+        public void ControllerAtAnotherAddressIsNotConnected()
+        {
+            _connection.ConnectionDevicesController.ManualIpAddress = "127.0.0.2";
+            _connection.ConnectionDevicesController.AddManualDevice();
+
+            _connection.ConnectCommandExecute();
+
+            Assert.False(_connection.ApplicationContext.IsConnected);
+            Assert.Single(_view.Shown);
+        }
+
+        [Fact]
+        public void DownloadThenRunAndStopFollowTheController()
+        {
+            _connection.ConnectCommandExecute();
+            _connection.DownloadCommandExecute();
+            Assert.Equal(PlcStates.Stop, _connection.PlcState);
+
+            _connection.RunCommandExecute();
+            Assert.Equal(PlcStates.Run, _connection.PlcState);
+            Assert.False(_connection.InitializeCommandCanExecute());
+
+            _connection.StopCommandExecute();
+            Assert.Equal(PlcStates.Stop, _connection.PlcState);
+        }
+
+        [Fact]
+        public void DownloadTheControllerRefusesIsReported()
+        {
+            _plc.RefuseDownloads = true;
+            _connection.ConnectCommandExecute();
+
+            _connection.DownloadCommandExecute();
+
+            Assert.Null(_plc.Application);
+            Assert.Single(_view.Shown);
+        }
+
+        [Fact]
+        public void DownloadAboveTheFirmwareLevelIsNotSent()
+        {
+            SoMachineBasicContext.Instance.CurrentProject.ManagementLevel = ManagementLevel.Level06_Or_More;
+            _connection.ConnectCommandExecute();
+
+            _connection.DownloadCommandExecute();
+
+            Assert.Null(_plc.Application);
+            Assert.Single(_view.Shown);
+        }
+
+        [Fact]
+        public void UploadNeedsThePasswordOfTheApplication()
+        {
+            _plc.Application = new PlcApplication { Name = "Line 2", ManagementLevel = ManagementLevel.L1, Password = "secret" };
+            _connection.ConnectCommandExecute();
+
+            _connection.UploadCommandExecute();
+            Assert.Null(SoMachineBasicContext.Instance.CurrentProject.GlobalProperties.ProjectInformations.ProjectName);
+
+            _connection.DisconnectCommandExecute();
+            _connection.ConnectionDevicesController.SelectedDevice.UserPassword = "secret";
+            _connection.ConnectCommandExecute();
+            _connection.UploadCommandExecute();
+            Assert.Equal("Line 2", SoMachineBasicContext.Instance.CurrentProject.GlobalProperties.ProjectInformations.ProjectName);
+            Assert.False(SoMachineBasicContext.Instance.CurrentProject.IsDefaultProject);
+        }
+
+        [Fact]
+        public void LostControllerDisconnects()
+        {
+            _connection.ConnectCommandExecute();
+            _plc.IsReachable = false;
+
+            ConnectionPollingService.Instance.Poll();
+
+            Assert.False(_connection.ApplicationContext.IsConnected);
+            Assert.Equal(PlcStates.NotConnected, _connection.PlcState);
+        }
+
+        [Theory]
+        [InlineData("192.168.0.10", true)]
+        [InlineData("192.168.0", false)]
+        [InlineData("127.0.0.1", false)]
+        public void TypedIpAddressMustBeANewIpv4Address(string address, bool valid)
+        {
+            _connection.ConnectionDevicesController.ManualIpAddress = address;
+            Assert.Equal(valid, _connection.ConnectionDevicesController.CanAddManualDevice());
+        }
+    }
+}
