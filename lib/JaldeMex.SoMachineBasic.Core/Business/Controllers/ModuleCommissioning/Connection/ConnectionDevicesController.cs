@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -44,36 +45,38 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         }
 
         /// <summary>
-        /// Lists again the devices found on USB and Ethernet; typed and modem devices stay. The
-        /// selection stays when its device is still there.
+        /// Lists again the devices found on USB and Ethernet: those still found stay as they are,
+        /// those gone go, the new ones are added. Typed and modem devices stay.
         /// </summary>
         public void RefreshDevices()
         {
             var provider = ConnectionPollingService.Instance.DeviceProvider;
             var devices = this.ConnectionViewModel.DevicesViewModel;
-            var selectedAddress = this._selectedDevice != null ? this._selectedDevice.Address : null;
-            devices.UsbDevices.Clear();
-            foreach (var manual in devices.EthernetDevices.Where(d => !d.IsManuallyAdded).ToList())
+            var usb = provider != null ? provider.Discover(ConnectionModes.Usb) : new Dictionary<string, IPlcDevice>();
+            var ethernet = provider != null ? provider.Discover(ConnectionModes.Ethernet) : new Dictionary<string, IPlcDevice>();
+            foreach (var gone in devices.UsbDevices.Where(d => !usb.ContainsKey(d.Address)).ToList())
             {
-                devices.EthernetDevices.Remove(manual);
+                devices.UsbDevices.Remove(gone);
             }
 
-            if (provider != null)
+            foreach (var gone in devices.EthernetDevices.Where(d => !d.IsManuallyAdded && !ethernet.ContainsKey(d.Address)).ToList())
             {
-                foreach (var device in provider.Discover(ConnectionModes.Usb))
-                {
-                    devices.UsbDevices.Add(new ConnectedDeviceViewModel(ConnectionModes.Usb, device.Key, device.Value));
-                }
+                devices.EthernetDevices.Remove(gone);
+            }
 
-                foreach (var device in provider.Discover(ConnectionModes.Ethernet))
-                {
-                    devices.EthernetDevices.Add(new NetworkDeviceViewModel(device.Key, device.Value, false));
-                }
+            foreach (var found in usb.Where(f => devices.UsbDevices.All(d => d.Address != f.Key)))
+            {
+                devices.UsbDevices.Add(new ConnectedDeviceViewModel(ConnectionModes.Usb, found.Key, found.Value));
+            }
+
+            foreach (var found in ethernet.Where(f => devices.EthernetDevices.All(d => d.Address != f.Key)))
+            {
+                devices.EthernetDevices.Add(new NetworkDeviceViewModel(found.Key, found.Value, false));
             }
 
             if (this._selectedDevice != null && !this.AllDevices().Contains(this._selectedDevice))
             {
-                this.SelectedDevice = this.AllDevices().FirstOrDefault(d => d.ConnectionMode == this._selectedDevice.ConnectionMode && d.Address == selectedAddress);
+                this.SelectedDevice = null;
             }
         }
 
@@ -144,7 +147,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             }
         }
 
-        private System.Collections.Generic.IEnumerable<ConnectedDeviceViewModel> AllDevices()
+        private IEnumerable<ConnectedDeviceViewModel> AllDevices()
         {
             var devices = this.ConnectionViewModel.DevicesViewModel;
             return devices.UsbDevices.Concat(devices.EthernetDevices).Concat(devices.ModemDevices);

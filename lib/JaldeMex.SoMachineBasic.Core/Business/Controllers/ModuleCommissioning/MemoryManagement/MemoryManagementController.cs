@@ -100,8 +100,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
                     case MemoryOptionTypeEnum.Program:
                         if (action.Action == MemoryActionTypeEnum.Backup)
                         {
-                            File.WriteAllText(file, JsonSerializer.Serialize(Device.Application));
-                            this.Add(DeviceMessageLevel.Information, file);
+                            if (Device.Application != null)
+                            {
+                                File.WriteAllText(file, JsonSerializer.Serialize(Device.Application));
+                            }
+
+                            this.Add(Device.Application != null ? DeviceMessageLevel.Information : DeviceMessageLevel.Error,
+                                Device.Application != null ? file : CommissioningTexts.Get("lblCannotBeTransferred"));
                         }
                         else
                         {

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Text.Json;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
@@ -59,11 +60,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             {
                 application = JsonSerializer.Deserialize<PlcApplication>(File.ReadAllText(path));
             }
-            catch (JsonException)
+            catch (Exception exception) when (exception is JsonException || exception is IOException || exception is UnauthorizedAccessException)
             {
-            }
-            catch (IOException)
-            {
+                application = null;
             }
 
             if (application == null)
