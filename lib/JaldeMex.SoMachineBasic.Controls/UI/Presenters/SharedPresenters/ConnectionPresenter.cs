@@ -32,6 +32,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
         private ConnectionPresenter()
             : base(ServiceLocator.Current.GetInstance<IManagementLevelService>())
         {
+            // The controller's state changes at each poll, out of any user action: the commands ask again.
+            this.PropertyChanged += (s, e) => CommandManager.InvalidateRequerySuggested();
         }
 
         /// <summary>Gets the single connection presenter.</summary>
