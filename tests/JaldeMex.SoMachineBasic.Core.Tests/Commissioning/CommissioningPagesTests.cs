@@ -1,11 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.CheckPlc;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection.ViewModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.FirmwareUpdate;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.MemoryManagement;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.RtcTime;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.MemoryManagement;
@@ -94,6 +97,45 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
             firmware.UpdateCommandExecute();
 
             Assert.Equal("1.6.0.0", firmware.ControllerFirmwareVersion);
+        }
+    
+        [Fact]
+        public void CheckFlagsAControllerOfAnotherReference()
+        {
+            var check = new CheckPlcController(_connection);
+            Assert.Single(check.Checks, c => c.Level == DeviceMessageLevel.Warning);
+
+            SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.Cpu.Reference = "CPU2";
+            _connection.ConnectCommandExecute();
+
+            Assert.Equal(DeviceMessageLevel.Error, check.Checks[0].Level);
+            Assert.Equal(DeviceMessageLevel.Information, check.Checks[1].Level);
+        }
+
+        [Fact]
+        public void DownloadSettingsGiveTheProjectTheLevelChosen()
+        {
+            var settings = new DownloadSettingsController(ManagementLevel.L1) { SelectedLevel = ManagementLevel.Level4 };
+
+            Assert.True(settings.ApplyCommandCanExcecute());
+            settings.ApplyCommandExcecute();
+
+            Assert.Equal(ManagementLevel.Level4, SoMachineBasicContext.Instance.CurrentProject.ManagementLevel);
+        }
+
+        [Fact]
+        public void ModemNeedsANameAndACommandAndIsThenSelected()
+        {
+            var devices = _connection.ConnectionDevicesController;
+            var serialLine = new SerialLineConfigurationController(devices) { ModemName = "Site 4" };
+            Assert.False(serialLine.ApplyAllCommandCanExcecute());
+
+            serialLine.ModemCommand = "ATD5551234";
+            serialLine.ApplyAllCommandExcecute();
+
+            var modem = Assert.IsType<ModemDeviceViewModel>(devices.SelectedDevice);
+            Assert.Equal("ATD5551234", modem.Address);
+            Assert.Contains(modem, devices.ConnectionViewModel.DevicesViewModel.ModemDevices);
         }
     }
 }
