@@ -8,6 +8,9 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+using JaldeMex.Automation.SoMachineBasic.Business.ProjectManagement.Twido.Macros;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioning.StartPageCommissioning;
+using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties;
@@ -16,7 +19,6 @@ using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.SystemSettings;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
-using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox;
 using Microsoft.Practices.ServiceLocation;
 
 namespace JaldeMex.Automation.SoMachineBasic.App
@@ -60,12 +62,40 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             // The program workspace reports refused names here; the program tree copies and pastes while it has the focus.
             ((ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>()).AttachedView = this;
             programTreeView.IsKeyboardFocusWithinChanged += (s, e) => programTreeView.Presenter.IsActive = (bool)e.NewValue;
+            startPage.Content = new StartPageConnectionView(this, presenter);
         }
 
         public void ShowReportMessages(IEnumerable<ReportMessage> messages, string reportName, bool allowSave = false)
         {
             var text = string.Join(System.Environment.NewLine, messages.Select(m => m.Message));
             MessageDialogBox.ShowDialog(reportName, text, DialogIcon.Warning, DialogButtons.OK);
+        }
+
+        public bool IsStartPageShown
+        {
+            get { return startPage.Visibility == Visibility.Visible; }
+        }
+
+        public void HideStartPage()
+        {
+            startPage.Visibility = Visibility.Collapsed;
+        }
+
+        public void NavigateToCommissioningWindow()
+        {
+            commissioningTab.IsSelected = true;
+        }
+
+        public void NavigateToSoftwareManagementLevelWindow()
+        {
+            programTab.IsSelected = true;
+        }
+
+        public MacroConversionFlag AskMacroTypesAllowedToBeConverted(MacroConversionFlag detectedTypes)
+        {
+            return MessageDialogBox.ShowDialog(Title, detectedTypes.ToString(), DialogIcon.Question, DialogButtons.YesNo) == DialogButtonResult.Yes
+                ? detectedTypes
+                : MacroConversionFlag.None;
         }
 
         public bool AskPassword(ProjectProtection protection)

@@ -11,6 +11,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         private SoMachineBasicProject _currentProject = new SoMachineBasicProject();
 
+        private readonly IApplicationContext _applicationContext = new Business.Controllers.ApplicationContext.ApplicationContext();
+
         /// <summary>
         /// Gets the single context of the application.
         /// </summary>
@@ -19,10 +21,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             get { return instance; }
         }
 
-        private readonly IApplicationContext _applicationContext = new ApplicationContextState();
-
         /// <summary>
-        /// Gets the state of the application (connection, program state).
+        /// Gets the state of the application shared by the modules.
         /// </summary>
         public IApplicationContext ApplicationContext
         {

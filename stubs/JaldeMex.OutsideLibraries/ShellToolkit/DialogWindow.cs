@@ -25,6 +25,10 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
 
         public string Title { get; set; }
 
+        public DialogIcon Icon { get; set; }
+
+        public string Instruction { get; set; }
+
         public object CustomContent { get; set; }
 
         public IList<DialogButtonItem> Buttons

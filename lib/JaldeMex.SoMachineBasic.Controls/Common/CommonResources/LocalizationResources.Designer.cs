@@ -199,5 +199,32 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
                 return ResourceManager.GetString("AddWatchListMenu", resourceCulture);
             }
         }
-    }
+    
+        /// <summary>
+        ///   Looks up a localized string similar to |*.json.
+        /// </summary>
+        public static string ProjectExtensionFilter {
+            get {
+                return ResourceManager.GetString("ProjectExtensionFilter", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The project could not be opened..
+        /// </summary>
+        public static string dlgMsgAlreadyOpennedProject {
+            get {
+                return ResourceManager.GetString("dlgMsgAlreadyOpennedProject", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Warning.
+        /// </summary>
+        public static string warningMessageTitle {
+            get {
+                return ResourceManager.GetString("warningMessageTitle", resourceCulture);
+            }
+        }
+}
 }

@@ -5,14 +5,21 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationContext
 {
     /// <summary>
-    /// The state of the application: connection to the controller and program state.
+    /// State of the application shared by the modules: connection, operations, run state, program state.
     /// </summary>
     public interface IApplicationContext : INotifyPropertyChanged
     {
-        /// <summary>
-        /// Gets or sets a value indicating whether the application is connected to a controller.
-        /// </summary>
+        /// <summary>Gets or sets a value indicating whether a controller is connected.</summary>
         bool IsConnected { get; set; }
+
+        /// <summary>Gets or sets a value indicating whether an operation on the controller runs.</summary>
+        bool OperationInProgress { get; set; }
+
+        /// <summary>Gets or sets a value indicating whether the simulator is launched.</summary>
+        bool IsSimuLaunched { get; set; }
+
+        /// <summary>Gets or sets a value indicating whether the connected controller runs.</summary>
+        bool IsRunning { get; set; }
 
         /// <summary>
         /// Occurs when the state of the program changes.

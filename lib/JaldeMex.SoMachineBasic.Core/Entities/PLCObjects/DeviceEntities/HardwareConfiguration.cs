@@ -37,7 +37,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         }
 
         /// <summary>
-        /// Gets the controller's own device.
+        /// Gets the CPU, the controller's own device.
         /// </summary>
         public Cpu Cpu { get; private set; }
 

@@ -1,14 +1,14 @@
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
 {
     /// <summary>
-    /// The technical configuration of the controller.
+    /// Technical features of a CPU.
     /// </summary>
     public class TechnicalConfiguration : EntityBase
     {
         private bool _internalRtc;
 
         /// <summary>
-        /// Gets or sets a value indicating whether the controller has an internal real time clock.
+        /// Gets or sets a value indicating whether the CPU has an internal real-time clock.
         /// </summary>
         public bool InternalRtc
         {

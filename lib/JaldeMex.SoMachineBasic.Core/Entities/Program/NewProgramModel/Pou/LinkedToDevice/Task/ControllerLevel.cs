@@ -1,13 +1,15 @@
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.LinkedToDevice.Task
 {
     /// <summary>
-    /// The functional level of the controller the project is for; Grafcet POUs need ExpertIndustrial.
+    /// The functional levels of the controller under the names the program reads; Grafcet POUs need ExpertIndustrial.
     /// </summary>
-    public enum ControllerLevel
+    public static class ControllerLevel
     {
-        Basic,
-        Standard,
-        Expert,
-        ExpertIndustrial
+        /// <summary>
+        /// The level from which Grafcet POUs are allowed.
+        /// </summary>
+        public const ManagementLevel ExpertIndustrial = ManagementLevel.Level4;
     }
 }
