@@ -1,4 +1,4 @@
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor
 {

@@ -6,7 +6,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
 {
     using System.Windows;
     using System.Windows.Controls;
-    using JaldeMex.Automation.SoMachineBasic.UI.DisplayCatalog.Display;
 
     /// <summary>
     /// Interaction logic for FORCEFunctionView.xaml

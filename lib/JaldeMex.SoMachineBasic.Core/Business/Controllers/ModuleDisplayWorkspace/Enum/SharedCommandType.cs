@@ -1,0 +1,15 @@
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum
+{
+    /// <summary>
+    /// A command one display view sends to the others through the command event.
+    /// </summary>
+    public enum SharedCommandType
+    {
+        AddPageCommand,
+        DeletePageCommand,
+        RefreshCommand,
+        SetupAppCommand,
+        ExportPageCommand,
+        ImportPageCommand
+    }
+}

@@ -1,0 +1,12 @@
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum
+{
+    /// <summary>
+    /// The drawing tool selected in the display editor.
+    /// </summary>
+    public enum ToolsType
+    {
+        None,
+        Pointer,
+        Selection
+    }
+}

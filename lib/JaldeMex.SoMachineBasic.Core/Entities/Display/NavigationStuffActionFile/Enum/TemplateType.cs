@@ -1,0 +1,55 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum
+{
+    /// <summary>
+    /// The template a display page is built from.
+    /// </summary>
+    public enum TemplateType
+    {
+        EmptyPage,
+        EmptyTemplate,
+        Menu,
+        PopupMenu,
+        MenuTemplate,
+        Monitor,
+        MonitorTemplate,
+        ControlTable,
+        CtrlTable,
+        CtrlTableTemplate,
+        UnknownCtrlTable,
+        ControlTableMono,
+        DoubleControlTable,
+        BarGraph,
+        DoubleBarGraph,
+        Vumeter,
+        VURoundable,
+        TrendHist,
+        TwoTrendHist,
+        Curve,
+        AlarmView,
+        AlarmViewer,
+        AlarmVizu,
+        AlarmVizuPage,
+        FlowMeterPage,
+        HomePage,
+        VarWatchlistTemplate,
+        Base_Monochrome,
+        Base_V3020,
+        Base_V3020Simulator,
+        Base_V5010,
+        Base_V6010,
+        Base_V7020,
+        Base_V7020_Landscape,
+        TypeCurPageWithMimic,
+        TypeCurTableWithAckn,
+        TypeCurrentPage,
+        TypeCurrentTable,
+        TypeDataLogTable,
+        TypeEditWithCV,
+        TypeEditWithEmbeddedSchema,
+        TypePresetScreen,
+        Z5PAGE_BarGraph,
+        Z5PAGE_Graphic,
+        Z5PAGE_Mix,
+        Z5PAGE_Numeric
+    }
+}
