@@ -13,6 +13,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         private bool _isPasswordLocked;
         private ManagementLevel _managementLevel = ManagementLevel.L1;
         private bool _isDefaultProject = true;
+        private bool _isBuilt;
+        private System.DateTime _lastBuildDateTime;
+        private bool _hasOnlineChange;
+        private string _fullName = string.Empty;
+
+        /// <summary>Occurs when another project starts loading.</summary>
+        public event System.EventHandler<Events.ProjectLoadedEventArgs> NewProjectLoading;
+
+        /// <summary>Occurs when another project is loaded.</summary>
+        public event System.EventHandler<Events.ProjectLoadedEventArgs> NewProjectLoaded;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="SoMachineBasicProject"/> class.
@@ -65,6 +75,42 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             var informations = this.GlobalProperties.ProjectInformations;
             return !string.IsNullOrEmpty(informations.ProjectName) || !string.IsNullOrEmpty(informations.Description)
                 || this.ManagementLevel != ManagementLevel.L1;
+        }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the program has been built (checked).
+        /// </summary>
+        public bool IsBuilt
+        {
+            get { return this._isBuilt; }
+            set { this.SetValue(ref this._isBuilt, value, "IsBuilt"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the time of the last build.
+        /// </summary>
+        public System.DateTime LastBuildDateTime
+        {
+            get { return this._lastBuildDateTime; }
+            set { this.SetValue(ref this._lastBuildDateTime, value, "LastBuildDateTime"); }
+        }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether a change has been sent to the controller while it ran.
+        /// </summary>
+        public bool HasOnlineChange
+        {
+            get { return this._hasOnlineChange; }
+            set { this.SetValue(ref this._hasOnlineChange, value, "HasOnlineChange"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the path of the project file, empty while it is not saved.
+        /// </summary>
+        public string FullName
+        {
+            get { return this._fullName; }
+            set { this.SetValue(ref this._fullName, value, "FullName"); }
         }
 
         /// <summary>

@@ -12,6 +12,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         Warning,
         Error,
         Critical,
-        Fatal
+        Fatal,
+        SimulationError
     }
 }

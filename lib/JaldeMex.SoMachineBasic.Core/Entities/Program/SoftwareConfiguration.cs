@@ -16,6 +16,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             this.EventPous = new ObservableCollection<EventPou>();
             this.FreePous = new ObservableCollection<FreePou>();
             this.WatchLists = new ObservableCollection<WatchListEntity>();
+            this.Symbols = new ObservableCollection<SymbolEntity>();
         }
 
         /// <summary>
@@ -42,5 +43,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         /// Gets the watch lists.
         /// </summary>
         public ObservableCollection<WatchListEntity> WatchLists { get; private set; }
+
+        /// <summary>
+        /// Gets the symbols of the objects.
+        /// </summary>
+        public ObservableCollection<SymbolEntity> Symbols { get; private set; }
     }
 }

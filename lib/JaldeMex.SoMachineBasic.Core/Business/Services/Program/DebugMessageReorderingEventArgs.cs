@@ -1,0 +1,11 @@
+using System;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
+{
+    /// <summary>
+    /// Tells that the messages must be sorted again.
+    /// </summary>
+    public class DebugMessageReorderingEventArgs : EventArgs
+    {
+    }
+}

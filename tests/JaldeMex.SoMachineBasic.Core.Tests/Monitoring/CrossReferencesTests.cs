@@ -1,0 +1,48 @@
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.CrossReferences;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using Xunit;
+
+namespace JaldeMex.Automation.SoMachineBasic.Tests.Monitoring
+{
+    public class CrossReferencesTests
+    {
+        [Fact]
+        public void SearchFindsAddressAndItsSymbolButNotLongerAddresses()
+        {
+            var project = ProgramSamples.ProjectWithRungs("LD %MW1\nST %MW10\nLD Speed", "LD %I0.1");
+            project.SoftwareConfiguration.MastPous[0].Name = "Main";
+            project.SoftwareConfiguration.Symbols.Add(new SymbolEntity { Address = "%MW1", Symbol = "Speed" });
+            var controller = new CrossReferencesController { SearchOptions = SearchOptions.Program };
+
+            controller.SearchReferences("speed");
+
+            Assert.Equal(new[] { 1, 3 }, controller.SearchResults.Select(r => r.Line));
+        }
+
+        [Fact]
+        public void ReplaceChangesOnlySelectedResultsWhenAsked()
+        {
+            var project = ProgramSamples.ProjectWithRungs("LD %M1\nST %Q0.1", "LD %M1");
+            project.SoftwareConfiguration.MastPous[0].Name = "Main";
+            var controller = new CrossReferencesController { SearchOptions = SearchOptions.Program, ReplaceOption = ReplaceOptions.Selected, ReplaceText = "%M7" };
+            controller.SearchReferences("%m1");
+            controller.SelectedSearchResults.Add(controller.SearchResults[1]);
+
+            controller.ReplaceCommandExecute();
+
+            var rungs = ((Entities.Program.NewProgramModel.Pou.IlLadder.IlLadderPou)project.SoftwareConfiguration.MastPous[0]).RungEntities;
+            Assert.Equal("LD %M1\nST %Q0.1", rungs[0].IlCode);
+            Assert.Equal("LD %M7", rungs[1].IlCode);
+            Assert.Single(controller.SearchResults);
+        }
+
+        [Fact]
+        public void UnknownSymbolIsNeitherSearchedNorReplaced()
+        {
+            ProgramSamples.ProjectWithRungs("LD %M1");
+
+            Assert.Null(CrossReferencesController.ResolveObject(Entities.SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration, "Nothing"));
+        }
+    }
+}
