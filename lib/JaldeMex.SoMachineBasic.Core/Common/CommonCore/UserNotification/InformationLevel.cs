@@ -9,6 +9,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification
         Question,
         Warning,
         Error,
-        Fatal
+        Fatal,
+        Debug
     }
 }

@@ -13,6 +13,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification
         No = 2,
         Cancel = 4,
         Retry = 8,
-        Ok = 16
+        Ok = 16,
+        YesNo = Yes | No,
+        YesNoCancel = Yes | No | Cancel
     }
 }
