@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationContext;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -12,6 +14,36 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     public class WatchListController : BaseController<ICommonView>
     {
         private WatchListViewModel _selectedWatchList;
+
+        public WatchListController()
+        {
+            this.SelectedWatchedObjects = new List<WatchListItemViewModel>();
+        }
+
+        /// <summary>
+        /// Gets or sets the objects selected in the watch list.
+        /// </summary>
+        public List<WatchListItemViewModel> SelectedWatchedObjects { get; set; }
+
+        /// <summary>
+        /// Gets the state of the application shared by the modules.
+        /// </summary>
+        public IApplicationContext ApplicationContext
+        {
+            get { return SoMachineBasicContext.Instance.ApplicationContext; }
+        }
+
+        /// <summary>
+        /// Removes the selected objects from the selected watch list.
+        /// </summary>
+        public void RemoveSelectedWatchedObjects()
+        {
+            if (this._selectedWatchList != null)
+            {
+                this._selectedWatchList.RemoveObjects(this.SelectedWatchedObjects);
+                this.SelectedWatchedObjects = new List<WatchListItemViewModel>();
+            }
+        }
 
         /// <summary>
         /// Gets or sets the selected watch list.
