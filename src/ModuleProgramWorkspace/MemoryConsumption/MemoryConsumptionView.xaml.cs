@@ -1,14 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Exceptions;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper.Keys;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonResources.Properties;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FeatureObjects;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
-using JaldeMex.Automation.SoMachineBasic.UI.Controls.MessageBox;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Converters;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.CrossReferences.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.MemoryConsumption.ViewModels;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit;
 using ViewModelBase = JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel.ViewModelBase;

@@ -19,6 +19,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         }
 
         /// <summary>
+        /// Gets the language the user chose in the system settings (English when it is no culture).
+        /// </summary>
+        public static System.Globalization.CultureInfo RetrievePreferedLanguage()
+        {
+            try
+            {
+                return System.Globalization.CultureInfo.GetCultureInfo(Controllers.SystemSettings.SystemSettingsStore.Current.General.Language);
+            }
+            catch (System.Globalization.CultureNotFoundException)
+            {
+                return System.Globalization.CultureInfo.GetCultureInfo("en");
+            }
+        }
+
+        /// <summary>
         /// Gets the folder chosen last in a folder dialog, empty when none.
         /// </summary>
         public static string RetrieveLastFolderDialogPath()

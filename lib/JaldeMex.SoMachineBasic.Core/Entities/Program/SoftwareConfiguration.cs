@@ -17,6 +17,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             this.FreePous = new ObservableCollection<FreePou>();
             this.WatchLists = new ObservableCollection<WatchListEntity>();
             this.Symbols = new ObservableCollection<SymbolEntity>();
+            this.CpuBehavior = new CpuBehavior();
         }
 
         /// <summary>
@@ -48,5 +49,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         /// Gets the symbols of the objects.
         /// </summary>
         public ObservableCollection<SymbolEntity> Symbols { get; private set; }
+
+        /// <summary>
+        /// Gets the behaviour of the controller running the application.
+        /// </summary>
+        public CpuBehavior CpuBehavior { get; private set; }
     }
 }
