@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
@@ -45,6 +46,7 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             var undoRedo = new UndoRedoService();
             locator.Register<IUndoRedoService>(undoRedo);
             locator.Register<IProgramWorkspaceController>(new ProgramWorkspaceController(undoRedo));
+            locator.Register<IDebugMessageService>(new DebugMessageService());
 
             this.MainWindow = new MainWindow();
             this.MainWindow.Show();
