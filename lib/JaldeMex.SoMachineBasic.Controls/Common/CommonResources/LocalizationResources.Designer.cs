@@ -226,5 +226,95 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
                 return ResourceManager.GetString("warningMessageTitle", resourceCulture);
             }
         }
-}
+
+        /// <summary>
+        ///   Looks up a localized string similar to Enter a file name..
+        /// </summary>
+        public static string CsvMissingFilename {
+            get {
+                return ResourceManager.GetString("CsvMissingFilename", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The file name is not valid..
+        /// </summary>
+        public static string CsvInvalidFilename {
+            get {
+                return ResourceManager.GetString("CsvInvalidFilename", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The file extension must be {0}..
+        /// </summary>
+        public static string CsvInvalidExtension {
+            get {
+                return ResourceManager.GetString("CsvInvalidExtension", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The file path must be shorter than {0} characters..
+        /// </summary>
+        public static string CsvTooLongFilepath {
+            get {
+                return ResourceManager.GetString("CsvTooLongFilepath", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Choose a folder..
+        /// </summary>
+        public static string CsvMissingFilepath {
+            get {
+                return ResourceManager.GetString("CsvMissingFilepath", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The folder path is not valid..
+        /// </summary>
+        public static string CsvInvalidFilepath {
+            get {
+                return ResourceManager.GetString("CsvInvalidFilepath", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The folder does not exist..
+        /// </summary>
+        public static string CsvUnknownPath {
+            get {
+                return ResourceManager.GetString("CsvUnknownPath", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The folder path must be shorter than {0} characters..
+        /// </summary>
+        public static string CsvTooLongPath {
+            get {
+                return ResourceManager.GetString("CsvTooLongPath", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Save.
+        /// </summary>
+        public static string ImpossibleSaveFileTitle {
+            get {
+                return ResourceManager.GetString("ImpossibleSaveFileTitle", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The file cannot be saved..
+        /// </summary>
+        public static string ImpossibleSaveFileMessage {
+            get {
+                return ResourceManager.GetString("ImpossibleSaveFileMessage", resourceCulture);
+            }
+        }
+    }
 }

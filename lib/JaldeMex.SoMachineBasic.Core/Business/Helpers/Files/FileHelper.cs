@@ -22,5 +22,57 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers.Files
             return !string.IsNullOrEmpty(fileName) && fileName.IndexOfAny(Path.GetInvalidFileNameChars()) < 0
                 && Directory.Exists(folder);
         }
+    
+        /// <summary>Longest file path.</summary>
+        public const int MaxFilepath = 260;
+
+        /// <summary>Longest folder path.</summary>
+        public const int MaxPath = 248;
+
+        /// <summary>
+        /// Tells whether a file name has no invalid character.
+        /// </summary>
+        public static bool IsValidFileName(string fileName)
+        {
+            return !string.IsNullOrWhiteSpace(fileName) && fileName.IndexOfAny(Path.GetInvalidFileNameChars()) < 0;
+        }
+
+        /// <summary>
+        /// Tells whether a folder path has no invalid character and is rooted.
+        /// </summary>
+        public static bool IsValidPath(string path)
+        {
+            return !string.IsNullOrWhiteSpace(path) && path.IndexOfAny(Path.GetInvalidPathChars()) < 0 && Path.IsPathRooted(path);
+        }
+
+        /// <summary>
+        /// Tells whether a folder exists.
+        /// </summary>
+        public static bool IsDirectoryExists(string path)
+        {
+            return Directory.Exists(path);
+        }
+
+        /// <summary>
+        /// Tells whether a file can be written (it is not read-only nor opened by another program).
+        /// </summary>
+        public static bool IsWritable(string path)
+        {
+            try
+            {
+                using (new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None))
+                {
+                    return true;
+                }
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+            catch (System.UnauthorizedAccessException)
+            {
+                return false;
+            }
+        }
     }
 }
