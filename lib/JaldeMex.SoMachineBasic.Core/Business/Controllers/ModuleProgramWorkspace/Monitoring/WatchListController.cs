@@ -5,6 +5,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationContext
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring
 {
@@ -34,15 +35,55 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Removes the selected objects from the selected watch list.
+        /// Gets or sets the object shown in the selected watch list.
         /// </summary>
-        public void RemoveSelectedWatchedObjects()
+        public WatchListItemViewModel SelectedWatchedObject { get; set; }
+
+        /// <summary>
+        /// Gets or sets the address typed to add to the selected watch list.
+        /// </summary>
+        public string NewWatchedAddress { get; set; }
+
+        /// <summary>
+        /// Gets or sets the time between two values of a trace, in seconds.
+        /// </summary>
+        public int TraceTimeBase { get; set; } = 1;
+
+        /// <summary>
+        /// Tells whether an address can be added to the selected watch list (an address not listed yet).
+        /// </summary>
+        public bool AddNewObjectToWatchListCommandCanExecute(string address)
         {
-            if (this._selectedWatchList != null)
-            {
-                this._selectedWatchList.RemoveObjects(this.SelectedWatchedObjects);
-                this.SelectedWatchedObjects = new List<WatchListItemViewModel>();
-            }
+            var parsed = PlcAddress.Parse(address);
+            return this._selectedWatchList != null && parsed != null && !this._selectedWatchList.Entity.Objects.Contains(parsed.ToString());
+        }
+
+        /// <summary>
+        /// Adds an address to the selected watch list, before an object of it (at the end when none).
+        /// </summary>
+        public void AddNewObjectToWatchListCommandExecute(string address, WatchListItemViewModel before)
+        {
+            var index = before != null ? this._selectedWatchList.WatchedObjects.IndexOf(before) : -1;
+            this._selectedWatchList.AddObject(address, index);
+        }
+
+        public bool RemoveObjectFromWatchListCommandCanExecute(WatchListItemViewModel item)
+        {
+            return this._selectedWatchList != null && item != null;
+        }
+
+        public void RemoveObjectFromWatchListCommandExecute(WatchListItemViewModel item)
+        {
+            this.RemoveObjectsFromWatchList(new List<WatchListItemViewModel> { item });
+        }
+
+        /// <summary>
+        /// Removes objects from the selected watch list.
+        /// </summary>
+        public void RemoveObjectsFromWatchList(List<WatchListItemViewModel> items)
+        {
+            this._selectedWatchList.RemoveObjects(items);
+            this.SelectedWatchedObjects = new List<WatchListItemViewModel>();
         }
 
         /// <summary>

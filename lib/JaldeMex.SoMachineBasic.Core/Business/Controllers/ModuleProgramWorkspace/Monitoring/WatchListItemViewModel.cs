@@ -27,6 +27,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        /// <summary>Gets or sets a value indicating whether a trace records the object.</summary>
+        public bool IsTraced { get; set; }
+
         /// <summary>Gets the address typed.</summary>
         public string Expression { get; private set; }
 

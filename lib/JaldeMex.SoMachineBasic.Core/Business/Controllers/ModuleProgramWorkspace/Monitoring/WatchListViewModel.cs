@@ -26,9 +26,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public ObservableCollection<WatchListItemViewModel> WatchedObjects { get; private set; }
 
         /// <summary>
-        /// Adds an object by its address; false when the text is no address or the object is listed already.
+        /// Adds an object by its address at an index (at the end for -1); false when the text is no
+        /// address or the object is listed already.
         /// </summary>
-        public bool AddObject(string expression)
+        public bool AddObject(string expression, int index = -1)
         {
             var address = PlcAddress.Parse(expression);
             if (address == null || this.Entity.Objects.Contains(address.ToString()))
@@ -36,8 +37,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 return false;
             }
 
-            this.Entity.Objects.Add(address.ToString());
-            this.WatchedObjects.Add(new WatchListItemViewModel(address.ToString()));
+            index = index < 0 ? this.WatchedObjects.Count : index;
+            this.Entity.Objects.Insert(index, address.ToString());
+            this.WatchedObjects.Insert(index, new WatchListItemViewModel(address.ToString()));
             return true;
         }
 
