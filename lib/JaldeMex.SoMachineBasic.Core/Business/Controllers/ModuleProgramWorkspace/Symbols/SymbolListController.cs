@@ -115,6 +115,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>Gets or sets how an import joins the symbols.</summary>
         public SymbolImportMode ImportMode { get; set; }
 
+        /// <summary>Gets or sets a value indicating whether an import replaces all the symbols (the full mode).</summary>
+        public bool IsFullImportMode
+        {
+            get { return this.ImportMode == SymbolImportMode.Full; }
+            set { this.ImportMode = value ? SymbolImportMode.Full : SymbolImportMode.Delta; }
+        }
+
         /// <summary>Gets or sets the folder to export to.</summary>
         public string ExportDirectory
         {
