@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Windows;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
+using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Services.ProductVersionProviderService;
 using Microsoft.Practices.Prism.Events;
@@ -29,6 +31,11 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             SystemSettingsStore.Load(Path.Combine(settingsFolder, "SystemSettings.json"));
 
             SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+
+            var catalogue = new CatalogueService();
+            locator.Register<ICatalogueService>(catalogue);
+            locator.Register<ICatalogCustomService>(catalogue);
+            locator.Register(new HardwareErrorManagementService(catalogue));
 
             this.MainWindow = new MainWindow();
             this.MainWindow.Show();

@@ -4,7 +4,6 @@ using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree.ViewModel;
-using JaldeMex.Automation.SoMachineBasic.Business.Services.WindowsService;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Events;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree;

@@ -1,3 +1,5 @@
+using System.Collections.ObjectModel;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
 {
     /// <summary>
@@ -20,22 +22,60 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
     }
 
     /// <summary>
-    /// The controller of the configuration.
+    /// The controller of the configuration: its CPU, its cartridges and its expansion modules.
     /// </summary>
     public class Plc : EntityBase
     {
+        private CpuDeviceObject _cpu;
+        private CartridgeObject _cartridge1;
+        private CartridgeObject _cartridge2;
+
         /// <summary>
         /// Initializes a new instance of the <see cref="Plc"/> class.
         /// </summary>
         public Plc()
         {
             this.SerialLineConfiguration = new SerialLineConfiguration();
+            this._cpu = new CpuDeviceObject();
+            this.Extensions = new ObservableCollection<ModuleExtensionObject>();
         }
 
         /// <summary>
         /// Gets the configuration of the serial line.
         /// </summary>
         public SerialLineConfiguration SerialLineConfiguration { get; private set; }
+
+        /// <summary>
+        /// Gets or sets the CPU.
+        /// </summary>
+        public CpuDeviceObject Cpu
+        {
+            get { return this._cpu; }
+            set { this.SetValue(ref this._cpu, value, "Cpu"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the cartridge of the first slot, null when empty.
+        /// </summary>
+        public CartridgeObject Cartridge1
+        {
+            get { return this._cartridge1; }
+            set { this.SetValue(ref this._cartridge1, value, "Cartridge1"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the cartridge of the second slot, null when empty.
+        /// </summary>
+        public CartridgeObject Cartridge2
+        {
+            get { return this._cartridge2; }
+            set { this.SetValue(ref this._cartridge2, value, "Cartridge2"); }
+        }
+
+        /// <summary>
+        /// Gets the expansion modules, in bus order.
+        /// </summary>
+        public ObservableCollection<ModuleExtensionObject> Extensions { get; private set; }
     }
 
     /// <summary>

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
+{
+    /// <summary>
+    /// The view of the module editor, as its controllers call it.
+    /// </summary>
+    public interface IModuleEditorView : ICommonView
+    {
+        /// <summary>
+        /// Shows what a change removes from the configuration and asks whether to go on.
+        /// </summary>
+        /// <param name="conflictList">The references removed.</param>
+        /// <returns>true to go on.</returns>
+        bool DisplayConflictList(List<string> conflictList);
+
+        /// <summary>
+        /// Tells that a CPU does not take some expansion modules of the configuration.
+        /// </summary>
+        /// <param name="cpuReference">The CPU.</param>
+        /// <param name="uncompatibleExpansions">The modules it does not take.</param>
+        void DisplayUncompatibleExpansion(string cpuReference, IEnumerable<string> uncompatibleExpansions);
+    }
+}
