@@ -9,7 +9,6 @@ using Microsoft.Practices.Prism.Events;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree;
 
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
-using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.Project;
 
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Events;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree;
@@ -19,7 +18,6 @@ using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using Microsoft.Practices.ServiceLocation;
 using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 

@@ -18,7 +18,12 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
         OK = 0,
         OKCancel = 1,
         YesNoCancel = 3,
-        YesNo = 4
+        YesNo = 4,
+        Ok = OK,
+        OkCancel = OKCancel,
+        // The button sets answer by position: OK is Button3.
+        OkButtons = 10,
+        OkCancelButtons = 11
     }
 
     public enum DialogButtonResult
@@ -27,7 +32,11 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
         OK,
         Cancel,
         Yes,
-        No
+        No,
+        Ok = OK,
+        Button1,
+        Button2,
+        Button3
     }
 
     /// <summary>
@@ -35,13 +44,30 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
     /// </summary>
     public static class MessageDialogBox
     {
+        public static DialogButtonResult ShowDialog(string title, string message, string details, DialogIcon icon, DialogButtons buttons)
+        {
+            return ShowDialog(title, string.IsNullOrEmpty(details) ? message : message + "\n\n" + details, icon, buttons);
+        }
+
+        public static DialogButtonResult ShowDialog(DialogInformation information)
+        {
+            return information.Show(Application.Current == null ? null : Application.Current.MainWindow);
+        }
+
+        public static DialogButtonResult ShowDialog(Window owner, DialogInformation information)
+        {
+            return information.Show(owner);
+        }
+
         public static DialogButtonResult ShowDialog(string title, string message, DialogIcon icon, DialogButtons buttons)
         {
-            var result = MessageBox.Show(message ?? string.Empty, title ?? string.Empty, (MessageBoxButton)buttons, ToImage(icon));
+            var positional = buttons == DialogButtons.OkButtons || buttons == DialogButtons.OkCancelButtons;
+            var boxButtons = buttons == DialogButtons.OkButtons ? MessageBoxButton.OK : buttons == DialogButtons.OkCancelButtons ? MessageBoxButton.OKCancel : (MessageBoxButton)buttons;
+            var result = MessageBox.Show(message ?? string.Empty, title ?? string.Empty, boxButtons, ToImage(icon));
             switch (result)
             {
                 case MessageBoxResult.OK:
-                    return DialogButtonResult.OK;
+                    return positional ? DialogButtonResult.Button3 : DialogButtonResult.OK;
                 case MessageBoxResult.Cancel:
                     return DialogButtonResult.Cancel;
                 case MessageBoxResult.Yes:

@@ -31,6 +31,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog
         supply5v,
         /// <summary>Current in mA the device supplies on the 24 V bus (CPU or expander).</summary>
         supply24v,
+        /// <summary>Number of high-speed counters.</summary>
+        highspeedcounters,
         /// <summary>Number of pulse train outputs.</summary>
         maxpulsetrainoutput,
         /// <summary>Number of retained memory bits.</summary>

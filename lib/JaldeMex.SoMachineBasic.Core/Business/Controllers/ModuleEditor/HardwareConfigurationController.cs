@@ -6,7 +6,10 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewM
 using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 using Microsoft.Practices.ServiceLocation;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
@@ -20,13 +23,59 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
     {
         #region Fields
 
+        private const int ZoomStep = 25;
+        private int _zoomLevel = 100;
+        private ConfigurationViewType _currentConfigurationType;
         private int _selectedIndex = -1;
         private DeviceObject _draggedDevice;
         private int _dragOverPosition;
 
         #endregion
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="HardwareConfigurationController"/> class.
+        /// </summary>
+        public HardwareConfigurationController()
+        {
+            SoMachineBasicContext.Instance.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == "CurrentProject")
+                {
+                    this.OnCurrentProjectChanged(sender, e);
+                }
+            };
+        }
+
         #region Properties
+
+        /// <summary>
+        /// Gets or sets the configuration view of the selected item.
+        /// </summary>
+        public ConfigurationViewType CurrentConfigurationType
+        {
+            get { return this._currentConfigurationType; }
+            set
+            {
+                if (this._currentConfigurationType != value)
+                {
+                    this._currentConfigurationType = value;
+                    this.RaisePropertyChanged("CurrentConfigurationType");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets the zoom of the graphic configuration, in percent.
+        /// </summary>
+        public int ZoomLevel
+        {
+            get { return this._zoomLevel; }
+            private set
+            {
+                this._zoomLevel = value;
+                this.RaisePropertyChanged("ZoomLevel");
+            }
+        }
 
         /// <summary>
         /// Gets the current project.
@@ -94,6 +143,58 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         private static ICatalogueService Catalogue
         {
             get { return ServiceLocator.Current.GetInstance<ICatalogueService>(); }
+        }
+
+        #endregion
+
+        #region Project and zoom
+
+        /// <summary>
+        /// Called when another project becomes the current one: shows its controller.
+        /// </summary>
+        protected virtual void OnCurrentProjectChanged(object sender, EventArgs args)
+        {
+            this.SelectedIndex = -1;
+        }
+
+        /// <summary>
+        /// Called when the current project was loaded again.
+        /// </summary>
+        protected virtual void OnCurrentProjectReloaded(object sender, ProjectLoadedEventArgs args)
+        {
+            this.SelectedIndex = -1;
+        }
+
+        /// <summary>
+        /// Tells whether the configuration can be drawn bigger (up to 200 %).
+        /// </summary>
+        public bool ZoomInCommandCanExcecute()
+        {
+            return this.ZoomLevel < 200;
+        }
+
+        /// <summary>
+        /// Draws the configuration one step bigger.
+        /// </summary>
+        public void ZoomInCommandExcecute()
+        {
+            this.ZoomLevel += ZoomStep;
+        }
+
+        /// <summary>
+        /// Tells whether the configuration can be drawn smaller (down to 50 %).
+        /// </summary>
+        public bool ZoomOutCommandCanExcecute()
+        {
+            return this.ZoomLevel > 50;
+        }
+
+        /// <summary>
+        /// Draws the configuration one step smaller.
+        /// </summary>
+        public void ZoomOutCommandExcecute()
+        {
+            this.ZoomLevel -= ZoomStep;
         }
 
         #endregion
@@ -185,12 +286,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
                 this.Plc.Extensions.RemoveAt(this.Plc.Extensions.Count - 1);
             }
 
-            this.Plc.Cpu = new CpuDeviceObject
-            {
-                Reference = cpu.Reference,
-                MaxCartridge = maxCartridge,
-                AdditionalSerialLineConfiguration = cpu.GetInt(DetailFields.serialline) > 1 ? new SerialLineConfiguration() : null
-            };
+            this.Plc.Cpu = Create<CpuDeviceObject>(cpu.Reference, 0, 0);
             this.SelectedIndex = -1;
         }
 
@@ -213,12 +309,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         /// </summary>
         public void PlaceCartridgeCommandExecute()
         {
-            var item = Catalogue.GetCatalogueItem(this.DraggedDevice.Reference);
-            var cartridge = new CartridgeObject
-            {
-                Reference = item.Reference,
-                AdditionalSerialLineConfiguration = item.GetInt(DetailFields.serialline) > 0 ? new SerialLineConfiguration() : null
-            };
+            var cartridge = Create<CartridgeObject>(this.DraggedDevice.Reference, 0, this.DragOverPosition);
             if (this.DragOverPosition == 100)
             {
                 this.Plc.Cartridge1 = cartridge;
@@ -251,7 +342,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         public void AddExtensionCommandExecute()
         {
             var position = Math.Max(0, Math.Min(this.DragOverPosition, this.Plc.Extensions.Count));
-            this.Plc.Extensions.Insert(position, new ModuleExtensionObject { Reference = this.DraggedDevice.Reference });
+            this.Plc.Extensions.Insert(position, Create<ModuleExtensionObject>(this.DraggedDevice.Reference, 0, 0));
+            this.AddressModules();
             this.SelectedIndex = position;
         }
 
@@ -270,6 +362,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         public void MoveExtensionCommandExecute()
         {
             this.Plc.Extensions.Move(this.SelectedIndex, this.DragOverPosition);
+            this.AddressModules();
             this.SelectedIndex = this.DragOverPosition;
         }
 
@@ -287,7 +380,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         /// </summary>
         public void ReplaceExtensionCommandExecute()
         {
-            this.Plc.Extensions[this.DragOverPosition] = new ModuleExtensionObject { Reference = this.DraggedDevice.Reference };
+            this.Plc.Extensions[this.DragOverPosition] = Create<ModuleExtensionObject>(this.DraggedDevice.Reference, 0, 0);
+            this.AddressModules();
             this.SelectedIndex = this.DragOverPosition;
         }
 
@@ -313,8 +407,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             }
             else
             {
-                this.Plc.Extensions[position] = new ModuleExtensionObject { Reference = this.DraggedDevice.Reference };
+                this.Plc.Extensions[position] = Create<ModuleExtensionObject>(this.DraggedDevice.Reference, 0, 0);
             }
+
+            this.AddressModules();
 
             this.SelectedIndex = position;
         }
@@ -391,6 +487,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             else if (this.IsExtensionPosition(this.SelectedIndex))
             {
                 this.Plc.Extensions.RemoveAt(this.SelectedIndex);
+                this.AddressModules();
             }
 
             this.SelectedIndex = -1;
@@ -399,6 +496,100 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         #endregion
 
         #region Helpers
+
+        /// <summary>
+        /// Creates a device of a reference with the I/O, counters, generators and ports the catalog gives it.
+        /// </summary>
+        /// <param name="reference">The reference.</param>
+        /// <param name="slot">The slot of its I/O addresses (0 for the CPU and its cartridges).</param>
+        /// <param name="analogOffset">The first index of its analog addresses (100 and 200 for the cartridges).</param>
+        private static T Create<T>(string reference, int slot, int analogOffset) where T : DeviceObject, new()
+        {
+            var item = Catalogue.GetCatalogueItem(reference);
+            var device = new T { Reference = reference };
+            for (var i = 0; i < item.GetInt(DetailFields.digitalinputs); i++)
+            {
+                device.DigitalInputs.Add(new DigitalInput { Index = i });
+            }
+
+            for (var i = 0; i < item.GetInt(DetailFields.digitaloutputs); i++)
+            {
+                device.DigitalOutputs.Add(new DigitalOutput { Index = i });
+            }
+
+            for (var i = 0; i < item.GetInt(DetailFields.analoginputs); i++)
+            {
+                device.AnalogInputs.Add(new AnalogIo { Index = analogOffset + i });
+            }
+
+            for (var i = 0; i < item.GetInt(DetailFields.analogoutputs); i++)
+            {
+                device.AnalogOutputs.Add(new AnalogIo { Index = analogOffset + i });
+            }
+
+            var controller = device as ControllerBaseObject;
+            if (controller != null)
+            {
+                var serialLines = item.GetInt(DetailFields.serialline);
+                controller.AdditionalSerialLineConfiguration = serialLines > (device is CpuDeviceObject ? 1 : 0) ? new SerialLineConfiguration() : null;
+                controller.EthernetConfiguration = item.GetInt(DetailFields.ethernet) > 0 ? new EthernetEntity() : null;
+            }
+
+            var cpu = device as CpuDeviceObject;
+            if (cpu != null)
+            {
+                cpu.MaxCartridge = item.GetInt(DetailFields.maxcartridge);
+                for (var i = 0; i < item.GetInt(DetailFields.highspeedcounters); i++)
+                {
+                    cpu.HighSpeedCounters.Add(new HighSpeedCounter { Index = i, Address = "%HSC" + i });
+                }
+
+                for (var i = 0; i < item.GetInt(DetailFields.maxpulsetrainoutput); i++)
+                {
+                    cpu.PulseTrainOutputs.Add(new PulseTrainOutput { GlobalIndex = i, Address = "%PTO" + i });
+                }
+            }
+
+            Address(device, slot);
+            return device;
+        }
+
+        /// <summary>
+        /// Gives the I/O of a device the addresses of its slot.
+        /// </summary>
+        private static void Address(DeviceObject device, int slot)
+        {
+            foreach (var input in device.DigitalInputs)
+            {
+                input.Address = "%I" + slot + "." + input.Index;
+            }
+
+            foreach (var output in device.DigitalOutputs)
+            {
+                output.Address = "%Q" + slot + "." + output.Index;
+            }
+
+            foreach (var input in device.AnalogInputs)
+            {
+                input.Address = "%IW" + slot + "." + input.Index;
+            }
+
+            foreach (var output in device.AnalogOutputs)
+            {
+                output.Address = "%QW" + slot + "." + output.Index;
+            }
+        }
+
+        /// <summary>
+        /// Gives the modules the addresses of their place on the bus: slot 1 for the first.
+        /// </summary>
+        private void AddressModules()
+        {
+            for (var i = 0; i < this.Plc.Extensions.Count; i++)
+            {
+                Address(this.Plc.Extensions[i], i + 1);
+            }
+        }
 
         private static bool IsCategory(string reference, DeviceCategory category)
         {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
 {
@@ -21,5 +22,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         /// <param name="cpuReference">The CPU.</param>
         /// <param name="uncompatibleExpansions">The modules it does not take.</param>
         void DisplayUncompatibleExpansion(string cpuReference, IEnumerable<string> uncompatibleExpansions);
+
+        /// <summary>
+        /// Asks the user a question.
+        /// </summary>
+        QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses);
     }
 }

@@ -1,3 +1,5 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
 {
     /// <summary>
@@ -6,6 +8,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
     public abstract class ControllerBaseObject : DeviceObject
     {
         private SerialLineConfiguration _additionalSerialLineConfiguration;
+        private EthernetEntity _ethernetConfiguration;
+
+        /// <summary>
+        /// Gets or sets the configuration of the Ethernet port, null when the device has none.
+        /// </summary>
+        public EthernetEntity EthernetConfiguration
+        {
+            get { return this._ethernetConfiguration; }
+            set { this.SetValue(ref this._ethernetConfiguration, value, "EthernetConfiguration"); }
+        }
 
         /// <summary>
         /// Gets or sets the configuration of the additional serial line, null when the device has none.

@@ -1,3 +1,6 @@
+using System.Collections.ObjectModel;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
 {
     /// <summary>
@@ -6,6 +9,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
     public class CpuDeviceObject : ControllerBaseObject
     {
         private int _maxCartridge;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="CpuDeviceObject"/> class.
+        /// </summary>
+        public CpuDeviceObject()
+        {
+            this.HighSpeedCounters = new ObservableCollection<HighSpeedCounter>();
+            this.PulseTrainOutputs = new ObservableCollection<PulseTrainOutput>();
+        }
+
+        /// <summary>Gets the high-speed counters.</summary>
+        public ObservableCollection<HighSpeedCounter> HighSpeedCounters { get; }
+
+        /// <summary>Gets the pulse generators.</summary>
+        public ObservableCollection<PulseTrainOutput> PulseTrainOutputs { get; }
 
         /// <summary>
         /// Gets or sets how many cartridges the CPU takes.

@@ -1,3 +1,6 @@
+using System.Collections.ObjectModel;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
 {
     /// <summary>
@@ -7,6 +10,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
     {
         private string _reference;
         private string _name;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DeviceObject"/> class.
+        /// </summary>
+        protected DeviceObject()
+        {
+            this.DigitalInputs = new ObservableCollection<DigitalInput>();
+            this.DigitalOutputs = new ObservableCollection<DigitalOutput>();
+            this.AnalogInputs = new ObservableCollection<AnalogIo>();
+            this.AnalogOutputs = new ObservableCollection<AnalogIo>();
+        }
+
+        /// <summary>Gets the digital inputs.</summary>
+        public ObservableCollection<DigitalInput> DigitalInputs { get; }
+
+        /// <summary>Gets the digital outputs.</summary>
+        public ObservableCollection<DigitalOutput> DigitalOutputs { get; }
+
+        /// <summary>Gets the analog inputs.</summary>
+        public ObservableCollection<AnalogIo> AnalogInputs { get; }
+
+        /// <summary>Gets the analog outputs.</summary>
+        public ObservableCollection<AnalogIo> AnalogOutputs { get; }
 
         /// <summary>
         /// Gets or sets the catalog reference.

@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
 {
@@ -24,7 +25,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
     /// <summary>
     /// The controller of the configuration: its CPU, its cartridges and its expansion modules.
     /// </summary>
-    public class Plc : EntityBase
+    public class Plc : EntityBase, IPhysicalResource
     {
         private CpuDeviceObject _cpu;
         private CartridgeObject _cartridge1;
@@ -81,7 +82,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
     /// <summary>
     /// The configuration of a serial line.
     /// </summary>
-    public class SerialLineConfiguration : EntityBase
+    public class SerialLineConfiguration : SerialLineEntity
     {
         private string _modemReference;
 

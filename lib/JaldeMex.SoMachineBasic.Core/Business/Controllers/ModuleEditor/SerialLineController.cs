@@ -1,0 +1,70 @@
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
+{
+    /// <summary>
+    /// The configuration of a serial line of the CPU or of a cartridge: its physical settings and,
+    /// when opened for a protocol, that protocol's settings.
+    /// </summary>
+    public class SerialLineController : EntityEditController
+    {
+        private static readonly int[] Baudrates = { 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200 };
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="SerialLineController"/> class for the physical settings.
+        /// </summary>
+        /// <param name="source">The device of the line.</param>
+        /// <param name="serialLine">The line's settings.</param>
+        /// <param name="portNumber">The port.</param>
+        public SerialLineController(DeviceObject source, EntityBase serialLine, int portNumber)
+            : base(serialLine)
+        {
+            this.Device = source;
+            this.PortNumber = portNumber;
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="SerialLineController"/> class for a protocol.
+        /// </summary>
+        /// <param name="plc">The controller.</param>
+        /// <param name="source">The device of the line.</param>
+        /// <param name="serialLine">The line's settings.</param>
+        /// <param name="portNumber">The port.</param>
+        /// <param name="protocol">The protocol configured.</param>
+        public SerialLineController(IPhysicalResource plc, DeviceObject source, SerialLineEntity serialLine, int portNumber, Protocol protocol)
+            : this(source, serialLine, portNumber)
+        {
+            this.Plc = plc;
+            this.SerialLine.Protocol = protocol;
+        }
+
+        /// <summary>Gets the controller, null for the physical settings.</summary>
+        public IPhysicalResource Plc { get; }
+
+        /// <summary>Gets the device of the line.</summary>
+        public DeviceObject Device { get; }
+
+        /// <summary>Gets the port.</summary>
+        public int PortNumber { get; }
+
+        /// <summary>Gets the settings the form edits.</summary>
+        public SerialLineEntity SerialLine
+        {
+            get { return (SerialLineEntity)this.Edited; }
+        }
+
+        /// <summary>
+        /// A standard speed; a Modbus slave address from 1 to 247; 7 or 8 data bits, 1 or 2 stop bits.
+        /// </summary>
+        protected override bool IsValid()
+        {
+            var line = this.SerialLine;
+            return Baudrates.Contains(line.Baudrate) && line.SlaveAddress >= 1 && line.SlaveAddress <= 247
+                   && (line.DataBits == 7 || line.DataBits == 8) && (line.StopBits == 1 || line.StopBits == 2)
+                   && line.ResponseTimeout >= 0 && line.ResponseTimeout <= 255;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels.EntityViewModels
+{
+    /// <summary>
+    /// A row editing a digital input: a copy of its values until they are applied.
+    /// </summary>
+    public class DiscretInputViewModel : DigitalInput, IDataObjectViewModel<DigitalInput>
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DiscretInputViewModel"/> class.
+        /// </summary>
+        /// <param name="baseObject">The object of the project.</param>
+        public DiscretInputViewModel(DigitalInput baseObject)
+        {
+            this.BaseObject = baseObject;
+            this.CopyValuesFrom(baseObject);
+        }
+
+        /// <inheritdoc />
+        public DigitalInput BaseObject { get; }
+    }
+}

@@ -1,0 +1,49 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
+{
+    /// <summary>
+    /// A digital input: its filter, latch and run/stop settings.
+    /// </summary>
+    public class DigitalInput : BasePlcObject
+    {
+        private int _index;
+        private int _filter;
+        private bool _latch;
+        private bool _runStop;
+
+        /// <summary>
+        /// Gets or sets the position of the input on its device.
+        /// </summary>
+        public int Index
+        {
+            get { return this._index; }
+            set { this.SetValue(ref this._index, value, "Index"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the filter time in ms.
+        /// </summary>
+        public int Filter
+        {
+            get { return this._filter; }
+            set { this.SetValue(ref this._filter, value, "Filter"); }
+        }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the input is latched.
+        /// </summary>
+        public bool Latch
+        {
+            get { return this._latch; }
+            set { this.SetValue(ref this._latch, value, "Latch"); }
+        }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the input runs and stops the controller.
+        /// </summary>
+        public bool RunStop
+        {
+            get { return this._runStop; }
+            set { this.SetValue(ref this._runStop, value, "RunStop"); }
+        }
+    }
+}

@@ -1,0 +1,29 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
+{
+    /// <summary>
+    /// A digital output: the value it takes on fallback.
+    /// </summary>
+    public class DigitalOutput : BasePlcObject
+    {
+        private int _index;
+        private bool _fallbackValue;
+
+        /// <summary>
+        /// Gets or sets the position of the output on its device.
+        /// </summary>
+        public int Index
+        {
+            get { return this._index; }
+            set { this.SetValue(ref this._index, value, "Index"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the value on fallback.
+        /// </summary>
+        public bool FallbackValue
+        {
+            get { return this._fallbackValue; }
+            set { this.SetValue(ref this._fallbackValue, value, "FallbackValue"); }
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
+{
+    /// <summary>
+    /// A high-speed counter of the CPU.
+    /// </summary>
+    public class HighSpeedCounter : BasePlcObject
+    {
+        private int _index;
+        private HscType _type;
+        private int _preset;
+        private int _timeBase = 1000;
+
+        /// <summary>
+        /// Gets or sets the position of the counter on the CPU.
+        /// </summary>
+        public int Index
+        {
+            get { return this._index; }
+            set { this.SetValue(ref this._index, value, "Index"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the function.
+        /// </summary>
+        public HscType Type
+        {
+            get { return this._type; }
+            set { this.SetValue(ref this._type, value, "Type"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the preset value.
+        /// </summary>
+        public int Preset
+        {
+            get { return this._preset; }
+            set { this.SetValue(ref this._preset, value, "Preset"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the time base in ms of a frequency meter.
+        /// </summary>
+        public int TimeBase
+        {
+            get { return this._timeBase; }
+            set { this.SetValue(ref this._timeBase, value, "TimeBase"); }
+        }
+    }
+}
