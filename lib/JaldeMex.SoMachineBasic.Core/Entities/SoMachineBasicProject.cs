@@ -1,4 +1,5 @@
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
@@ -17,6 +18,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         {
             this.GlobalProperties = new GlobalProperties();
             this.HardwareConfiguration = new HardwareConfiguration();
+            this.SoftwareConfiguration = new SoftwareConfiguration();
         }
 
         /// <summary>
@@ -37,5 +39,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// Gets the hardware configuration.
         /// </summary>
         public HardwareConfiguration HardwareConfiguration { get; private set; }
+
+        /// <summary>
+        /// Gets the software configuration.
+        /// </summary>
+        public SoftwareConfiguration SoftwareConfiguration { get; private set; }
     }
 }

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 using JaldeMex.CustomerSoftware.Pace.CSGridControl;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Commands;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.AttachedProperties;
 using System.Diagnostics.CodeAnalysis;

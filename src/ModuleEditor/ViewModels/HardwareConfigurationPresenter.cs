@@ -402,7 +402,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.View
                         break;
 
                     default:
-                        throw new ArgumentOutOfRangeException();
+                        break;
                 }
             }
         }

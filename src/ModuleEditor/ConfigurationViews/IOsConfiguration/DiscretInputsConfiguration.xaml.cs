@@ -13,7 +13,6 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Utilities;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ConfigurationViews.IOsConfiguration {
     /// <summary>

@@ -19,7 +19,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             this.PlcViewModel = plcViewModel;
             this.Device = device ?? this.CurrentProject.HardwareConfiguration.Plc.Cpu;
             this.CurrentConfigurationType = configurationViewType;
+            this.DeviceInformationsViewModel = new DeviceInformationsViewModel(new HardwareDeviceViewModel<DeviceObject>(this.Device, DeviceTypeOf(this.Device)), this.Details);
         }
+
+        /// <summary>Gets the information shown.</summary>
+        public DeviceInformationsViewModel DeviceInformationsViewModel { get; }
 
         /// <summary>Gets the view of the controller.</summary>
         public PlcViewModel PlcViewModel { get; }
@@ -37,6 +41,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
                 var item = ServiceLocator.Current.GetInstance<ICatalogueService>().GetCatalogueItem(this.Device.Reference);
                 return item == null ? new Dictionary<string, string>() : item.Details;
             }
+        }
+
+        private static DeviceType DeviceTypeOf(DeviceObject device)
+        {
+            return device is CpuDeviceObject ? DeviceType.Cpu : device is CartridgeObject ? DeviceType.Cartridge : DeviceType.Extension;
         }
     }
 }

@@ -1,4 +1,7 @@
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
+using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
+using Microsoft.Practices.ServiceLocation;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels.EntityViewModels;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
@@ -27,6 +30,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         /// Gets the device.
         /// </summary>
         public DeviceObject DeviceSource { get; }
+
+        /// <summary>
+        /// Gets the view shown.
+        /// </summary>
+        public ConfigurationViewType CurrentViewType
+        {
+            get { return this.CurrentConfigurationType; }
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether the filter is a level (TM2 modules) rather than a time.
+        /// </summary>
+        public bool IsFilterLevelHeader
+        {
+            get { return CatalogHelper.IsTM2(ServiceLocator.Current.GetInstance<ICatalogueService>().GetCatalogueItem(this.DeviceSource.Reference)); }
+        }
 
         /// <summary>
         /// Gets or sets the selected row.

@@ -46,7 +46,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         protected bool RenameDeviceCanExecute()
         {
             var item = this.HardwareTreeViewModel.SelectedItem;
-            return item != null && (item.Type == ModuleHardwareTreeItemType.Cpu || item.Type == ModuleHardwareTreeItemType.ExpansionName);
+            return item != null && (item.Type == ModuleHardwareTreeItemType.Cpu || IsRemovable(item));
         }
 
         /// <summary>
@@ -63,8 +63,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         protected bool RemoveDeviceCanExecute()
         {
             var item = this.HardwareTreeViewModel.SelectedItem;
-            return item != null && (item.Type == ModuleHardwareTreeItemType.ExpansionName
-                                    || (item.Type == ModuleHardwareTreeItemType.Cpu && item.HardwareDeviceViewModel.DeviceObject is CartridgeObject));
+            return item != null && IsRemovable(item);
+        }
+
+        private static bool IsRemovable(HardwareTreeItemViewModel item)
+        {
+            return item.Type == ModuleHardwareTreeItemType.Extension || item.Type == ModuleHardwareTreeItemType.Cartridge1
+                   || item.Type == ModuleHardwareTreeItemType.Cartridge2;
         }
 
         private void Load()
@@ -110,11 +115,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
             }
 
             var port2 = serialLines;
-            foreach (var cartridge in new[] { plc.Cartridge1, plc.Cartridge2 })
+            var slots = new[] { ModuleHardwareTreeItemType.Cartridge1, ModuleHardwareTreeItemType.Cartridge2 };
+            var cartridges = new[] { plc.Cartridge1, plc.Cartridge2 };
+            for (var slot = 0; slot < 2; slot++)
             {
+                var cartridge = cartridges[slot];
                 if (cartridge != null)
                 {
-                    var node = Node(cartridge.Reference, ModuleHardwareTreeItemType.Cpu, cartridge, DeviceType.Cartridge);
+                    var node = Node(cartridge.Reference, slots[slot], cartridge, DeviceType.Cartridge);
+                    if (cartridge.AnalogInputs.Count > 0)
+                    {
+                        node.Children.Add(Node("Analog inputs", ModuleHardwareTreeItemType.InOutSAADvc, cartridge, DeviceType.Cartridge));
+                    }
+
                     if (cartridge.AdditionalSerialLineConfiguration != null)
                     {
                         port2++;
@@ -127,13 +140,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
 
             foreach (var module in plc.Extensions)
             {
-                cpu.Children.Add(Node(module.Reference, ModuleHardwareTreeItemType.ExpansionName, module, DeviceType.Extension));
+                var node = Node(module.Reference, ModuleHardwareTreeItemType.Extension, module, DeviceType.Extension);
+                node.Children.Add(Node("Information", ModuleHardwareTreeItemType.ExpansionName, module, DeviceType.Extension));
+                AddIoNodes(node, module, ModuleHardwareTreeItemType.Cpu, module.DigitalInputs.Count, "Digital inputs");
+                AddIoNodes(node, module, ModuleHardwareTreeItemType.MachineDiscretOutput, module.DigitalOutputs.Count, "Digital outputs");
+                AddIoNodes(node, module, ModuleHardwareTreeItemType.InputSAADvc, module.AnalogInputs.Count, "Analog inputs");
+                AddIoNodes(node, module, ModuleHardwareTreeItemType.OutputSAADvc, module.AnalogOutputs.Count, "Analog outputs");
+                cpu.Children.Add(node);
             }
 
             this.HardwareTreeViewModel.Items.Clear();
             this.HardwareTreeViewModel.Add(cpu);
             this.HardwareTreeViewModel.Add(Node("Power consumption", ModuleHardwareTreeItemType.MenuConfiguration, plc.Cpu, DeviceType.Cpu));
             this.HardwareTreeViewModel.SelectedItem = null;
+        }
+
+        private static void AddIoNodes(HardwareTreeItemViewModel node, DeviceObject device, ModuleHardwareTreeItemType type, int count, string header)
+        {
+            if (count > 0)
+            {
+                node.Children.Add(Node(header, type, device, DeviceType.Extension));
+            }
         }
 
         private static HardwareTreeItemViewModel Node(string header, ModuleHardwareTreeItemType type, DeviceObject device, DeviceType deviceType, int port = 0)

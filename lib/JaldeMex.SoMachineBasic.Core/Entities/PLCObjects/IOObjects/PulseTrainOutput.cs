@@ -9,6 +9,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
     {
         private int _globalIndex;
         private PtoTypeEnum _type;
+        private PtoOutputMode _outputMode;
         private bool _swLimitsEnabled;
         private int _softwareLowLimit = -2147483648;
         private int _softwareHighLimit = 2147483647;
@@ -29,6 +30,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         {
             get { return this._type; }
             set { this.SetValue(ref this._type, value, "Type"); }
+        }
+
+        /// <summary>
+        /// Gets or sets how the generator drives its outputs.
+        /// </summary>
+        public PtoOutputMode OutputMode
+        {
+            get { return this._outputMode; }
+            set { this.SetValue(ref this._outputMode, value, "OutputMode"); }
         }
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>Gets the CPU.</summary>
-        public HardwareDeviceViewModel<DeviceObject> CpuDeviceViewModel { get; private set; }
+        public CpuDeviceViewModel CpuDeviceViewModel { get; private set; }
 
         /// <summary>Gets the cartridge of the first slot, null when empty.</summary>
         public HardwareDeviceViewModel<DeviceObject> Cartridge1DeviceViewModel { get; private set; }
@@ -91,7 +91,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         public void Refresh()
         {
             var plc = this._plc;
-            this.CpuDeviceViewModel = new HardwareDeviceViewModel<DeviceObject>(plc.Cpu, DeviceType.Cpu);
+            this.CpuDeviceViewModel = new CpuDeviceViewModel(plc.Cpu);
             this.Cartridge1DeviceViewModel = plc.Cartridge1 == null ? null : new HardwareDeviceViewModel<DeviceObject>(plc.Cartridge1, DeviceType.Cartridge);
             this.Cartridge2DeviceViewModel = plc.Cartridge2 == null ? null : new HardwareDeviceViewModel<DeviceObject>(plc.Cartridge2, DeviceType.Cartridge);
 

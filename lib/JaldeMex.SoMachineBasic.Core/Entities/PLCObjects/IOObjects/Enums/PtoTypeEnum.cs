@@ -6,9 +6,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums
     public enum PtoTypeEnum
     {
         NotConfigured,
-        Pls,
-        Pwm,
-        Pto,
-        FreqGen
+        PtoPls,
+        PtoPwm,
+        PtoPto,
+        PtoFrequencyGenerator,
+        MasterPulseGenerator,
+
+        // The files name the functions without the prefix too.
+        Pls = PtoPls,
+        Pwm = PtoPwm,
+        Pto = PtoPto,
+        FrequencyGenerator = PtoFrequencyGenerator,
+        FreqGen = PtoFrequencyGenerator
     }
 }

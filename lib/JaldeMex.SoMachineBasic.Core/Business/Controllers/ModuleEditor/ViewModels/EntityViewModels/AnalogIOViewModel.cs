@@ -5,20 +5,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
     /// <summary>
     /// A row editing an analog channel: a copy of its values until they are applied.
     /// </summary>
-    public class AnalogIOViewModel : AnalogIo, IDataObjectViewModel<AnalogIo>
+    public class AnalogIOViewModel : NtcAnalogIoViewModel, IDataObjectViewModel<AnalogIo>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="AnalogIOViewModel"/> class.
         /// </summary>
         /// <param name="baseObject">The object of the project.</param>
         public AnalogIOViewModel(AnalogIo baseObject)
+            : base(baseObject)
         {
-            this.BaseObject = baseObject;
-            this.CopyValuesFrom(baseObject);
         }
-
-        /// <inheritdoc />
-        public AnalogIo BaseObject { get; }
 
         /// <summary>
         /// Gets the channel of the project the row edits.

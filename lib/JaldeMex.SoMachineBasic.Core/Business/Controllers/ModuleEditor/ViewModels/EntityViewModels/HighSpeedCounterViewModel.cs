@@ -19,5 +19,53 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
 
         /// <inheritdoc />
         public HighSpeedCounter BaseObject { get; }
+
+        /// <summary>
+        /// Gets the view model of the counter's assistant: the row itself.
+        /// </summary>
+        public HighSpeedCounterViewModel HscAdvancedViewModel
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether the row differs from the project's counter.
+        /// </summary>
+        public bool Dirty
+        {
+            get { return !this.BaseObject.HasSameValues(this); }
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether the row or its assistant differs from the project's counter.
+        /// </summary>
+        public bool DeepDirty
+        {
+            get { return this.Dirty; }
+        }
+
+        /// <summary>
+        /// Puts the project's values back in the row.
+        /// </summary>
+        public void SetClean()
+        {
+            this.CopyValuesFrom(this.BaseObject);
+        }
+
+        /// <summary>
+        /// Puts the project's values back in the row and its assistant.
+        /// </summary>
+        public void CleanInDepth()
+        {
+            this.SetClean();
+        }
+
+        /// <summary>
+        /// Tells the views that every value of the row may have changed.
+        /// </summary>
+        public void CleanCurrentViewModel()
+        {
+            this.RaisePropertyChanged(null);
+        }
     }
 }
