@@ -30,5 +30,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         /// </summary>
         public bool IsExpander { get; private set; }
 
+        /// <summary>
+        /// Gets a value indicating whether the bus was not evaluated up to the module: a module before it is in error.
+        /// </summary>
+        public bool ModuleNotEvaluated { get; internal set; }
+
+        /// <summary>
+        /// Gets a value indicating whether the module is optional, so that its errors are warnings.
+        /// </summary>
+        public bool IsOptionnal
+        {
+            get { return ((ModuleExtensionObject)this.DeviceObject).IsOptionnal; }
+        }
+
     }
 }

@@ -108,6 +108,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             var maxExpansion = cpu == null ? 0 : cpu.GetInt(DetailFields.maxexpansion);
             var families = cpu == null ? new string[0] : (cpu.Details.ContainsKey("expansionfamilies") ? cpu.Details["expansionfamilies"].Split(',') : new string[0]);
             var behindExpander = false;
+            var inError = false;
             this.ModuleDeviceViewModels.Clear();
             for (var index = 0; index < plc.Extensions.Count; index++)
             {
@@ -141,6 +142,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
                     viewModel.Errors.Add(module.Reference);
                 }
 
+                viewModel.ModuleNotEvaluated = inError;
+                inError |= viewModel.Errors.Count > 0;
                 this.ModuleDeviceViewModels.Add(viewModel);
             }
 
