@@ -84,6 +84,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
         }
 
         [Fact]
+        public void TheIoScannerChannelsAreStoredWithTheLineWhenValid()
+        {
+            NewCpu("CPU24T");
+            var plc = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc;
+            var controller = new SerialLineController(plc, plc.Cpu, plc.SerialLineConfiguration, 1, Protocol.ModbusIoScanner);
+            controller.IoScannerChannelsAssistant.AddChannelCommand.Execute(null);
+            var channel = controller.IoScannerChannelsAssistant.Channels[0].Channel;
+            channel.Length = 126;
+            Assert.False(controller.ApplyCommandCanExecute());
+            channel.Length = 125;
+            controller.ApplyCommandExecute();
+            Assert.Equal(125, plc.SerialLineConfiguration.IoScannerChannels.Single().Length);
+            Assert.Equal(Protocol.ModbusIoScanner, plc.SerialLineConfiguration.Protocol);
+        }
+
+        [Fact]
         public void AFixedEthernetAddressMustBeAnIpv4Address()
         {
             var cpu = NewCpu("CPU40E");

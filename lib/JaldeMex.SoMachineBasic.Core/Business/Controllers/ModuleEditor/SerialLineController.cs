@@ -1,4 +1,5 @@
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
@@ -24,6 +25,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         {
             this.Device = source;
             this.PortNumber = portNumber;
+            this.IoScannerChannelsAssistant = new IoScannerChannelsAssistantViewModel((SerialLineEntity)serialLine);
         }
 
         /// <summary>
@@ -50,6 +52,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         /// <summary>Gets the port.</summary>
         public int PortNumber { get; }
 
+        /// <summary>Gets the assistant of the I/O scanner's channels.</summary>
+        public IoScannerChannelsAssistantViewModel IoScannerChannelsAssistant { get; }
+
+        /// <inheritdoc />
+        public override bool CancelCommandCanExecute()
+        {
+            return base.CancelCommandCanExecute() || this.IoScannerChannelsAssistant.IsChanged;
+        }
+
+        /// <inheritdoc />
+        public override void ApplyCommandExecute()
+        {
+            base.ApplyCommandExecute();
+            this.IoScannerChannelsAssistant.Apply();
+        }
+
+        /// <inheritdoc />
+        public override void CancelCommandExecute()
+        {
+            base.CancelCommandExecute();
+            this.IoScannerChannelsAssistant.CancelChannelsAssistantCommand.Execute(null);
+        }
+
         /// <summary>Gets the settings the form edits.</summary>
         public SerialLineEntity SerialLine
         {
@@ -64,7 +89,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             var line = this.SerialLine;
             return Baudrates.Contains(line.Baudrate) && line.SlaveAddress >= 1 && line.SlaveAddress <= 247
                    && (line.DataBits == 7 || line.DataBits == 8) && (line.StopBits == 1 || line.StopBits == 2)
-                   && line.ResponseTimeout >= 0 && line.ResponseTimeout <= 255;
+                   && line.ResponseTimeout >= 0 && line.ResponseTimeout <= 255 && this.IoScannerChannelsAssistant.IsValid;
         }
     }
 }

@@ -14,6 +14,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
         private int _responseTimeout = 10;
 
         /// <summary>
+        /// Gets the channels of the Modbus I/O scanner on the line.
+        /// </summary>
+        public System.Collections.ObjectModel.ObservableCollection<IoScannerChannel> IoScannerChannels { get; } = new System.Collections.ObjectModel.ObservableCollection<IoScannerChannel>();
+
+        /// <summary>
         /// Gets or sets the protocol.
         /// </summary>
         public Protocol Protocol
