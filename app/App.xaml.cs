@@ -32,6 +32,7 @@ namespace JaldeMex.Automation.SoMachineBasic.App
 
             SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
 
+            locator.Register<ISoMachineBasicContext>(SoMachineBasicContext.Instance);
             var catalogue = new CatalogueService();
             locator.Register<ICatalogueService>(catalogue);
             locator.Register<ICatalogCustomService>(catalogue);

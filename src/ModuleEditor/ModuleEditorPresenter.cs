@@ -100,7 +100,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
                 var choice = AttachedView.Ask(LocalizationResources.SavePendingChangeQuestionMsg,
                 LocalizationResources.SavePendingChangeQuestionTitle,
                 UserNotification.InformationLevel.Warning, UserNotification.QuestionResponses.Yes);
-                if (choice == UserNotification.QuestionResponses.Yes)
+                if (choice == UserNotification.QuestionResponses.Yes || choice == UserNotification.QuestionResponses.Ok)
                 {
                    PresenterConfiguration.ApplyAllCommand.Execute(null);
                 }
