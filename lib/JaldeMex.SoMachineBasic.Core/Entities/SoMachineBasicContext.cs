@@ -18,6 +18,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         }
 
         /// <summary>
+        /// Gets what the application lets the user do on the current project.
+        /// </summary>
+        public ApplicationContext ApplicationContext { get; } = new ApplicationContext();
+
+        /// <summary>
         /// Gets or sets the current project.
         /// </summary>
         public SoMachineBasicProject CurrentProject

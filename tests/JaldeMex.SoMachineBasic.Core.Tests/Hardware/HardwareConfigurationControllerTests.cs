@@ -19,6 +19,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
             public bool DisplayConflictList(List<string> conflictList) { Conflicts = conflictList; return AcceptConflicts; }
             public void DisplayUncompatibleExpansion(string cpuReference, IEnumerable<string> uncompatibleExpansions) { Uncompatible = uncompatibleExpansions.ToList(); }
             public QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses) { return QuestionResponses.Cancel; }
+            public bool IsConfigurationApplyable() { return false; }
+            public void AskApplyMappingChanges() { }
             public void ShowReportMessages(IEnumerable<ReportMessage> messages, string reportName, bool allowSave = false) { }
         }
 

@@ -36,6 +36,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.DisplayCatalog
         }
 
         /// <summary>
+        /// Moves the picture of the dragged device with the mouse.
+        /// </summary>
+        protected override void OnPreviewDragOver(DragEventArgs e)
+        {
+            base.OnPreviewDragOver(e);
+            var manager = DragAndDropIconManager.Instance;
+            if (manager.Adorner != null)
+            {
+                var position = e.GetPosition(manager.AdornerContainer);
+                manager.Adorner.UpdatePosition(new Point(position.X + this.DragImageBounds.X, position.Y + this.DragImageBounds.Y));
+            }
+        }
+
+        /// <summary>
         /// Gives a catalog item chosen without the mouse to the views shown.
         /// </summary>
         /// <param name="reference">The item's reference.</param>

@@ -5,6 +5,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
@@ -83,6 +84,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         public SoMachineBasicProject CurrentProject
         {
             get { return SoMachineBasicContext.Instance.CurrentProject; }
+        }
+
+        /// <summary>
+        /// Gets what the application lets the user do.
+        /// </summary>
+        public ApplicationContext ApplicationContext
+        {
+            get { return SoMachineBasicContext.Instance.ApplicationContext; }
+        }
+
+        /// <summary>
+        /// Gets the highest level of the configuration's errors: Error when a device is in error, else Info.
+        /// </summary>
+        public DeviceMessageLevel MaxErrorLevel
+        {
+            get { return new ErrorsController(this.PlcViewModel).Errors.Any() ? DeviceMessageLevel.Error : DeviceMessageLevel.Info; }
         }
 
         /// <summary>
@@ -215,6 +232,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         public bool IsCartridge(string reference)
         {
             return IsCategory(reference, DeviceCategory.Cartridge);
+        }
+
+        /// <summary>
+        /// Tells whether a reference is a CPU of the catalog with its own I/O (a brick).
+        /// </summary>
+        public bool IsBrick(string reference)
+        {
+            var item = Catalogue.GetCatalogueItem(reference);
+            return item != null && item.Category == DeviceCategory.Cpu && item.GetInt(DetailFields.digitalinputs) > 0;
         }
 
         /// <summary>

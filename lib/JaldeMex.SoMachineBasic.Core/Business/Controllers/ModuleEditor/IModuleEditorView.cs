@@ -27,5 +27,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         /// Asks the user a question.
         /// </summary>
         QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses);
+
+        /// <summary>
+        /// Tells whether the configuration view shown holds changes that can be applied.
+        /// </summary>
+        bool IsConfigurationApplyable();
+
+        /// <summary>
+        /// Asks whether to apply the changes of the configuration view shown, and applies or cancels them.
+        /// </summary>
+        void AskApplyMappingChanges();
     }
 }

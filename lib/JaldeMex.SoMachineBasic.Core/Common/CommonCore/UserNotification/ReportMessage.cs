@@ -8,7 +8,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification
         None,
         Error,
         Warning,
-        Information
+        Information,
+        Info = Information
     }
 
     /// <summary>
