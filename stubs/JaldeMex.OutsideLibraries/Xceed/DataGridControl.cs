@@ -152,6 +152,7 @@ namespace Xceed.Wpf.DataGrid
             _grid.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("ItemsSource") { Source = this });
             _grid.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding("SelectedItem") { Source = this, Mode = BindingMode.TwoWay });
             Columns.CollectionChanged += (s, e) => BuildColumns();
+            _grid.PreviewMouseLeftButtonDown += SelectClickedRow;
             Content = _grid;
         }
 
@@ -182,6 +183,21 @@ namespace Xceed.Wpf.DataGrid
         public void CancelEdit()
         {
             _grid.CancelEdit(DataGridEditingUnit.Row);
+        }
+
+        // A click anywhere in a row, a button of a cell included, selects the row first.
+        private void SelectClickedRow(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            var element = e.OriginalSource as DependencyObject;
+            while (element != null && !(element is DataGridRow))
+            {
+                element = element is System.Windows.Media.Visual ? System.Windows.Media.VisualTreeHelper.GetParent(element) : LogicalTreeHelper.GetParent(element);
+            }
+
+            if (element != null)
+            {
+                SelectedItem = ((DataGridRow)element).Item;
+            }
         }
 
         private void BuildColumns()
