@@ -113,7 +113,7 @@ namespace Xceed.Wpf.DataGrid
     /// <summary>
     /// A column showing content that is no field of the row.
     /// </summary>
-    public class UnboundColumn : ColumnBase
+    public class UnboundColumn : Column
     {
         internal override DataGridColumn CreateColumn()
         {
