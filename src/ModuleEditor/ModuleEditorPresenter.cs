@@ -123,6 +123,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
                 {
                     dispose.Dispose();
                 }
+                PresenterConfiguration = null;
                 switch (args.Type)
                 {
                     case ModuleHardwareTreeItemType.Ecb:
