@@ -27,7 +27,10 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
         OkAndCancel = OKCancel,
         RetryAndCancel = OKCancel,
         YesAndNo = YesNo,
-        YesNoAndCancel = YesNoCancel
+        YesNoAndCancel = YesNoCancel,
+        // The button sets answer by position: OK is Button3.
+        OkButtons = 10,
+        OkCancelButtons = 11
     }
 
     public enum DialogButtonResult
@@ -37,7 +40,10 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
         Cancel,
         Yes,
         No,
-        Ok = OK
+        Ok = OK,
+        Button1,
+        Button2,
+        Button3
     }
 
     /// <summary>
@@ -45,13 +51,30 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
     /// </summary>
     public static class MessageDialogBox
     {
+        public static DialogButtonResult ShowDialog(string title, string message, string details, DialogIcon icon, DialogButtons buttons)
+        {
+            return ShowDialog(title, string.IsNullOrEmpty(details) ? message : message + "\n\n" + details, icon, buttons);
+        }
+
+        public static DialogButtonResult ShowDialog(DialogInformation information)
+        {
+            return information.Show(Application.Current == null ? null : Application.Current.MainWindow);
+        }
+
+        public static DialogButtonResult ShowDialog(Window owner, DialogInformation information)
+        {
+            return information.Show(owner);
+        }
+
         public static DialogButtonResult ShowDialog(string title, string message, DialogIcon icon, DialogButtons buttons)
         {
-            var result = MessageBox.Show(message ?? string.Empty, title ?? string.Empty, (MessageBoxButton)buttons, ToImage(icon));
+            var positional = buttons == DialogButtons.OkButtons || buttons == DialogButtons.OkCancelButtons;
+            var boxButtons = buttons == DialogButtons.OkButtons ? MessageBoxButton.OK : buttons == DialogButtons.OkCancelButtons ? MessageBoxButton.OKCancel : (MessageBoxButton)buttons;
+            var result = MessageBox.Show(message ?? string.Empty, title ?? string.Empty, boxButtons, ToImage(icon));
             switch (result)
             {
                 case MessageBoxResult.OK:
-                    return DialogButtonResult.OK;
+                    return positional ? DialogButtonResult.Button3 : DialogButtonResult.OK;
                 case MessageBoxResult.Cancel:
                     return DialogButtonResult.Cancel;
                 case MessageBoxResult.Yes:
@@ -63,24 +86,9 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
             }
         }
 
-        public static DialogButtonResult ShowDialog(string title, string message, string details, DialogIcon icon, DialogButtons buttons)
-        {
-            return ShowDialog(title, string.IsNullOrEmpty(details) ? message : message + "\n\n" + details, icon, buttons);
-        }
-
         public static DialogButtonResult ShowDialog(string title, string message, string details)
         {
             return ShowDialog(title, message, details, DialogIcon.None, DialogButtons.OK);
-        }
-
-        /// <summary>
-        /// Shows a dialog of two buttons (the first answers OK, the second Cancel) as an OK/Cancel box.
-        /// </summary>
-        public static DialogButtonResult ShowDialog(DialogInformation information)
-        {
-            var result = ShowDialog(information.Title, information.Instruction, information.Icon, DialogButtons.OKCancel);
-            var index = result == DialogButtonResult.OK ? 0 : 1;
-            return index < information.Buttons.Count ? information.Buttons[index].Result : DialogButtonResult.None;
         }
 
         private static MessageBoxImage ToImage(DialogIcon icon)

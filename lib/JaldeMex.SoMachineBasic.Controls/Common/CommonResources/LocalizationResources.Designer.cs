@@ -226,5 +226,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
                 return ResourceManager.GetString("warningMessageTitle", resourceCulture);
             }
         }
-}
+
+        /// <summary>
+        ///   Looks up a localized string similar to {0} configuration.
+        /// </summary>
+        public static string assistantIWConfiguration {
+            get {
+                return ResourceManager.GetString("assistantIWConfiguration", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Filtering.
+        /// </summary>
+        public static string FilteringUsage {
+            get {
+                return ResourceManager.GetString("FilteringUsage", resourceCulture);
+            }
+        }
+    }
 }

@@ -8,6 +8,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         None,
         Ok,
         Message,
+        Information,
         Required,
         Warning,
         Error,
