@@ -2,6 +2,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.UserLabels;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
@@ -22,7 +23,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             this.GlobalProperties = new GlobalProperties();
             this.HardwareConfiguration = new HardwareConfiguration();
             this.SoftwareConfiguration = new SoftwareConfiguration();
+            this.DisplayUserLabelsConfiguration = new DisplayUserLabelsConfiguration();
         }
+
+        /// <summary>
+        /// Gets the user labels of the display application.
+        /// </summary>
+        public DisplayUserLabelsConfiguration DisplayUserLabelsConfiguration { get; private set; }
 
         /// <summary>
         /// Gets the program of the project.
