@@ -226,5 +226,33 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
                 return ResourceManager.GetString("warningMessageTitle", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to R2.
+        /// </summary>
+        public static string Display_R2_Button {
+            get {
+                return ResourceManager.GetString("Display_R2_Button", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to R3.
+        /// </summary>
+        public static string Display_R3_Button {
+            get {
+                return ResourceManager.GetString("Display_R3_Button", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to R4.
+        /// </summary>
+        public static string Display_R4_Button {
+            get {
+                return ResourceManager.GetString("Display_R4_Button", resourceCulture);
+            }
+        }
+
 }
 }
