@@ -36,5 +36,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
             Assert.Equal("alt", project.Labels[0].Translations[UserLabelLanguageCode.German]);
             Assert.Single(project.Labels);
         }
+
+        [Fact]
+        public void ALabelKeyThatIsEmptyOrUsedIsRefused()
+        {
+            var configuration = Labels("Start", "Marche", "Start DE");
+            Assert.Null(configuration.AddLabel("Start"));
+            Assert.Null(configuration.AddLabel(" "));
+            Assert.NotNull(configuration.AddLabel("Stop"));
+            Assert.Equal(2, configuration.Labels.Count);
+        }
     }
 }

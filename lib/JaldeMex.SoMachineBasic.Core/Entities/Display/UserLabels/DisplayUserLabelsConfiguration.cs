@@ -35,5 +35,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.UserLabels
         {
             return this.Labels.FirstOrDefault(label => label.Key == key);
         }
+
+        /// <summary>
+        /// Adds a label; a key that is empty or already used is refused.
+        /// </summary>
+        /// <returns>The label added, or null when the key is refused.</returns>
+        public UserLabel AddLabel(string key)
+        {
+            if (string.IsNullOrWhiteSpace(key) || this.FindLabel(key) != null)
+            {
+                return null;
+            }
+
+            var label = new UserLabel { Key = key };
+            this.Labels.Add(label);
+            return label;
+        }
     }
 }

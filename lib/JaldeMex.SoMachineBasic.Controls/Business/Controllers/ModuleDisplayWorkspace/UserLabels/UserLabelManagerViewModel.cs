@@ -1,10 +1,13 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Display.UserLabelsInterfaces;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.UserLabels;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using Microsoft.Win32;
+using System.Windows.Input;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserLabels
 {
@@ -21,6 +24,51 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         private UserLabelManagerViewModel()
         {
             this.Languages = new Dictionary<UserLabelLanguageCode, UserLabelLanguageViewModel>();
+            this.Items = new ObservableCollection<UserLabelTranslationItemViewModel>();
+            this.AddLabelCommand = new RelayCommand(this.AddLabel, () => !string.IsNullOrWhiteSpace(this.NewLabelKey));
+            this.RemoveLabelCommand = new RelayCommand(this.RemoveLabel, () => this.SelectedItem != null);
+        }
+
+        /// <summary>Gets the labels with their texts.</summary>
+        public ObservableCollection<UserLabelTranslationItemViewModel> Items { get; private set; }
+
+        /// <summary>Gets the languages the application carries, in code order.</summary>
+        public UserLabelLanguageViewModel[] ActivatedLanguages
+        {
+            get { return this.Languages.Values.Where(language => language.IsActivated).OrderBy(language => language.Code).ToArray(); }
+        }
+
+        /// <summary>Gets or sets the key of the label to add.</summary>
+        public string NewLabelKey { get; set; }
+
+        /// <summary>Gets or sets the label selected in the list.</summary>
+        public UserLabelTranslationItemViewModel SelectedItem { get; set; }
+
+        /// <summary>Gets the command that adds a label of the key <see cref="NewLabelKey"/>.</summary>
+        public ICommand AddLabelCommand { get; private set; }
+
+        /// <summary>Gets the command that removes the selected label.</summary>
+        public ICommand RemoveLabelCommand { get; private set; }
+
+        private void AddLabel()
+        {
+            var label = this._configuration.AddLabel(this.NewLabelKey.Trim());
+            if (label == null)
+            {
+                return;
+            }
+
+            this.Items.Add(new UserLabelTranslationItemViewModel(label));
+            this.NewLabelKey = string.Empty;
+            OnPropertyChanged("NewLabelKey");
+            OnPropertyChanged("CurrentLanguagePairs");
+        }
+
+        private void RemoveLabel()
+        {
+            this._configuration.Labels.RemoveAll(label => label.Key == this.SelectedItem.Key);
+            this.Items.Remove(this.SelectedItem);
+            OnPropertyChanged("CurrentLanguagePairs");
         }
 
         /// <summary>Gets the one manager.</summary>
@@ -80,8 +128,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         {
             this._configuration = configuration;
             this.Languages = configuration.Languages.ToDictionary(language => language.Code, language => new UserLabelLanguageViewModel(language));
+            foreach (var language in this.Languages.Values)
+            {
+                language.PropertyChanged += (sender, e) => OnPropertyChanged("ActivatedLanguages");
+            }
+
+            this.Items.Clear();
+            configuration.Labels.ForEach(label => this.Items.Add(new UserLabelTranslationItemViewModel(label)));
             this.SelectedLanguage = null;
             OnPropertyChanged("Languages");
+            OnPropertyChanged("ActivatedLanguages");
         }
 
         /// <summary>
@@ -113,7 +169,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
                 UserLabelsTranslationsFile.Import(this._configuration, format, languageCodes, stream);
             }
 
-            OnPropertyChanged("CurrentLanguagePairs");
+            this.Update(this._configuration);
         }
 
         /// <summary>

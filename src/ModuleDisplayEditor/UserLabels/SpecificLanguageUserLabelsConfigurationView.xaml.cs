@@ -1,0 +1,24 @@
+using System.Windows.Controls;
+using System.Windows.Data;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserLabels;
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor.UserLabels
+{
+    /// <summary>
+    /// The texts of the user labels in the language selected in the page list.
+    /// </summary>
+    public partial class SpecificLanguageUserLabelsConfigurationView : UserControl
+    {
+        public SpecificLanguageUserLabelsConfigurationView()
+        {
+            this.InitializeComponent();
+            var manager = UserLabelManagerViewModel.Instance;
+            this.dataGrid.DataContext = manager;
+            this.dataGrid.Columns.Add(new DataGridTextColumn { Header = "Key", Binding = new Binding("Key"), IsReadOnly = true });
+            if (manager.SelectedLanguage != null)
+            {
+                this.dataGrid.Columns.Add(new DataGridTextColumn { Header = manager.SelectedLanguage.Name, Binding = new Binding("[" + manager.SelectedLanguage.Code + "]") });
+            }
+        }
+    }
+}
