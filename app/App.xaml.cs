@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Windows;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserLabels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
@@ -41,6 +42,7 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             SystemSettingsStore.Load(Path.Combine(settingsFolder, "SystemSettings.json"));
 
             SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            UserLabelManagerViewModel.Instance.LoadModel(SoMachineBasicContext.Instance.CurrentProject.DisplayUserLabelsConfiguration);
 
             var undoRedo = new UndoRedoService();
             locator.Register<IUndoRedoService>(undoRedo);
