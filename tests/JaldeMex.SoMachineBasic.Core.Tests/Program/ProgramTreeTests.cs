@@ -12,6 +12,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 using Microsoft.Practices.ServiceLocation;
+using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using Xunit;
 
 namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
@@ -80,12 +81,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
 
         public ProgramTreeTests()
         {
-            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
             this._report.Messages.Clear();
             var locator = new Locator();
             locator.Services[typeof(IUndoRedoService)] = this._undoRedo;
             locator.Services[typeof(IProgramWorkspaceController)] = this._workspace;
+            locator.Services[typeof(ICatalogueService)] = new CatalogueService();
             ServiceLocator.SetLocatorProvider(() => locator);
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
             this._tree = new Tree { AttachedView = this._view };
         }
 
