@@ -550,7 +550,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
             else
             {
-                var ilLadder = new IlLadderController((IlLadderPou)pou);
+                var ilLadder = new IlLadderController((IlLadderPou)pou) { UndoRedo = this._undoRedo };
                 foreach (var rung in ilLadder.Pou.RungEntities)
                 {
                     this.WatchRungName(rung, true);

@@ -11,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// Controller of a rung: its entity, its POU, its state and the items selected in its editors.
     /// </summary>
-    public class RungController : BaseController<ICommonView>
+    public partial class RungController : BaseController<ICommonView>
     {
         private MessageLevel _rungStatus;
 

@@ -10,6 +10,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Po
         ST,
         FBD,
 
-        LanguageIL = IL
+        Grafcet,
+
+        LanguageIL = IL,
+        Ladder = LD,
+        Il = IL
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder
 {
@@ -11,10 +13,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Po
         private int _rungIndex;
         private string _comment = string.Empty;
         private string _ilCode = string.Empty;
+        private LanguageType _language = LanguageType.Ladder;
 
         public RungEntity()
         {
             this.Id = Guid.NewGuid();
+            this.LadderEntities = new ObservableCollection<LadderEntity>();
         }
 
         /// <summary>
@@ -59,11 +63,32 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Po
         }
 
         /// <summary>
+        /// Gets or sets the language the rung is edited in: ladder (its instruction list is made from
+        /// its ladder elements) or instruction list.
+        /// </summary>
+        public LanguageType Language
+        {
+            get { return this._language; }
+            set { this.SetValue(ref this._language, value, "Language"); }
+        }
+
+        /// <summary>
+        /// Gets the ladder elements of the rung.
+        /// </summary>
+        public ObservableCollection<LadderEntity> LadderEntities { get; private set; }
+
+        /// <summary>
         /// Copies the rung with a new id.
         /// </summary>
         public RungEntity Clone()
         {
-            return new RungEntity { Name = this.Name, Comment = this.Comment, IlCode = this.IlCode };
+            var copy = new RungEntity { Name = this.Name, Comment = this.Comment, IlCode = this.IlCode, Language = this.Language };
+            foreach (var element in this.LadderEntities)
+            {
+                copy.LadderEntities.Add(new LadderEntity(element, Guid.NewGuid()));
+            }
+
+            return copy;
         }
     }
 }

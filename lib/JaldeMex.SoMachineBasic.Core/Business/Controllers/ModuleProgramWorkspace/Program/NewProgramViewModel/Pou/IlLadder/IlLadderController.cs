@@ -3,6 +3,8 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 
@@ -50,6 +52,32 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             get { return this._selectedRung; }
             set { this.SelectRung(value, true, true); }
+        }
+
+        /// <summary>
+        /// Gets or sets the service that records the rungs' edits for undo, or null.
+        /// </summary>
+        public IUndoRedoService UndoRedo { get; set; }
+
+        /// <summary>
+        /// Gets the number of columns of the ladder, from the ladder editor's settings.
+        /// </summary>
+        public int ColumnCount
+        {
+            get { return SystemSettingsStore.Current.LadderEditor.ColumnCount; }
+        }
+
+        /// <summary>
+        /// Gets or sets the tool selected in the ladder toolbars.
+        /// </summary>
+        public ProgramElementTypes SelectedTool
+        {
+            get { return ProgramEditorContext.SelectedTool; }
+            set
+            {
+                ProgramEditorContext.SelectedTool = value;
+                this.RaisePropertyChanged("SelectedTool");
+            }
         }
 
         /// <summary>

@@ -1,0 +1,77 @@
+using System.ComponentModel;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.IL
+{
+    /// <summary>
+    /// A line of a rung's instruction list as the IL editor shows it.
+    /// </summary>
+    public class InstructionLineViewModel : INotifyPropertyChanged
+    {
+        private bool _isEditing;
+        private bool _isSelected;
+
+        public InstructionLineViewModel(int index, string text)
+        {
+            this.Index = index;
+            this.Text = text;
+            this.Line = IlLine.Parse(text);
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Gets the position of the line in the rung, from 0.
+        /// </summary>
+        public int Index { get; private set; }
+
+        public string Text { get; private set; }
+
+        public IlLine Line { get; private set; }
+
+        /// <summary>
+        /// Gets the line with '!' between its operator and its operand, as the line view colours it.
+        /// </summary>
+        public string SourceIL
+        {
+            get { return this.IsComment ? this.Text : this.Line.ToSourceIl(); }
+        }
+
+        /// <summary>
+        /// Gets whether the line holds only a comment.
+        /// </summary>
+        public bool IsComment
+        {
+            get { return this.Line.Comment != null && this.Line.Operator.Length == 0 && this.Line.Operand.Length == 0 && this.Line.Label == null; }
+        }
+
+        public bool IsEditing
+        {
+            get { return this._isEditing; }
+            set
+            {
+                this._isEditing = value;
+                this.RaisePropertyChanged("IsEditing");
+            }
+        }
+
+        public bool IsSelected
+        {
+            get { return this._isSelected; }
+            set
+            {
+                this._isSelected = value;
+                this.RaisePropertyChanged("IsSelected");
+            }
+        }
+
+        private void RaisePropertyChanged(string propertyName)
+        {
+            var handler = this.PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+}

@@ -1,0 +1,459 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.IL;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
+{
+    /// <summary>
+    /// Edition of a rung: its ladder elements (placed in cells, joined by links) and its instruction
+    /// list. A ladder rung's instruction list is written from its elements after each change; every
+    /// change is recorded for undo; what the rules refuse is reported and not kept.
+    /// </summary>
+    public partial class RungController
+    {
+        /// <summary>
+        /// The languages a rung is edited in: ladder, then instruction list.
+        /// </summary>
+        public static readonly LanguageType[] Languages = { LanguageType.Ladder, LanguageType.Il };
+
+        private ObservableCollection<LadderElementViewModel> _ladderElements;
+        private ObservableCollection<InstructionLineViewModel> _instructionLines;
+
+        /// <summary>
+        /// Gets the elements of the rung's ladder.
+        /// </summary>
+        public ObservableCollection<LadderElementViewModel> LadderElements
+        {
+            get
+            {
+                if (this._ladderElements == null)
+                {
+                    this._ladderElements = new ObservableCollection<LadderElementViewModel>(
+                        this.Entity.LadderEntities.Select(e => LadderElementFactory.Create(e, this)));
+                }
+
+                return this._ladderElements;
+            }
+        }
+
+        /// <summary>
+        /// Gets the lines of the rung's instruction list.
+        /// </summary>
+        public ObservableCollection<InstructionLineViewModel> InstructionLines
+        {
+            get
+            {
+                if (this._instructionLines == null)
+                {
+                    this._instructionLines = new ObservableCollection<InstructionLineViewModel>();
+                    this.RefreshInstructionLines();
+                }
+
+                return this._instructionLines;
+            }
+        }
+
+        /// <summary>
+        /// Gets whether the rung is edited in ladder.
+        /// </summary>
+        public bool IsLadderSelected
+        {
+            get { return this.Entity.Language == LanguageType.Ladder; }
+        }
+
+        /// <summary>
+        /// Gets the number of columns of the ladder, from the ladder editor's settings.
+        /// </summary>
+        public int ColumnCount
+        {
+            get { return SystemSettingsStore.Current.LadderEditor.ColumnCount; }
+        }
+
+        /// <summary>
+        /// Gets the number of rows shown: the rows used and a free one below them.
+        /// </summary>
+        public int LadderRowsCount
+        {
+            get { return this.Entity.LadderEntities.Select(e => e.Row + e.Height).DefaultIfEmpty(0).Max() + 1; }
+        }
+
+        /// <summary>
+        /// Gets the last refusal reported, or null.
+        /// </summary>
+        public string LastError { get; private set; }
+
+        #region Ladder
+
+        /// <summary>
+        /// Places a new element in a cell. An output (coil, jump, call, operation block) goes to the
+        /// last columns of its row; any other element must leave the last column free. The cells must
+        /// be free but for links, which the element replaces. Returns null when refused.
+        /// </summary>
+        public LadderElementViewModel AddNewElement(ProgramElementTypes type, LadderCell cell)
+        {
+            int width, height;
+            LadderElementFactory.GetSize(type, out width, out height);
+            var column = LadderIlConverter.IsOutput(type) ? this.ColumnCount - width : cell.Column;
+            string refusal = null;
+            if (cell.Row < 0 || column < 0 || column + width > this.ColumnCount)
+            {
+                refusal = "The element doesn't fit in the rung.";
+            }
+            else if (!LadderIlConverter.IsOutput(type) && column + width > this.ColumnCount - 1)
+            {
+                refusal = "The last column is kept for the coils.";
+            }
+            else if (this.CellsOf(cell.Row, column, width, height).Any(e => !IsLink(e)))
+            {
+                refusal = "The cell is already used.";
+            }
+
+            if (refusal != null)
+            {
+                this.Report(refusal);
+                return null;
+            }
+
+            var entity = new LadderEntity { ElementType = type, Row = cell.Row, Column = column, Width = width, Height = height, Connections = Connections.Horizontal };
+            this.EditLadder(() =>
+            {
+                foreach (var replaced in this.CellsOf(cell.Row, column, width, height).ToList())
+                {
+                    if (replaced.Row == cell.Row && replaced.Column == column + width - 1)
+                    {
+                        entity.Connections |= replaced.Connections & Connections.Vertical;
+                    }
+
+                    this.Entity.LadderEntities.Remove(replaced);
+                }
+
+                this.Entity.LadderEntities.Add(entity);
+            });
+            return this.LadderElements.First(e => e.Entity == entity);
+        }
+
+        /// <summary>
+        /// Removes an element; the vertical links on its right edge stay.
+        /// </summary>
+        public void RemoveElement(LadderElementViewModel element)
+        {
+            this.EditLadder(() =>
+            {
+                var entity = element.Entity;
+                this.Entity.LadderEntities.Remove(entity);
+                if ((entity.Connections & Connections.Vertical) != 0)
+                {
+                    this.Entity.LadderEntities.Add(new LadderEntity
+                    {
+                        Row = entity.Row,
+                        Column = entity.Column + entity.Width - 1,
+                        ElementType = ProgramElementTypes.None,
+                        Connections = entity.Connections & Connections.Vertical
+                    });
+                }
+            });
+        }
+
+        /// <summary>
+        /// Draws a link from a cell to its neighbour: a horizontal link fills the empty cells it
+        /// crosses; a vertical link lies on the right edge of the cell and can't be drawn on the last
+        /// column. Returns false when refused.
+        /// </summary>
+        public bool DrawConnection(int row, int column, DrawingDirection direction)
+        {
+            return this.ChangeConnection(row, column, direction, true);
+        }
+
+        /// <summary>
+        /// Erases a link from a cell to its neighbour; link cells left unjoined go.
+        /// </summary>
+        public bool EraseConnection(int row, int column, DrawingDirection direction)
+        {
+            return this.ChangeConnection(row, column, direction, false);
+        }
+
+        /// <summary>
+        /// Makes a change of the ladder: writes the instruction list again and records the change for undo.
+        /// </summary>
+        public void EditLadder(Action change)
+        {
+            var before = this.Snapshot();
+            change();
+            this.Entity.IlCode = string.Join("\n", LadderIlConverter.ToIl(this.Entity.LadderEntities));
+            this.RecordChange(before);
+        }
+
+        private bool ChangeConnection(int row, int column, DrawingDirection direction, bool draw)
+        {
+            switch (direction)
+            {
+                case DrawingDirection.Left:
+                    return this.ChangeConnection(row, column - 1, DrawingDirection.Right, draw);
+                case DrawingDirection.Up:
+                    return this.ChangeConnection(row - 1, column, DrawingDirection.Down, draw);
+                case DrawingDirection.None:
+                    return false;
+            }
+
+            var vertical = direction == DrawingDirection.Down;
+            var nextRow = vertical ? row + 1 : row;
+            var nextColumn = vertical ? column : column + 1;
+            if (row < 0 || column < 0 || nextColumn >= this.ColumnCount || (vertical && column == this.ColumnCount - 1))
+            {
+                this.Report("A link can't be drawn there.");
+                return false;
+            }
+
+            var first = vertical ? Connections.Down : Connections.Right;
+            var second = vertical ? Connections.Up : Connections.Left;
+            this.EditLadder(() =>
+            {
+                this.SetConnection(row, column, first, draw, vertical);
+                this.SetConnection(nextRow, nextColumn, second, draw, vertical);
+            });
+            return true;
+        }
+
+        private void SetConnection(int row, int column, Connections side, bool draw, bool vertical)
+        {
+            var entity = this.Entity.LadderEntities.FirstOrDefault(e => e.Row == row && e.Column + e.Width - 1 == column && e.Row <= row)
+                ?? this.Entity.LadderEntities.FirstOrDefault(e => e.Row == row && e.Column == column);
+            if (entity == null)
+            {
+                if (!draw)
+                {
+                    return;
+                }
+
+                entity = new LadderEntity { Row = row, Column = column, ElementType = vertical ? ProgramElementTypes.None : ProgramElementTypes.HorizontalLink };
+                this.Entity.LadderEntities.Add(entity);
+            }
+            else if (draw && !vertical && entity.ElementType == ProgramElementTypes.None)
+            {
+                entity.ElementType = ProgramElementTypes.HorizontalLink;
+            }
+
+            entity.Connections = draw ? entity.Connections | side : entity.Connections & ~side;
+            if ((entity.ElementType == ProgramElementTypes.HorizontalLink && (entity.Connections & Connections.Horizontal) == 0)
+                || (entity.ElementType == ProgramElementTypes.None && entity.Connections == Connections.None))
+            {
+                this.Entity.LadderEntities.Remove(entity);
+                if (entity.ElementType == ProgramElementTypes.HorizontalLink && (entity.Connections & Connections.Vertical) != 0)
+                {
+                    this.Entity.LadderEntities.Add(new LadderEntity { Row = row, Column = column, Connections = entity.Connections });
+                }
+            }
+        }
+
+        private IEnumerable<LadderEntity> CellsOf(int row, int column, int width, int height)
+        {
+            return this.Entity.LadderEntities.Where(e => e.Row < row + height && row < e.Row + e.Height && e.Column < column + width && column < e.Column + e.Width);
+        }
+
+        private static bool IsLink(LadderEntity entity)
+        {
+            return entity.ElementType == ProgramElementTypes.None || entity.ElementType == ProgramElementTypes.HorizontalLink || entity.ElementType == ProgramElementTypes.VerticalLink;
+        }
+
+        #endregion
+
+        #region Instruction list and languages
+
+        /// <summary>
+        /// Tells whether the rung can be switched to a language: to the instruction list always, to
+        /// ladder when its instruction list has a ladder form.
+        /// </summary>
+        public bool CanConvert(LanguageType language)
+        {
+            if (language == this.Entity.Language)
+            {
+                return false;
+            }
+
+            return language == LanguageType.Il || LadderIlConverter.ToLadder(this.IlLines(), this.ColumnCount) != null;
+        }
+
+        /// <summary>
+        /// Switches the rung to a language; returns false, reported, when it can't.
+        /// </summary>
+        public bool Convert(LanguageType language)
+        {
+            if (!this.CanConvert(language))
+            {
+                this.Report("The rung can't be converted.");
+                return false;
+            }
+
+            var before = this.Snapshot();
+            if (language == LanguageType.Ladder)
+            {
+                var elements = LadderIlConverter.ToLadder(this.IlLines(), this.ColumnCount);
+                this.Entity.LadderEntities.Clear();
+                foreach (var element in elements)
+                {
+                    this.Entity.LadderEntities.Add(element);
+                }
+
+                this.Entity.IlCode = string.Join("\n", LadderIlConverter.ToIl(this.Entity.LadderEntities));
+            }
+
+            this.Entity.Language = language;
+            this.RecordChange(before);
+            return true;
+        }
+
+        /// <summary>
+        /// Replaces a line of the instruction list; a line that can't be read is reported and not kept.
+        /// </summary>
+        public bool SetInstructionLine(int index, string text)
+        {
+            return this.EditIl(lines => lines[index] = text, text);
+        }
+
+        /// <summary>
+        /// Inserts a line in the instruction list (at the end for -1); a line that can't be read is
+        /// reported and not kept.
+        /// </summary>
+        public bool InsertNewLine(int index, string text)
+        {
+            return this.EditIl(lines => lines.Insert(index < 0 ? lines.Count : index, text), text);
+        }
+
+        /// <summary>
+        /// Deletes lines of the instruction list.
+        /// </summary>
+        public bool DeleteInstructionLines(IEnumerable<int> indexes)
+        {
+            var set = new HashSet<int>(indexes);
+            return this.EditIl(lines =>
+            {
+                var kept = lines.Where((l, i) => !set.Contains(i)).ToList();
+                lines.Clear();
+                lines.AddRange(kept);
+            }, null);
+        }
+
+        private bool EditIl(Action<List<string>> change, string newLine)
+        {
+            if (this.IsLadderSelected)
+            {
+                this.Report("The rung is edited in ladder.");
+                return false;
+            }
+
+            if (newLine != null)
+            {
+                var line = IlLine.Parse(newLine);
+                if (line.Error != null)
+                {
+                    this.Report(line.Error);
+                    return false;
+                }
+            }
+
+            var before = this.Snapshot();
+            var lines = this.IlLines();
+            change(lines);
+            this.Entity.IlCode = string.Join("\n", lines);
+            this.RecordChange(before);
+            return true;
+        }
+
+        private List<string> IlLines()
+        {
+            return this.Entity.IlCode.Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l.Trim().Length > 0).ToList();
+        }
+
+        private void RefreshInstructionLines()
+        {
+            if (this._instructionLines == null)
+            {
+                return;
+            }
+
+            this._instructionLines.Clear();
+            var index = 0;
+            foreach (var line in this.IlLines())
+            {
+                this._instructionLines.Add(new InstructionLineViewModel(index++, line));
+            }
+        }
+
+        #endregion
+
+        #region Undo and reports
+
+        /// <summary>
+        /// Reports a refusal to the view.
+        /// </summary>
+        public void Report(string message)
+        {
+            this.LastError = message;
+            var pouView = this.PouController == null ? null : this.PouController.AttachedView;
+            var view = this.AttachedView ?? pouView;
+            if (view != null)
+            {
+                view.ShowReportMessages(new[] { new ReportMessage { Level = DeviceMessageLevel.Error, Message = message } }, "Program");
+            }
+        }
+
+        private Tuple<List<LadderEntity>, string, LanguageType> Snapshot()
+        {
+            return Tuple.Create(this.Entity.LadderEntities.Select(e => new LadderEntity(e, e.Id)).ToList(), this.Entity.IlCode, this.Entity.Language);
+        }
+
+        private void Restore(Tuple<List<LadderEntity>, string, LanguageType> state)
+        {
+            this.Entity.LadderEntities.Clear();
+            foreach (var element in state.Item1)
+            {
+                this.Entity.LadderEntities.Add(new LadderEntity(element, element.Id));
+            }
+
+            this.Entity.IlCode = state.Item2;
+            this.Entity.Language = state.Item3;
+            this.Refresh();
+        }
+
+        private void RecordChange(Tuple<List<LadderEntity>, string, LanguageType> before)
+        {
+            this.LastError = null;
+            var after = this.Snapshot();
+            this.Refresh();
+            var controller = this.PouController as IlLadderController;
+            if (controller != null && controller.UndoRedo != null)
+            {
+                controller.UndoRedo.Record(() => this.Restore(after), () => this.Restore(before));
+            }
+        }
+
+        private void Refresh()
+        {
+            if (this._ladderElements != null)
+            {
+                this._ladderElements.Clear();
+                foreach (var element in this.Entity.LadderEntities)
+                {
+                    this._ladderElements.Add(LadderElementFactory.Create(element, this));
+                }
+            }
+
+            this.RefreshInstructionLines();
+            this.RaisePropertyChanged("IsLadderSelected");
+            this.RaisePropertyChanged("LadderRowsCount");
+        }
+
+        #endregion
+    }
+}
