@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Clipboard;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Services.ProductVersionProviderService;
@@ -31,6 +32,9 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             SystemSettingsStore.Load(Path.Combine(settingsFolder, "SystemSettings.json"));
 
             SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            locator.Register<ISoMachineBasicContext>(SoMachineBasicContext.Instance);
+            TextClipboard.Set = Clipboard.SetText;
+            TextClipboard.Get = Clipboard.GetText;
 
             var undoRedo = new UndoRedoService();
             locator.Register<IUndoRedoService>(undoRedo);

@@ -5,7 +5,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
     /// <summary>
     /// The application's context: the project being edited.
     /// </summary>
-    public class SoMachineBasicContext : EntityBase
+    public class SoMachineBasicContext : EntityBase, ISoMachineBasicContext
     {
         private static readonly SoMachineBasicContext instance = new SoMachineBasicContext();
 

@@ -386,7 +386,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var index = 0;
             foreach (var line in this.IlLines())
             {
-                this._instructionLines.Add(new InstructionLineViewModel(index++, line));
+                this._instructionLines.Add(new InstructionLineViewModel(index++, line) { ParentRung = this });
             }
         }
 
@@ -431,7 +431,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             this.LastError = null;
             var after = this.Snapshot();
             this.Refresh();
-            var controller = this.PouController as IlLadderController;
+            var controller = this.PouController;
             if (controller != null && controller.UndoRedo != null)
             {
                 controller.UndoRedo.Record(() => this.Restore(after), () => this.Restore(before));

@@ -2,7 +2,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 
@@ -15,7 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     {
         private MessageLevel _rungStatus;
 
-        public RungController(RungEntity entity, PouController pouController)
+        public RungController(RungEntity entity, IlLadderController pouController)
         {
             this.Entity = entity;
             this.PouController = pouController;
@@ -33,7 +33,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>
         /// Gets the controller of the rung's POU.
         /// </summary>
-        public PouController PouController { get; private set; }
+        public IlLadderController PouController { get; private set; }
 
         /// <summary>
         /// Gets the state of the rung: a warning while it holds no instruction.

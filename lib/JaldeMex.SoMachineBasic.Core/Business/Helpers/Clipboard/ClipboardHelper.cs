@@ -25,6 +25,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers.Clipboard
         }
 
         /// <summary>
+        /// Puts a text in the clipboard of texts.
+        /// </summary>
+        public static void SetTextFromClipboard(string text)
+        {
+            TextClipboard.Set(text);
+        }
+
+        /// <summary>
+        /// Gets the text of the clipboard of texts.
+        /// </summary>
+        public static string GetTextFromClipboard()
+        {
+            return TextClipboard.Get();
+        }
+
+        /// <summary>
         /// Gets the type of the data in the clipboard, null when it is empty.
         /// </summary>
         public static Type GetClipboardType()
@@ -39,5 +55,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers.Clipboard
     internal static class ClipboardStore
     {
         internal static object Data;
+    }
+
+    /// <summary>
+    /// The clipboard of texts: the application's own until the start plugs in the system's.
+    /// </summary>
+    public static class TextClipboard
+    {
+        private static string text;
+
+        static TextClipboard()
+        {
+            Set = t => text = t;
+            Get = () => text;
+        }
+
+        public static Action<string> Set { get; set; }
+
+        public static Func<string> Get { get; set; }
     }
 }

@@ -21,6 +21,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
+        /// Gets or sets the controller of the line's rung.
+        /// </summary>
+        public RungController ParentRung { get; set; }
+
+        /// <summary>
         /// Gets the position of the line in the rung, from 0.
         /// </summary>
         public int Index { get; private set; }

@@ -7,7 +7,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Po
     /// <summary>
     /// A rung of an IL/ladder POU: its name, place, comment and instruction list.
     /// </summary>
-    public class RungEntity : EntityBase
+    public class RungEntity : EntityId
     {
         private string _name = string.Empty;
         private int _rungIndex;
@@ -17,14 +17,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Po
 
         public RungEntity()
         {
-            this.Id = Guid.NewGuid();
             this.LadderEntities = new ObservableCollection<LadderEntity>();
         }
-
-        /// <summary>
-        /// Gets the id of the rung.
-        /// </summary>
-        public Guid Id { get; private set; }
 
         /// <summary>
         /// Gets or sets the name of the rung.
