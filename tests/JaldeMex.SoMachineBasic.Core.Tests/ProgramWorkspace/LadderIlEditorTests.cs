@@ -132,5 +132,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
             _undoRedo.Redo();
             Assert.Single(rung.LadderElements);
         }
+    
+
+        [Fact]
+        public void Instruction_lines_are_cut_and_pasted_where_marked()
+        {
+            var rung = NewRung();
+            rung.Convert(LanguageType.Il);
+            foreach (var line in new[] { "LD %I0.0", "AND %I0.1", "ST %Q0.0", "ST %Q0.1" })
+            {
+                rung.InsertNewLine(-1, line);
+            }
+
+            rung.SelectIlLine(2, true);
+            Assert.True(rung.CutInstructions());
+            rung.InstructionLines[2].InsertBelow = true;
+            Assert.True(rung.PasteInstructions());
+            Assert.Equal("LD %I0.0\nST %Q0.0\nST %Q0.1\nAND %I0.1", rung.Entity.IlCode);
+        }
     }
 }

@@ -7,6 +7,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Clipboard;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
@@ -29,6 +30,28 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private ObservableCollection<LadderElementViewModel> _ladderElements;
         private ObservableCollection<InstructionLineViewModel> _instructionLines;
+        private readonly ObservableCollection<InstructionLineViewModel> _selectedInstructions = new ObservableCollection<InstructionLineViewModel>();
+
+        /// <summary>
+        /// Occurs when the lines of the instruction list have been made again.
+        /// </summary>
+        public event EventHandler InstructionsChanged;
+
+        /// <summary>
+        /// Gets the selected lines of the instruction list, in their order.
+        /// </summary>
+        public ObservableCollection<InstructionLineViewModel> SelectedInstructions
+        {
+            get { return this._selectedInstructions; }
+        }
+
+        /// <summary>
+        /// Gets whether the rung is among its POU's selected rungs.
+        /// </summary>
+        public bool IsRungSelected
+        {
+            get { return this.PouController != null && this.PouController.SelectedRungs.Contains(this); }
+        }
 
         /// <summary>
         /// Gets the elements of the rung's ladder.
@@ -344,6 +367,80 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }, null);
         }
 
+        /// <summary>
+        /// Selects or unselects a line of the instruction list by its number.
+        /// </summary>
+        public void SelectIlLine(int serialNumber, bool select)
+        {
+            var line = this.InstructionLines.FirstOrDefault(l => l.SerialNumber == serialNumber);
+            if (line == null)
+            {
+                return;
+            }
+
+            line.IsSelected = select;
+            this._selectedInstructions.Remove(line);
+            if (select)
+            {
+                var index = this._selectedInstructions.TakeWhile(l => l.SerialNumber < serialNumber).Count();
+                this._selectedInstructions.Insert(index, line);
+            }
+        }
+
+        /// <summary>
+        /// Unselects every line of the instruction list.
+        /// </summary>
+        public void UnSelectAllInstructionsLines()
+        {
+            foreach (var line in this._selectedInstructions)
+            {
+                line.IsSelected = false;
+            }
+
+            this._selectedInstructions.Clear();
+        }
+
+        /// <summary>
+        /// Copies the selected lines of the instruction list to the clipboard.
+        /// </summary>
+        public bool CopyInstructions()
+        {
+            if (this._selectedInstructions.Count == 0)
+            {
+                return false;
+            }
+
+            ClipboardHelper<object>.SetClipboardData(this._selectedInstructions.Select(l => l.Text).ToArray());
+            return true;
+        }
+
+        /// <summary>
+        /// Copies the selected lines of the instruction list to the clipboard and deletes them.
+        /// </summary>
+        public bool CutInstructions()
+        {
+            var indexes = this._selectedInstructions.Select(l => l.Index).ToList();
+            return this.CopyInstructions() && this.DeleteInstructionLines(indexes);
+        }
+
+        /// <summary>
+        /// Pastes the lines of the clipboard above or below the line marked for it, else below the
+        /// last selected line, else at the end.
+        /// </summary>
+        public bool PasteInstructions()
+        {
+            var lines = ClipboardHelper<object>.GetClipboardData() as string[];
+            if (lines == null)
+            {
+                return false;
+            }
+
+            var above = this.InstructionLines.FirstOrDefault(l => l.InsertAbove);
+            var below = this.InstructionLines.FirstOrDefault(l => l.InsertBelow) ?? this._selectedInstructions.LastOrDefault();
+            var index = above != null ? above.Index : below != null ? below.Index + 1 : -1;
+            return this.EditIl(list => list.InsertRange(index < 0 ? list.Count : index, lines), null);
+        }
+
         private bool EditIl(Action<List<string>> change, string newLine)
         {
             if (this.IsLadderSelected)
@@ -382,11 +479,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 return;
             }
 
+            this._selectedInstructions.Clear();
             this._instructionLines.Clear();
             var index = 0;
             foreach (var line in this.IlLines())
             {
                 this._instructionLines.Add(new InstructionLineViewModel(index++, line) { ParentRung = this });
+            }
+
+            var handler = this.InstructionsChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
             }
         }
 

@@ -25,6 +25,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers.Clipboard
         }
 
         /// <summary>
+        /// Tells whether the clipboard holds instruction list lines.
+        /// </summary>
+        public static bool IlDatas()
+        {
+            return ClipboardStore.Data is string[];
+        }
+
+        /// <summary>
         /// Puts a text in the clipboard of texts.
         /// </summary>
         public static void SetTextFromClipboard(string text)

@@ -9,6 +9,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     public class InstructionLineViewModel : INotifyPropertyChanged
     {
         private bool _isEditing;
+        private bool _isEditingComment;
         private bool _isSelected;
 
         public InstructionLineViewModel(int index, string text)
@@ -31,6 +32,42 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public int Index { get; private set; }
 
         public string Text { get; private set; }
+
+        /// <summary>
+        /// Gets the number of the line in the rung, from 1.
+        /// </summary>
+        public int SerialNumber
+        {
+            get { return this.Index + 1; }
+        }
+
+        /// <summary>
+        /// Gets the instruction of the line, without its comment.
+        /// </summary>
+        public string InstText
+        {
+            get { return (this.Line.Label != null ? this.Line.Label + ": " : string.Empty) + (this.Line.Operator + " " + this.Line.Operand).Trim(); }
+        }
+
+        /// <summary>
+        /// Gets or sets whether lines pasted go above this line.
+        /// </summary>
+        public bool InsertAbove { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether lines pasted go below this line.
+        /// </summary>
+        public bool InsertBelow { get; set; }
+
+        public bool IsEditingComment
+        {
+            get { return this._isEditingComment; }
+            set
+            {
+                this._isEditingComment = value;
+                this.RaisePropertyChanged("IsEditingComment");
+            }
+        }
 
         public IlLine Line { get; private set; }
 
