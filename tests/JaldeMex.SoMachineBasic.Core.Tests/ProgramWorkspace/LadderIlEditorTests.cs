@@ -62,13 +62,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
             rung.AddNewElement(ProgramElementTypes.NormalContact, Cell(1, 0)).Address = "%M0";
             rung.AddNewElement(ProgramElementTypes.HorizontalLink, Cell(1, 1));
             rung.DrawConnection(0, 1, DrawingDirection.Down);
-            for (var column = 2; column < 10; column++)
+            for (var column = 2; column <= 10; column++)
             {
                 rung.DrawConnection(0, column - 1, DrawingDirection.Right);
             }
 
             rung.AddNewElement(ProgramElementTypes.Coil, Cell(0, 0)).Address = "%Q0.0";
             Assert.Equal("LD %I0.0\nANDN %I0.1\nOR %M0\nST %Q0.0", rung.Entity.IlCode);
+        }
+
+        [Fact]
+        public void Function_block_input_is_written_in_its_block_and_its_output_read_after()
+        {
+            var rung = NewRung();
+            rung.AddNewElement(ProgramElementTypes.NormalContact, Cell(0, 0)).Address = "%I0.0";
+            var timer = rung.AddNewElement(ProgramElementTypes.Timer, Cell(0, 1));
+            timer.Address = "%I0.1";
+            Assert.NotNull(timer.AddressError);
+            timer.Address = "%TM0";
+            rung.AddNewElement(ProgramElementTypes.Coil, Cell(0, 0)).Address = "%Q0.0";
+            for (var column = 3; column <= 10; column++)
+            {
+                rung.DrawConnection(0, column - 1, DrawingDirection.Right);
+            }
+
+            Assert.Equal("BLK %TM0\nLD %I0.0\nIN\nEND_BLK\nLD %TM0.Q\nST %Q0.0", rung.Entity.IlCode);
         }
 
         [Fact]

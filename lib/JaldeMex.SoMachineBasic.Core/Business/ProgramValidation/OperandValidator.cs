@@ -26,6 +26,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
 
         private static readonly Regex Operation = new Regex(@"^\[?[^\[\]]+:=[^\[\]]+\]?$");
 
+        private static readonly Regex Block = new Regex(@"^%[A-Z]+\d+$", RegexOptions.IgnoreCase);
+
         private static readonly Regex Symbol = new Regex(@"^[A-Za-z_][A-Za-z0-9_]*$");
 
         /// <summary>
@@ -67,7 +69,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
                 case ProgramElementTypes.OperationBlock:
                     return Operation.IsMatch(text) ? null : "Invalid operation " + text;
                 default:
-                    return null;
+                    return type < ProgramElementTypes.Timer || type > ProgramElementTypes.SendRecvSMS || Block.IsMatch(text)
+                        ? null : "Invalid function block " + text;
             }
         }
 
@@ -99,7 +102,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
                 case "CALCN":
                     return Subroutine.IsMatch(text) ? null : "Invalid subroutine " + text;
                 case "BLK":
-                    return text.StartsWith("%") ? null : "Invalid function block " + text;
+                    return Block.IsMatch(text) ? null : "Invalid function block " + text;
                 default:
                     return ReadBit.IsMatch(text) || IsSymbol(text) ? null : "Invalid bit address " + text;
             }

@@ -11,7 +11,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
     /// power flow: every element leads from the right edge of the column before it to the right edge
     /// of its last column, vertical links join right edges of one column, and a coil takes the
     /// expression that reaches its left side. Each output is written as a LD sequence with AND, OR and
-    /// parentheses, followed by its stores.
+    /// parentheses, followed by its stores. An element conducts only when it is joined on both sides
+    /// (an output on its left side).
     /// </summary>
     public static class LadderIlConverter
     {
@@ -50,7 +51,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                 }
             }
 
-            var edges = list.Where(e => !IsConnector(e) && !IsOutput(e.ElementType)).ToList();
+            var edges = list.Where(e => !IsConnector(e) && !IsOutput(e.ElementType) && (e.Connections & Connections.Horizontal) == Connections.Horizontal).ToList();
             var memo = new Dictionary<Tuple<int, int>, Expr>();
             Func<Tuple<int, int>, HashSet<Tuple<int, int>>, Expr> exprOf = null;
             exprOf = (node, visiting) =>
@@ -72,7 +73,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                 }
 
                 var terms = edges.Where(e => find(e.Row, e.Column + e.Width - 1).Equals(node))
-                    .GroupBy(e => find(e.Row, e.Column - 1))
+                    .GroupBy(e => IsBlock(e) ? Tuple.Create(-1, -1) : find(e.Row, e.Column - 1))
                     .Select(g => Expr.And(exprOf(g.Key, visiting), Expr.Or(g.Select(Literal).ToList())))
                     .ToList();
                 visiting.Remove(node);
@@ -82,7 +83,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             };
 
             var il = new List<string>();
-            var outputs = list.Where(e => IsOutput(e.ElementType)).OrderBy(e => e.Row).ThenBy(e => e.Column).ToList();
+            foreach (var block in edges.Where(IsBlock).OrderBy(e => e.Column).ThenBy(e => e.Row))
+            {
+                il.Add("BLK " + block.Address);
+                EmitFirst(exprOf(find(block.Row, block.Column - 1), new HashSet<Tuple<int, int>>()), il);
+                il.Add("IN");
+                il.Add("END_BLK");
+            }
+
+            var outputs = list.Where(e => IsOutput(e.ElementType) && (e.Connections & Connections.Left) != 0).OrderBy(e => e.Row).ThenBy(e => e.Column).ToList();
             foreach (var group in outputs.GroupBy(e => find(e.Row, e.Column - 1)))
             {
                 var expr = exprOf(group.Key, new HashSet<Tuple<int, int>>());
@@ -99,6 +108,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             }
 
             return il;
+        }
+
+        /// <summary>
+        /// Tells whether an element is a function block: its input is written in a BLK section, and
+        /// its output (Q) starts a new expression.
+        /// </summary>
+        private static bool IsBlock(LadderEntity e)
+        {
+            return e.ElementType >= ProgramElementTypes.Timer && e.ElementType <= ProgramElementTypes.SendRecvSMS;
         }
 
         private static bool IsConnector(LadderEntity e)
@@ -147,6 +165,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                 case ProgramElementTypes.ComparisonBlock:
                     return Expr.Lit(string.Empty, "[" + e.Address.Trim('[', ']') + "]");
                 default:
+                    if (IsBlock(e))
+                    {
+                        return Expr.Lit(string.Empty, e.Address + ".Q");
+                    }
+
                     return Expr.Lit(string.Empty, e.Address);
             }
         }
