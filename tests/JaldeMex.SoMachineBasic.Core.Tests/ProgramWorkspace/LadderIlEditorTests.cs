@@ -139,6 +139,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
         }
 
         [Fact]
+        public void Ladder_elements_are_pasted_only_on_free_cells()
+        {
+            var rung = NewRung();
+            rung.AddNewElement(ProgramElementTypes.NormalContact, Cell(0, 0)).Address = "%I0.0";
+            rung.AddNewElement(ProgramElementTypes.Coil, Cell(0, 0)).Address = "%Q0.0";
+            Assert.True(rung.CopyLadderElements(rung.LadderElements.ToList()));
+            Assert.False(rung.PasteLadderElements(Cell(0, 1)));
+            Assert.True(rung.PasteLadderElements(Cell(1, 2)));
+            Assert.Equal("%I0.0", rung.LadderElements.GetItemFromCell(1, 2).Address);
+            Assert.Equal("%Q0.0", rung.LadderElements.GetItemFromCell(1, 10).Address);
+        }
+
+        [Fact]
         public void Ladder_edits_are_undone_and_redone()
         {
             var rung = NewRung();
@@ -149,6 +162,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
             Assert.Empty(rung.Entity.LadderEntities);
             _undoRedo.Redo();
             Assert.Single(rung.LadderElements);
+            rung.Comment = "start";
+            _undoRedo.Undo();
+            Assert.Equal(string.Empty, rung.Entity.Comment);
         }
     
 

@@ -289,6 +289,126 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             return entity.ElementType == ProgramElementTypes.None || entity.ElementType == ProgramElementTypes.HorizontalLink || entity.ElementType == ProgramElementTypes.VerticalLink;
         }
 
+        /// <summary>
+        /// Copies ladder elements to the clipboard, placed from the top left cell of the group.
+        /// </summary>
+        public bool CopyLadderElements(IEnumerable<LadderElementViewModel> elements)
+        {
+            var entities = elements.Select(e => e.Entity).Where(e => e.ElementType != ProgramElementTypes.None).ToList();
+            if (entities.Count == 0)
+            {
+                return false;
+            }
+
+            var top = entities.Min(e => e.Row);
+            var left = entities.Min(e => e.Column);
+            ClipboardHelper<object>.SetClipboardData(entities.Select(e => new LadderEntity(e, Guid.NewGuid()) { Row = e.Row - top, Column = e.Column - left }).ToList());
+            return true;
+        }
+
+        /// <summary>
+        /// Copies ladder elements to the clipboard and removes them.
+        /// </summary>
+        public bool CutLadderElements(IEnumerable<LadderElementViewModel> elements)
+        {
+            var list = elements.ToList();
+            if (!this.CopyLadderElements(list))
+            {
+                return false;
+            }
+
+            this.EditLadder(() =>
+            {
+                foreach (var element in list)
+                {
+                    this.Entity.LadderEntities.Remove(element.Entity);
+                }
+            });
+            return true;
+        }
+
+        /// <summary>
+        /// Pastes the ladder elements of the clipboard from a cell; refused, reported, when one of them
+        /// falls outside the rung or on a used cell (outputs keep to the last columns).
+        /// </summary>
+        public bool PasteLadderElements(LadderCell cell)
+        {
+            var copies = ClipboardHelper<object>.GetClipboardData() as List<LadderEntity>;
+            if (copies == null)
+            {
+                return false;
+            }
+
+            var pasted = copies.Select(c => new LadderEntity(c, Guid.NewGuid())
+            {
+                Row = c.Row + cell.Row,
+                Column = LadderIlConverter.IsOutput(c.ElementType) ? this.ColumnCount - c.Width : c.Column + cell.Column
+            }).ToList();
+            if (pasted.Any(e => e.Row < 0 || e.Column < 0 || e.Column + e.Width > (LadderIlConverter.IsOutput(e.ElementType) ? this.ColumnCount : this.ColumnCount - 1)
+                || this.CellsOf(e.Row, e.Column, e.Width, e.Height).Any(o => !IsLink(o))))
+            {
+                this.Report("The elements don't fit there.");
+                return false;
+            }
+
+            this.EditLadder(() =>
+            {
+                foreach (var element in pasted)
+                {
+                    foreach (var replaced in this.CellsOf(element.Row, element.Column, element.Width, element.Height).ToList())
+                    {
+                        this.Entity.LadderEntities.Remove(replaced);
+                    }
+
+                    this.Entity.LadderEntities.Add(element);
+                }
+            });
+            return true;
+        }
+
+        #endregion
+
+        #region Comment
+
+        private bool _isCommentChanging;
+
+        /// <summary>
+        /// Gets or sets the comment of the rung; a change is recorded for undo.
+        /// </summary>
+        public string Comment
+        {
+            get { return this.Entity.Comment; }
+            set
+            {
+                var before = this.Entity.Comment;
+                if (before == value)
+                {
+                    return;
+                }
+
+                this.Entity.Comment = value;
+                if (this.PouController != null && this.PouController.UndoRedo != null)
+                {
+                    this.PouController.UndoRedo.Record(() => this.Entity.Comment = value, () => this.Entity.Comment = before);
+                }
+
+                this.RaisePropertyChanged("Comment");
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets whether the comment is being typed.
+        /// </summary>
+        public bool IsCommentChanging
+        {
+            get { return this._isCommentChanging; }
+            set
+            {
+                this._isCommentChanging = value;
+                this.RaisePropertyChanged("IsCommentChanging");
+            }
+        }
+
         #endregion
 
         #region Instruction list and languages
