@@ -666,8 +666,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             if (this._ladderElements != null)
             {
-                this._ladderElements.Clear();
-                foreach (var element in this.Entity.LadderEntities)
+                foreach (var gone in this._ladderElements.Where(vm => !this.Entity.LadderEntities.Contains(vm.Entity)).ToList())
+                {
+                    this._ladderElements.Remove(gone);
+                }
+
+                foreach (var element in this.Entity.LadderEntities.Where(e => this._ladderElements.All(vm => vm.Entity != e)).ToList())
                 {
                     this._ladderElements.Add(LadderElementFactory.Create(element, this));
                 }

@@ -86,8 +86,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             foreach (var block in edges.Where(IsBlock).OrderBy(e => e.Column).ThenBy(e => e.Row))
             {
                 il.Add("BLK " + block.Address);
-                EmitFirst(exprOf(find(block.Row, block.Column - 1), new HashSet<Tuple<int, int>>()), il);
-                il.Add("IN");
+                var input = exprOf(find(block.Row, block.Column - 1), new HashSet<Tuple<int, int>>());
+                if (input.Kind != ExprKind.False)
+                {
+                    EmitFirst(input, il);
+                    il.Add("IN");
+                }
+
                 il.Add("END_BLK");
             }
 
