@@ -4,6 +4,7 @@ using System.Windows;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Clipboard;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Services.ProductVersionProviderService;
@@ -38,7 +39,9 @@ namespace JaldeMex.Automation.SoMachineBasic.App
 
             var undoRedo = new UndoRedoService();
             locator.Register<IUndoRedoService>(undoRedo);
-            locator.Register<IProgramWorkspaceController>(new ProgramWorkspaceController(undoRedo));
+            var programWorkspaceController = new ProgramWorkspaceController(undoRedo);
+            locator.Register<IProgramWorkspaceController>(programWorkspaceController);
+            locator.Register<IProgramValidationService>(new ProgramValidationService(programWorkspaceController));
 
             this.MainWindow = new MainWindow();
             this.MainWindow.Show();

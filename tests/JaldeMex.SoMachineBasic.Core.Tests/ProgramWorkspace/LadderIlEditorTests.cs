@@ -38,6 +38,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
             Assert.Null(rung.AddNewElement(ProgramElementTypes.NormalContact, Cell(1, 10)));
             Assert.Null(rung.AddNewElement(ProgramElementTypes.Timer, Cell(1, 9)));
             Assert.Equal(2, rung.LadderElements.Count);
+            for (var column = 1; column <= 10; column++)
+            {
+                rung.DrawConnection(0, column - 1, DrawingDirection.Right);
+            }
+
+            Assert.Equal(MessageLevel.Error, rung.RungStatus);
         }
 
         [Fact]

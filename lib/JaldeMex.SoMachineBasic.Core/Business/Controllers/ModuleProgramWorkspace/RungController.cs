@@ -1,4 +1,6 @@
 using System.Collections.ObjectModel;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
@@ -36,7 +38,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public IlLadderController PouController { get; private set; }
 
         /// <summary>
-        /// Gets the state of the rung: a warning while it holds no instruction.
+        /// Gets the state of the rung: an error while a line of its instruction list can't be read, a
+        /// warning while it holds no instruction.
         /// </summary>
         public MessageLevel RungStatus
         {
@@ -77,9 +80,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
         }
 
-        private void UpdateStatus()
+        /// <summary>
+        /// Checks the rung again: an error while a line of its instruction list can't be read, a
+        /// warning while it holds no instruction.
+        /// </summary>
+        public void UpdateStatus()
         {
-            this.RungStatus = string.IsNullOrWhiteSpace(this.Entity.IlCode) ? MessageLevel.Warning : MessageLevel.Ok;
+            if (string.IsNullOrWhiteSpace(this.Entity.IlCode))
+            {
+                this.RungStatus = MessageLevel.Warning;
+            }
+            else
+            {
+                this.RungStatus = this.Entity.IlCode.Split('\n').Any(l => IlLine.Parse(l).Error != null) ? MessageLevel.Error : MessageLevel.Ok;
+            }
         }
     }
 }

@@ -1,0 +1,13 @@
+namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
+{
+    /// <summary>
+    /// Checks the program again, when what it uses has changed.
+    /// </summary>
+    public interface IProgramValidationService
+    {
+        /// <summary>
+        /// Checks every rung of the program and updates the states of the rungs and POUs.
+        /// </summary>
+        void UpdateProgramValidation();
+    }
+}
