@@ -37,6 +37,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
             Assert.Null(rung.AddNewElement(ProgramElementTypes.NormalContact, Cell(0, 0)));
             Assert.Null(rung.AddNewElement(ProgramElementTypes.NormalContact, Cell(1, 10)));
             Assert.Null(rung.AddNewElement(ProgramElementTypes.Timer, Cell(1, 9)));
+            Assert.Null(rung.AddNewElement(ProgramElementTypes.Eraser, Cell(2, 0)));
             Assert.Equal(2, rung.LadderElements.Count);
             for (var column = 1; column <= 10; column++)
             {

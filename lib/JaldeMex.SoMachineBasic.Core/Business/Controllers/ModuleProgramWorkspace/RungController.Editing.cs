@@ -129,7 +129,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             LadderElementFactory.GetSize(type, out width, out height);
             var column = LadderIlConverter.IsOutput(type) ? this.ColumnCount - width : cell.Column;
             string refusal = null;
-            if (cell.Row < 0 || column < 0 || column + width > this.ColumnCount)
+            if (!LadderElementFactory.IsElement(type))
+            {
+                refusal = "This tool places no element.";
+            }
+            else if (cell.Row < 0 || column < 0 || column + width > this.ColumnCount)
             {
                 refusal = "The element doesn't fit in the rung.";
             }

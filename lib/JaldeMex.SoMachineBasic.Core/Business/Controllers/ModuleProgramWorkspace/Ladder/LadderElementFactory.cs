@@ -14,6 +14,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// Tells whether a kind is an element that the editor places in a rung (not a tool).
+        /// </summary>
+        public static bool IsElement(ProgramElementTypes type)
+        {
+            return (type >= ProgramElementTypes.NormalContact && type <= ProgramElementTypes.ParallelFallingEdgeContact)
+                || (type >= ProgramElementTypes.Coil && type <= ProgramElementTypes.HorizontalLink)
+                || (type >= ProgramElementTypes.ComparisonBlock && type <= ProgramElementTypes.SendRecvSMS);
+        }
+
+        /// <summary>
         /// Gets the number of columns and rows an element of a kind takes.
         /// </summary>
         public static void GetSize(ProgramElementTypes type, out int width, out int height)
