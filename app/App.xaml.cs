@@ -4,6 +4,8 @@ using System.Windows;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserLabels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Clipboard;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using System.Collections.Generic;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning;
@@ -43,11 +45,15 @@ namespace JaldeMex.Automation.SoMachineBasic.App
 
             SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
             UserLabelManagerViewModel.Instance.LoadModel(SoMachineBasicContext.Instance.CurrentProject.DisplayUserLabelsConfiguration);
+            locator.Register<ISoMachineBasicContext>(SoMachineBasicContext.Instance);
+            TextClipboard.Set = Clipboard.SetText;
+            TextClipboard.Get = Clipboard.GetText;
 
             var undoRedo = new UndoRedoService();
             locator.Register<IUndoRedoService>(undoRedo);
-            locator.Register<IProgramWorkspaceController>(new ProgramWorkspaceController(undoRedo));
-            locator.Register<ISoMachineBasicContext>(SoMachineBasicContext.Instance);
+            var programWorkspaceController = new ProgramWorkspaceController(undoRedo);
+            locator.Register<IProgramWorkspaceController>(programWorkspaceController);
+            locator.Register<IProgramValidationService>(new ProgramValidationService(programWorkspaceController));
             var catalogue = new CatalogueService();
             locator.Register<ICatalogueService>(catalogue);
             locator.Register<ICatalogCustomService>(catalogue);
