@@ -100,7 +100,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
                 var choice = AttachedView.Ask(LocalizationResources.SavePendingChangeQuestionMsg,
                 LocalizationResources.SavePendingChangeQuestionTitle,
                 UserNotification.InformationLevel.Warning, UserNotification.QuestionResponses.Yes);
-                if (choice == UserNotification.QuestionResponses.Yes)
+                if (choice == UserNotification.QuestionResponses.Yes || choice == UserNotification.QuestionResponses.Ok)
                 {
                    PresenterConfiguration.ApplyAllCommand.Execute(null);
                 }
@@ -123,6 +123,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
                 {
                     dispose.Dispose();
                 }
+                PresenterConfiguration = null;
                 switch (args.Type)
                 {
                     case ModuleHardwareTreeItemType.Ecb:
@@ -453,7 +454,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
                         };
                         break;
                     default:
-                        throw new ArgumentOutOfRangeException();
+                        break;
                 }
             }
             

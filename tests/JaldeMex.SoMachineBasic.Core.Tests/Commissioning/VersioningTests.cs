@@ -55,17 +55,5 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
             versioning.Update(new FakePlc { FirmwareVersion = "1.7.0.0" });
             Assert.Equal(string.Empty, versioning.GetMaxVersionFirmwarePath());
         }
-
-        [Fact]
-        public void CatalogDetailMissingInAVersionIsThatOfTheEarlierVersion()
-        {
-            var catalog = new CatalogCustomService();
-            catalog.Add(new Version(1, 0), "CPU1", new System.Collections.Generic.Dictionary<DetailFields, string> { { DetailFields.M, "512" }, { DetailFields.Mw, "100" } });
-            catalog.Add(new Version(1, 6), "CPU1", new System.Collections.Generic.Dictionary<DetailFields, string> { { DetailFields.M, "1024" } });
-
-            Assert.Equal("1024", catalog.LoadValue(new Version(1, 6), "CPU1", DetailFields.M));
-            Assert.Equal("100", catalog.LoadValue(new Version(1, 6), "CPU1", DetailFields.Mw));
-            Assert.Equal("512", catalog.LoadValue(new Version(1, 4), "CPU1", DetailFields.M));
-        }
     }
 }

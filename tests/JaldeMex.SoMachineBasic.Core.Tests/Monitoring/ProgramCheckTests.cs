@@ -11,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Monitoring
         [Fact]
         public void CheckReportsEmptyRungsAsWarningsAndBadLinesAsErrorsWithTheirLine()
         {
-            var project = ProgramSamples.ProjectWithRungs("LD %M0\nST %Q0.1", "", "LD %M1\nFOO %M2\nST Motor\nLD [%MW1 > 3");
+            var project = ProgramSamples.ProjectWithRungs("LD %M0\nST %Q0.1", "", "LD %M1\nFOO %M2\nST Motor\nST %I0.1");
             project.SoftwareConfiguration.Symbols.Add(new SymbolEntity { Address = "%Q0.2", Symbol = "Motor" });
 
             var messages = ProgramValidator.Validate(project.SoftwareConfiguration);

@@ -228,6 +228,52 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to {0} configuration.
+        /// </summary>
+        public static string assistantIWConfiguration {
+            get {
+                return ResourceManager.GetString("assistantIWConfiguration", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Filtering.
+        /// </summary>
+        public static string FilteringUsage {
+            get {
+                return ResourceManager.GetString("FilteringUsage", resourceCulture);
+            }
+        }
+    
+
+        /// <summary>
+        ///   Looks up a localized string similar to R2.
+        /// </summary>
+        public static string Display_R2_Button {
+            get {
+                return ResourceManager.GetString("Display_R2_Button", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to R3.
+        /// </summary>
+        public static string Display_R3_Button {
+            get {
+                return ResourceManager.GetString("Display_R3_Button", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to R4.
+        /// </summary>
+        public static string Display_R4_Button {
+            get {
+                return ResourceManager.GetString("Display_R4_Button", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Enter a file name..
         /// </summary>
         public static string CsvMissingFilename {

@@ -3,16 +3,13 @@ using System;
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Events
 {
     /// <summary>
-    /// The project that loads or has loaded.
+    /// The current project was loaded again.
     /// </summary>
     public class ProjectLoadedEventArgs : EventArgs
     {
-        public ProjectLoadedEventArgs(JaldeMex.Automation.SoMachineBasic.Entities.SoMachineBasicProject project)
-        {
-            this.Project = project;
-        }
-
-        /// <summary>Gets the project.</summary>
-        public JaldeMex.Automation.SoMachineBasic.Entities.SoMachineBasicProject Project { get; private set; }
+        /// <summary>
+        /// Gets or sets a value indicating whether the configuration shows the CPU afterwards.
+        /// </summary>
+        public bool GoCpuView { get; set; }
     }
 }

@@ -5,7 +5,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
 {
     /// <summary>
     /// The program of a project: the POUs of the master task, the periodic (fast) task, the events
-    /// and the free POUs, and the watch lists.
+    /// and the free POUs, the watch lists, and the behaviour of the CPU.
     /// </summary>
     public class SoftwareConfiguration : EntityBase
     {
@@ -17,7 +17,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             this.FreePous = new ObservableCollection<FreePou>();
             this.WatchLists = new ObservableCollection<WatchListEntity>();
             this.Symbols = new ObservableCollection<SymbolEntity>();
-            this.CpuBehavior = new CpuBehavior();
         }
 
         /// <summary>
@@ -51,8 +50,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public ObservableCollection<SymbolEntity> Symbols { get; private set; }
 
         /// <summary>
-        /// Gets the behaviour of the controller running the application.
+        /// Gets the behaviour of the CPU.
         /// </summary>
-        public CpuBehavior CpuBehavior { get; private set; }
+        public CpuBehaviorConfiguration CpuBehavior { get; } = new CpuBehaviorConfiguration();
     }
 }

@@ -1,15 +1,26 @@
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
 {
     /// <summary>
-    /// How the controller runs the application: its state at start, its scan (as fast as it can,
-    /// or periodic with a period) and its watchdog period, in milliseconds.
+    /// How the CPU behaves: the state of the application at start, its scan (as fast as it can, or
+    /// periodic with a period) and watchdog periods in milliseconds, and whether outputs keep their
+    /// value on fallback.
     /// </summary>
-    public class CpuBehavior : EntityBase
+    public class CpuBehaviorConfiguration : EntityBase
     {
+        private bool _maintainOnFallback;
         private StartingMode _startingMode = StartingMode.StartInPreviousState;
         private bool _isPeriodicScan;
         private int _scanPeriod = 100;
         private int _watchdogPeriod = 250;
+
+        /// <summary>
+        /// Gets or sets a value indicating whether outputs keep their value on fallback instead of taking their fallback value.
+        /// </summary>
+        public bool MaintainOnFallback
+        {
+            get { return this._maintainOnFallback; }
+            set { this.SetValue(ref this._maintainOnFallback, value, "MaintainOnFallback"); }
+        }
 
         /// <summary>Gets or sets the state of the application when the controller starts.</summary>
         public StartingMode StartingMode
