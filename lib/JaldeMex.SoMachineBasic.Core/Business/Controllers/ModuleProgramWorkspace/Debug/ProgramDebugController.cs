@@ -22,7 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             this.Messages = new ObservableCollection<DebugMessageViewModel>();
             this.DebugMessageService = ServiceLocator.Current.GetInstance<IDebugMessageService>();
             this.DebugMessageService.MessagesChanged += (s, e) => this.OnMessagesCollectionChanged();
-            this.OnMessagesCollectionChanged();
+            this.LoadMessages();
         }
 
         /// <summary>Gets the messages of the last check.</summary>
@@ -86,6 +86,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// Takes the messages of the last check.
         /// </summary>
         protected virtual void OnMessagesCollectionChanged()
+        {
+            this.LoadMessages();
+        }
+
+        private void LoadMessages()
         {
             this.Messages.Clear();
             foreach (var message in this.DebugMessageService.AllMessages)
