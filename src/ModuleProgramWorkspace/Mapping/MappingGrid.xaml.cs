@@ -5,7 +5,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     using System.Diagnostics.CodeAnalysis;
     using System;
     using JaldeMex.Automation.SoMachineBasic.UI.Controls;
-    using JaldeMex.Automation.SoMachineBasic.Entities.Services.Parameters;
     using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
     using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program;
 

@@ -226,5 +226,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
                 return ResourceManager.GetString("warningMessageTitle", resourceCulture);
             }
         }
-}
+
+        /// <summary>
+        ///   Looks up a localized string similar to (no ASCII meaning).
+        /// </summary>
+        public static string AsciiNoMeaningString {
+            get {
+                return ResourceManager.GetString("AsciiNoMeaningString", resourceCulture);
+            }
+        }
+    }
 }

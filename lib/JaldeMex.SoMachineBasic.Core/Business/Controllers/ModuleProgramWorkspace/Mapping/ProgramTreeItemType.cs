@@ -3,7 +3,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// The kinds of node of the program tree (application and toolbox). Several names stand for the
     /// same kind of node: the task folders, the POU nodes, the rung nodes, the transition folder and
-    /// the watch list nodes are each read under more than one name, and share one value.
+    /// the watch list nodes are each read under more than one name, and share one value; so do the
+    /// object nodes of the toolbox, which the object configuration grids read under other names.
     /// </summary>
     public enum ProgramTreeItemType
     {
@@ -142,6 +143,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         WriteParameterPto,
         WriteReadVarBasic,
         WriteVarBasic,
+        InternalBytes,
+        InternalWords,
+        IoModule,
+        IoModuleMappingInputBits,
+        IoModuleMappingInputWords,
+        IoModuleMappingOutputWords,
+        DigitalInputIoScanner,
+        DigitalOutputIoScanner,
+        RegisterInputIoScanner,
+        RegisterOutputIoScanner,
 
         ProjectApplication = Mast,
         KnownTasksFolder = Mast,
@@ -198,6 +209,43 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         GlobalVariableFolder = WatchLists,
 
         WatchObjectsList = WatchList,
-        Watch = WatchList
+        Watch = WatchList,
+        MemoryBit = Memorybit,
+        MemoryByteWorld = MemoryWord,
+        ConstantBitByte = ConstantWords,
+        SystemWordByte = SystemWord,
+        Timer = TimerFB,
+        Counter = CounterFB,
+        Register = RegisterFB,
+        Drum = DrumRegisterFB,
+        ShiftBitRegister = ShiftBitRegisterFB,
+        Message = MessageFB,
+        StepCounter = StepCounterFB,
+        Hsc = HighSpeedCounter,
+        Pto = PulseGenerators,
+        ScheduleBlock = ScheduleBlockFB,
+        Pids = PIDFB,
+        AssemblyInput = InputAssembly,
+        AssemblyOutput = OutputAssembly,
+        McMotionTaskPto = MotionTaskPto,
+        McPowerPto = PowerPto,
+        McMoveAbsolutePto = MoveAbsolutePto,
+        McMoveVelocityPto = MoveVelocityPto,
+        McMoveRelativePto = MoveRelativePto,
+        McHomePto = HomePto,
+        McSetPositionPto = SetPositionPto,
+        McStopPto = StopPto,
+        McHaltPto = HaltPto,
+        McReadActualVelocityPto = ReadActualVelocityPto,
+        McReadActualPositionPto = ReadActualPositionPto,
+        McReadStsPto = ReadStsPto,
+        McReadMotionStatePto = ReadMotionStatePto,
+        McReadAxisErrorPto = ReadAxisErrorPto,
+        McResetPto = ResetPto,
+        McTouchProbePto = TouchProbePto,
+        McAbortTriggerPto = AbortTriggerPto,
+        McReadParameterPto = ReadParameterPto,
+        McWriteParameterPto = WriteParameterPto,
+        MotionTaskTables = MotionTaskTableFB
     }
 }

@@ -1,0 +1,14 @@
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels
+{
+    /// <summary>
+    /// A row of an object configuration grid (a function block or an object of the program), whose
+    /// assistant the grid opens.
+    /// </summary>
+    public interface IDataConfigurationViewModel
+    {
+        /// <summary>
+        /// Gets a value indicating whether the row may be changed while the controller is connected.
+        /// </summary>
+        bool IsEditableOnline { get; }
+    }
+}
