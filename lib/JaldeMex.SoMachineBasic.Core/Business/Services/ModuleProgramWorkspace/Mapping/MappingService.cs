@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Globalization;
+using System.Text.RegularExpressions;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping
+{
+    /// <summary>
+    /// Allocates the objects of a kind (%TM0, %TM1, ...) that the configuration grids list, and reads
+    /// the addresses back.
+    /// </summary>
+    public class MappingService
+    {
+        private static readonly Dictionary<ProgramTreeItemType, string> Prefixes = new Dictionary<ProgramTreeItemType, string>
+        {
+            { ProgramTreeItemType.MemoryBit, "M" },
+            { ProgramTreeItemType.MemoryByteWorld, "MW" },
+            { ProgramTreeItemType.ConstantBitByte, "KW" },
+            { ProgramTreeItemType.SystemBit, "S" },
+            { ProgramTreeItemType.SystemWordByte, "SW" },
+            { ProgramTreeItemType.Timer, "TM" },
+            { ProgramTreeItemType.Counter, "C" },
+            { ProgramTreeItemType.FastCounter, "FC" },
+            { ProgramTreeItemType.Register, "R" },
+            { ProgramTreeItemType.Drum, "DR" },
+            { ProgramTreeItemType.ShiftBitRegister, "SBR" },
+            { ProgramTreeItemType.StepCounter, "SC" },
+            { ProgramTreeItemType.Message, "MSG" },
+            { ProgramTreeItemType.ScheduleBlock, "SCH" },
+            { ProgramTreeItemType.Hsc, "HSC" },
+            { ProgramTreeItemType.GrafcetStep, "X" }
+        };
+
+        private static readonly Regex AddressRegex = new Regex(@"^%(([A-Za-z]+_*)+)([0-9]+)$", RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// Gets the address prefix of the objects of a kind (TM for the timers), or null for a kind
+        /// that has no numbered objects.
+        /// </summary>
+        public static string GetAddressPrefix(ProgramTreeItemType kind)
+        {
+            string prefix;
+            return Prefixes.TryGetValue(kind, out prefix) ? prefix : null;
+        }
+
+        /// <summary>
+        /// Reads an address (%TM12) into its prefix (TM, in capitals) and index (12).
+        /// </summary>
+        public static bool TryParseAddress(string address, out string prefix, out int index)
+        {
+            prefix = null;
+            index = -1;
+            var match = address == null ? Match.Empty : AddressRegex.Match(address);
+            if (!match.Success || !int.TryParse(match.Groups[3].Value, NumberStyles.None, CultureInfo.InvariantCulture, out index))
+            {
+                index = -1;
+                return false;
+            }
+
+            prefix = match.Groups[1].Value.ToUpperInvariant();
+            return true;
+        }
+
+        /// <summary>
+        /// Makes the list hold the objects 0 to count - 1 of the kind, each at its address: the objects
+        /// kept keep their symbol and comment, the new ones are added at the end, those past the count go.
+        /// </summary>
+        public void Allocate<T>(ObservableCollection<T> objects, ProgramTreeItemType kind, int count) where T : BaseObject, new()
+        {
+            var prefix = GetAddressPrefix(kind);
+            while (objects.Count > count)
+            {
+                objects.RemoveAt(objects.Count - 1);
+            }
+
+            for (int index = 0; index < count; index++)
+            {
+                if (index == objects.Count)
+                {
+                    objects.Add(new T());
+                }
+
+                objects[index].Index = index;
+                objects[index].Address = "%" + prefix + index.ToString(CultureInfo.InvariantCulture);
+            }
+        }
+    }
+}

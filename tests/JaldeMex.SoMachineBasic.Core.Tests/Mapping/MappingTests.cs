@@ -1,0 +1,92 @@
+using System.Collections.ObjectModel;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Enums;
+using Xunit;
+
+namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
+{
+    public class MappingTests
+    {
+        [Fact]
+        public void AllocationNumbersObjectsFromZeroAndKeepsTheirSymbols()
+        {
+            var timers = new ObservableCollection<PresetFunctionBlock>();
+            var service = new MappingService();
+            service.Allocate(timers, ProgramTreeItemType.Timer, 3);
+            timers[1].Symbol = "Delay";
+
+            service.Allocate(timers, ProgramTreeItemType.Timer, 2);
+            service.Allocate(timers, ProgramTreeItemType.Timer, 4);
+
+            Assert.Equal(new[] { "%TM0", "%TM1", "%TM2", "%TM3" }, timers.Select(t => t.Address));
+            Assert.Equal(new[] { 0, 1, 2, 3 }, timers.Select(t => t.Index));
+            Assert.Equal("Delay", timers[1].Symbol);
+            Assert.Equal(string.Empty, timers[2].Symbol);
+        }
+
+        [Fact]
+        public void AddressesReadBackIntoPrefixAndIndex()
+        {
+            string prefix;
+            int index;
+            Assert.True(MappingService.TryParseAddress("%sbr12", out prefix, out index));
+            Assert.Equal("SBR", prefix);
+            Assert.Equal(12, index);
+            Assert.False(MappingService.TryParseAddress("%TM", out prefix, out index));
+            Assert.Equal(-1, index);
+        }
+
+        [Fact]
+        public void PresetOutOfRangeIsNotApplied()
+        {
+            var timer = new PresetFunctionBlock { Preset = 10 };
+            var row = new PresetFunctionBlockViewModel(timer) { Preset = 32768 };
+
+            Assert.NotNull(row.Error);
+            Assert.False(row.SetClean());
+            Assert.Equal(10, timer.Preset);
+            Assert.True(row.Dirty);
+
+            row.Preset = 32767;
+            Assert.True(row.SetClean());
+            Assert.Equal(32767, timer.Preset);
+            Assert.False(row.Dirty);
+        }
+
+        [Fact]
+        public void CancelBringsBackTheProjectValues()
+        {
+            var counter = new PresetFunctionBlock { Symbol = "Parts", Preset = 5 };
+            var row = new PresetFunctionBlockViewModel(counter) { Symbol = "Boxes", Preset = -1 };
+
+            row.Cancel();
+
+            Assert.Equal("Parts", row.Symbol);
+            Assert.Equal(5, row.Preset);
+            Assert.False(row.Dirty);
+        }
+
+        [Fact]
+        public void EnumStringsReadBothWays()
+        {
+            Assert.Equal("MotionStepType_Halt", MotionStepTypeEnum.Halt.GetStringValue());
+            Assert.Null(MotionStepTypeEnum.MultipleAxes.GetStringValue());
+            Assert.Equal(FBComObjTypeParameterEnums.IW, StringEnum.Parse(typeof(FBComObjTypeParameterEnums), "ObjectTypeIW"));
+            Assert.False(StringEnum.IsStringDefined(typeof(FBComObjTypeParameterEnums), "ObjectTypeX"));
+        }
+
+        [Fact]
+        public void BaseNumbersHaveTheWidthOfTheirType()
+        {
+            Assert.Equal("FFFF", ValueTobaseNumberHelper.ConvertFromInt16("-1", 16));
+            Assert.Equal("0000000000000101", ValueTobaseNumberHelper.ConvertFromInt16("5", 2));
+            Assert.Equal("0000007F", ValueTobaseNumberHelper.ConvertFromInt32("127", 16));
+        }
+    }
+}
