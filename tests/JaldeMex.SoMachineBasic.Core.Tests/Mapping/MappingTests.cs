@@ -4,7 +4,12 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
+using System.Collections.Generic;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Enums;
 using Xunit;
@@ -87,6 +92,36 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
             Assert.Equal("FFFF", ValueTobaseNumberHelper.ConvertFromInt16("-1", 16));
             Assert.Equal("0000000000000101", ValueTobaseNumberHelper.ConvertFromInt16("5", 2));
             Assert.Equal("0000007F", ValueTobaseNumberHelper.ConvertFromInt32("127", 16));
+        }
+
+        private class ReportView : ICommonView
+        {
+            public List<ReportMessage> Messages = new List<ReportMessage>();
+
+            public void ShowReportMessages(IEnumerable<ReportMessage> messages, string reportName, bool allowSave = false) { Messages.AddRange(messages); }
+        }
+
+        [Fact]
+        public void GridAllocatesTheObjectsTheRungsUseAndReportsInvalidEdits()
+        {
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            var pou = new IlLadderPou();
+            pou.RungEntities.Add(new RungEntity { IlCode = "BLK %TM3\nLD %TM1.Q\nST %TMX9" });
+            SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
+            var view = new ReportView();
+            var controller = new MappingController { AttachedView = view };
+
+            controller.SelectedMappingType = ProgramTreeItemType.TimerFB;
+            Assert.True(controller.HasPreset);
+            Assert.Equal(new[] { false, true, false, true }, controller.AllDataObjectsVm.Select(r => r.Used));
+            ((PresetFunctionBlockViewModel)controller.AllDataObjectsVm[3]).Preset = 40000;
+            controller.AllDataObjectsVm[1].Symbol = "Delay";
+
+            Assert.False(controller.ApplyAll());
+            Assert.Equal("Delay", SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.Timers[1].Symbol);
+            Assert.Equal(0, SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.Timers[3].Preset);
+            Assert.Single(view.Messages);
+            Assert.StartsWith("%TM3", view.Messages[0].Message);
         }
     }
 }

@@ -1,4 +1,6 @@
 using System.Collections.ObjectModel;
+using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
@@ -16,6 +18,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             this.EventPous = new ObservableCollection<EventPou>();
             this.FreePous = new ObservableCollection<FreePou>();
             this.WatchLists = new ObservableCollection<WatchListEntity>();
+            this.Timers = new ObservableCollection<PresetFunctionBlock>();
+            this.Counters = new ObservableCollection<PresetFunctionBlock>();
+            this.MemoryBits = new ObservableCollection<BaseObject>();
+            this.MemoryWords = new ObservableCollection<BaseObject>();
+            this.ConstantWords = new ObservableCollection<BaseObject>();
         }
 
         /// <summary>
@@ -42,5 +49,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         /// Gets the watch lists.
         /// </summary>
         public ObservableCollection<WatchListEntity> WatchLists { get; private set; }
+
+        /// <summary>
+        /// Gets the timers (%TM) of the application.
+        /// </summary>
+        public ObservableCollection<PresetFunctionBlock> Timers { get; private set; }
+
+        /// <summary>
+        /// Gets the counters (%C) of the application.
+        /// </summary>
+        public ObservableCollection<PresetFunctionBlock> Counters { get; private set; }
+
+        /// <summary>
+        /// Gets the memory bits (%M) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> MemoryBits { get; private set; }
+
+        /// <summary>
+        /// Gets the memory words (%MW) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> MemoryWords { get; private set; }
+
+        /// <summary>
+        /// Gets the constant words (%KW) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> ConstantWords { get; private set; }
     }
 }

@@ -1,9 +1,13 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping
 {
@@ -85,6 +89,28 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWork
                 objects[index].Index = index;
                 objects[index].Address = "%" + prefix + index.ToString(CultureInfo.InvariantCulture);
             }
+        }
+
+        /// <summary>
+        /// Gets the indexes of the objects with the prefix that the rungs of the application use
+        /// (%TM4 in a rung's code uses timer 4; %TM4.Q too).
+        /// </summary>
+        public ISet<int> GetUsedIndexes(SoftwareConfiguration application, string prefix)
+        {
+            var used = new HashSet<int>();
+            var pous = application.MastPous.OfType<IlLadderPou>()
+                .Concat(application.MastPous.OfType<GrafcetPou>().SelectMany(g => g.Elements))
+                .Concat(application.PeriodicPous).Concat(application.EventPous).Concat(application.FreePous);
+            var regex = new Regex("%" + Regex.Escape(prefix) + @"([0-9]+)(?![0-9A-Za-z_])", RegexOptions.IgnoreCase);
+            foreach (var rung in pous.SelectMany(p => p.RungEntities))
+            {
+                foreach (Match match in regex.Matches(rung.IlCode ?? string.Empty))
+                {
+                    used.Add(int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture));
+                }
+            }
+
+            return used;
         }
     }
 }

@@ -62,6 +62,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// Gets or sets a value indicating whether the rungs of the application use the object.
+        /// </summary>
+        public bool Used { get; set; }
+
+        /// <summary>
         /// Gets or sets a value indicating whether the row may be changed while the controller is connected.
         /// </summary>
         public bool IsEditableOnline { get; set; }

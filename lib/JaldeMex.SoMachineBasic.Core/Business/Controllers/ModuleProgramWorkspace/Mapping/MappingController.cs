@@ -1,0 +1,169 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping
+{
+    /// <summary>
+    /// The object configuration of the program workspace: the grid of the objects of the kind chosen
+    /// in the toolbox. The application holds the objects 0 up to the greatest one its rungs use; each
+    /// row tells whether the rungs use its object, and edits apply to the project only when valid.
+    /// </summary>
+    public class MappingController : BaseController<ICommonView>
+    {
+        private readonly MappingService _mappingService = new MappingService();
+        private ProgramTreeItemType _selectedMappingType;
+        private DataConfigurationViewModelBase _selectedDataObjectVm;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="MappingController"/> class.
+        /// </summary>
+        public MappingController()
+        {
+            this.AllDataObjectsVm = new ObservableCollection<DataConfigurationViewModelBase>();
+        }
+
+        /// <summary>
+        /// Gets the rows of the grid.
+        /// </summary>
+        public ObservableCollection<DataConfigurationViewModelBase> AllDataObjectsVm { get; private set; }
+
+        /// <summary>
+        /// Gets or sets the selected row.
+        /// </summary>
+        public DataConfigurationViewModelBase SelectedDataObjectVm
+        {
+            get { return this._selectedDataObjectVm; }
+            set
+            {
+                this._selectedDataObjectVm = value;
+                this.RaisePropertyChanged("SelectedDataObjectVm");
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the kind of object shown; the grid is filled again.
+        /// </summary>
+        public ProgramTreeItemType SelectedMappingType
+        {
+            get { return this._selectedMappingType; }
+            set
+            {
+                this._selectedMappingType = value;
+                this.RaisePropertyChanged("SelectedMappingType");
+                this.UpdateDataObjectsViewModel();
+            }
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether the kind shown has a preset (timers and counters).
+        /// </summary>
+        public bool HasPreset
+        {
+            get { return this.GetObjects() is ObservableCollection<PresetFunctionBlock>; }
+        }
+
+        /// <summary>
+        /// Fills the grid with the objects of the kind shown, allocating those that the rungs use.
+        /// </summary>
+        public void UpdateDataObjectsViewModel()
+        {
+            this.AllDataObjectsVm.Clear();
+            var objects = this.GetObjects();
+            var prefix = MappingService.GetAddressPrefix(this.SelectedMappingType);
+            if (objects != null)
+            {
+                var used = this._mappingService.GetUsedIndexes(this.Application, prefix);
+                var count = used.Count == 0 ? ((System.Collections.ICollection)objects).Count : System.Math.Max(used.Max() + 1, ((System.Collections.ICollection)objects).Count);
+                var presetObjects = objects as ObservableCollection<PresetFunctionBlock>;
+                if (presetObjects != null)
+                {
+                    this._mappingService.Allocate(presetObjects, this.SelectedMappingType, count);
+                }
+                else
+                {
+                    this._mappingService.Allocate((ObservableCollection<BaseObject>)objects, this.SelectedMappingType, count);
+                }
+
+                foreach (BaseObject item in (System.Collections.IEnumerable)objects)
+                {
+                    var presetObject = item as PresetFunctionBlock;
+                    var row = presetObject != null ? new PresetFunctionBlockViewModel(presetObject) : new DataConfigurationViewModelBase(item);
+                    row.Used = used.Contains(item.Index);
+                    this.AllDataObjectsVm.Add(row);
+                }
+            }
+
+            this.SelectedDataObjectVm = this.AllDataObjectsVm.FirstOrDefault();
+            this.RaisePropertyChanged("HasPreset");
+        }
+
+        /// <summary>
+        /// Applies the edits of every row; the rows whose values are not valid keep their edits and
+        /// are reported.
+        /// </summary>
+        /// <returns>true when every edit was applied</returns>
+        public bool ApplyAll()
+        {
+            var faults = new List<ReportMessage>();
+            foreach (var row in this.AllDataObjectsVm.Where(r => r.Dirty))
+            {
+                if (!row.SetClean())
+                {
+                    faults.Add(new ReportMessage { Level = DeviceMessageLevel.Error, Message = row.BaseObject.Address + ": " + row.Error });
+                }
+            }
+
+            if (faults.Count > 0 && this.AttachedView != null)
+            {
+                this.AttachedView.ShowReportMessages(faults, "Mapping");
+            }
+
+            return faults.Count == 0;
+        }
+
+        /// <summary>
+        /// Brings every row back to the project's values.
+        /// </summary>
+        public void CancelAll()
+        {
+            foreach (var row in this.AllDataObjectsVm)
+            {
+                row.Cancel();
+            }
+        }
+
+        private SoftwareConfiguration Application
+        {
+            get { return SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration; }
+        }
+
+        private object GetObjects()
+        {
+            switch (this.SelectedMappingType)
+            {
+                case ProgramTreeItemType.Timer:
+                    return this.Application.Timers;
+                case ProgramTreeItemType.Counter:
+                    return this.Application.Counters;
+                case ProgramTreeItemType.MemoryBit:
+                    return this.Application.MemoryBits;
+                case ProgramTreeItemType.MemoryByteWorld:
+                    return this.Application.MemoryWords;
+                case ProgramTreeItemType.ConstantBitByte:
+                    return this.Application.ConstantWords;
+                default:
+                    return null;
+            }
+        }
+    }
+}
