@@ -235,5 +235,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
                 return ResourceManager.GetString("AsciiNoMeaningString", resourceCulture);
             }
         }
+    
+        /// <summary>
+        ///   Looks up a localized string similar to Apply.
+        /// </summary>
+        public static string lblApply {
+            get {
+                return ResourceManager.GetString("lblApply", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Cancel.
+        /// </summary>
+        public static string lblCancel {
+            get {
+                return ResourceManager.GetString("lblCancel", resourceCulture);
+            }
+        }
     }
 }
