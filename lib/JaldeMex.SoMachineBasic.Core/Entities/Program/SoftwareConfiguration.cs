@@ -23,6 +23,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             this.MemoryBits = new ObservableCollection<BaseObject>();
             this.MemoryWords = new ObservableCollection<BaseObject>();
             this.ConstantWords = new ObservableCollection<BaseObject>();
+            this.FastCounters = new ObservableCollection<BaseObject>();
+            this.Registers = new ObservableCollection<BaseObject>();
+            this.Drums = new ObservableCollection<BaseObject>();
+            this.ShiftBitRegisters = new ObservableCollection<BaseObject>();
+            this.StepCounters = new ObservableCollection<BaseObject>();
+            this.Messages = new ObservableCollection<BaseObject>();
+            this.ScheduleBlocks = new ObservableCollection<BaseObject>();
         }
 
         /// <summary>
@@ -74,5 +81,40 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         /// Gets the constant words (%KW) of the application.
         /// </summary>
         public ObservableCollection<BaseObject> ConstantWords { get; private set; }
+
+        /// <summary>
+        /// Gets the fast counters (%FC) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> FastCounters { get; private set; }
+
+        /// <summary>
+        /// Gets the registers (%R) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> Registers { get; private set; }
+
+        /// <summary>
+        /// Gets the drums (%DR) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> Drums { get; private set; }
+
+        /// <summary>
+        /// Gets the shift bit registers (%SBR) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> ShiftBitRegisters { get; private set; }
+
+        /// <summary>
+        /// Gets the step counters (%SC) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> StepCounters { get; private set; }
+
+        /// <summary>
+        /// Gets the message blocks (%MSG) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> Messages { get; private set; }
+
+        /// <summary>
+        /// Gets the schedule blocks (%SCH) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> ScheduleBlocks { get; private set; }
     }
 }

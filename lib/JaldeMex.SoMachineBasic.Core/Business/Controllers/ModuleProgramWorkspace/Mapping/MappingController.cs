@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -79,11 +80,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             this.AllDataObjectsVm.Clear();
             var objects = this.GetObjects();
-            var prefix = MappingService.GetAddressPrefix(this.SelectedMappingType);
             if (objects != null)
             {
-                var used = this._mappingService.GetUsedIndexes(this.Application, prefix);
-                var count = used.Count == 0 ? ((System.Collections.ICollection)objects).Count : System.Math.Max(used.Max() + 1, ((System.Collections.ICollection)objects).Count);
+                var used = this._mappingService.GetUsedIndexes(this.Application, MappingService.GetAddressPrefix(this.SelectedMappingType));
+                var count = System.Math.Max(used.Count == 0 ? 0 : used.Max() + 1, ((ICollection)objects).Count);
                 var presetObjects = objects as ObservableCollection<PresetFunctionBlock>;
                 if (presetObjects != null)
                 {
@@ -94,7 +94,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     this._mappingService.Allocate((ObservableCollection<BaseObject>)objects, this.SelectedMappingType, count);
                 }
 
-                foreach (BaseObject item in (System.Collections.IEnumerable)objects)
+                foreach (BaseObject item in (IEnumerable)objects)
                 {
                     var presetObject = item as PresetFunctionBlock;
                     var row = presetObject != null ? new PresetFunctionBlockViewModel(presetObject) : new DataConfigurationViewModelBase(item);
@@ -161,6 +161,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     return this.Application.MemoryWords;
                 case ProgramTreeItemType.ConstantBitByte:
                     return this.Application.ConstantWords;
+                case ProgramTreeItemType.FastCounter:
+                    return this.Application.FastCounters;
+                case ProgramTreeItemType.Register:
+                    return this.Application.Registers;
+                case ProgramTreeItemType.Drum:
+                    return this.Application.Drums;
+                case ProgramTreeItemType.ShiftBitRegister:
+                    return this.Application.ShiftBitRegisters;
+                case ProgramTreeItemType.StepCounter:
+                    return this.Application.StepCounters;
+                case ProgramTreeItemType.Message:
+                    return this.Application.Messages;
+                case ProgramTreeItemType.ScheduleBlock:
+                    return this.Application.ScheduleBlocks;
                 default:
                     return null;
             }
