@@ -10,7 +10,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 {
     /// <summary>
     /// Host of the object configuration grid in the programming tab: the grid of the kind of object
-    /// chosen among the program tree's tools (the preset column only for timers and counters).
+    /// chosen among the program tree's tools (the preset column only for timers and counters, the value columns only for constants).
     /// </summary>
     public partial class MappingHostView : UserControl, ICommonView
     {
@@ -24,7 +24,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             this.InitializeComponent();
             this._presenter = new MappingHostPresenter { AttachedView = this };
             this._presenter.PropertyChanged += this.OnPresenterPropertyChanged;
-            this.presetColumn.Visibility = Visibility.Collapsed;
+            this.ShowColumns();
             this.DataContext = this._presenter;
         }
 
@@ -38,10 +38,19 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         private void OnPresenterPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == "HasPreset")
+            if (e.PropertyName == "HasPreset" || e.PropertyName == "HasValue")
             {
-                this.presetColumn.Visibility = this._presenter.HasPreset ? Visibility.Visible : Visibility.Collapsed;
+                this.ShowColumns();
             }
+        }
+
+        private void ShowColumns()
+        {
+            this.presetColumn.Visibility = this._presenter.HasPreset ? Visibility.Visible : Visibility.Collapsed;
+            var valueVisibility = this._presenter.HasValue ? Visibility.Visible : Visibility.Collapsed;
+            this.valueColumn.Visibility = valueVisibility;
+            this.binaryColumn.Visibility = valueVisibility;
+            this.hexadecimalColumn.Visibility = valueVisibility;
         }
     }
 }

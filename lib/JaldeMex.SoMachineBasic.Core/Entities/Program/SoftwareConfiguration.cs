@@ -22,7 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             this.Counters = new ObservableCollection<PresetFunctionBlock>();
             this.MemoryBits = new ObservableCollection<BaseObject>();
             this.MemoryWords = new ObservableCollection<BaseObject>();
-            this.ConstantWords = new ObservableCollection<BaseObject>();
+            this.ConstantWords = new ObservableCollection<WordObject>();
             this.FastCounters = new ObservableCollection<BaseObject>();
             this.Registers = new ObservableCollection<BaseObject>();
             this.Drums = new ObservableCollection<BaseObject>();
@@ -80,7 +80,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         /// <summary>
         /// Gets the constant words (%KW) of the application.
         /// </summary>
-        public ObservableCollection<BaseObject> ConstantWords { get; private set; }
+        public ObservableCollection<WordObject> ConstantWords { get; private set; }
 
         /// <summary>
         /// Gets the fast counters (%FC) of the application.

@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -74,37 +73,36 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// Gets a value indicating whether the kind shown has a value of its own (constant words).
+        /// </summary>
+        public bool HasValue
+        {
+            get { return this.GetObjects() is ObservableCollection<WordObject>; }
+        }
+
+        /// <summary>
         /// Fills the grid with the objects of the kind shown, allocating those that the rungs use.
         /// </summary>
         public void UpdateDataObjectsViewModel()
         {
             this.AllDataObjectsVm.Clear();
             var objects = this.GetObjects();
-            if (objects != null)
+            if (objects is ObservableCollection<PresetFunctionBlock>)
             {
-                var used = this._mappingService.GetUsedIndexes(this.Application, MappingService.GetAddressPrefix(this.SelectedMappingType));
-                var count = System.Math.Max(used.Count == 0 ? 0 : used.Max() + 1, ((ICollection)objects).Count);
-                var presetObjects = objects as ObservableCollection<PresetFunctionBlock>;
-                if (presetObjects != null)
-                {
-                    this._mappingService.Allocate(presetObjects, this.SelectedMappingType, count);
-                }
-                else
-                {
-                    this._mappingService.Allocate((ObservableCollection<BaseObject>)objects, this.SelectedMappingType, count);
-                }
-
-                foreach (BaseObject item in (IEnumerable)objects)
-                {
-                    var presetObject = item as PresetFunctionBlock;
-                    var row = presetObject != null ? new PresetFunctionBlockViewModel(presetObject) : new DataConfigurationViewModelBase(item);
-                    row.Used = used.Contains(item.Index);
-                    this.AllDataObjectsVm.Add(row);
-                }
+                this.Fill((ObservableCollection<PresetFunctionBlock>)objects, o => new PresetFunctionBlockViewModel(o));
+            }
+            else if (objects is ObservableCollection<WordObject>)
+            {
+                this.Fill((ObservableCollection<WordObject>)objects, o => new WordObjectViewModel(o));
+            }
+            else if (objects != null)
+            {
+                this.Fill((ObservableCollection<BaseObject>)objects, o => new DataConfigurationViewModelBase(o));
             }
 
             this.SelectedDataObjectVm = this.AllDataObjectsVm.FirstOrDefault();
             this.RaisePropertyChanged("HasPreset");
+            this.RaisePropertyChanged("HasValue");
         }
 
         /// <summary>
@@ -139,6 +137,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             foreach (var row in this.AllDataObjectsVm)
             {
                 row.Cancel();
+            }
+        }
+
+        private void Fill<T>(ObservableCollection<T> objects, System.Func<T, DataConfigurationViewModelBase> createRow) where T : BaseObject, new()
+        {
+            var used = this._mappingService.GetUsedIndexes(this.Application, MappingService.GetAddressPrefix(this.SelectedMappingType));
+            this._mappingService.Allocate(objects, this.SelectedMappingType, System.Math.Max(used.Count == 0 ? 0 : used.Max() + 1, objects.Count));
+            foreach (var item in objects)
+            {
+                var row = createRow(item);
+                row.Used = used.Contains(item.Index);
+                this.AllDataObjectsVm.Add(row);
             }
         }
 
