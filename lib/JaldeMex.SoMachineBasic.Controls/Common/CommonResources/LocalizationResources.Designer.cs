@@ -228,29 +228,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to {0} configuration.
+        /// </summary>
+        public static string assistantIWConfiguration {
+            get {
+                return ResourceManager.GetString("assistantIWConfiguration", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Filtering.
+        /// </summary>
+        public static string FilteringUsage {
+            get {
+                return ResourceManager.GetString("FilteringUsage", resourceCulture);
+            }
+        }
+    
+        /// <summary>
         ///   Looks up a localized string similar to (no ASCII meaning).
         /// </summary>
         public static string AsciiNoMeaningString {
             get {
                 return ResourceManager.GetString("AsciiNoMeaningString", resourceCulture);
-            }
-        }
-    
-        /// <summary>
-        ///   Looks up a localized string similar to Apply.
-        /// </summary>
-        public static string lblApply {
-            get {
-                return ResourceManager.GetString("lblApply", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Cancel.
-        /// </summary>
-        public static string lblCancel {
-            get {
-                return ResourceManager.GetString("lblCancel", resourceCulture);
             }
         }
     }

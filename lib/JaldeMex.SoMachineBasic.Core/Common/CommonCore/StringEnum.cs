@@ -5,32 +5,22 @@ using System.Reflection;
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
 {
     /// <summary>
-    /// Reads the <see cref="StringValueAttribute"/> of enum members, and finds a member from its string.
+    /// Reads enumeration values by the string values of their <see cref="StringValueAttribute"/>.
     /// </summary>
     public static class StringEnum
     {
         /// <summary>
-        /// Gets the string of an enum member, or null when the member has none.
+        /// Gets the string value of an enumeration value, null when it has none.
         /// </summary>
         public static string GetStringValue(this Enum value)
         {
-            if (value == null)
-            {
-                return null;
-            }
-
-            var name = Enum.GetName(value.GetType(), value);
-            if (name == null)
-            {
-                return null;
-            }
-
-            var attribute = value.GetType().GetField(name).GetCustomAttribute<StringValueAttribute>();
+            var field = value.GetType().GetField(value.ToString());
+            var attribute = field == null ? null : field.GetCustomAttribute<StringValueAttribute>();
             return attribute == null ? null : attribute.Value;
         }
 
         /// <summary>
-        /// Tells whether a member of the enum type has the given string.
+        /// Tells whether a value of an enumeration has a string value.
         /// </summary>
         public static bool IsStringDefined(Type enumType, string stringValue)
         {
@@ -38,18 +28,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
         }
 
         /// <summary>
-        /// Gets the member of the enum type that has the given string (case sensitive), or null.
+        /// Gets the value of an enumeration that has a string value, null when none has it.
         /// </summary>
         public static object Parse(Type enumType, string stringValue)
         {
-            if (enumType == null || !enumType.IsEnum || stringValue == null)
-            {
-                return null;
-            }
-
-            var field = enumType.GetFields(BindingFlags.Public | BindingFlags.Static)
-                .FirstOrDefault(f => f.GetCustomAttributes<StringValueAttribute>().Any(a => a.Value == stringValue));
-            return field == null ? null : field.GetValue(null);
+            return Enum.GetValues(enumType).Cast<Enum>().FirstOrDefault(v => GetStringValue(v) == stringValue);
         }
     }
 }

@@ -3,7 +3,7 @@ using System;
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
 {
     /// <summary>
-    /// The string (often a resource key) that stands for an enum member.
+    /// The string value of an enumeration value (a resource key).
     /// </summary>
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class StringValueAttribute : Attribute
@@ -11,15 +11,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
         /// <summary>
         /// Initializes a new instance of the <see cref="StringValueAttribute"/> class.
         /// </summary>
-        /// <param name="value">the string of the member</param>
         public StringValueAttribute(string value)
         {
             this.Value = value;
         }
 
-        /// <summary>
-        /// Gets the string of the member.
-        /// </summary>
-        public string Value { get; private set; }
+        /// <summary>Gets the string value.</summary>
+        public string Value { get; }
     }
 }

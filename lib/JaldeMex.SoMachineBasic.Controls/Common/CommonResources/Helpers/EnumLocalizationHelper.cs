@@ -2,63 +2,55 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources.Helpers
 {
     /// <summary>
-    /// Localizes enum members: the label of a member is the resource named by its string value (or,
-    /// without one, by its name); a member without a resource shows that key itself.
+    /// Finds enumeration values by the localized text shown for them, and gives that text. The
+    /// converters also create it to call its methods by reflection.
     /// </summary>
     public class EnumLocalizationHelper
     {
         /// <summary>
-        /// Gets the label of an enum member in the current UI culture.
+        /// Gets the localized text of an enumeration value: the common string named as the value, or
+        /// else the value's name.
         /// </summary>
-        public static string GetEnumMemberLocalization<T>(T value)
+        public static string GetEnumMemberLocalization<T>(T value) where T : struct
         {
-            return GetLabel(value, CultureInfo.CurrentUICulture);
+            return LocalizationResources.ResourceManager.GetString(value.ToString(), CultureInfo.CurrentUICulture) ?? value.ToString();
         }
 
         /// <summary>
-        /// Gets the labels of the given members, by member, in their order.
+        /// Gets the localized texts of enumeration values, by value.
         /// </summary>
-        public static Dictionary<T, string> GetEnumValuesLocalization<T>(Array values)
+        public static Dictionary<T, string> GetEnumValuesLocalization<T>(Array values) where T : struct
         {
-            var labels = new Dictionary<T, string>();
+            var texts = new Dictionary<T, string>();
             foreach (T value in values)
             {
-                if (!labels.ContainsKey(value))
-                {
-                    labels.Add(value, GetLabel(value, CultureInfo.CurrentUICulture));
-                }
+                texts[value] = GetEnumMemberLocalization(value);
             }
 
-            return labels;
+            return texts;
         }
 
         /// <summary>
-        /// Gets the member of <typeparamref name="T"/> whose label in the culture is the given text.
+        /// Gets the value of an enumeration whose localized text (the common string named as the value, or
+        /// else the value's name) is a text.
         /// </summary>
-        /// <exception cref="ArgumentException">no member has that label</exception>
-        public static T GetEnumValueFromLocalizationValue<T>(string localizedValue, CultureInfo culture)
+        /// <exception cref="ArgumentException">No value has the text.</exception>
+        public static T GetEnumValueFromLocalizationValue<T>(string text, CultureInfo culture) where T : struct
         {
-            foreach (T value in Enum.GetValues(typeof(T)).Cast<T>())
+            foreach (var value in Enum.GetValues(typeof(T)).Cast<T>())
             {
-                if (GetLabel(value, culture) == localizedValue)
+                var localized = LocalizationResources.ResourceManager.GetString(value.ToString(), culture) ?? value.ToString();
+                if (localized == text)
                 {
                     return value;
                 }
             }
 
-            throw new ArgumentException(localizedValue, "localizedValue");
-        }
-
-        private static string GetLabel<T>(T value, CultureInfo culture)
-        {
-            var member = value as Enum;
-            var key = member.GetStringValue() ?? member.ToString();
-            return LocalizationResources.ResourceManager.GetString(key, culture) ?? key;
+            throw new ArgumentException(text, "text");
         }
     }
 }

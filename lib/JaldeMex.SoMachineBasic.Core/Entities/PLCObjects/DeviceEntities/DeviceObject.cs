@@ -1,22 +1,61 @@
 using System.Collections.ObjectModel;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
 {
     /// <summary>
-    /// A device of the configuration (the controller or an extension): its inputs and counters.
+    /// A device of the configuration, known by its catalog reference.
     /// </summary>
-    public class DeviceObject : EntityBase
+    public abstract class DeviceObject : EntityBase
     {
-        public DeviceObject()
+        private string _reference;
+        private string _name;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DeviceObject"/> class.
+        /// </summary>
+        protected DeviceObject()
         {
             this.DigitalInputs = new ObservableCollection<DiscretInput>();
+            this.DigitalOutputs = new ObservableCollection<DigitalOutput>();
+            this.AnalogInputs = new ObservableCollection<AnalogIo>();
+            this.AnalogOutputs = new ObservableCollection<AnalogIo>();
             this.HighSpeedCounters = new ObservableCollection<HighSpeedCounter>();
         }
 
-        public ObservableCollection<DiscretInput> DigitalInputs { get; private set; }
+        /// <summary>Gets the digital inputs.</summary>
+        public ObservableCollection<DiscretInput> DigitalInputs { get; }
 
-        public ObservableCollection<HighSpeedCounter> HighSpeedCounters { get; private set; }
+        /// <summary>Gets the digital outputs.</summary>
+        public ObservableCollection<DigitalOutput> DigitalOutputs { get; }
+
+        /// <summary>Gets the analog inputs.</summary>
+        public ObservableCollection<AnalogIo> AnalogInputs { get; }
+
+        /// <summary>Gets the analog outputs.</summary>
+        public ObservableCollection<AnalogIo> AnalogOutputs { get; }
+
+        /// <summary>
+        /// Gets the high-speed counters of the device.
+        /// </summary>
+        public ObservableCollection<HighSpeedCounter> HighSpeedCounters { get; }
+
+        /// <summary>
+        /// Gets or sets the catalog reference.
+        /// </summary>
+        public string Reference
+        {
+            get { return this._reference; }
+            set { this.SetValue(ref this._reference, value, "Reference"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the name given by the user.
+        /// </summary>
+        public string Name
+        {
+            get { return this._name; }
+            set { this.SetValue(ref this._name, value, "Name"); }
+        }
     }
 }

@@ -1,32 +1,22 @@
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums
 {
     /// <summary>
-    /// The kind of a pulse generator output. The files read the same kind under several names
-    /// (the pulse output as Pls, PtoPls, Pulse, Plsgen and Plsgen_pwm, the pulse width modulation as
-    /// Pwm and PtoPwm, the pulse train as Pto and PtoPto, the frequency generator as FreqGen, Freqgen,
-    /// Frequency and PtoFrequencyGenerator); those names share one value.
+    /// The function of a pulse generator.
     /// </summary>
     public enum PtoTypeEnum
     {
-        None = 0,
-        Pls = 1,
-        PtoPls = Pls,
-        Pulse = Pls,
-        Plsgen = Pls,
-        Plsgen_pwm = Pls,
-        Pwm = 2,
-        PtoPwm = Pwm,
-        Pto = 3,
-        PtoPto = Pto,
-        FreqGen = 4,
-        Freqgen = FreqGen,
-        Frequency = FreqGen,
-        PtoFrequencyGenerator = FreqGen,
-        MasterPulseGenerator = 5,
-        PtoMb = 6,
-        BasicPto = 7,
-        TruePtp = 8,
-        TruePtoCy = 9,
-        TruePtoCw = 10
+        NotConfigured,
+        PtoPls,
+        PtoPwm,
+        PtoPto,
+        PtoFrequencyGenerator,
+        MasterPulseGenerator,
+
+        // The files name the functions without the prefix too.
+        Pls = PtoPls,
+        Pwm = PtoPwm,
+        Pto = PtoPto,
+        FrequencyGenerator = PtoFrequencyGenerator,
+        FreqGen = PtoFrequencyGenerator
     }
 }
