@@ -32,7 +32,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
             Assert.Equal(new[] { "%TM0", "%TM1", "%TM2", "%TM3" }, timers.Select(t => t.Address));
             Assert.Equal(new[] { 0, 1, 2, 3 }, timers.Select(t => t.Index));
             Assert.Equal("Delay", timers[1].Symbol);
-            Assert.Equal(string.Empty, timers[2].Symbol);
+            Assert.Null(timers[2].Symbol);
         }
 
         [Fact]
