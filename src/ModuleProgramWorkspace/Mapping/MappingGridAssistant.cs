@@ -29,7 +29,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 SizeToContent = SizeToContent.WidthAndHeight,
                 WindowStartupLocation = WindowStartupLocation.CenterOwner
             };
-            _assistantWindows.Resources.MergedDictionaries.Add(this.Resources);
             _assistantWindows.Closed += this.OnAssistantClosed;
             _assistantWindows.Show();
         }

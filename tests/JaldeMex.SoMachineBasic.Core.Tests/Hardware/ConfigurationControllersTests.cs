@@ -134,6 +134,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
             plc.Extensions.Add(new ModuleExtensionObject { Reference = "TM3-DI8" });
 
             var cpu = tree.HardwareTreeViewModel.Items[0];
+
+            // The tree follows the context's project for good: detach it, or the next test's project
+            // (with a service locator without the catalog) would make it load.
+            var handlers = (System.ComponentModel.PropertyChangedEventHandler)typeof(EntityBase)
+                .GetField("PropertyChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(SoMachineBasicContext.Instance);
+            foreach (var handler in handlers.GetInvocationList().Where(h => h.Target == tree))
+            {
+                SoMachineBasicContext.Instance.PropertyChanged -= (System.ComponentModel.PropertyChangedEventHandler)handler;
+            }
+
             Assert.Equal(new[] { 1, 2 }, cpu.Children.Where(c => c.Type == ModuleHardwareTreeItemType.SerialLineNode).Select(c => c.PortNumber));
             Assert.Equal("TM3-DI8", cpu.Children.Single(c => c.Type == ModuleHardwareTreeItemType.Extension).Header);
         }

@@ -48,6 +48,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
         }
 
         [Fact]
+        public void UsedObjectsAreThoseOfTheirOwnPrefixInEveryTask()
+        {
+            var application = new Entities.Program.SoftwareConfiguration();
+            var mast = new IlLadderPou();
+            mast.RungEntities.Add(new RungEntity { IlCode = "LD %M2\nST %MW7" });
+            var periodic = new Entities.Program.NewProgramModel.Pou.PeriodicPou();
+            periodic.RungEntities.Add(new RungEntity { IlCode = "LD %m5" });
+            application.MastPous.Add(mast);
+            application.PeriodicPous.Add(periodic);
+
+            var used = new MappingService().GetUsedIndexes(application, "M");
+
+            Assert.Equal(new[] { 2, 5 }, used.OrderBy(i => i));
+        }
+
+        [Fact]
         public void PresetOutOfRangeIsNotApplied()
         {
             var timer = new PresetFunctionBlock { Preset = 10 };
