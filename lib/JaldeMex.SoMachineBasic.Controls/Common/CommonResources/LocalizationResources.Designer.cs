@@ -272,5 +272,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
                 return ResourceManager.GetString("Display_R4_Button", resourceCulture);
             }
         }
+    
+
+        /// <summary>
+        ///   Looks up a localized string similar to (no ASCII meaning).
+        /// </summary>
+        public static string AsciiNoMeaningString {
+            get {
+                return ResourceManager.GetString("AsciiNoMeaningString", resourceCulture);
+            }
+        }
     }
 }

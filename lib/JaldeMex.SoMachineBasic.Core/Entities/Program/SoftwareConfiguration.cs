@@ -1,4 +1,6 @@
 using System.Collections.ObjectModel;
+using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
@@ -16,6 +18,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             this.EventPous = new ObservableCollection<EventPou>();
             this.FreePous = new ObservableCollection<FreePou>();
             this.WatchLists = new ObservableCollection<WatchListEntity>();
+            this.Timers = new ObservableCollection<PresetFunctionBlock>();
+            this.Counters = new ObservableCollection<PresetFunctionBlock>();
+            this.MemoryBits = new ObservableCollection<BaseObject>();
+            this.MemoryWords = new ObservableCollection<BaseObject>();
+            this.ConstantWords = new ObservableCollection<WordObject>();
+            this.FastCounters = new ObservableCollection<BaseObject>();
+            this.Registers = new ObservableCollection<BaseObject>();
+            this.Drums = new ObservableCollection<BaseObject>();
+            this.ShiftBitRegisters = new ObservableCollection<BaseObject>();
+            this.StepCounters = new ObservableCollection<BaseObject>();
+            this.Messages = new ObservableCollection<BaseObject>();
+            this.ScheduleBlocks = new ObservableCollection<BaseObject>();
         }
 
         /// <summary>
@@ -42,6 +56,66 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         /// Gets the watch lists.
         /// </summary>
         public ObservableCollection<WatchListEntity> WatchLists { get; private set; }
+
+        /// <summary>
+        /// Gets the timers (%TM) of the application.
+        /// </summary>
+        public ObservableCollection<PresetFunctionBlock> Timers { get; private set; }
+
+        /// <summary>
+        /// Gets the counters (%C) of the application.
+        /// </summary>
+        public ObservableCollection<PresetFunctionBlock> Counters { get; private set; }
+
+        /// <summary>
+        /// Gets the memory bits (%M) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> MemoryBits { get; private set; }
+
+        /// <summary>
+        /// Gets the memory words (%MW) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> MemoryWords { get; private set; }
+
+        /// <summary>
+        /// Gets the constant words (%KW) of the application.
+        /// </summary>
+        public ObservableCollection<WordObject> ConstantWords { get; private set; }
+
+        /// <summary>
+        /// Gets the fast counters (%FC) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> FastCounters { get; private set; }
+
+        /// <summary>
+        /// Gets the registers (%R) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> Registers { get; private set; }
+
+        /// <summary>
+        /// Gets the drums (%DR) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> Drums { get; private set; }
+
+        /// <summary>
+        /// Gets the shift bit registers (%SBR) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> ShiftBitRegisters { get; private set; }
+
+        /// <summary>
+        /// Gets the step counters (%SC) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> StepCounters { get; private set; }
+
+        /// <summary>
+        /// Gets the message blocks (%MSG) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> Messages { get; private set; }
+
+        /// <summary>
+        /// Gets the schedule blocks (%SCH) of the application.
+        /// </summary>
+        public ObservableCollection<BaseObject> ScheduleBlocks { get; private set; }
 
         /// <summary>
         /// Gets the behaviour of the CPU.
