@@ -222,7 +222,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
             set
             {
                 _parameterBoolLabel = value;
-                RaisePropertyChanged("BooleanParameterLabel");
+                RaisePropertyChanged("ParameterBoolLabel");
             }
         }
 
@@ -237,7 +237,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
                 if (_parameterBoolLabelForTrue != value)
                 {
                     _parameterBoolLabelForTrue = value;
-                    RaisePropertyChanged("BooleanParameterLabelForTrue");
+                    RaisePropertyChanged("ParameterBoolLabelForTrue");
                 }
             }
         }
@@ -251,7 +251,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
             set
             {
                 _parameterBoolLabelForFalse = value;
-                RaisePropertyChanged("BooleanParameterLabelForFalse");
+                RaisePropertyChanged("ParameterBoolLabelForFalse");
             }
         }
 

@@ -11,7 +11,6 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Input;
 
-using DevExpress.Printing.Core.Native;
 using DevExpress.Xpf.Printing;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Native;

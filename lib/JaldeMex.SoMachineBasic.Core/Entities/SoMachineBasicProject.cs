@@ -1,6 +1,7 @@
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Report;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
@@ -13,6 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         private bool _isPasswordLocked;
         private ManagementLevel _managementLevel = ManagementLevel.L1;
         private bool _isDefaultProject = true;
+        private string _name;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="SoMachineBasicProject"/> class.
@@ -22,7 +24,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             this.GlobalProperties = new GlobalProperties();
             this.HardwareConfiguration = new HardwareConfiguration();
             this.SoftwareConfiguration = new SoftwareConfiguration();
+            this.ReportConfiguration = new ReportConfiguration();
         }
+
+        /// <summary>
+        /// Gets or sets the name of the project's file.
+        /// </summary>
+        public string Name
+        {
+            get { return this._name; }
+            set { this.SetValue(ref this._name, value, "Name"); }
+        }
+
+        /// <summary>
+        /// Gets the configuration of the project's report.
+        /// </summary>
+        public ReportConfiguration ReportConfiguration { get; private set; }
 
         /// <summary>
         /// Gets the program of the project.

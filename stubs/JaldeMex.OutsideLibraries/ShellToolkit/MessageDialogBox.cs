@@ -68,6 +68,11 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
             return ShowDialog(title, string.IsNullOrEmpty(details) ? message : message + "\n\n" + details, icon, buttons);
         }
 
+        public static DialogButtonResult ShowDialog(string title, string message)
+        {
+            return ShowDialog(title, message, DialogIcon.None, DialogButtons.OK);
+        }
+
         public static DialogButtonResult ShowDialog(string title, string message, string details)
         {
             return ShowDialog(title, message, details, DialogIcon.None, DialogButtons.OK);

@@ -226,5 +226,157 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
                 return ResourceManager.GetString("warningMessageTitle", resourceCulture);
             }
         }
+        /// <summary>
+        ///   Looks up a localized string similar to Report.
+        /// </summary>
+        public static string taskReport {
+            get {
+                return ResourceManager.GetString("taskReport", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Inches.
+        /// </summary>
+        public static string ReportUnitInches {
+            get {
+                return ResourceManager.GetString("ReportUnitInches", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Millimeters.
+        /// </summary>
+        public static string ReportUnitMillimeters {
+            get {
+                return ResourceManager.GetString("ReportUnitMillimeters", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The sum of the top and bottom margins must not exceed {0} {1}..
+        /// </summary>
+        public static string InfoMargin {
+            get {
+                return ResourceManager.GetString("InfoMargin", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Table of contents.
+        /// </summary>
+        public static string TOCTitle {
+            get {
+                return ResourceManager.GetString("TOCTitle", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Save file.
+        /// </summary>
+        public static string ImpossibleSaveFileTitle {
+            get {
+                return ResourceManager.GetString("ImpossibleSaveFileTitle", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The file cannot be saved: it is read-only or open in another program..
+        /// </summary>
+        public static string ImpossibleSaveFileMessage {
+            get {
+                return ResourceManager.GetString("ImpossibleSaveFileMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Print only the inputs used.
+        /// </summary>
+        public static string ReportPrintOnlyUsedInputs {
+            get {
+                return ResourceManager.GetString("ReportPrintOnlyUsedInputs", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Preview.
+        /// </summary>
+        public static string ReportPreview {
+            get {
+                return ResourceManager.GetString("ReportPreview", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Export to PDF.
+        /// </summary>
+        public static string ReportExportPdf {
+            get {
+                return ResourceManager.GetString("ReportExportPdf", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Print.
+        /// </summary>
+        public static string ReportPrint {
+            get {
+                return ResourceManager.GetString("ReportPrint", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Paper.
+        /// </summary>
+        public static string ReportPaperKind {
+            get {
+                return ResourceManager.GetString("ReportPaperKind", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Unit.
+        /// </summary>
+        public static string ReportUnit {
+            get {
+                return ResourceManager.GetString("ReportUnit", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Top margin.
+        /// </summary>
+        public static string ReportMarginTop {
+            get {
+                return ResourceManager.GetString("ReportMarginTop", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Bottom margin.
+        /// </summary>
+        public static string ReportMarginBottom {
+            get {
+                return ResourceManager.GetString("ReportMarginBottom", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Left margin.
+        /// </summary>
+        public static string ReportMarginLeft {
+            get {
+                return ResourceManager.GetString("ReportMarginLeft", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Right margin.
+        /// </summary>
+        public static string ReportMarginRight {
+            get {
+                return ResourceManager.GetString("ReportMarginRight", resourceCulture);
+            }
+        }
 }
 }

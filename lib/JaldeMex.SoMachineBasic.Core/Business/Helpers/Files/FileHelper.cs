@@ -22,5 +22,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers.Files
             return !string.IsNullOrEmpty(fileName) && fileName.IndexOfAny(Path.GetInvalidFileNameChars()) < 0
                 && Directory.Exists(folder);
         }
+
+        /// <summary>
+        /// Tells whether an existing file can be written: neither read-only nor open in another program.
+        /// </summary>
+        public static bool IsWritable(string path)
+        {
+            try
+            {
+                using (new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.None))
+                {
+                    return true;
+                }
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+            catch (System.UnauthorizedAccessException)
+            {
+                return false;
+            }
+        }
     }
 }

@@ -1,0 +1,141 @@
+using System.IO;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Files;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Report;
+using Xunit;
+
+namespace JaldeMex.Automation.SoMachineBasic.Tests.Report
+{
+    public class ReportTests
+    {
+        private static readonly ReportManagerConfiguration Definitions = ReportManagerConfiguration.CreateDefault();
+
+        private static string[] Titles(SoMachineBasicProject project, bool bomOnly = false)
+        {
+            return new ReportContentBuilder(project).Build(Definitions.SubReports, bomOnly).Select(s => s.Title).ToArray();
+        }
+
+        private static void Choose(SoMachineBasicProject project, System.Guid id, bool isActivated, bool option = false)
+        {
+            project.ReportConfiguration.SubReportConfigurations.Add(new SubReportConfiguration { Id = id, IsActivated = isActivated, PrintOnlyUsedData = option });
+        }
+
+        [Fact]
+        public void SectionsFollowTheDefinitionsParentFirstAndAllPrintWithoutChoice()
+        {
+            Assert.Equal(new[] { "Project information", "Hardware", "Bill of materials", "Hardware configuration", "Programming", "Program", "Watch lists" },
+                Titles(new SoMachineBasicProject()));
+        }
+
+        [Fact]
+        public void DeactivatedSubReportIsLeftOutAndAGroupWithNoChildLeft()
+        {
+            var project = new SoMachineBasicProject();
+            Choose(project, ReportManagerConfiguration.ProgramId, false);
+            Choose(project, ReportManagerConfiguration.WatchListsId, false);
+            Choose(project, ReportManagerConfiguration.ProjectPropertiesId, false);
+            Assert.Equal(new[] { "Hardware", "Bill of materials", "Hardware configuration" }, Titles(project));
+        }
+
+        [Fact]
+        public void BillOfMaterialsPrintsItsSubReportsWhateverTheChoices()
+        {
+            var project = new SoMachineBasicProject();
+            Choose(project, ReportManagerConfiguration.BillOfMaterialsId, false);
+            Assert.Equal(new[] { "Hardware", "Bill of materials" }, Titles(project, true));
+        }
+
+        [Fact]
+        public void UsedOnlyOptionKeepsTheInputsWithAnEventSubroutine()
+        {
+            var project = new SoMachineBasicProject();
+            var inputs = project.HardwareConfiguration.Plc.Cpu.DigitalInputs;
+            inputs.Add(new DiscretInput { Address = "%I0.0", SubroutineNumber = "1" });
+            inputs.Add(new DiscretInput { Address = "%I0.1" });
+            Choose(project, ReportManagerConfiguration.HardwareConfigurationId, true, true);
+
+            var lines = new ReportContentBuilder(project).Build(Definitions.SubReports, false)
+                .Single(s => s.SubReport.Guid == ReportManagerConfiguration.HardwareConfigurationId).Lines.Select(l => l.Text).ToList();
+            Assert.Contains(lines, l => l.StartsWith("Input %I0.0"));
+            Assert.DoesNotContain(lines, l => l.StartsWith("Input %I0.1"));
+        }
+
+        [Fact]
+        public void ProgramPrintsTheInstructionListUnlessItsOptionIsOff()
+        {
+            var project = new SoMachineBasicProject();
+            var pou = new FreePou { Number = 3 };
+            pou.RungEntities.Add(new RungEntity { Comment = "start", IlCode = "LD %I0.0\nST %Q0.0" });
+            project.SoftwareConfiguration.FreePous.Add(pou);
+
+            System.Func<string[]> program = () => new ReportContentBuilder(project).Build(Definitions.SubReports, false)
+                .Single(s => s.SubReport.Guid == ReportManagerConfiguration.ProgramId).Lines.Select(l => l.Text.Trim()).ToArray();
+            Assert.Contains("ST %Q0.0", program());
+            Choose(project, ReportManagerConfiguration.ProgramId, true, false);
+            Assert.Contains("start", program());
+            Assert.DoesNotContain("ST %Q0.0", program());
+        }
+
+        [Fact]
+        public void LayoutKeepsInsideTheMarginsAndBookmarksTheTitlesPage()
+        {
+            var setup = new PageSetup { Top = 100, Bottom = 69, Left = 80, Right = 80 };
+            var first = new ReportSection(Definitions.SubReports[0], "First", 0);
+            for (int i = 0; i < 49; i++)
+            {
+                first.Add("line " + i);
+            }
+
+            var second = new ReportSection(Definitions.SubReports[1], "Second", 1);
+            second.Add("last");
+            var layout = new ReportPageLayout(setup);
+            layout.Layout(new[] { first, second });
+
+            // (1169 - 100 - 69) / 20 = 50 lines a page: the title and 49 lines fill the first one.
+            Assert.Equal(2, layout.Pages.Count);
+            Assert.Equal(50, layout.Pages[0].Lines.Count);
+            var top = layout.Pages[1].Lines[0];
+            Assert.Equal(100, top.Top);
+            Assert.Equal(80 + ReportPageLayout.LevelIndent, top.Left);
+            Assert.Equal(827 - 160 - ReportPageLayout.LevelIndent, top.Width);
+            Assert.Equal(0, layout.Bookmarks[0].PageIndex);
+            Assert.Equal(1, layout.Bookmarks[0].Children.Single().PageIndex);
+        }
+
+        [Fact]
+        public void UnactivatedSubReportIsOnlyAnAbsentChoice()
+        {
+            var configuration = new ReportConfiguration();
+            var id = ReportManagerConfiguration.WatchListsId;
+            Assert.True(configuration.IsActivated(id));
+            Assert.True(configuration.GetOption(id, true));
+            configuration.SubReportConfigurations.Add(new SubReportConfiguration { Id = id });
+            Assert.False(configuration.IsActivated(id));
+            Assert.False(configuration.GetOption(id, true));
+            Assert.Same(Definitions.SubReports[2].Children[1], Definitions.Search(id));
+        }
+
+        [Fact]
+        public void FileOpenElsewhereIsNotWritable()
+        {
+            var path = Path.GetTempFileName();
+            try
+            {
+                Assert.True(FileHelper.IsWritable(path));
+                using (new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                {
+                    Assert.False(FileHelper.IsWritable(path));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
