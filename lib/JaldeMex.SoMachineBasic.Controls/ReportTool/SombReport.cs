@@ -4,13 +4,15 @@ using System.Windows;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
 
 namespace JaldeMex.Automation.SoMachineBasic.ReportTool
 {
     /// <summary>
     /// The project's report: when its document is created, the repository's sections are laid out
-    /// on the page setup's paper, each page gets a footer with its number, Grafcet POUs get their
-    /// diagram, and the sections' bookmarks are given to the document.
+    /// on the page setup's paper after a cover and a table of contents, each page gets a footer
+    /// with its number, Grafcet POUs get their diagram, and the sections' bookmarks are given to
+    /// the document.
     /// </summary>
     public class SombReport : XtraReport
     {
@@ -39,8 +41,9 @@ namespace JaldeMex.Automation.SoMachineBasic.ReportTool
         {
             this.ApplyPageSetup();
             var setup = this._repository.Project.ReportConfiguration.PageSetup;
-            var layout = new ReportPageLayout(setup);
-            layout.Layout(this._repository.GetSections(this._definitions, this._bomOnly, this._titleOf));
+            string title = string.IsNullOrEmpty(this.Bookmark) ? this._repository.Project.GlobalProperties.ProjectInformations.ProjectName : this.Bookmark;
+            var layout = ReportPageLayout.LayoutReport(setup, title ?? string.Empty, LocalizationResources.TOCTitle,
+                this._repository.GetSections(this._definitions, this._bomOnly, this._titleOf));
 
             var document = this.PrintingSystem.Document;
             foreach (var reportPage in layout.Pages)

@@ -108,6 +108,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Report
         }
 
         [Fact]
+        public void ReportStartsWithACoverThenTheContentsWithEachSectionsPageNumber()
+        {
+            var sections = new ReportContentBuilder(new SoMachineBasicProject()).Build(Definitions.SubReports, true);
+            var layout = ReportPageLayout.LayoutReport(new PageSetup(), "Plant", "Contents", sections);
+
+            Assert.Equal(new[] { "Plant" }, layout.Pages[0].Lines.Select(l => l.Line.Text));
+            Assert.Equal(new[] { "Contents", "Hardware  3", "    Bill of materials  3" }, layout.Pages[1].Lines.Select(l => l.Line.Text));
+            Assert.Equal("Hardware", layout.Pages[2].Lines[0].Line.Text);
+            Assert.Equal(2, layout.Bookmarks.Single().PageIndex);
+        }
+
+        [Fact]
         public void UnactivatedSubReportIsOnlyAnAbsentChoice()
         {
             var configuration = new ReportConfiguration();

@@ -39,6 +39,55 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
         public List<ReportBookmark> Bookmarks { get; private set; }
 
         /// <summary>
+        /// Lays out a whole report: a cover page with its title, the table of contents from the
+        /// second page (each section's title, indented by depth, and the number of its first
+        /// page), then the sections from a new page. The cover and the contents get no bookmark.
+        /// </summary>
+        public static ReportPageLayout LayoutReport(PageSetup pageSetup, string title, string contentsTitle, IList<ReportSection> sections)
+        {
+            var alone = new ReportPageLayout(pageSetup);
+            alone.Layout(sections);
+            var entries = new List<KeyValuePair<string, int>>();
+            Flatten(alone.Bookmarks, 0, entries);
+
+            var cover = new ReportSection(null, title, 0) { HasBookmark = false };
+            var contents = new ReportSection(null, contentsTitle, 0) { HasBookmark = false, StartsOnNewPage = true };
+            foreach (var entry in entries)
+            {
+                contents.Add(entry.Key);
+            }
+
+            var contentsAlone = new ReportPageLayout(pageSetup);
+            contentsAlone.Layout(new[] { contents });
+            int offset = 1 + (sections.Count > 0 ? contentsAlone.Pages.Count : 0);
+            for (int i = 0; i < entries.Count; i++)
+            {
+                contents.Lines[i].Text = entries[i].Key + "  " + (entries[i].Value + offset + 1);
+            }
+
+            var layout = new ReportPageLayout(pageSetup);
+            var all = new List<ReportSection> { cover };
+            if (sections.Count > 0)
+            {
+                all.Add(contents);
+                sections[0].StartsOnNewPage = true;
+                all.AddRange(sections);
+            }
+
+            layout.Layout(all);
+            return layout;
+        }
+
+        private static void Flatten(List<ReportBookmark> bookmarks, int level, List<KeyValuePair<string, int>> entries)
+        {
+            foreach (var bookmark in bookmarks)
+            {
+                entries.Add(new KeyValuePair<string, int>(new string(' ', 4 * level) + bookmark.Text, bookmark.PageIndex));
+                Flatten(bookmark.Children, level + 1, entries);
+            }
+        }
+
+        /// <summary>
         /// Lays out the sections, in their order.
         /// </summary>
         public void Layout(IEnumerable<ReportSection> sections)
@@ -59,7 +108,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
                 {
                     double height = line.DiagramPou != null ? DiagramHeight : LineHeight;
                     // A line always goes on an empty page, even when the margins leave it too little room.
-                    if (page == null || (page.Lines.Count > 0 && top + height > bottom))
+                    bool newSection = line == title && section.StartsOnNewPage;
+                    if (page == null || (page.Lines.Count > 0 && (newSection || top + height > bottom)))
                     {
                         page = new ReportPage(this.Pages.Count);
                         this.Pages.Add(page);
@@ -73,6 +123,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
                     {
                         titlePage = page.Index;
                     }
+                }
+
+                if (!section.HasBookmark)
+                {
+                    continue;
                 }
 
                 var bookmark = new ReportBookmark(section.Title, titlePage);

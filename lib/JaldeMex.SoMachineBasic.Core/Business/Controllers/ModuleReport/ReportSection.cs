@@ -16,7 +16,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
             this.Title = title;
             this.Level = level;
             this.Lines = new List<ReportLine>();
+            this.HasBookmark = true;
         }
+
+        /// <summary>Gets or sets a value indicating whether the section starts a new page.</summary>
+        public bool StartsOnNewPage { get; set; }
+
+        /// <summary>Gets or sets a value indicating whether the section gets a bookmark.</summary>
+        public bool HasBookmark { get; set; }
 
         /// <summary>Gets the definition of the sub report.</summary>
         public SubReport SubReport { get; private set; }
