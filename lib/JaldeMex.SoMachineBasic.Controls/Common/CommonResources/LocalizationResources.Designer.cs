@@ -254,7 +254,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to The sum of the top and bottom margins must not exceed {0} {1}..
+        ///   Looks up a localized string similar to The sum of two opposite margins must not exceed {0} {1}..
         /// </summary>
         public static string InfoMargin {
             get {
