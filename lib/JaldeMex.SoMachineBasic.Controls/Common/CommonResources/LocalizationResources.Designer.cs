@@ -226,6 +226,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
                 return ResourceManager.GetString("warningMessageTitle", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {0} configuration.
+        /// </summary>
+        public static string assistantIWConfiguration {
+            get {
+                return ResourceManager.GetString("assistantIWConfiguration", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Filtering.
+        /// </summary>
+        public static string FilteringUsage {
+            get {
+                return ResourceManager.GetString("FilteringUsage", resourceCulture);
+            }
+        }
+
         /// <summary>
         ///   Looks up a localized string similar to Report.
         /// </summary>
@@ -295,15 +314,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
         public static string ReportPrintOnlyUsedInputs {
             get {
                 return ResourceManager.GetString("ReportPrintOnlyUsedInputs", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Preview.
-        /// </summary>
-        public static string ReportPreview {
-            get {
-                return ResourceManager.GetString("ReportPreview", resourceCulture);
             }
         }
 
@@ -378,5 +388,5 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
                 return ResourceManager.GetString("ReportMarginRight", resourceCulture);
             }
         }
-}
+    }
 }

@@ -5,7 +5,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
 {
     /// <summary>
     /// The program of a project: the POUs of the master task, the periodic (fast) task, the events
-    /// and the free POUs, and the watch lists.
+    /// and the free POUs, the watch lists, and the behaviour of the CPU.
     /// </summary>
     public class SoftwareConfiguration : EntityBase
     {
@@ -42,5 +42,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         /// Gets the watch lists.
         /// </summary>
         public ObservableCollection<WatchListEntity> WatchLists { get; private set; }
+
+        /// <summary>
+        /// Gets the behaviour of the CPU.
+        /// </summary>
+        public CpuBehaviorConfiguration CpuBehavior { get; } = new CpuBehaviorConfiguration();
     }
 }
