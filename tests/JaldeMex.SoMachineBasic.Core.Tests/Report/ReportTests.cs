@@ -3,6 +3,7 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Files;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
@@ -51,18 +52,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Report
         }
 
         [Fact]
-        public void UsedOnlyOptionKeepsTheInputsWithAnEventSubroutine()
+        public void UsedOnlyOptionKeepsTheInputsWithASymbolOrAnEventSubroutine()
         {
             var project = new SoMachineBasicProject();
             var inputs = project.HardwareConfiguration.Plc.Cpu.DigitalInputs;
             inputs.Add(new DiscretInput { Address = "%I0.0", SubroutineNumber = "1" });
             inputs.Add(new DiscretInput { Address = "%I0.1" });
+            inputs.Add(new DiscretInput { Address = "%I0.2", Symbol = "Start" });
             Choose(project, ReportManagerConfiguration.HardwareConfigurationId, true, true);
 
             var lines = new ReportContentBuilder(project).Build(Definitions.SubReports, false)
                 .Single(s => s.SubReport.Guid == ReportManagerConfiguration.HardwareConfigurationId).Lines.Select(l => l.Text).ToList();
-            Assert.Contains(lines, l => l.StartsWith("Input %I0.0"));
-            Assert.DoesNotContain(lines, l => l.StartsWith("Input %I0.1"));
+            Assert.Contains(lines, l => l.StartsWith("%I0.0  event subroutine 1"));
+            Assert.Contains("%I0.2  Start", lines);
+            Assert.DoesNotContain(lines, l => l.StartsWith("%I0.1"));
         }
 
         [Fact]
@@ -105,6 +108,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Report
             Assert.Equal(827 - 160 - ReportPageLayout.LevelIndent, top.Width);
             Assert.Equal(0, layout.Bookmarks[0].PageIndex);
             Assert.Equal(1, layout.Bookmarks[0].Children.Single().PageIndex);
+        }
+
+        [Fact]
+        public void BillOfMaterialsCountsTheDevicesOfEachReference()
+        {
+            var project = new SoMachineBasicProject();
+            var plc = project.HardwareConfiguration.Plc;
+            plc.Cpu.Reference = "CPU24";
+            plc.Extensions.Add(new ModuleExtensionObject { Reference = "DI16" });
+            plc.Extensions.Add(new ModuleExtensionObject { Reference = "DI16" });
+
+            var lines = new ReportContentBuilder(project).Build(Definitions.SubReports, true)[1].Lines.Select(l => l.Text);
+            Assert.Equal(new[] { "1 x CPU24", "2 x DI16" }, lines);
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Grafcet;
@@ -119,27 +120,43 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
             section.Add("Protected project: " + (properties.ProjectProtection.IsProtected ? "Yes" : "No"));
         }
 
-        private void FillBillOfMaterials(ReportSection section)
+        private IEnumerable<DeviceObject> Devices()
         {
             var plc = this._project.HardwareConfiguration.Plc;
-            section.Add("Controller: " + plc.Cpu.Reference);
-            section.Add("Extension modules: " + plc.Extensions.Count);
-            if (!string.IsNullOrEmpty(plc.SerialLineConfiguration.ModemReference))
+            var devices = new List<DeviceObject> { plc.Cpu, plc.Cartridge1, plc.Cartridge2 };
+            devices.AddRange(plc.Extensions);
+            return devices.Where(d => d != null);
+        }
+
+        private static string Describe(DeviceObject device)
+        {
+            string reference = device.Reference ?? string.Empty;
+            return string.IsNullOrEmpty(device.Name) || device.Name == reference ? reference : reference + " (" + device.Name + ")";
+        }
+
+        private void FillBillOfMaterials(ReportSection section)
+        {
+            // One line per reference, with the number of devices of that reference.
+            foreach (var reference in this.Devices().Where(d => !string.IsNullOrEmpty(d.Reference)).GroupBy(d => d.Reference))
             {
-                section.Add("Modem: " + plc.SerialLineConfiguration.ModemReference);
+                section.Add(reference.Count() + " x " + reference.Key);
+            }
+
+            var modem = this._project.HardwareConfiguration.Plc.SerialLineConfiguration.ModemReference;
+            if (!string.IsNullOrEmpty(modem))
+            {
+                section.Add("1 x " + modem);
             }
         }
 
         private void FillHardware(ReportSection section, bool usedOnly)
         {
             var plc = this._project.HardwareConfiguration.Plc;
-            section.Add("Controller: " + plc.Cpu.Reference, true);
             section.Add("Internal RTC: " + (plc.Cpu.TechnicalConfiguration.InternalRtc ? "Yes" : "No"));
-            this.FillDevice(section, plc.Cpu, usedOnly);
-            for (int i = 0; i < plc.Extensions.Count; i++)
+            foreach (var device in this.Devices())
             {
-                section.Add("Extension module " + (i + 1), true);
-                this.FillDevice(section, plc.Extensions[i], usedOnly);
+                section.Add(Describe(device), true);
+                FillDevice(section, device, usedOnly);
             }
 
             if (!string.IsNullOrEmpty(plc.SerialLineConfiguration.ModemReference))
@@ -148,20 +165,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
             }
         }
 
-        private void FillDevice(ReportSection section, DeviceObject device, bool usedOnly)
+        private static void FillDevice(ReportSection section, DeviceObject device, bool usedOnly)
         {
-            // An input is used when an event subroutine is assigned to it.
-            foreach (var input in device.DigitalInputs.Where(i => !usedOnly || !string.IsNullOrEmpty(i.SubroutineNumber)))
+            // An I/O is used when it has a symbol, or (an input) an event subroutine.
+            foreach (var input in device.DigitalInputs.Where(i => !usedOnly || !string.IsNullOrEmpty(i.Symbol) || !string.IsNullOrEmpty(i.SubroutineNumber)))
             {
-                section.Add(string.IsNullOrEmpty(input.SubroutineNumber)
-                    ? "Input " + input.Address
-                    : "Input " + input.Address + ": event subroutine " + input.SubroutineNumber + " (" + input.Deactivation + ")");
+                section.Add(Describe(input) + (string.IsNullOrEmpty(input.SubroutineNumber)
+                    ? string.Empty
+                    : "  event subroutine " + input.SubroutineNumber + " (" + input.Deactivation + ")"));
+            }
+
+            var others = device.DigitalOutputs.Cast<BasePlcObject>().Concat(device.AnalogInputs).Concat(device.AnalogOutputs);
+            foreach (var io in others.Where(o => !usedOnly || !string.IsNullOrEmpty(o.Symbol)))
+            {
+                section.Add(Describe(io));
             }
 
             foreach (var counter in device.HighSpeedCounters)
             {
-                section.Add("High speed counter " + counter.Address + ": " + counter.Thresholds.Count + " threshold(s)");
+                section.Add(Describe(counter) + "  " + counter.Type + ", preset " + counter.Preset + ", " + counter.Thresholds.Count + " threshold(s)");
             }
+        }
+
+        private static string Describe(BasePlcObject io)
+        {
+            return string.Join("  ", new[] { io.Address, io.Symbol, io.Comment }.Where(t => !string.IsNullOrEmpty(t)));
         }
 
         private void FillProgram(ReportSection section, bool withInstructionList)
