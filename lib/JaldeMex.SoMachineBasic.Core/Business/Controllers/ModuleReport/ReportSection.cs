@@ -37,10 +37,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
         /// <summary>Gets the lines.</summary>
         public List<ReportLine> Lines { get; private set; }
 
-        /// <summary>Adds a text line.</summary>
+        /// <summary>Adds a text, a line for each of its lines.</summary>
         public void Add(string text, bool isHeading = false)
         {
-            this.Lines.Add(new ReportLine { Text = text, IsHeading = isHeading });
+            foreach (var line in (text ?? string.Empty).Split(new[] { "\r\n", "\n" }, System.StringSplitOptions.None))
+            {
+                this.Lines.Add(new ReportLine { Text = line, IsHeading = isHeading });
+            }
         }
     }
 }
