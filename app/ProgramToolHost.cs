@@ -13,14 +13,17 @@ using Microsoft.Practices.ServiceLocation;
 namespace JaldeMex.Automation.SoMachineBasic.App
 {
     /// <summary>
-    /// Stands where the program workspace will be: shows the tool the program tree selects (the
-    /// program messages, the memory consumption, the CPU behaviour). The messages and the memory
-    /// consumption need the program built: their node checks it first.
+    /// Stands where the program workspace will be, over the object configuration grid: shows the tool
+    /// the program tree selects (the program messages, the memory consumption, the CPU behaviour), and
+    /// hides for the other nodes. The messages and the memory consumption need the program built:
+    /// their node checks it first.
     /// </summary>
     public class ProgramToolHost : ContentControl
     {
         public ProgramToolHost()
         {
+            this.Background = System.Windows.Media.Brushes.White;
+            this.Visibility = System.Windows.Visibility.Collapsed;
             PresenterHelper.Suscribe<ProgramTreeSelectionChangeEvent, ProgramTreeSelectionChangeEventArgs>(this.OnTreeSelectionChanged, ThreadOption.UIThread);
         }
 
@@ -40,7 +43,12 @@ namespace JaldeMex.Automation.SoMachineBasic.App
                 case ProgramTreeItemType.CpuBehavior:
                     this.Content = new CpuBehaviorConfiguration { DataContext = project.SoftwareConfiguration.CpuBehavior };
                     break;
+                default:
+                    this.Content = null;
+                    break;
             }
+
+            this.Visibility = this.Content != null ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
         }
     }
 }

@@ -86,6 +86,11 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
             }
         }
 
+        public static DialogButtonResult ShowDialog(string title, string message)
+        {
+            return ShowDialog(title, message, DialogIcon.None, DialogButtons.OK);
+        }
+
         public static DialogButtonResult ShowDialog(string title, string message, string details)
         {
             return ShowDialog(title, message, details, DialogIcon.None, DialogButtons.OK);

@@ -22,7 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers.Files
             return !string.IsNullOrEmpty(fileName) && fileName.IndexOfAny(Path.GetInvalidFileNameChars()) < 0
                 && Directory.Exists(folder);
         }
-    
+
         /// <summary>Longest file path.</summary>
         public const int MaxFilepath = 260;
 
@@ -54,13 +54,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers.Files
         }
 
         /// <summary>
-        /// Tells whether a file can be written (it is not read-only nor opened by another program).
+        /// Tells whether an existing file can be written: neither read-only nor open in another program.
         /// </summary>
         public static bool IsWritable(string path)
         {
             try
             {
-                using (new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None))
+                using (new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.None))
                 {
                     return true;
                 }

@@ -38,6 +38,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set { this._comment = value ?? string.Empty; this.OnPropertyChanged("Comment"); }
         }
 
+        /// <summary>Gets a value indicating whether the row may be changed while connected: a symbol and a
+        /// comment are no part of the controller's application.</summary>
+        public bool IsEditableOnline
+        {
+            get { return true; }
+        }
+
         /// <summary>Gets a value indicating whether the symbol or the comment differs from the project's.</summary>
         public bool IsModified
         {
