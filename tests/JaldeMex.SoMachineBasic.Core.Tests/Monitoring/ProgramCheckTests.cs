@@ -31,6 +31,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Monitoring
         }
 
         [Fact]
+        public void SymbolsOfTheObjectConfigurationAreKnown()
+        {
+            var project = ProgramSamples.ProjectWithRungs("LD Start\nST %Q0.1");
+            project.SoftwareConfiguration.MemoryBits.Add(new Entities.BaseObjects.BaseObject { Symbol = "Start" });
+
+            Assert.Empty(ProgramValidator.Validate(project.SoftwareConfiguration));
+        }
+
+        [Fact]
         public void StringSorterOrdersNumbersByValueIgnoringCase()
         {
             var names = new[] { "rung 10", "Rung 2", "", "POU 1" }.OrderBy(n => n, new StringSorter()).ToArray();

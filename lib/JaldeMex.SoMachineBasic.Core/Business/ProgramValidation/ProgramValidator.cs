@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
+using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
@@ -10,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
     /// <summary>
     /// The program check: reads the instruction list of every rung and tells its errors and warnings.
     /// An empty rung is a warning; a line the IL reader refuses (IlLine) and a symbol that no object
-    /// has are errors.
+    /// has (in the symbol list or the object configuration) are errors.
     /// </summary>
     public static class ProgramValidator
     {
@@ -21,7 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
         /// </summary>
         public static List<ProgramMessage> Validate(SoftwareConfiguration program)
         {
-            var symbols = new HashSet<string>(program.Symbols.Select(s => s.Symbol), StringComparer.OrdinalIgnoreCase);
+            var symbols = new HashSet<string>(program.Symbols.Select(s => s.Symbol).Concat(ObjectSymbols(program)), StringComparer.OrdinalIgnoreCase);
             var messages = new List<ProgramMessage>();
             foreach (var location in RungLocation.AllRungs(program))
             {
@@ -68,6 +69,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
 
             var operand = parsed.Operand.Trim();
             return SymbolPattern.IsMatch(operand) && !symbols.Contains(operand) ? Format("Unknown symbol '{0}'.", operand) : null;
+        }
+
+        /// <summary>
+        /// Gets the symbols given to the objects of the object configuration.
+        /// </summary>
+        private static IEnumerable<string> ObjectSymbols(SoftwareConfiguration program)
+        {
+            var objects = new IEnumerable<BaseObject>[]
+            {
+                program.Timers, program.Counters, program.MemoryBits, program.MemoryWords, program.ConstantWords, program.FastCounters,
+                program.Registers, program.Drums, program.ShiftBitRegisters, program.StepCounters, program.Messages, program.ScheduleBlocks
+            };
+            return objects.SelectMany(o => o).Select(o => o.Symbol).Where(s => !string.IsNullOrEmpty(s));
         }
 
         private static bool IsBlankOrComment(string line)
