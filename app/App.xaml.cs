@@ -43,7 +43,14 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             Directory.CreateDirectory(settingsFolder);
             SystemSettingsStore.Load(Path.Combine(settingsFolder, "SystemSettings.json"));
 
-            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            var catalogue = new CatalogueService();
+            locator.Register<ICatalogueService>(catalogue);
+            locator.Register<ICatalogCustomService>(catalogue);
+            locator.Register(new HardwareErrorManagementService(catalogue));
+
+            var project = new SoMachineBasicProject();
+            project.HardwareConfiguration.Plc.Cpu = HardwareConfigurationController.CreateNewProjectCpu(SystemSettingsStore.Current.Configuration.PreferredPlc);
+            SoMachineBasicContext.Instance.CurrentProject = project;
             UserLabelManagerViewModel.Instance.LoadModel(SoMachineBasicContext.Instance.CurrentProject.DisplayUserLabelsConfiguration);
             locator.Register<ISoMachineBasicContext>(SoMachineBasicContext.Instance);
             TextClipboard.Set = Clipboard.SetText;
@@ -54,10 +61,6 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             var programWorkspaceController = new ProgramWorkspaceController(undoRedo);
             locator.Register<IProgramWorkspaceController>(programWorkspaceController);
             locator.Register<IProgramValidationService>(new ProgramValidationService(programWorkspaceController));
-            var catalogue = new CatalogueService();
-            locator.Register<ICatalogueService>(catalogue);
-            locator.Register<ICatalogCustomService>(catalogue);
-            locator.Register(new HardwareErrorManagementService(catalogue));
 
             this.MainWindow = new MainWindow();
             this.MainWindow.Show();

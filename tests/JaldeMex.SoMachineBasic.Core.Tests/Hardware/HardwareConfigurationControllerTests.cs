@@ -45,6 +45,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
         }
 
         [Fact]
+        public void ANewProjectStartsWithThePreferredCpuOrElseTheCatalogsFirstCpu()
+        {
+            new HardwareTestContext();
+            var preferred = HardwareConfigurationController.CreateNewProjectCpu("CPU40E");
+            Assert.Equal(24, preferred.DigitalInputs.Count);
+            Assert.True(preferred.TechnicalConfiguration.InternalRtc);
+
+            var first = HardwareConfigurationController.CreateNewProjectCpu("TM3-DI8");
+            Assert.Equal("CPU16R", first.Reference);
+            Assert.False(first.TechnicalConfiguration.InternalRtc);
+        }
+
+        [Fact]
         public void AddingAModuleInsertsItAtTheDropPositionUpToTheCpuMaximum()
         {
             var controller = NewController(new View(), "CPU16R");

@@ -35,6 +35,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog
         highspeedcounters,
         /// <summary>Number of pulse train outputs.</summary>
         maxpulsetrainoutput,
+        /// <summary>Whether a CPU has an internal real-time clock (1) or not (0).</summary>
+        rtc,
         /// <summary>Number of retained memory bits.</summary>
         NbRetainBits,
         /// <summary>Number of retained memory words.</summary>

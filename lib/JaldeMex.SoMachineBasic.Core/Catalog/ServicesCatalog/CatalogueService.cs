@@ -14,6 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog
     /// </summary>
     public class CatalogueService : ICatalogueService, ICatalogCustomService
     {
+        private readonly List<Device> _items;
         private readonly Dictionary<string, Device> _devices;
 
         /// <summary>
@@ -34,14 +35,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog
             options.Converters.Add(new JsonStringEnumConverter());
             using (data)
             {
-                this._devices = JsonSerializer.Deserialize<List<Device>>(data, options).ToDictionary(d => d.Reference);
+                this._items = JsonSerializer.Deserialize<List<Device>>(data, options);
+                this._devices = this._items.ToDictionary(d => d.Reference);
             }
         }
 
         /// <inheritdoc />
         public IEnumerable<Device> GetCatalogueItems()
         {
-            return this._devices.Values;
+            return this._items;
         }
 
         /// <inheritdoc />

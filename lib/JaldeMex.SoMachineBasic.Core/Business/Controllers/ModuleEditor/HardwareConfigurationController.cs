@@ -317,6 +317,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             this.SelectedIndex = -1;
         }
 
+        /// <summary>
+        /// Creates the CPU a new project starts with: the preferred one when the catalog has that CPU,
+        /// else the catalog's first CPU.
+        /// </summary>
+        /// <param name="preferredReference">The reference of the preferred CPU (the system settings' choice).</param>
+        public static CpuDeviceObject CreateNewProjectCpu(string preferredReference)
+        {
+            var cpu = Catalogue.GetCatalogueItem(preferredReference);
+            if (cpu == null || cpu.Category != DeviceCategory.Cpu)
+            {
+                cpu = Catalogue.GetCatalogueItems().First(d => d.Category == DeviceCategory.Cpu);
+            }
+
+            return Create<CpuDeviceObject>(cpu.Reference, 0, 0);
+        }
+
         #endregion
 
         #region Cartridges
@@ -566,6 +582,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             if (cpu != null)
             {
                 cpu.MaxCartridge = item.GetInt(DetailFields.maxcartridge);
+                cpu.TechnicalConfiguration.InternalRtc = item.GetInt(DetailFields.rtc) > 0;
                 for (var i = 0; i < item.GetInt(DetailFields.highspeedcounters); i++)
                 {
                     cpu.HighSpeedCounters.Add(new HighSpeedCounter { Index = i, Address = "%HSC" + i });
