@@ -28,7 +28,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             this.Drums = new ObservableCollection<BaseObject>();
             this.ShiftBitRegisters = new ObservableCollection<BaseObject>();
             this.StepCounters = new ObservableCollection<BaseObject>();
-            this.Messages = new ObservableCollection<BaseObject>();
+            this.Messages = new ObservableCollection<MessageBlock>();
             this.ScheduleBlocks = new ObservableCollection<BaseObject>();
         }
 
@@ -110,7 +110,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         /// <summary>
         /// Gets the message blocks (%MSG) of the application.
         /// </summary>
-        public ObservableCollection<BaseObject> Messages { get; private set; }
+        public ObservableCollection<MessageBlock> Messages { get; private set; }
 
         /// <summary>
         /// Gets the schedule blocks (%SCH) of the application.

@@ -95,6 +95,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 this.Fill((ObservableCollection<WordObject>)objects, o => new WordObjectViewModel(o));
             }
+            else if (objects is ObservableCollection<MessageBlock>)
+            {
+                this.Fill((ObservableCollection<MessageBlock>)objects, o => new DataConfigurationViewModelBase(o));
+            }
             else if (objects != null)
             {
                 this.Fill((ObservableCollection<BaseObject>)objects, o => new DataConfigurationViewModelBase(o));

@@ -1,0 +1,22 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Enums;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
+{
+    /// <summary>
+    /// A message block (%MSG) of the program: the port of the controller it sends on.
+    /// </summary>
+    public class MessageBlock : BaseObject
+    {
+        private MessagePortEnum _port;
+
+        /// <summary>
+        /// Gets or sets the port the block sends on.
+        /// </summary>
+        public MessagePortEnum Port
+        {
+            get { return this._port; }
+            set { this.SetValue(ref this._port, value, "Port"); }
+        }
+    }
+}
