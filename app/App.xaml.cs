@@ -37,13 +37,13 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             locator.Register<IEventAggregator>(new EventAggregator());
             locator.Register<IProductVersionProvider>(new ProductVersionProvider());
             ServiceLocator.SetLocatorProvider(() => locator);
-            RegisterCommissioning(locator);
+            var catalogue = new CatalogueService();
+            RegisterCommissioning(locator, catalogue);
 
             var settingsFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "JaldeMex.SoMachineBasic");
             Directory.CreateDirectory(settingsFolder);
             SystemSettingsStore.Load(Path.Combine(settingsFolder, "SystemSettings.json"));
 
-            var catalogue = new CatalogueService();
             locator.Register<ICatalogueService>(catalogue);
             locator.Register<ICatalogCustomService>(catalogue);
             locator.Register(new HardwareErrorManagementService(catalogue));
@@ -67,20 +67,13 @@ namespace JaldeMex.Automation.SoMachineBasic.App
         }
 
         /// <summary>
-        /// The catalog versions and their functional levels, and the controller stand-in (a CPU of
-        /// the catalog) at the address of its setting.
+        /// The catalog versions and their functional levels (from the catalog's data file), and the
+        /// controller stand-in (a CPU of the catalog) at the address of its setting.
         /// </summary>
-        private static void RegisterCommissioning(ServiceRegistry locator)
+        private static void RegisterCommissioning(ServiceRegistry locator, CatalogueService catalogue)
         {
             const string StandInReference = "CPU40E";
-            locator.Register<IManagementLevelService>(new ManagementLevelService(new Dictionary<Version, ManagementLevel>
-            {
-                { new Version(1, 0), ManagementLevel.L1 },
-                { new Version(1, 4), ManagementLevel.Level4 },
-                { new Version(1, 5), ManagementLevel.Level05_Or_More },
-                { new Version(1, 6), ManagementLevel.Level06_Or_More },
-                { new Version(1, 7), ManagementLevel.ProPlusOEM }
-            }));
+            locator.Register<IManagementLevelService>(new ManagementLevelService(catalogue.Versions));
 
             var address = AppContext.GetData("ControllerStandInAddress") as string ?? "127.0.0.1";
             var controller = new StandInController("Controller", StandInReference, "00-00-00-00-00-01", "1.4.0.0", 1024, 8000);

@@ -1,7 +1,9 @@
+using System;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using Xunit;
 
 namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
@@ -19,6 +21,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
             Assert.Equal("1024", catalogue.LoadValue(null, "CPU40E", DetailFields.NbRetainBits));
             Assert.Null(catalogue.LoadValue(null, "TM3-DI8", DetailFields.NbRetainBits));
             Assert.Null(catalogue.GetCatalogueItem("UNKNOWN"));
+            Assert.Equal(ManagementLevel.Level4, new ManagementLevelService(catalogue.Versions).GetManagementLevel(new Version(1, 4, 2)));
         }
     }
 }

@@ -5,12 +5,14 @@ using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 
 namespace JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog
 {
     /// <summary>
-    /// The catalog read from the data file shipped with this assembly (Catalog/Data/Catalog.json).
-    /// The file holds one catalog version, which answers for every version asked.
+    /// The catalog read from the data file shipped with this assembly (Catalog/Data/Catalog.json):
+    /// the catalog versions of the software with the functional level each brings, and the devices.
+    /// The file holds the devices of one catalog version, which answers for every version asked.
     /// </summary>
     public class CatalogueService : ICatalogueService, ICatalogCustomService
     {
@@ -28,17 +30,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog
         /// <summary>
         /// Initializes a new instance of the <see cref="CatalogueService"/> class from a data file.
         /// </summary>
-        /// <param name="data">The JSON data: an array of devices.</param>
+        /// <param name="data">The JSON data: the versions and their levels, and the array of devices.</param>
         public CatalogueService(Stream data)
         {
             var options = new JsonSerializerOptions();
             options.Converters.Add(new JsonStringEnumConverter());
             using (data)
             {
-                this._items = JsonSerializer.Deserialize<List<Device>>(data, options);
+                var catalog = JsonSerializer.Deserialize<CatalogData>(data, options);
+                this.Versions = catalog.Versions.ToDictionary(v => Version.Parse(v.Key), v => v.Value);
+                this._items = catalog.Devices;
                 this._devices = this._items.ToDictionary(d => d.Reference);
             }
         }
+
+        /// <summary>
+        /// Gets the catalog versions of the software, each with the functional level it brings.
+        /// </summary>
+        public IDictionary<Version, ManagementLevel> Versions { get; private set; }
 
         /// <inheritdoc />
         public IEnumerable<Device> GetCatalogueItems()
@@ -59,6 +68,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog
             var device = this.GetCatalogueItem(reference);
             string value;
             return device != null && device.Details.TryGetValue(field.ToString(), out value) ? value : null;
+        }
+
+        private class CatalogData
+        {
+            public Dictionary<string, ManagementLevel> Versions { get; set; }
+
+            public List<Device> Devices { get; set; }
         }
     }
 }
