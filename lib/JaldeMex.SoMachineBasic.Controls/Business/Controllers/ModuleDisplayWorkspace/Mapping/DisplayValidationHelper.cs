@@ -1,0 +1,61 @@
+using System;
+using System.Linq;
+using System.Windows.Controls;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Mapping
+{
+    /// <summary>
+    /// Display rules shared by the display editor's views: the text a key pad control of the display
+    /// can show, measured in pixels as the page properties grid measures its help text.
+    /// </summary>
+    public static class DisplayValidationHelper
+    {
+        /// <summary>Gets the font the display texts are measured with.</summary>
+        public static readonly System.Drawing.Font Font = new System.Drawing.Font("Arial", 8.25f);
+
+        /// <summary>Gets the origin the display texts are measured from.</summary>
+        public static readonly System.Drawing.PointF PointF = new System.Drawing.PointF(0, 0);
+
+        /// <summary>Gets the format the display texts are measured with.</summary>
+        public static readonly System.Drawing.StringFormat StringFormat = System.Drawing.StringFormat.GenericTypographic;
+
+        /// <summary>
+        /// Returns the text cut so that it fits <paramref name="maxWidth"/> pixels: the characters the
+        /// last change added are dropped from its end until the text fits, then, if it still does not,
+        /// the end of the text. <paramref name="caretIndex"/> is set after the kept input.
+        /// </summary>
+        public static string ShrinkToFitKeyPadControl(string text, int maxWidth, TextChangedEventArgs e, out int caretIndex)
+        {
+            TextChange change = e.Changes.Last();
+            int offset = Math.Min(change.Offset, text.Length);
+            int added = Math.Min(change.AddedLength, text.Length - offset);
+            caretIndex = offset + added;
+            if (MeasureWidth(text) <= maxWidth)
+                return text;
+
+            string result = text;
+            for (int keep = added - 1; keep >= 0; keep--)
+            {
+                result = text.Remove(offset + keep, added - keep);
+                caretIndex = offset + keep;
+                if (MeasureWidth(result) <= maxWidth)
+                    return result;
+            }
+
+            while (result.Length > 0 && MeasureWidth(result) > maxWidth)
+                result = result.Substring(0, result.Length - 1);
+            caretIndex = Math.Min(caretIndex, result.Length);
+            return result;
+        }
+
+        private static int MeasureWidth(string text)
+        {
+            using (var image = new System.Drawing.Bitmap(1, 1))
+            using (var graphics = System.Drawing.Graphics.FromImage(image))
+            {
+                var size = graphics.MeasureString(text, Font, PointF, StringFormat);
+                return System.Drawing.Size.Ceiling(size).Width;
+            }
+        }
+    }
+}
