@@ -1,7 +1,8 @@
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
 {
     /// <summary>
-    /// The state of a program element after its check, from none to fatal.
+    /// The state of a program element after its check, from none to fatal. The Grafcet editor reads
+    /// None as Verbose and Ok as Information: they share one value.
     /// </summary>
     public enum MessageLevel
     {
@@ -12,6 +13,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         Warning,
         Error,
         Critical,
-        Fatal
+        Fatal,
+        Verbose = None,
+        Information = Ok
     }
 }

@@ -104,7 +104,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 			return port;
 		}
 
-		public static bool MustInvalidateLink(Link link, GrafcetNodeViewModel grafcetNodeViewModel, int row, int column, bool hasNodeMoved)
+		public static bool MustInvalidateLink(this Northwoods.GoXam.Link link, GrafcetNodeViewModel grafcetNodeViewModel, int row, int column, bool hasNodeMoved)
 		{
 			// Calculate the rectangle of the moved element
 			Rectangle nodeRectangle = new Rectangle((column + 1) * 220, (row + 1) * 220, grafcetNodeViewModel.Width, grafcetNodeViewModel.Height);
@@ -145,7 +145,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 			return false;
 		}
 
-		public static bool MustInvalidateLink(Link link, GrafcetNodeViewModel grafcetNodeViewModel, bool hasNodeMoved)
+		public static bool MustInvalidateLink(this Northwoods.GoXam.Link link, GrafcetNodeViewModel grafcetNodeViewModel, bool hasNodeMoved)
 		{
 			return MustInvalidateLink(link, grafcetNodeViewModel, grafcetNodeViewModel.Row, grafcetNodeViewModel.Column, hasNodeMoved);
 		}
@@ -174,9 +174,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 			return r1.IntersectsWith(r2) || r1.Contains(r2) || r2.Contains(r1);
 		}
 
-		public static void InvalidateLinks(IEnumerable<Link> links)
+		public static void InvalidateLinks(IEnumerable<Northwoods.GoXam.Link> links)
 		{
-			foreach (Link linkModel in links)
+			foreach (Northwoods.GoXam.Link linkModel in links)
 			{
 				linkModel.Route.InvalidateRoute();
 			}

@@ -46,6 +46,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
         }
 
         /// <inheritdoc />
+        public bool CanEditConfiguration
+        {
+            get { return !this.IsConnected && !this.OperationInProgress; }
+        }
+
+        /// <inheritdoc />
         public void RaiseProgramStatusChanged(ProgramStatusEventArgs args)
         {
             var handler = this.ProgramStatusChanged;

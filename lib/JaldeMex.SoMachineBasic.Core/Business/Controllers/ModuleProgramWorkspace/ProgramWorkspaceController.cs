@@ -153,10 +153,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public void AddNewGrafcetPou(int index)
         {
             var pou = new GrafcetPou();
-            var step = new GrafcetStepPou { StepNumber = 0 };
-            step.RungEntities.Add(new RungEntity());
-            var transition = new GrafcetStepPou { StepNumber = 0, IsTransition = true };
-            transition.RungEntities.Add(new RungEntity());
+            var stepPou = new GrafcetStepPou { StepNumber = 0 };
+            stepPou.RungEntities.Add(new RungEntity());
+            var transitionPou = new GrafcetStepPou { StepNumber = 0, IsTransition = true };
+            transitionPou.RungEntities.Add(new RungEntity());
+            var step = new GrafcetNodeStep(stepPou) { IsInitialStep = true };
+            var transition = new GrafcetTransition(transitionPou) { From = step, To = step };
+            step.From = transition;
+            step.To = transition;
             pou.Elements.Add(step);
             pou.Elements.Add(transition);
             this.InsertPou(this._configuration.MastPous, pou, index);
@@ -546,7 +550,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var grafcet = pou as GrafcetPou;
             if (grafcet != null)
             {
-                controller = new GrafcetController(grafcet);
+                controller = new GrafcetController(grafcet) { UndoRedo = this._undoRedo };
             }
             else
             {
@@ -655,7 +659,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
             var oldName = pou.PreviousName;
             var newName = pou.Name;
-            var others = this.AllPous().Concat(this._configuration.MastPous.OfType<GrafcetPou>().SelectMany(g => g.Elements)).Where(p => p != pou).Select(p => p.Name);
+            var others = this.AllPous().Concat(this.PouControllers.OfType<GrafcetController>().SelectMany(g => g.GrafcetElementControllers).Select(c => c.Pou)).Where(p => p != pou).Select(p => p.Name);
             this.CheckName(newName, others, () => pou.Name = oldName, () => pou.Name = newName);
         }
 

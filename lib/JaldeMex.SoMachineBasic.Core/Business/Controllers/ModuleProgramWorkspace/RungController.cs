@@ -52,6 +52,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// Gets or sets a value indicating whether the rung is shown in ladder (else in instruction list).
+        /// </summary>
+        public bool IsLadderSelected { get; set; }
+
+        /// <summary>
         /// Gets the ladder elements selected in the ladder editor.
         /// </summary>
         public ObservableCollection<object> SelectedLadderItems { get; private set; }

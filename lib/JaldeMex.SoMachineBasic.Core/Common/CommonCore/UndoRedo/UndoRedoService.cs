@@ -6,7 +6,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
     /// <summary>
     /// The undo/redo stacks of the project's edits.
     /// </summary>
-    public class UndoRedoService : IUndoRedoService
+    public class UndoRedoService : IUndoRedoService, ITransactionManager
     {
         private readonly Stack<Tuple<Action, Action>> _undoStack = new Stack<Tuple<Action, Action>>();
         private readonly Stack<Tuple<Action, Action>> _redoStack = new Stack<Tuple<Action, Action>>();
@@ -24,6 +24,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
 
         public SuspendReason SuspendReason { get; private set; }
 
+        /// <summary>
+        /// Gets or sets a value indicating whether the edits are recorded (an edit only previewed is not).
+        /// </summary>
+        public bool IsEnable { get; set; } = true;
+
         public void Do(Action redo, Action undo)
         {
             redo();
@@ -32,7 +37,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
 
         public void Record(Action redo, Action undo)
         {
-            if (this._replaying)
+            if (this._replaying || !this.IsEnable)
             {
                 return;
             }

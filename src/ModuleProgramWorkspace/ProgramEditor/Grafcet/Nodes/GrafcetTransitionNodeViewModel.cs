@@ -94,8 +94,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 _pouController.PropertyChanged += PouControllerOnPropertyChanged;
             }
             
-            _grafcetInputPortViewModel = new GrafcetPortViewModel(this, grafcetTransition.Column);
-            _grafcetOutputPortViewModel = new GrafcetPortViewModel(this, grafcetTransition.Column);
+            _grafcetInputPortViewModel = new GrafcetPortViewModel(this, grafcetTransition.Column, null);
+            _grafcetOutputPortViewModel = new GrafcetPortViewModel(this, grafcetTransition.Column, null);
             Row = grafcetTransition.Row;
             Column = grafcetTransition.Column;
 

@@ -125,7 +125,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                    return true;
                }
 
-               if (Diagram.SelectedParts.OfType<Link>().Any(link => link.Data is GrafcetLinkViewModel))
+               if (Diagram.SelectedParts.OfType<Northwoods.GoXam.Link>().Any(link => link.Data is GrafcetLinkViewModel))
                 {
                     return true;
                 }
@@ -154,10 +154,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
                 _grafcetPresenter.GrafcetController.RemoveElements(elementsToDelete);
             }
-           else if (Diagram.SelectedParts.OfType<Link>().Any())
+           else if (Diagram.SelectedParts.OfType<Northwoods.GoXam.Link>().Any())
             {
                  GrafcetLinkViewModel linkEntity =
-                    Diagram.SelectedParts.OfType<Link>().Select(link => link.Data as GrafcetLinkViewModel).FirstOrDefault();
+                    Diagram.SelectedParts.OfType<Northwoods.GoXam.Link>().Select(link => link.Data as GrafcetLinkViewModel).FirstOrDefault();
 
                 if (linkEntity != null)
                 {

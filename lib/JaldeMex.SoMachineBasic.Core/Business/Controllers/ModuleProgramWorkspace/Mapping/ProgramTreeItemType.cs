@@ -175,6 +175,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         SubProgram = GrafcetPouNode,
         PouItem = GrafcetPouNode,
 
+        Grafcet = GrafcetSteps,
+
         PouGrafcet = StepPouNode,
         TaskFastPou = StepPouNode,
         StepContent = StepPouNode,

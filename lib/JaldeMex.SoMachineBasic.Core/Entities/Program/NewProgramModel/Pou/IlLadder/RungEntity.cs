@@ -1,4 +1,5 @@
 using System;
+using System.Collections.ObjectModel;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder
 {
@@ -15,7 +16,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Po
         public RungEntity()
         {
             this.Id = Guid.NewGuid();
+            this.InstructionLines = new ObservableCollection<InstructionLineEntity>();
+            this.LadderElements = new ObservableCollection<LadderEntity>();
         }
+
+        /// <summary>
+        /// Gets the instruction lines of the rung.
+        /// </summary>
+        public ObservableCollection<InstructionLineEntity> InstructionLines { get; private set; }
+
+        /// <summary>
+        /// Gets the ladder elements of the rung.
+        /// </summary>
+        public ObservableCollection<LadderEntity> LadderElements { get; private set; }
 
         /// <summary>
         /// Gets the id of the rung.
@@ -63,7 +76,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Po
         /// </summary>
         public RungEntity Clone()
         {
-            return new RungEntity { Name = this.Name, Comment = this.Comment, IlCode = this.IlCode };
+            var copy = new RungEntity { Name = this.Name, Comment = this.Comment, IlCode = this.IlCode };
+            foreach (var line in this.InstructionLines)
+            {
+                copy.InstructionLines.Add(new InstructionLineEntity { InstructionLine = line.InstructionLine });
+            }
+
+            foreach (var element in this.LadderElements)
+            {
+                copy.LadderElements.Add(new LadderEntity { ElementType = element.ElementType });
+            }
+
+            return copy;
         }
     }
 }

@@ -1,5 +1,6 @@
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 
@@ -8,7 +9,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// Controller of a POU: the POU and its state.
     /// </summary>
-    public abstract class PouController : BaseController<ICommonView>
+    public abstract class PouController : BaseController<ICommonView>, IReleaseEvent
     {
         private readonly ProgramOrganizationUnits _pou;
         private MessageLevel _pouStatus;
@@ -46,5 +47,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// Stops listening to the POU and its parts.
         /// </summary>
         public abstract void Release();
+
+        /// <summary>
+        /// Stops listening to the POU and its parts.
+        /// </summary>
+        public void UnsubscribeEvent()
+        {
+            this.Release();
+        }
     }
 }

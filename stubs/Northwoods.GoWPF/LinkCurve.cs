@@ -1,0 +1,10 @@
+// Stands in for GoXam's LinkCurve.
+namespace Northwoods.GoXam
+{
+    public enum LinkCurve
+    {
+        None,
+        JumpOver,
+        Bezier
+    }
+}

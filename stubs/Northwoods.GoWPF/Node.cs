@@ -1,0 +1,50 @@
+// Stands in for GoXam's Node: a node part, at its data's location, and the links connected to it.
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using Northwoods.GoXam.Model;
+
+namespace Northwoods.GoXam
+{
+    public class Node : Part
+    {
+        public Node(Diagram diagram, object data)
+            : base(diagram, data)
+        {
+            this.ContentTemplate = diagram.NodeTemplate;
+            this.UpdatePosition();
+        }
+
+        public Point Location
+        {
+            get
+            {
+                var data = this.Data as INodeData;
+                return data == null ? new Point() : data.Location;
+            }
+
+            set
+            {
+                var data = this.Data as INodeData;
+                if (data != null)
+                {
+                    data.Location = value;
+                }
+
+                this.UpdatePosition();
+            }
+        }
+
+        public IEnumerable<Link> LinksConnected
+        {
+            get { return this.Diagram.Links.Where(l => l.FromNode == this || l.ToNode == this).ToList(); }
+        }
+
+        internal void UpdatePosition()
+        {
+            Canvas.SetLeft(this, this.Location.X);
+            Canvas.SetTop(this, this.Location.Y);
+        }
+    }
+}
