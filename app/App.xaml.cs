@@ -7,7 +7,9 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using System.Collections.Generic;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
@@ -44,6 +46,10 @@ namespace JaldeMex.Automation.SoMachineBasic.App
 
             var undoRedo = new UndoRedoService();
             locator.Register<IUndoRedoService>(undoRedo);
+            locator.Register<ITransactionManager>(undoRedo);
+            var programValidation = new ProgramValidationService();
+            locator.Register<IProgramValidationService>(programValidation);
+            locator.Register<IValidationService>(programValidation);
             locator.Register<IProgramWorkspaceController>(new ProgramWorkspaceController(undoRedo));
 
             this.MainWindow = new MainWindow();
