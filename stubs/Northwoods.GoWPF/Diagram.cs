@@ -171,6 +171,7 @@ namespace Northwoods.GoXam
                     this.Start(this.ClickCreatingTool);
                     this.ClickCreatingTool.DoMouseUp();
                     this._currentTool = null;
+                    e.Handled = true;
                 }
 
                 return;

@@ -22,6 +22,23 @@ namespace Northwoods.GoXam.Model
             this.AddLink((NodeType)fromData, (PortKey)fromPort, (NodeType)toData, (PortKey)toPort);
         }
 
+        void IDiagramModel.RelinkTo(object linkData, object toData)
+        {
+            this.RelinkTo((LinkType)linkData, (NodeType)toData);
+        }
+
+        /// <summary>
+        /// Makes a link end at another node: the link data takes the node's key.
+        /// </summary>
+        public virtual void RelinkTo(LinkType linkData, NodeType toData)
+        {
+            var link = linkData as GraphLinksModelLinkData<NodeKey, PortKey>;
+            if (link != null)
+            {
+                link.To = (NodeKey)((INodeData)toData).Key;
+            }
+        }
+
         /// <summary>
         /// Adds a link between two nodes: a new link data with their keys.
         /// </summary>

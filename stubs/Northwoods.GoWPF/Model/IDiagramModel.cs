@@ -15,5 +15,10 @@ namespace Northwoods.GoXam.Model
         /// Adds a link between two nodes' data, as the linking tool asks.
         /// </summary>
         void AddLink(object fromData, object fromPort, object toData, object toPort);
+
+        /// <summary>
+        /// Makes a link end at another node, as the relinking tool asks.
+        /// </summary>
+        void RelinkTo(object linkData, object toData);
     }
 }

@@ -1,5 +1,5 @@
-// Stands in for GoXam's RelinkingTool: drags the end of the selected link to another node; the old
-// link goes through the command handler's delete and the new one through the model's link addition.
+// Stands in for GoXam's RelinkingTool: drags the end of the selected link to another node, through
+// the model's relinking.
 using System.Windows;
 
 namespace Northwoods.GoXam.Tool
@@ -14,12 +14,7 @@ namespace Northwoods.GoXam.Tool
             var target = Diagram.FindPartAt<Node>(this.TargetPort);
             if (link != null && target != null && target != link.ToNode && this.IsValidLink(link.FromNode, null, target, null))
             {
-                var from = link.FromNode;
-                if (this.Diagram.CommandHandler.CanDelete())
-                {
-                    this.Diagram.CommandHandler.Delete();
-                    this.Diagram.Model.AddLink(from.Data, null, target.Data, null);
-                }
+                this.Diagram.Model.RelinkTo(link.Data, target.Data);
             }
 
             base.DoMouseUp();

@@ -209,6 +209,21 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         }
 
         /// <summary>
+        /// Makes a link end at another node, as the relinking tool asks: the link goes, and the step
+        /// it came from (or the step before the transition it came from) is linked to the node.
+        /// </summary>
+        public override void RelinkTo(GrafcetLinkViewModel linkData, GrafcetNodeViewModel toData)
+        {
+            var from = linkData.FromGrafcetNodeViewModel;
+            var step = from as GrafcetStepNodeViewModel ?? this.FindElementsFrom<GrafcetStepNodeViewModel>(from, GrafcetElementType.Step).FirstOrDefault();
+            this._grafcetController.RemoveLink(from.GrafcetElement, linkData.ToGrafcetNodeViewModel.GrafcetElement);
+            if (step != null)
+            {
+                this.InsertLink(step, toData, this._grafcetController);
+            }
+        }
+
+        /// <summary>
         /// Shows again the nodes and links a previewed edit hid or marked.
         /// </summary>
         public void ResetPreviousDeletion()
