@@ -10,11 +10,11 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissionin
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
-using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 using JaldeMex.ControllerStandIn;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Services.ProductVersionProviderService;
 using Microsoft.Practices.Prism.Events;
@@ -51,18 +51,23 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             locator.Register<IProgramValidationService>(programValidation);
             locator.Register<IValidationService>(programValidation);
             locator.Register<IProgramWorkspaceController>(new ProgramWorkspaceController(undoRedo));
+            locator.Register<ISoMachineBasicContext>(SoMachineBasicContext.Instance);
+            var catalogue = new CatalogueService();
+            locator.Register<ICatalogueService>(catalogue);
+            locator.Register<ICatalogCustomService>(catalogue);
+            locator.Register(new HardwareErrorManagementService(catalogue));
 
             this.MainWindow = new MainWindow();
             this.MainWindow.Show();
         }
 
         /// <summary>
-        /// The catalog versions and their functional levels, the catalog details of the
-        /// stand-in's CPU, and the controller stand-in at the address of its setting.
+        /// The catalog versions and their functional levels, and the controller stand-in (a CPU of
+        /// the catalog) at the address of its setting.
         /// </summary>
         private static void RegisterCommissioning(ServiceRegistry locator)
         {
-            const string StandInReference = "CPU24E";
+            const string StandInReference = "CPU40E";
             locator.Register<IManagementLevelService>(new ManagementLevelService(new Dictionary<Version, ManagementLevel>
             {
                 { new Version(1, 0), ManagementLevel.L1 },
@@ -71,16 +76,6 @@ namespace JaldeMex.Automation.SoMachineBasic.App
                 { new Version(1, 6), ManagementLevel.Level06_Or_More },
                 { new Version(1, 7), ManagementLevel.ProPlusOEM }
             }));
-            var catalog = new CatalogCustomService();
-            catalog.Add(new Version(1, 0), StandInReference, new Dictionary<DetailFields, string>
-            {
-                { DetailFields.M, "512" }, { DetailFields.Mw, "2000" }, { DetailFields.NbRetainBits, "128" }, { DetailFields.NbRetainBytes, "1000" }
-            });
-            catalog.Add(new Version(1, 6), StandInReference, new Dictionary<DetailFields, string>
-            {
-                { DetailFields.M, "1024" }, { DetailFields.Mw, "8000" }, { DetailFields.NbRetainBits, "256" }, { DetailFields.NbRetainBytes, "2000" }
-            });
-            locator.Register<ICatalogCustomService>(catalog);
 
             var address = AppContext.GetData("ControllerStandInAddress") as string ?? "127.0.0.1";
             var controller = new StandInController("Controller", StandInReference, "00-00-00-00-00-01", "1.4.0.0", 1024, 8000);

@@ -48,7 +48,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
         /// <inheritdoc />
         public bool CanEditConfiguration
         {
-            get { return !this.IsConnected && !this.OperationInProgress; }
+            get { return !SoMachineBasicContext.Instance.CurrentProject.IsPasswordLocked; }
         }
 
         /// <inheritdoc />

@@ -21,7 +21,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
         /// <summary>Gets or sets a value indicating whether the connected controller runs.</summary>
         bool IsRunning { get; set; }
 
-        /// <summary>Gets a value indicating whether the configuration and the program may be edited: no controller connected, no operation running.</summary>
+        /// <summary>Gets a value indicating whether the configuration of the current project may be edited.</summary>
         bool CanEditConfiguration { get; }
 
         /// <summary>

@@ -3,25 +3,55 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
 {
     /// <summary>
-    /// A discrete input of a device; it may trigger an event that calls a subroutine.
+    /// A digital input: its filter, latch and run/stop settings.
     /// </summary>
-    public class DiscretInput : EntityBase
+    public class DiscretInput : BasePlcObject
     {
-        private string _address = string.Empty;
+        private int _index;
+        private int _filter;
+        private bool _latch;
+        private bool _runStop;
         private string _subroutineNumber = string.Empty;
         private TriggerEventTypeEnum _deactivation;
 
         /// <summary>
-        /// Gets or sets the address of the input (%I0.n).
+        /// Gets or sets the position of the input on its device.
         /// </summary>
-        public string Address
+        public int Index
         {
-            get { return this._address; }
-            set { this.SetValue(ref this._address, value, "Address"); }
+            get { return this._index; }
+            set { this.SetValue(ref this._index, value, "Index"); }
         }
 
         /// <summary>
-        /// Gets or sets the subroutine the event calls.
+        /// Gets or sets the filter time in ms.
+        /// </summary>
+        public int Filter
+        {
+            get { return this._filter; }
+            set { this.SetValue(ref this._filter, value, "Filter"); }
+        }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the input is latched.
+        /// </summary>
+        public bool Latch
+        {
+            get { return this._latch; }
+            set { this.SetValue(ref this._latch, value, "Latch"); }
+        }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the input runs and stops the controller.
+        /// </summary>
+        public bool RunStop
+        {
+            get { return this._runStop; }
+            set { this.SetValue(ref this._runStop, value, "RunStop"); }
+        }
+    
+        /// <summary>
+        /// Gets or sets the name of the subroutine the input calls as an event, empty when none.
         /// </summary>
         public string SubroutineNumber
         {
@@ -30,7 +60,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         }
 
         /// <summary>
-        /// Gets or sets the edge that triggers the event; None when the input triggers none.
+        /// Gets or sets the edge of the input that triggers the event.
         /// </summary>
         public TriggerEventTypeEnum Deactivation
         {

@@ -1,0 +1,22 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums
+{
+    /// <summary>
+    /// The function of a pulse generator.
+    /// </summary>
+    public enum PtoTypeEnum
+    {
+        NotConfigured,
+        PtoPls,
+        PtoPwm,
+        PtoPto,
+        PtoFrequencyGenerator,
+        MasterPulseGenerator,
+
+        // The files name the functions without the prefix too.
+        Pls = PtoPls,
+        Pwm = PtoPwm,
+        Pto = PtoPto,
+        FrequencyGenerator = PtoFrequencyGenerator,
+        FreqGen = PtoFrequencyGenerator
+    }
+}
