@@ -18,7 +18,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Grafcet
 
         public GrafcetControllerTests()
         {
-            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            new Hardware.HardwareTestContext();
             SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous.Add(this._pou);
             this._controller = new GrafcetController(this._pou) { UndoRedo = this._undoRedo };
         }
@@ -187,6 +187,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Grafcet
             Assert.Equal(copy.DictOldIdNewId[s1.Id], copiedTransition.To.Id);
             Assert.NotSame(s0.StepIlLadderPou, copiedStep.StepIlLadderPou);
             Assert.Same(copiedTransition, copy.GetParentGrafcetElementByPouId(copiedTransition.TransitionPou.Id));
+        }
+
+        [Fact]
+        public void TakingABranchOfAnAndForkLeavesItsStepWithoutPrevious()
+        {
+            var s0 = this._controller.AddStep(1, 0);
+            var s1 = this._controller.AddStep(1, 1);
+            var s2 = this._controller.AddStep(1, 2);
+            var s3 = this._controller.AddStep(0, 0);
+            var fork = new GrafcetAndFork();
+            var t = new GrafcetTransition(new GrafcetStepPou { IsTransition = true }) { From = s3, To = fork };
+            s3.To = t;
+            fork.From = t;
+            this._pou.Elements.Add(t);
+            this._pou.Elements.Add(fork);
+            Assert.NotNull(this._controller.InsertLink(fork, s0));
+            Assert.NotNull(this._controller.InsertLink(fork, s1));
+            this._controller.InsertLink(fork, s2);
+
+            this._controller.RemoveLink(fork, s2);
+
+            Assert.Equal(new IGrafcetElement[] { s0, s1 }, fork.To);
+            Assert.Null(s2.From);
+            Assert.Same(fork, s1.From);
         }
     }
 }

@@ -80,12 +80,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
 
         public ProgramTreeTests()
         {
-            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
-            this._report.Messages.Clear();
             var locator = new Locator();
             locator.Services[typeof(IUndoRedoService)] = this._undoRedo;
             locator.Services[typeof(IProgramWorkspaceController)] = this._workspace;
+            locator.Services[typeof(Catalog.ServicesCatalog.ICatalogueService)] = new Catalog.ServicesCatalog.CatalogueService();
             ServiceLocator.SetLocatorProvider(() => locator);
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            this._report.Messages.Clear();
             this._tree = new Tree { AttachedView = this._view };
         }
 
