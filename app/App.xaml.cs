@@ -4,6 +4,8 @@ using System.Windows;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserLabels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Clipboard;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using System.Collections.Generic;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning;
@@ -45,15 +47,18 @@ namespace JaldeMex.Automation.SoMachineBasic.App
 
             SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
             UserLabelManagerViewModel.Instance.LoadModel(SoMachineBasicContext.Instance.CurrentProject.DisplayUserLabelsConfiguration);
+            locator.Register<ISoMachineBasicContext>(SoMachineBasicContext.Instance);
+            TextClipboard.Set = Clipboard.SetText;
+            TextClipboard.Get = Clipboard.GetText;
 
             var undoRedo = new UndoRedoService();
             locator.Register<IUndoRedoService>(undoRedo);
             locator.Register<ITransactionManager>(undoRedo);
-            var programValidation = new ProgramValidationService();
+            var programWorkspaceController = new ProgramWorkspaceController(undoRedo);
+            locator.Register<IProgramWorkspaceController>(programWorkspaceController);
+            var programValidation = new ProgramValidationService(programWorkspaceController);
             locator.Register<IProgramValidationService>(programValidation);
             locator.Register<IValidationService>(programValidation);
-            locator.Register<IProgramWorkspaceController>(new ProgramWorkspaceController(undoRedo));
-            locator.Register<ISoMachineBasicContext>(SoMachineBasicContext.Instance);
             var catalogue = new CatalogueService();
             locator.Register<ICatalogueService>(catalogue);
             locator.Register<ICatalogCustomService>(catalogue);

@@ -1,4 +1,5 @@
-// Stands in for the shell toolkit's TreeHelper (JaldeMex.CustomerSoftware.Pace.ShellToolkit.Helpers): visual tree searches.
+// Stand-in for the maker's shell toolkit (JaldeMex.CustomerSoftware.Pace.ShellToolkit.Helpers): the
+// search of an element's ancestors in the visual tree.
 using System.Windows;
 using System.Windows.Media;
 
@@ -7,17 +8,17 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Helpers
     public static class TreeHelper
     {
         /// <summary>
-        /// Gets the nearest ancestor of a type in the visual tree, null for none.
+        /// Gets the nearest visual ancestor of a type, or null.
         /// </summary>
         public static T FindVisualAncestor<T>(DependencyObject element) where T : DependencyObject
         {
-            var parent = element == null ? null : VisualTreeHelper.GetParent(element);
-            while (parent != null && !(parent is T))
+            var current = element == null ? null : VisualTreeHelper.GetParent(element);
+            while (current != null && !(current is T))
             {
-                parent = VisualTreeHelper.GetParent(parent);
+                current = VisualTreeHelper.GetParent(current);
             }
 
-            return (T)parent;
+            return current as T;
         }
     }
 }

@@ -155,7 +155,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Grafcet
         [Fact]
         public void StepNumbersMustBeStepsOfTheCpuAndNotTakenTwice()
         {
-            var validation = new ProgramValidationService();
+            var validation = new ProgramValidationService(null);
             this._controller.Validation = validation;
             var s0 = this._controller.AddStep(0, 0);
             var s1 = this._controller.AddStep(1, 0);

@@ -1,8 +1,10 @@
 using System.Collections.ObjectModel;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 
@@ -11,11 +13,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// Controller of a rung: its entity, its POU, its state and the items selected in its editors.
     /// </summary>
-    public class RungController : BaseController<ICommonView>
+    public partial class RungController : BaseController<ICommonView>
     {
         private MessageLevel _rungStatus;
 
-        public RungController(RungEntity entity, PouController pouController)
+        public RungController(RungEntity entity, IlLadderController pouController)
         {
             this.Entity = entity;
             this.PouController = pouController;
@@ -33,10 +35,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>
         /// Gets the controller of the rung's POU.
         /// </summary>
-        public PouController PouController { get; private set; }
+        public IlLadderController PouController { get; private set; }
 
         /// <summary>
-        /// Gets the state of the rung: a warning while it holds no instruction.
+        /// Gets the state of the rung: an error while a line of its instruction list can't be read, a
+        /// warning while it holds no instruction.
         /// </summary>
         public MessageLevel RungStatus
         {
@@ -50,11 +53,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 }
             }
         }
-
-        /// <summary>
-        /// Gets or sets a value indicating whether the rung is shown in ladder (else in instruction list).
-        /// </summary>
-        public bool IsLadderSelected { get; set; }
 
         /// <summary>
         /// Gets the ladder elements selected in the ladder editor.
@@ -82,9 +80,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
         }
 
-        private void UpdateStatus()
+        /// <summary>
+        /// Checks the rung again: an error while a line of its instruction list can't be read, a
+        /// warning while it holds no instruction.
+        /// </summary>
+        public void UpdateStatus()
         {
-            this.RungStatus = string.IsNullOrWhiteSpace(this.Entity.IlCode) ? MessageLevel.Warning : MessageLevel.Ok;
+            if (string.IsNullOrWhiteSpace(this.Entity.IlCode))
+            {
+                this.RungStatus = MessageLevel.Warning;
+            }
+            else
+            {
+                this.RungStatus = this.Entity.IlCode.Split('\n').Any(l => IlLine.Parse(l).Error != null) ? MessageLevel.Error : MessageLevel.Ok;
+            }
         }
     }
 }

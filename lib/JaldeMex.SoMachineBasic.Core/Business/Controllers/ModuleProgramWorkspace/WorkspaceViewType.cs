@@ -1,10 +1,18 @@
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
 {
     /// <summary>
-    /// The views of the program workspace.
+    /// The views the program workspace shows.
     /// </summary>
     public enum WorkspaceViewType
     {
-        Program
+        Program,
+        Editor,
+        Ladder,
+        WatchList,
+        TaskFast,
+        TaskMaster,
+        CpuBehaviour,
+        Memory,
+        RegisterCrossRef
     }
 }

@@ -1,7 +1,7 @@
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 {
     /// <summary>
-    /// Checks of the program as it is edited.
+    /// Checks the program again, when what it uses has changed.
     /// </summary>
     public interface IProgramValidationService
     {
@@ -9,5 +9,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         /// Gets or sets a value indicating whether the checks wait (while an edit is only previewed).
         /// </summary>
         bool DisableValidation { get; set; }
+
+        /// <summary>
+        /// Checks every rung of the program and updates the states of the rungs and POUs.
+        /// </summary>
+        void UpdateProgramValidation();
     }
 }

@@ -1,4 +1,6 @@
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Grafcet;
@@ -6,11 +8,26 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Gr
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 {
     /// <summary>
-    /// The program checks of the current project: the Grafcet step numbers.
+    /// Checks the rungs of the POUs of the program workspace, and the Grafcet step numbers of the current project.
     /// </summary>
     public class ProgramValidationService : IProgramValidationService, IValidationService
     {
+        private readonly IProgramWorkspaceController _programWorkspaceController;
+
+        public ProgramValidationService(IProgramWorkspaceController programWorkspaceController)
+        {
+            this._programWorkspaceController = programWorkspaceController;
+        }
+
         public bool DisableValidation { get; set; }
+
+        public void UpdateProgramValidation()
+        {
+            foreach (var rung in this._programWorkspaceController.PouControllers.OfType<IlLadderController>().SelectMany(p => p.Rungs))
+            {
+                rung.UpdateStatus();
+            }
+        }
 
         public bool IsExistingGrafcetStep(int stepNumber, GrafcetStepPou stepPou)
         {
