@@ -57,6 +57,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to End of the transition: leads to step {0}..
+        /// </summary>
+        public static string GrafcetEndTransitionOneTooltip {
+            get {
+                return ResourceManager.GetString("GrafcetEndTransitionOneTooltip", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to End of the transition: leads to steps {0}..
+        /// </summary>
+        public static string GrafcetEndTransitionMultTooltip {
+            get {
+                return ResourceManager.GetString("GrafcetEndTransitionMultTooltip", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Step {0} - .
         /// </summary>
         public static string GrafcetStepIndexTemplate {

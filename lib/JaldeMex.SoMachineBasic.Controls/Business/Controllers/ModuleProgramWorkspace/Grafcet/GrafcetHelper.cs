@@ -54,6 +54,39 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// Gets the elements of a type that an element leads to: the next ones, or with
+        /// throughOtherElements the first ones of the type found through the elements of other types.
+        /// </summary>
+        public static IList<IGrafcetElement> FindElementsTo(IGrafcetElement element, GrafcetElementType typeToFind, bool throughOtherElements)
+        {
+            var found = new List<IGrafcetElement>();
+            var seen = new HashSet<IGrafcetElement> { element };
+            var pending = new Queue<IGrafcetElement>(((GrafcetElement)element).Next);
+            while (pending.Count > 0)
+            {
+                var next = pending.Dequeue();
+                if (next == null || !seen.Add(next))
+                {
+                    continue;
+                }
+
+                if (next.ElementType == typeToFind)
+                {
+                    found.Add(next);
+                }
+                else if (throughOtherElements)
+                {
+                    foreach (var following in ((GrafcetElement)next).Next)
+                    {
+                        pending.Enqueue(following);
+                    }
+                }
+            }
+
+            return found;
+        }
+
+        /// <summary>
         /// Moves steps to cells given as points (X the row, Y the column).
         /// </summary>
         public static bool MoveSteps(this GrafcetController controller, List<GrafcetNodeStep> steps, List<System.Drawing.Point> destinations)
