@@ -38,6 +38,7 @@ namespace Northwoods.GoXam
         private LinkingTool _linkingTool;
         private RelinkingTool _relinkingTool;
         private ClickCreatingTool _clickCreatingTool;
+        private readonly CommandHandler _defaultCommandHandler;
         private DiagramTool _currentTool;
         private bool _initialLayoutDone;
 
@@ -54,7 +55,7 @@ namespace Northwoods.GoXam
             this.LinkingTool = new LinkingTool();
             this.RelinkingTool = new RelinkingTool();
             this.ClickCreatingTool = new ClickCreatingTool();
-            this.CommandHandler = new CommandHandler();
+            this._defaultCommandHandler = new CommandHandler { Diagram = this };
             this.LayoutManager = new LayoutManager();
         }
 
@@ -129,9 +130,12 @@ namespace Northwoods.GoXam
             set { this._clickCreatingTool = value; value.Diagram = this; }
         }
 
+        /// <summary>
+        /// Gets or sets the command handler; a plain one while none is set (or bound).
+        /// </summary>
         public CommandHandler CommandHandler
         {
-            get { return (CommandHandler)this.GetValue(CommandHandlerProperty); }
+            get { return (CommandHandler)this.GetValue(CommandHandlerProperty) ?? this._defaultCommandHandler; }
             set { this.SetValue(CommandHandlerProperty, value); }
         }
 
@@ -281,11 +285,10 @@ namespace Northwoods.GoXam
 
         private static void OnCommandHandlerChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var handler = e.NewValue as CommandHandler ?? new CommandHandler();
-            handler.Diagram = (Diagram)d;
-            if (e.NewValue == null)
+            var handler = e.NewValue as CommandHandler;
+            if (handler != null)
             {
-                ((Diagram)d).CommandHandler = handler;
+                handler.Diagram = (Diagram)d;
             }
         }
 
