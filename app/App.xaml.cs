@@ -10,7 +10,9 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using System.Collections.Generic;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
@@ -58,9 +60,12 @@ namespace JaldeMex.Automation.SoMachineBasic.App
 
             var undoRedo = new UndoRedoService();
             locator.Register<IUndoRedoService>(undoRedo);
+            locator.Register<ITransactionManager>(undoRedo);
             var programWorkspaceController = new ProgramWorkspaceController(undoRedo);
             locator.Register<IProgramWorkspaceController>(programWorkspaceController);
-            locator.Register<IProgramValidationService>(new ProgramValidationService(programWorkspaceController));
+            var programValidation = new ProgramValidationService(programWorkspaceController);
+            locator.Register<IProgramValidationService>(programValidation);
+            locator.Register<IValidationService>(programValidation);
             locator.Register<IDebugMessageService>(new DebugMessageService());
 
             this.MainWindow = new MainWindow();

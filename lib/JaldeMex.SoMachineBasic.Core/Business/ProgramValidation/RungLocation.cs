@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Grafcet;
@@ -82,7 +83,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
             var grafcet = pou as GrafcetPou;
             if (grafcet != null)
             {
-                owners.AddRange(grafcet.Elements);
+                owners.AddRange(grafcet.Elements.OfType<GrafcetCellElement>().Select(e => e.ElementPou));
             }
             else if (pou is IlLadderPou)
             {

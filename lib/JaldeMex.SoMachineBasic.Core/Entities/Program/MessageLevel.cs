@@ -1,7 +1,8 @@
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
 {
     /// <summary>
-    /// The state of a program element after its check, from none to fatal.
+    /// The state of a program element after its check, from none to fatal. The Grafcet editor reads
+    /// None as Verbose: they share one value.
     /// </summary>
     public enum MessageLevel
     {
@@ -14,6 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         Error,
         Critical,
         Fatal,
-        SimulationError
+        SimulationError,
+        Verbose = None
     }
 }

@@ -94,8 +94,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 _pouController.PropertyChanged += PouControllerOnPropertyChanged;
             }
             
-            _grafcetInputPortViewModel = new GrafcetPortViewModel(this, grafcetTransition.Column);
-            _grafcetOutputPortViewModel = new GrafcetPortViewModel(this, grafcetTransition.Column);
+            _grafcetInputPortViewModel = new GrafcetPortViewModel(this, grafcetTransition.Column, null);
+            _grafcetOutputPortViewModel = new GrafcetPortViewModel(this, grafcetTransition.Column, null);
             Row = grafcetTransition.Row;
             Column = grafcetTransition.Column;
 
@@ -104,12 +104,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             foreach (var rungEntity in GrafcetElement.TransitionPou.RungEntities)
             {
                 rungEntity.InstructionLines.CollectionChanged += OnInstructionLinesCollectionChanged;
-                rungEntity.LadderElements.CollectionChanged += LadderElementsOnCollectionChanged;
+                rungEntity.LadderEntities.CollectionChanged += LadderElementsOnCollectionChanged;
                 foreach (var instructionLine in rungEntity.InstructionLines)
                 {
                     instructionLine.PropertyChanged += OnInstructionPropertyChanged;
                 }
-                foreach (var ladder in rungEntity.LadderElements)
+                foreach (var ladder in rungEntity.LadderEntities)
                 {
                     ladder.PropertyChanged += LadderEntityOnPropertyChanged;
                 }
@@ -185,13 +185,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                         instructionLine.PropertyChanged -= OnInstructionPropertyChanged;
                     }
 
-                    foreach (var ladder in rungEntity.LadderElements)
+                    foreach (var ladder in rungEntity.LadderEntities)
                     {
                         ladder.PropertyChanged -= LadderEntityOnPropertyChanged;
                     }
 
                     rungEntity.InstructionLines.CollectionChanged -= OnInstructionLinesCollectionChanged;
-                    rungEntity.LadderElements.CollectionChanged -= LadderElementsOnCollectionChanged;
+                    rungEntity.LadderEntities.CollectionChanged -= LadderElementsOnCollectionChanged;
                 }
             }
 
@@ -207,12 +207,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                         {
                             instructionLine.PropertyChanged -= OnInstructionPropertyChanged;    
                         }
-                        foreach (var ladder in rungEntity.LadderElements)
+                        foreach (var ladder in rungEntity.LadderEntities)
                         {
                             ladder.PropertyChanged -= LadderEntityOnPropertyChanged;
                         }
                         rungEntity.InstructionLines.CollectionChanged -= OnInstructionLinesCollectionChanged;
-                        rungEntity.LadderElements.CollectionChanged -= LadderElementsOnCollectionChanged;
+                        rungEntity.LadderEntities.CollectionChanged -= LadderElementsOnCollectionChanged;
                     }
 
 
@@ -228,12 +228,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     if (rungEntity != null)
                     {
                         rungEntity.InstructionLines.CollectionChanged += OnInstructionLinesCollectionChanged;
-                        rungEntity.LadderElements.CollectionChanged += LadderElementsOnCollectionChanged;
+                        rungEntity.LadderEntities.CollectionChanged += LadderElementsOnCollectionChanged;
                         foreach (var instructionLine in rungEntity.InstructionLines)
                         {
                             instructionLine.PropertyChanged += OnInstructionPropertyChanged;
                         }
-                        foreach (var ladder in rungEntity.LadderElements)
+                        foreach (var ladder in rungEntity.LadderEntities)
                         {
                             ladder.PropertyChanged += LadderEntityOnPropertyChanged;
                         }
@@ -399,7 +399,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 return false;
             }
             var rung = _pouController.Rungs.First();
-            var ladders = rung.IsLadderSelected ? rung.Entity.LadderElements.Where(l => l.ElementType != ProgramElementTypes.OutputCoil).ToList() : null;
+            var ladders = rung.IsLadderSelected ? rung.Entity.LadderEntities.Where(l => l.ElementType != ProgramElementTypes.OutputCoil).ToList() : null;
             if (rung.IsLadderSelected && ladders.Count() == 2)
             {
                 if(ladders.Any(l => l.ElementType == ProgramElementTypes.InputContactRange) &&
@@ -567,12 +567,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 foreach (var rungEntity in GrafcetElement.TransitionPou.RungEntities)
                 {
                     rungEntity.InstructionLines.CollectionChanged -= OnInstructionLinesCollectionChanged;
-                    rungEntity.LadderElements.CollectionChanged -= LadderElementsOnCollectionChanged;
+                    rungEntity.LadderEntities.CollectionChanged -= LadderElementsOnCollectionChanged;
                     foreach (var instructionLine in rungEntity.InstructionLines)
                     {
                         instructionLine.PropertyChanged -= OnInstructionPropertyChanged;
                     }
-                    foreach (var ladder in rungEntity.LadderElements)
+                    foreach (var ladder in rungEntity.LadderEntities)
                     {
                         ladder.PropertyChanged -= LadderEntityOnPropertyChanged;
                     }

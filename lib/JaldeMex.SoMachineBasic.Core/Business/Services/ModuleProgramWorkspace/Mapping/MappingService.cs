@@ -99,7 +99,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWork
         {
             var used = new HashSet<int>();
             var pous = application.MastPous.OfType<IlLadderPou>()
-                .Concat(application.MastPous.OfType<GrafcetPou>().SelectMany(g => g.Elements))
+                .Concat(application.MastPous.OfType<GrafcetPou>().SelectMany(g => g.Elements.OfType<GrafcetCellElement>().Select(e => e.ElementPou)))
                 .Concat(application.PeriodicPous).Concat(application.EventPous).Concat(application.FreePous);
             var regex = new Regex("%" + Regex.Escape(prefix) + @"([0-9]+)(?![0-9A-Za-z_])", RegexOptions.IgnoreCase);
             foreach (var rung in pous.SelectMany(p => p.RungEntities))

@@ -18,6 +18,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Po
         public RungEntity()
         {
             this.LadderEntities = new ObservableCollection<LadderEntity>();
+            this.InstructionLines = new ObservableCollection<InstructionLineEntity>();
         }
 
         /// <summary>
@@ -72,6 +73,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Po
         public ObservableCollection<LadderEntity> LadderEntities { get; private set; }
 
         /// <summary>
+        /// Gets the instruction lines of the rung.
+        /// </summary>
+        public ObservableCollection<InstructionLineEntity> InstructionLines { get; private set; }
+
+        /// <summary>
         /// Copies the rung with a new id.
         /// </summary>
         public RungEntity Clone()
@@ -80,6 +86,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Po
             foreach (var element in this.LadderEntities)
             {
                 copy.LadderEntities.Add(new LadderEntity(element, Guid.NewGuid()));
+            }
+
+            foreach (var line in this.InstructionLines)
+            {
+                copy.InstructionLines.Add(new InstructionLineEntity { InstructionLine = line.InstructionLine });
             }
 
             return copy;
