@@ -13,6 +13,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissionin
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
+using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
@@ -82,7 +83,8 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             locator.Register<IManagementLevelService>(new ManagementLevelService(catalogue.Versions));
 
             var address = AppContext.GetData("ControllerStandInAddress") as string ?? "127.0.0.1";
-            var controller = new StandInController("Controller", StandInReference, "00-00-00-00-00-01", "1.4.0.0", 1024, 8000);
+            var cpu = catalogue.GetCatalogueItem(StandInReference);
+            var controller = new StandInController("Controller", StandInReference, "00-00-00-00-00-01", "1.4.0.0", cpu.GetInt(DetailFields.M), cpu.GetInt(DetailFields.Mw));
             ConnectionPollingService.Instance.DeviceProvider = new StandInControllerProvider(controller, address);
             VersioningController.FirmwareFolder = Path.Combine(AppContext.BaseDirectory, "Firmwares");
             CommissioningTexts.Lookup = LocalizationResources.ResourceManager.GetString;
