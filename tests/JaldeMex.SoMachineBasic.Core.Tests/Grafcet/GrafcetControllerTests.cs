@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -55,6 +56,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Grafcet
             Assert.Same(t0, s0.To);
             Assert.Same(t0, s1.From);
             Assert.Equal(0, t0.Row);
+            Assert.All((t0).TransitionPou.RungEntities.SelectMany(r => r.InstructionLines), l => Assert.Null(IlLine.Parse(l.InstructionLine).Error));
 
             var t1 = (GrafcetTransition)this._controller.InsertLink(s0, s2);
             var fork = Assert.Single(this._pou.Elements.OfType<GrafcetOrFork>());

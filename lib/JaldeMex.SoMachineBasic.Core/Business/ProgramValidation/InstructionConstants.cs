@@ -13,7 +13,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
         public static readonly HashSet<string> SingleOperators = new HashSet<string>
         {
             ")", "NOT", "MPS", "MRD", "MPP", "IN", "OUT_BLK", "END_BLK", "END", "ENDC", "ENDCN",
-            "RET", "RETC", "RETCN", "NOP"
+            "RET", "RETC", "RETCN", "NOP", "ENDT"
         };
 
         /// <summary>
