@@ -56,7 +56,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Grafcet
             Assert.Same(t0, s0.To);
             Assert.Same(t0, s1.From);
             Assert.Equal(0, t0.Row);
-            Assert.All((t0).TransitionPou.RungEntities.SelectMany(r => r.InstructionLines), l => Assert.Null(IlLine.Parse(l.InstructionLine).Error));
+            Assert.All(t0.TransitionPou.RungEntities.SelectMany(r => r.InstructionLines), l => Assert.Null(IlLine.Parse(l.InstructionLine).Error));
 
             var t1 = (GrafcetTransition)this._controller.InsertLink(s0, s2);
             var fork = Assert.Single(this._pou.Elements.OfType<GrafcetOrFork>());
