@@ -13,6 +13,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     {
         private bool _isSelected;
         private string _addressError;
+        private bool _isFloating;
+        private int _editionIndex;
 
         public LadderElementViewModel(LadderEntity entity, RungController parentRung)
         {
@@ -57,9 +59,79 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return this.Entity.Height; }
         }
 
+        /// <summary>
+        /// Gets or sets the connections of the element; set directly while the element floats, through
+        /// the rung's rules once placed.
+        /// </summary>
         public Connections Connections
         {
             get { return this.Entity.Connections; }
+            set { this.Entity.Connections = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets whether the element follows the selection instead of being placed in its cell.
+        /// </summary>
+        public bool IsFloating
+        {
+            get { return this._isFloating; }
+            set
+            {
+                this._isFloating = value;
+                this.RaisePropertyChanged("IsFloating");
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets whether the element has been placed in the rung (a floating element that is not
+        /// validated is being added, one that is is being moved).
+        /// </summary>
+        public bool IsValidated { get; set; }
+
+        /// <summary>
+        /// Gets or sets the cell the element had before it floated (row -1 for a new element).
+        /// </summary>
+        public LadderCell BackupPosition { get; set; }
+
+        /// <summary>
+        /// Gets the connections stored before an edit, given back when the edit is cancelled.
+        /// </summary>
+        public Connections InitialConnection { get; private set; }
+
+        /// <summary>
+        /// Gets the connections the floating element carries wherever it goes (its cell may take fewer).
+        /// </summary>
+        public Connections TemporaryConnection { get; private set; }
+
+        /// <summary>
+        /// Gets or sets the field of the element being typed: 1 the operand, 2 and 3 the inputs and
+        /// outputs of a block; -1 or 0 none. Going past the last field comes back to the first.
+        /// </summary>
+        public int EditionIndex
+        {
+            get { return this._editionIndex; }
+            set
+            {
+                var fields = this.IsFunctionBlock ? 3 : (this.IsEmpty || this.IsConnector ? 0 : 1);
+                this._editionIndex = value < 0 || fields == 0 ? -1 : (value > fields ? 1 : value);
+                this.RaisePropertyChanged("EditionIndex");
+            }
+        }
+
+        /// <summary>
+        /// Stores the connections, given back when the edit is cancelled.
+        /// </summary>
+        public void StoreInitialConnection()
+        {
+            this.InitialConnection = this.Connections;
+        }
+
+        /// <summary>
+        /// Stores the connections the floating element carries.
+        /// </summary>
+        public void StoreTemporaryConnection()
+        {
+            this.TemporaryConnection = this.Connections;
         }
 
         /// <summary>
