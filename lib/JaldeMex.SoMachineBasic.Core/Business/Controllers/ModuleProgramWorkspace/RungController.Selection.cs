@@ -459,6 +459,138 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// Inserts an empty row at a row: the elements from there move down, vertical links that
+        /// crossed into the row go on through the new one.
+        /// </summary>
+        public void InsertLadderLine(int row)
+        {
+            var entities = this.Entity.LadderEntities;
+            this.EditKeepingTemporaryItems(() =>
+            {
+                var crossing = entities.Where(e => e.Row < row && e.Row + e.Height == row && (e.Connections & Connections.Down) != 0).ToList();
+                foreach (var entity in entities.Where(e => e.Row >= row))
+                {
+                    entity.Row++;
+                }
+
+                foreach (var entity in crossing)
+                {
+                    entities.Add(new LadderEntity { Row = row, Column = entity.Column + entity.Width - 1, Connections = Connections.Vertical });
+                }
+            });
+        }
+
+        /// <summary>
+        /// Tells whether a row can be deleted: no element covers it and other rows together.
+        /// </summary>
+        public bool CanDeleteLadderLine(int row)
+        {
+            return row >= 0 && row < this.LadderRowsCount - 1
+                && !this.Entity.LadderEntities.Any(e => e.Height > 1 && e.Row <= row && row < e.Row + e.Height);
+        }
+
+        /// <summary>
+        /// Deletes a row and its elements: the rows below move up; vertical links left without an
+        /// end go.
+        /// </summary>
+        public void DeleteLadderLine(int row)
+        {
+            var entities = this.Entity.LadderEntities;
+            this.EditKeepingTemporaryItems(() =>
+            {
+                foreach (var entity in entities.Where(e => e.Row == row).ToList())
+                {
+                    entities.Remove(entity);
+                }
+
+                foreach (var entity in entities.Where(e => e.Row > row))
+                {
+                    entity.Row--;
+                }
+
+                foreach (var entity in entities.Where(e => e.Row + e.Height == row && (e.Connections & Connections.Down) != 0).ToList())
+                {
+                    var edge = entity.Column + entity.Width - 1;
+                    if (!entities.Any(e => e.Row == row && e.Column + e.Width - 1 == edge && (e.Connections & Connections.Up) != 0))
+                    {
+                        this.SetConnection(entity.Row + entity.Height - 1, edge, Connections.Down, false, true);
+                    }
+                }
+            });
+        }
+
+        /// <summary>
+        /// Tells whether an empty column can be inserted at a column: no element nor vertical link
+        /// would reach the last column (horizontal links pushed there go).
+        /// </summary>
+        public bool CanInsertLadderColumn(int column)
+        {
+            return column >= 0 && column < this.ColumnCount - 1 && !this.Entity.LadderEntities.Any(e => !LadderIlConverter.IsOutput(e.ElementType)
+                && e.Column >= column && e.Column + e.Width + 1 > this.ColumnCount - 1 && e.ElementType != ProgramElementTypes.HorizontalLink);
+        }
+
+        /// <summary>
+        /// Inserts an empty column at a column: the elements from there move right (outputs stay in
+        /// the last columns); a horizontal link joins them to the cells on their left.
+        /// </summary>
+        public void InsertLadderColumn(int column)
+        {
+            var entities = this.Entity.LadderEntities;
+            this.EditKeepingTemporaryItems(() =>
+            {
+                foreach (var entity in entities.Where(e => !LadderIlConverter.IsOutput(e.ElementType) && e.Column >= column).ToList())
+                {
+                    entity.Column++;
+                    if (entity.Column + entity.Width > this.ColumnCount - 1)
+                    {
+                        entities.Remove(entity);
+                    }
+                    else if (entity.Column == column + 1 && (entity.Connections & Connections.Left) != 0)
+                    {
+                        entities.Add(new LadderEntity { ElementType = ProgramElementTypes.HorizontalLink, Row = entity.Row, Column = column, Connections = Connections.Horizontal });
+                    }
+                }
+            });
+        }
+
+        /// <summary>
+        /// Tells whether a column can be deleted: only links lie in it.
+        /// </summary>
+        public bool CanDeleteLadderColumn(int column)
+        {
+            return column >= 0 && column < this.ColumnCount - 1
+                && this.Entity.LadderEntities.Where(e => e.Column <= column && column < e.Column + e.Width).All(IsLink);
+        }
+
+        /// <summary>
+        /// Deletes a column and its links: the elements on its right move left (outputs stay in the
+        /// last columns, a horizontal link keeps them joined).
+        /// </summary>
+        public void DeleteLadderColumn(int column)
+        {
+            var entities = this.Entity.LadderEntities;
+            this.EditKeepingTemporaryItems(() =>
+            {
+                var outputs = entities.Where(e => LadderIlConverter.IsOutput(e.ElementType)).ToList();
+                var joined = outputs.Where(o => entities.Any(e => e.Row == o.Row && e.Column + e.Width == o.Column)).ToList();
+                foreach (var entity in entities.Where(e => e.Column == column && !LadderIlConverter.IsOutput(e.ElementType)).ToList())
+                {
+                    entities.Remove(entity);
+                }
+
+                foreach (var entity in entities.Where(e => !LadderIlConverter.IsOutput(e.ElementType) && e.Column > column))
+                {
+                    entity.Column--;
+                }
+
+                foreach (var output in joined.Where(o => !entities.Any(e => e.Row == o.Row && e.Column + e.Width == o.Column)))
+                {
+                    entities.Add(new LadderEntity { ElementType = ProgramElementTypes.HorizontalLink, Row = output.Row, Column = output.Column - 1, Connections = Connections.Horizontal });
+                }
+            });
+        }
+
+        /// <summary>
         /// Takes out the empty lines of the instruction list shown, but the one kept.
         /// </summary>
         public void RemoveEmptyLines(InstructionLineViewModel keep)

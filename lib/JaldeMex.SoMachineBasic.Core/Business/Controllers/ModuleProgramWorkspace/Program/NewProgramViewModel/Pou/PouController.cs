@@ -9,7 +9,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// Controller of a POU: the POU and its state.
     /// </summary>
-    public abstract class PouController : BaseController<ICommonView>, IReleaseEvent
+    public abstract partial class PouController : BaseController<ICommonView>, IReleaseEvent
     {
         private readonly ProgramOrganizationUnits _pou;
         private MessageLevel _pouStatus;

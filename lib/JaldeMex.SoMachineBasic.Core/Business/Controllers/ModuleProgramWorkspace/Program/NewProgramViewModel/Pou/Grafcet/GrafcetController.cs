@@ -21,7 +21,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// recorded for undo. The Grafcet lies on a grid of 32 rows and 32 columns; a transition sits
     /// in the row of the step before it.
     /// </summary>
-    public class GrafcetController : PouController
+    public partial class GrafcetController : PouController
     {
         /// <summary>
         /// The number of rows and of columns of the Grafcet's grid.

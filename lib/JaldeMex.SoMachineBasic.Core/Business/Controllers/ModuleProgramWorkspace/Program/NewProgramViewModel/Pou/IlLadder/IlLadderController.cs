@@ -14,7 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// Controller of an IL/ladder POU: a rung controller per rung, in the rungs' order, the selected
     /// rung and the selected rungs.
     /// </summary>
-    public class IlLadderController : PouController
+    public partial class IlLadderController : PouController
     {
         private RungController _selectedRung;
 
@@ -147,6 +147,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             foreach (var rung in this.Rungs)
             {
+                foreach (var element in rung.SelectedElements)
+                {
+                    element.IsSelected = false;
+                }
+
                 rung.SelectedLadderItems.Clear();
             }
         }
