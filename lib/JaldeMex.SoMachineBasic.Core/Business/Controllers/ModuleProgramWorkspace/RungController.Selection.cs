@@ -99,11 +99,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 return null;
             }
 
-            this.ResetTemporaryItems(true);
-            foreach (var floating in this.LadderElements.Where(e => e.IsFloating && !e.IsValidated).ToList())
-            {
-                this.RestoreBackupPosition(floating);
-            }
+            this.ResetTemporaryItems(false);
 
             int width, height;
             LadderElementFactory.GetSize(kind, out width, out height);

@@ -499,7 +499,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Deletes the selected elements of the selected rung; their cell stays selected.
+        /// Deletes the selected elements of the selected rung (the vertical links on their right edge
+        /// stay); the first one's cell stays selected.
         /// </summary>
         public void DeleteSelectedLadderItemsExecute()
         {
@@ -509,9 +510,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             this.UnselectAllLadderItems();
             rung.EditLadder(() =>
             {
-                foreach (var element in elements)
+                foreach (var entity in elements.Select(e => e.Entity))
                 {
-                    rung.Entity.LadderEntities.Remove(element.Entity);
+                    rung.Entity.LadderEntities.Remove(entity);
+                    if ((entity.Connections & Connections.Vertical) != 0)
+                    {
+                        rung.Entity.LadderEntities.Add(new LadderEntity { Row = entity.Row, Column = entity.Column + entity.Width - 1, Connections = entity.Connections & Connections.Vertical });
+                    }
                 }
             });
             if (first != null)
