@@ -1,9 +1,11 @@
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
+
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification
 {
     /// <summary>
-    /// A view that shows messages and asks questions.
+    /// A view that shows messages and asks questions (the question of <see cref="ICommonView"/>, which it must ask).
     /// </summary>
-    public interface IUserNotification
+    public interface IUserNotification : ICommonView
     {
         /// <summary>
         /// Shows a message.
@@ -13,6 +15,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification
         /// <summary>
         /// Asks a question and returns the answer chosen among the possible ones.
         /// </summary>
-        QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses);
+        new QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses);
     }
 }

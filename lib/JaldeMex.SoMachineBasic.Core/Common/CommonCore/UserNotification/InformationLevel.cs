@@ -10,6 +10,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification
         Warning,
         Error,
         Fatal,
-        Debug
+        Debug,
+        Alert,
+        Urgent,
+        Critical
     }
 }

@@ -15,6 +15,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification
         Retry = 8,
         Ok = 16,
         YesNo = Yes | No,
-        YesNoCancel = Yes | No | Cancel
+        YesNoCancel = Yes | No | Cancel,
+
+        /// <summary>
+        /// The question may be cancelled: yes, no or cancel.
+        /// </summary>
+        AllowCancel = YesNoCancel,
+
+        /// <summary>
+        /// No, the answer given when the user does not choose yes.
+        /// </summary>
+        NoAsDefault = No
     }
 }
