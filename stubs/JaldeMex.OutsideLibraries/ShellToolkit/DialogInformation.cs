@@ -18,9 +18,25 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
     }
 
     /// <summary>
+    /// What a dialog window shows: a title, an icon, an instruction or a custom content, and buttons.
+    /// </summary>
+    public interface IDialogInformation
+    {
+        string Title { get; }
+
+        DialogIcon Icon { get; }
+
+        string Instruction { get; }
+
+        object CustomContent { get; }
+
+        IList<DialogButtonItem> Buttons { get; }
+    }
+
+    /// <summary>
     /// A custom dialog: a title, an icon, a content and buttons.
     /// </summary>
-    public class DialogInformation
+    public class DialogInformation : IDialogInformation
     {
         private readonly List<DialogButtonItem> _buttons = new List<DialogButtonItem>();
 

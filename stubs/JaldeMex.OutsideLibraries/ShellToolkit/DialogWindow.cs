@@ -11,7 +11,20 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
     /// </summary>
     public class DialogWindow : Window
     {
-        public DialogWindow(DialogInformation information)
+        /// <summary>
+        /// Makes the window of a dialog, over an owner window (when it is shown).
+        /// </summary>
+        public DialogWindow(Window owner, IDialogInformation information)
+            : this(information)
+        {
+            if (owner != null && owner.IsLoaded)
+            {
+                this.Owner = owner;
+                this.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            }
+        }
+
+        public DialogWindow(IDialogInformation information)
         {
             this.Title = information.Title;
             var panel = new DockPanel { Margin = new Thickness(8) };

@@ -1,5 +1,8 @@
 // Stand-in for the maker's shell toolkit (JaldeMex.CustomerSoftware.Pace.ShellToolkit.Helpers): the
-// search of an element's ancestors in the visual tree.
+// search of an element's ancestors and descendants in the visual tree.
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 
@@ -19,6 +22,47 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Helpers
             }
 
             return current as T;
+        }
+    
+        /// <summary>
+        /// Gets the first visual descendant of a type, searched depth first, or null.
+        /// </summary>
+        public static T FindVisualChild<T>(DependencyObject element) where T : DependencyObject
+        {
+            return FindVisualChildren<T>(element).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Gets the first visual descendant of a type (or of a type derived from it), or null.
+        /// </summary>
+        public static DependencyObject FindVisualChild(DependencyObject element, Type type)
+        {
+            return FindVisualChildren<DependencyObject>(element).FirstOrDefault(type.IsInstanceOfType);
+        }
+
+        /// <summary>
+        /// Gets the visual descendants of a type, depth first.
+        /// </summary>
+        public static IEnumerable<T> FindVisualChildren<T>(DependencyObject element) where T : DependencyObject
+        {
+            if (element == null || !(element is Visual || element is System.Windows.Media.Media3D.Visual3D))
+            {
+                yield break;
+            }
+
+            for (var i = 0; i < VisualTreeHelper.GetChildrenCount(element); i++)
+            {
+                var child = VisualTreeHelper.GetChild(element, i);
+                if (child is T)
+                {
+                    yield return (T)child;
+                }
+
+                foreach (var descendant in FindVisualChildren<T>(child))
+                {
+                    yield return descendant;
+                }
+            }
         }
     }
 }
