@@ -6,7 +6,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// A program message in the messages view, grouped by task and POU, then by rung, placed by its line.
     /// </summary>
-    public class DebugMessageViewModel
+    public class DebugMessageViewModel : DebugMessageViewModelBase
     {
         public DebugMessageViewModel(ProgramMessage message)
         {
