@@ -54,6 +54,7 @@ using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Helpers;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Controls
 {
+	using SystemSettings = JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
 	public partial class RungControl : IRungView
 	{
 		/// <summary>

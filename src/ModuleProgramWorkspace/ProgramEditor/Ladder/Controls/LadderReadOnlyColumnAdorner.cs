@@ -33,7 +33,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
             // The tooltip is recomputed on every render, so it follows the current DataContext.
             ToolTip =
-                new ProgramEditor.Converters.EndTransitionTooltipConverter().Convert(DataContext, typeof(Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.Grafcet.TransitionPouController),null,
+                new ModuleProgramWorkspace.ProgramEditor.Converters.EndTransitionTooltipConverter().Convert(DataContext, typeof(Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.Grafcet.TransitionPouController),null,
                                                                        System.Globalization.CultureInfo.
                                                                            CurrentCulture);
         }
