@@ -13,6 +13,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         private readonly IApplicationContext _applicationContext = new Business.Controllers.ApplicationContext.ApplicationContext();
 
+        private readonly PLCObjects.PlcObjectRegistry _plcObjects;
+
+        private SoMachineBasicContext()
+        {
+            this._plcObjects = new PLCObjects.PlcObjectRegistry(() => this.CurrentProject);
+        }
+
         /// <summary>
         /// Gets the single context of the application.
         /// </summary>
@@ -27,6 +34,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         public IApplicationContext ApplicationContext
         {
             get { return this._applicationContext; }
+        }
+
+        /// <summary>
+        /// Gets the registry of the current project's PLC objects.
+        /// </summary>
+        public PLCObjects.PlcObjectRegistry PlcObjects
+        {
+            get { return this._plcObjects; }
         }
 
         /// <summary>

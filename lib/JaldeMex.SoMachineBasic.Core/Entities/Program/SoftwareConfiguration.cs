@@ -24,13 +24,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             this.MemoryBits = new ObservableCollection<BaseObject>();
             this.MemoryWords = new ObservableCollection<BaseObject>();
             this.ConstantWords = new ObservableCollection<WordObject>();
-            this.FastCounters = new ObservableCollection<BaseObject>();
-            this.Registers = new ObservableCollection<BaseObject>();
-            this.Drums = new ObservableCollection<BaseObject>();
-            this.ShiftBitRegisters = new ObservableCollection<BaseObject>();
-            this.StepCounters = new ObservableCollection<BaseObject>();
+            this.FastCounters = new ObservableCollection<FunctionBlock>();
+            this.Registers = new ObservableCollection<FunctionBlock>();
+            this.Drums = new ObservableCollection<FunctionBlock>();
+            this.ShiftBitRegisters = new ObservableCollection<FunctionBlock>();
+            this.StepCounters = new ObservableCollection<FunctionBlock>();
             this.Messages = new ObservableCollection<MessageBlock>();
-            this.ScheduleBlocks = new ObservableCollection<BaseObject>();
+            this.ScheduleBlocks = new ObservableCollection<FunctionBlock>();
+            foreach (var objects in new System.Collections.Specialized.INotifyCollectionChanged[] { this.Timers, this.Counters, this.MemoryBits, this.MemoryWords, this.ConstantWords,
+                this.FastCounters, this.Registers, this.Drums, this.ShiftBitRegisters, this.StepCounters, this.Messages, this.ScheduleBlocks })
+            {
+                objects.CollectionChanged += (s, e) => PLCObjects.BasePlcObject.AttachAll(e.NewItems, this.Symbols);
+            }
         }
 
         /// <summary>
@@ -89,27 +94,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         /// <summary>
         /// Gets the fast counters (%FC) of the application.
         /// </summary>
-        public ObservableCollection<BaseObject> FastCounters { get; private set; }
+        public ObservableCollection<FunctionBlock> FastCounters { get; private set; }
 
         /// <summary>
         /// Gets the registers (%R) of the application.
         /// </summary>
-        public ObservableCollection<BaseObject> Registers { get; private set; }
+        public ObservableCollection<FunctionBlock> Registers { get; private set; }
 
         /// <summary>
         /// Gets the drums (%DR) of the application.
         /// </summary>
-        public ObservableCollection<BaseObject> Drums { get; private set; }
+        public ObservableCollection<FunctionBlock> Drums { get; private set; }
 
         /// <summary>
         /// Gets the shift bit registers (%SBR) of the application.
         /// </summary>
-        public ObservableCollection<BaseObject> ShiftBitRegisters { get; private set; }
+        public ObservableCollection<FunctionBlock> ShiftBitRegisters { get; private set; }
 
         /// <summary>
         /// Gets the step counters (%SC) of the application.
         /// </summary>
-        public ObservableCollection<BaseObject> StepCounters { get; private set; }
+        public ObservableCollection<FunctionBlock> StepCounters { get; private set; }
 
         /// <summary>
         /// Gets the message blocks (%MSG) of the application.
@@ -119,7 +124,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         /// <summary>
         /// Gets the schedule blocks (%SCH) of the application.
         /// </summary>
-        public ObservableCollection<BaseObject> ScheduleBlocks { get; private set; }
+        public ObservableCollection<FunctionBlock> ScheduleBlocks { get; private set; }
 
         /// <summary>
         /// Gets the behaviour of the CPU.

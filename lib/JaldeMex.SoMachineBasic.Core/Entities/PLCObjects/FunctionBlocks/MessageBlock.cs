@@ -6,7 +6,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
     /// <summary>
     /// A message block (%MSG) of the program: the port of the controller it sends on.
     /// </summary>
-    public class MessageBlock : BaseObject
+    public class MessageBlock : FunctionBlock
     {
         private MessagePortEnum _port;
 

@@ -5,7 +5,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
     /// <summary>
     /// A function block with a preset (a timer, a counter): the preset is a word, from 0 to 32767.
     /// </summary>
-    public class PresetFunctionBlock : BaseObject
+    public class PresetFunctionBlock : FunctionBlock
     {
         /// <summary>
         /// The greatest preset.

@@ -99,6 +99,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 this.Fill((ObservableCollection<MessageBlock>)objects, o => new DataConfigurationViewModelBase(o));
             }
+            else if (objects is ObservableCollection<FunctionBlock>)
+            {
+                this.Fill((ObservableCollection<FunctionBlock>)objects, o => new DataConfigurationViewModelBase(o));
+            }
             else if (objects != null)
             {
                 this.Fill((ObservableCollection<BaseObject>)objects, o => new DataConfigurationViewModelBase(o));
@@ -163,35 +167,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private object GetObjects()
         {
-            switch (this.SelectedMappingType)
-            {
-                case ProgramTreeItemType.Timer:
-                    return this.Application.Timers;
-                case ProgramTreeItemType.Counter:
-                    return this.Application.Counters;
-                case ProgramTreeItemType.MemoryBit:
-                    return this.Application.MemoryBits;
-                case ProgramTreeItemType.MemoryByteWorld:
-                    return this.Application.MemoryWords;
-                case ProgramTreeItemType.ConstantBitByte:
-                    return this.Application.ConstantWords;
-                case ProgramTreeItemType.FastCounter:
-                    return this.Application.FastCounters;
-                case ProgramTreeItemType.Register:
-                    return this.Application.Registers;
-                case ProgramTreeItemType.Drum:
-                    return this.Application.Drums;
-                case ProgramTreeItemType.ShiftBitRegister:
-                    return this.Application.ShiftBitRegisters;
-                case ProgramTreeItemType.StepCounter:
-                    return this.Application.StepCounters;
-                case ProgramTreeItemType.Message:
-                    return this.Application.Messages;
-                case ProgramTreeItemType.ScheduleBlock:
-                    return this.Application.ScheduleBlocks;
-                default:
-                    return null;
-            }
+            return MappingService.GetObjects(this.Application, this.SelectedMappingType);
         }
     }
 }

@@ -50,6 +50,51 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWork
         }
 
         /// <summary>
+        /// Gets the kind of numbered objects of an address prefix (TM: the timers).
+        /// </summary>
+        public static bool TryGetKind(string prefix, out ProgramTreeItemType kind)
+        {
+            kind = Prefixes.FirstOrDefault(p => p.Value == prefix).Key;
+            return Prefixes.ContainsValue(prefix ?? string.Empty);
+        }
+
+        /// <summary>
+        /// Gets the list of the application's objects of a kind, or null for a kind the application does not list.
+        /// </summary>
+        public static object GetObjects(SoftwareConfiguration application, ProgramTreeItemType kind)
+        {
+            switch (kind)
+            {
+                case ProgramTreeItemType.Timer:
+                    return application.Timers;
+                case ProgramTreeItemType.Counter:
+                    return application.Counters;
+                case ProgramTreeItemType.MemoryBit:
+                    return application.MemoryBits;
+                case ProgramTreeItemType.MemoryByteWorld:
+                    return application.MemoryWords;
+                case ProgramTreeItemType.ConstantBitByte:
+                    return application.ConstantWords;
+                case ProgramTreeItemType.FastCounter:
+                    return application.FastCounters;
+                case ProgramTreeItemType.Register:
+                    return application.Registers;
+                case ProgramTreeItemType.Drum:
+                    return application.Drums;
+                case ProgramTreeItemType.ShiftBitRegister:
+                    return application.ShiftBitRegisters;
+                case ProgramTreeItemType.StepCounter:
+                    return application.StepCounters;
+                case ProgramTreeItemType.Message:
+                    return application.Messages;
+                case ProgramTreeItemType.ScheduleBlock:
+                    return application.ScheduleBlocks;
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
         /// Reads an address (%TM12) into its prefix (TM, in capitals) and index (12).
         /// </summary>
         public static bool TryParseAddress(string address, out string prefix, out int index)
@@ -92,15 +137,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWork
         }
 
         /// <summary>
+        /// Gets the POUs of rungs of the application: the master task's (with the Grafcet steps' and
+        /// transitions'), the periodic task's, the events' and the free POUs.
+        /// </summary>
+        public static IEnumerable<IlLadderPou> Pous(SoftwareConfiguration application)
+        {
+            return application.MastPous.OfType<IlLadderPou>()
+                .Concat(application.MastPous.OfType<GrafcetPou>().SelectMany(g => g.Elements.OfType<GrafcetCellElement>().Select(e => e.ElementPou)))
+                .Concat(application.PeriodicPous).Concat(application.EventPous).Concat(application.FreePous);
+        }
+
+        /// <summary>
         /// Gets the indexes of the objects with the prefix that the rungs of the application use
         /// (%TM4 in a rung's code uses timer 4; %TM4.Q too).
         /// </summary>
         public ISet<int> GetUsedIndexes(SoftwareConfiguration application, string prefix)
         {
             var used = new HashSet<int>();
-            var pous = application.MastPous.OfType<IlLadderPou>()
-                .Concat(application.MastPous.OfType<GrafcetPou>().SelectMany(g => g.Elements.OfType<GrafcetCellElement>().Select(e => e.ElementPou)))
-                .Concat(application.PeriodicPous).Concat(application.EventPous).Concat(application.FreePous);
+            var pous = Pous(application);
             var regex = new Regex("%" + Regex.Escape(prefix) + @"([0-9]+)(?![0-9A-Za-z_])", RegexOptions.IgnoreCase);
             foreach (var rung in pous.SelectMany(p => p.RungEntities))
             {

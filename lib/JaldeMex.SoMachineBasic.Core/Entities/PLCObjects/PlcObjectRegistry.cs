@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Text.RegularExpressions;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
+{
+    /// <summary>
+    /// The registry of the current project's PLC objects: the objects of the object configuration, the
+    /// I/O objects of the hardware configuration and the symbols of the symbol store, found by address.
+    /// </summary>
+    public class PlcObjectRegistry
+    {
+        private readonly Func<SoMachineBasicProject> _project;
+
+        /// <summary>
+        /// Initializes a new registry over the project that the function gives.
+        /// </summary>
+        public PlcObjectRegistry(Func<SoMachineBasicProject> project)
+        {
+            this._project = project;
+        }
+
+        /// <summary>
+        /// Gets every object of the project: the program's objects, the hardware's, then the symbols.
+        /// </summary>
+        public IEnumerable<BasePlcObject> AllObjects
+        {
+            get
+            {
+                var program = this._project().SoftwareConfiguration;
+                var plc = this._project().HardwareConfiguration.Plc;
+                var devices = new DeviceObject[] { plc.Cpu, plc.Cartridge1, plc.Cartridge2 }.Concat(plc.Extensions).Where(d => d != null).ToList();
+                return new IEnumerable<BasePlcObject>[]
+                {
+                    program.Timers, program.Counters, program.MemoryBits, program.MemoryWords, program.ConstantWords, program.FastCounters,
+                    program.Registers, program.Drums, program.ShiftBitRegisters, program.StepCounters, program.Messages, program.ScheduleBlocks,
+                    devices.SelectMany(d => d.DigitalInputs), devices.SelectMany(d => d.DigitalOutputs), devices.SelectMany(d => d.AnalogInputs),
+                    devices.SelectMany(d => d.AnalogOutputs), devices.SelectMany(d => d.HighSpeedCounters),
+                    plc.Cpu == null ? Enumerable.Empty<BasePlcObject>() : plc.Cpu.PulseTrainOutputs,
+                    program.Symbols
+                }.SelectMany(o => o);
+            }
+        }
+
+        /// <summary>
+        /// Finds the object of an address (any case), with the POUs that use it in its usages. A symbol of
+        /// the store is found when no other object has the address. When none is found and create is true,
+        /// an address of the object configuration (%TM7) allocates the objects of its kind up to it.
+        /// </summary>
+        /// <returns>the object, or null</returns>
+        public BasePlcObject GetPlcObject(string address, bool create)
+        {
+            if (string.IsNullOrWhiteSpace(address))
+            {
+                return null;
+            }
+
+            address = address.Trim();
+            var found = this.AllObjects.FirstOrDefault(o => string.Equals(o.Address, address, StringComparison.OrdinalIgnoreCase));
+            string prefix;
+            int index;
+            ProgramTreeItemType kind;
+            if (found == null && create && MappingService.TryParseAddress(address, out prefix, out index) && MappingService.TryGetKind(prefix, out kind))
+            {
+                found = Allocate(MappingService.GetObjects(this._project().SoftwareConfiguration, kind), kind, index);
+            }
+
+            if (found != null && !(found is CustomSymbol))
+            {
+                this.UpdateUsages(found);
+            }
+
+            return found;
+        }
+
+        private static BasePlcObject Allocate(object objects, ProgramTreeItemType kind, int index)
+        {
+            var service = new MappingService();
+            if (objects is ObservableCollection<PresetFunctionBlock>)
+            {
+                return Allocate(service, (ObservableCollection<PresetFunctionBlock>)objects, kind, index);
+            }
+
+            if (objects is ObservableCollection<FunctionBlock>)
+            {
+                return Allocate(service, (ObservableCollection<FunctionBlock>)objects, kind, index);
+            }
+
+            if (objects is ObservableCollection<MessageBlock>)
+            {
+                return Allocate(service, (ObservableCollection<MessageBlock>)objects, kind, index);
+            }
+
+            if (objects is ObservableCollection<WordObject>)
+            {
+                return Allocate(service, (ObservableCollection<WordObject>)objects, kind, index);
+            }
+
+            return objects is ObservableCollection<BaseObject> ? Allocate(service, (ObservableCollection<BaseObject>)objects, kind, index) : null;
+        }
+
+        private static BasePlcObject Allocate<T>(MappingService service, ObservableCollection<T> objects, ProgramTreeItemType kind, int index) where T : BaseObject, new()
+        {
+            service.Allocate(objects, kind, Math.Max(objects.Count, index + 1));
+            return objects[index];
+        }
+
+        private void UpdateUsages(BasePlcObject plcObject)
+        {
+            var pous = MappingService.Pous(this._project().SoftwareConfiguration);
+            var regex = new Regex(Regex.Escape(plcObject.Address) + @"(?![0-9A-Za-z_])", RegexOptions.IgnoreCase);
+            plcObject.Usages.Clear();
+            foreach (var pou in pous.Where(p => p.RungEntities.Any(r => regex.IsMatch(r.IlCode ?? string.Empty))))
+            {
+                plcObject.Usages.Add(pou.Name);
+            }
+        }
+    }
+}
