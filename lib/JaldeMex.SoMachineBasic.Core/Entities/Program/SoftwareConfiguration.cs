@@ -31,8 +31,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             this.StepCounters = new ObservableCollection<FunctionBlock>();
             this.Messages = new ObservableCollection<MessageBlock>();
             this.ScheduleBlocks = new ObservableCollection<FunctionBlock>();
+            this.MotionTaskTables = new ObservableCollection<PLCObjects.FunctionBlocks.Pto.MotionTaskTable>();
             foreach (var objects in new System.Collections.Specialized.INotifyCollectionChanged[] { this.Timers, this.Counters, this.MemoryBits, this.MemoryWords, this.ConstantWords,
-                this.FastCounters, this.Registers, this.Drums, this.ShiftBitRegisters, this.StepCounters, this.Messages, this.ScheduleBlocks })
+                this.FastCounters, this.Registers, this.Drums, this.ShiftBitRegisters, this.StepCounters, this.Messages, this.ScheduleBlocks, this.MotionTaskTables })
             {
                 objects.CollectionChanged += (s, e) => PLCObjects.BasePlcObject.AttachAll(e.NewItems, this.Symbols);
             }
@@ -125,6 +126,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         /// Gets the schedule blocks (%SCH) of the application.
         /// </summary>
         public ObservableCollection<FunctionBlock> ScheduleBlocks { get; private set; }
+
+        /// <summary>
+        /// Gets the motion task tables of the PTO motion blocks.
+        /// </summary>
+        public ObservableCollection<PLCObjects.FunctionBlocks.Pto.MotionTaskTable> MotionTaskTables { get; private set; }
 
         /// <summary>
         /// Gets the behaviour of the CPU.

@@ -11,11 +11,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums
         PtoPto,
         PtoFrequencyGenerator,
         MasterPulseGenerator,
+        PtoMotionBlocks,
 
         // The files name the functions without the prefix too.
         Pls = PtoPls,
         Pwm = PtoPwm,
         Pto = PtoPto,
+        BasicPto = PtoPto,
+        PtoMb = PtoMotionBlocks,
         FrequencyGenerator = PtoFrequencyGenerator,
         FreqGen = PtoFrequencyGenerator
     }
