@@ -5,6 +5,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Clipboard;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using System.Collections.Generic;
@@ -68,6 +69,7 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             locator.Register<IProgramValidationService>(programValidation);
             locator.Register<IValidationService>(programValidation);
             locator.Register<IDebugMessageService>(new DebugMessageService());
+            locator.Register<IDragAndDropService>(new DragAndDropService());
 
             this.MainWindow = new MainWindow();
             this.MainWindow.Show();
