@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder
 {

@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder
 {

@@ -1,4 +1,4 @@
-namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder
 {
     /// <summary>
     /// The actions of the ladder editor that a shortcut runs.
