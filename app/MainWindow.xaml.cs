@@ -71,6 +71,46 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             MessageDialogBox.ShowDialog(reportName, text, DialogIcon.Warning, DialogButtons.OK);
         }
 
+        /// <summary>
+        /// Asks whether the edits of the object configuration are applied; they are cancelled otherwise.
+        /// </summary>
+        public void AskApplyMappingChanges()
+        {
+            var workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            if (MessageDialogBox.ShowDialog(LocalizationResources.dlgRemarkTitle, LocalizationResources.dlgApplyMappingChanges, DialogIcon.Question, DialogButtons.YesNo) == DialogButtonResult.Yes)
+            {
+                workspace.ApplyAllCommandExecute(workspace.SelectedMappingType);
+            }
+            else
+            {
+                workspace.CancelAllCommandExecute(workspace.SelectedMappingType);
+            }
+        }
+
+        /// <summary>
+        /// Shows the programming tab, where the object configuration and the tools lie.
+        /// </summary>
+        public void ExpandConfiguration()
+        {
+            programTab.IsSelected = true;
+        }
+
+        /// <summary>
+        /// Gives the focus back to the programming tab.
+        /// </summary>
+        public void SetFocusToPouView()
+        {
+            programTab.Focus();
+        }
+
+        /// <summary>
+        /// Shows the programming tab for the cross references of an object.
+        /// </summary>
+        public void ShowCrossReferences(string elementToSearch)
+        {
+            programTab.IsSelected = true;
+        }
+
         public bool IsStartPageShown
         {
             get { return startPage.Visibility == Visibility.Visible; }

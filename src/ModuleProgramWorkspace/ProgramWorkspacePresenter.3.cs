@@ -427,7 +427,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 {
                     if (ApplicationContext.CanEditConfiguration)
                     {
-                        string newLanguage = Keyboard.IsKeyDown(Key.LeftAlt) ? RungController.Languages[1] : RungController.Languages[0];
+                        var newLanguage = Keyboard.IsKeyDown(Key.LeftAlt) ? RungController.Languages[1] : RungController.Languages[0];
                         ConvertAll(newLanguage);
                         e.Handled = true;
                         return;

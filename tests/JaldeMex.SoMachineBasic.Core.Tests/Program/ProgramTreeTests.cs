@@ -36,6 +36,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
             {
                 Messages.AddRange(messages.Select(m => m.Message));
             }
+
+            public void AskApplyMappingChanges() { }
+            public void ExpandConfiguration() { }
+            public void SetFocusToPouView() { }
+            public void ShowCrossReferences(string elementToSearch) { Messages.Add(elementToSearch); }
         }
 
         private class TreeView : IProgramTreeView

@@ -7,10 +7,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
 {
     /// <summary>
     /// The program of a project: the POUs of the master task, the periodic (fast) task, the events
-    /// and the free POUs, the watch lists, and the behaviour of the CPU.
+    /// and the free POUs (with the fast task's period), the watch lists, and the behaviour of the CPU.
     /// </summary>
     public class SoftwareConfiguration : EntityBase
     {
+        private int _fastTaskPeriod = 100;
+
         public SoftwareConfiguration()
         {
             this.MastPous = new ObservableCollection<ProgramOrganizationUnits>();
@@ -125,5 +127,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         /// Gets the behaviour of the CPU.
         /// </summary>
         public CpuBehaviorConfiguration CpuBehavior { get; } = new CpuBehaviorConfiguration();
+
+        /// <summary>
+        /// Gets or sets the period of the periodic (fast) task, in milliseconds.
+        /// </summary>
+        public int FastTaskPeriod
+        {
+            get { return this._fastTaskPeriod; }
+            set { this.SetValue(ref this._fastTaskPeriod, value, "FastTaskPeriod"); }
+        }
     }
 }

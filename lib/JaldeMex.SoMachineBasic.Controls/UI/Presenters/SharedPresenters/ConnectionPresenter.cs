@@ -2,6 +2,7 @@ using System.Windows.Input;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection.ViewModel;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using Microsoft.Practices.ServiceLocation;
@@ -28,6 +29,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
         private ICommand _ipAddressConfigurationCommand;
         private ICommand _serialLineConfigurationCommand;
         private ICommand _commissioningCommand;
+        private ICommand _downloadMetadataCommand;
+        private ICommand _backupOnlineChangesCommand;
 
         private ConnectionPresenter()
             : base(ServiceLocator.Current.GetInstance<IManagementLevelService>())
@@ -120,12 +123,40 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
             get { return this._commissioningCommand ?? (this._commissioningCommand = new RelayCommand(this.CommissioningCommandExecute)); }
         }
 
+        /// <summary>Gets the command that writes the project's data (name, description, password) into the controller's application.</summary>
+        public ICommand DownloadMetadataCommand
+        {
+            get { return this._downloadMetadataCommand ?? (this._downloadMetadataCommand = new RelayCommand(this.DownloadMetadata, this.CanDownloadMetadata)); }
+        }
+
+        /// <summary>Gets the command that keeps, in the running controller, the project's data after online changes.</summary>
+        public ICommand BackupOnlineChangesCommand
+        {
+            get { return this._backupOnlineChangesCommand ?? (this._backupOnlineChangesCommand = new RelayCommand(this.DownloadMetadata, () => this.CanDownloadMetadata() && this.PlcState == PlcStates.Run)); }
+        }
+
         /// <summary>
         /// Makes a view the one the connection talks to.
         /// </summary>
         public void OnViewLoaded(IModuleCommissioningView view)
         {
             this.AttachedView = view;
+        }
+
+        private bool CanDownloadMetadata()
+        {
+            var device = ConnectionPollingService.Instance.Device;
+            return this.DownloadCommandCanExecute() && device != null && device.Application != null;
+        }
+
+        private void DownloadMetadata()
+        {
+            var image = ApplicationImage.Build(this.CurrentProject);
+            var application = ConnectionPollingService.Instance.Device.Application;
+            application.Name = image.Name;
+            application.Description = image.Description;
+            application.Password = image.Password;
+            this.Refresh();
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationContext;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -29,8 +28,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
         /// The most subroutines a program holds.
         /// </summary>
         public const int MaxSubroutines = 255;
-
-        private static readonly Regex ObjectAddress = new Regex(@"%[A-Z]+\d+(\.\d+)*", RegexOptions.Compiled);
 
         private readonly IProgramWorkspaceController _workspace;
 
@@ -376,7 +373,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
 
         protected bool AddRungObjectsToWatchListCanExecute()
         {
-            return this._workspace.WatchListController.SelectedWatchList != null && this.SelectedIlLadder != null && this.SelectedIlLadder.SelectedRungs.Count > 0;
+            return this._workspace.AddRungObjectsToWatchListCanExecute();
         }
 
         /// <summary>
@@ -384,13 +381,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
         /// </summary>
         protected void AddRungObjectsToWatchListExecute()
         {
-            var objects = this._workspace.WatchListController.SelectedWatchList.Entity.Objects;
-            var addresses = this.SelectedIlLadder.SelectedRungs.SelectMany(r => ObjectAddress.Matches(r.Entity.IlCode ?? string.Empty).Cast<Match>().Select(m => m.Value))
-                .Distinct().Where(a => !objects.Contains(a)).ToList();
-            foreach (var address in addresses)
-            {
-                objects.Add(address);
-            }
+            this._workspace.AddRungObjectsToWatchListExecute();
         }
 
         #endregion

@@ -127,5 +127,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// Makes the POU of the fast task or of an event a free POU again.
         /// </summary>
         void UnassignSubroutine(Subroutine subroutine);
+
+        /// <summary>
+        /// Tells whether the objects of the selected rungs can be added to the selected watch list.
+        /// </summary>
+        bool AddRungObjectsToWatchListCanExecute();
+
+        /// <summary>
+        /// Adds the objects the selected rungs use (their addresses) to the selected watch list.
+        /// </summary>
+        void AddRungObjectsToWatchListExecute();
     }
 }

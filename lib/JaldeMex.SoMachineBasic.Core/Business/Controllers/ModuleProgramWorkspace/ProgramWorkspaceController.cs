@@ -28,7 +28,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// step with the project's POU lists, records every edit for undo, and refuses (reports and
     /// reverts) a POU, rung or watch list name that breaks the name rules.
     /// </summary>
-    public class ProgramWorkspaceController : BaseController<IProgramWorkspaceView>, IProgramWorkspaceController
+    public partial class ProgramWorkspaceController : BaseController<IProgramWorkspaceView>, IProgramWorkspaceController
     {
         private readonly IUndoRedoService _undoRedo;
         private readonly Dictionary<Guid, string> _rungNames = new Dictionary<Guid, string>();
@@ -59,6 +59,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 }
             };
             this.Load();
+            SoMachineBasicContext.Instance.ApplicationContext.PropertyChanged += this.OnApplicationContextChanged;
         }
 
         #region Properties

@@ -11,6 +11,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
         Name_Rung,
         Description_Rung,
         Renumber_Rung,
-        ModuleProgramTreeOnSelectedTreeViewItemHasChanged
+        ModuleProgramTreeOnSelectedTreeViewItemHasChanged,
+        EditLocalRadixValue,
+        EditLocalFormatValue,
+        EditGlobalRadixValue,
+        EditGlobalFormatValue,
+        EditGlobalMultiFormatValue,
+        EditGlobalNotSupportOnlineModification
     }
 }

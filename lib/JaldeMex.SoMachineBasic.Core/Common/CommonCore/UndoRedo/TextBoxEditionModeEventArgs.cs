@@ -3,18 +3,18 @@ using System;
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
 {
     /// <summary>
-    /// Tells that a text box enters (IsEditing) or leaves edition, and why.
+    /// Tells that a text box enters (EditionMode) or leaves edition, and why.
     /// </summary>
     public class TextBoxEditionModeEventArgs : EventArgs
     {
         public TextBoxEditionModeEventArgs(bool isEditing, SuspendReason reason)
         {
-            this.IsEditing = isEditing;
-            this.Reason = reason;
+            this.EditionMode = isEditing;
+            this.SuspendReason = reason;
         }
 
-        public bool IsEditing { get; private set; }
+        public bool EditionMode { get; private set; }
 
-        public SuspendReason Reason { get; private set; }
+        public SuspendReason SuspendReason { get; private set; }
     }
 }

@@ -68,7 +68,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
 
         public void Register(ITextBoxEditionMode source)
         {
-            source.TextBoxEditionChanging += (s, e) => this.SuspendReason = e.IsEditing ? e.Reason : SuspendReason.None;
+            source.TextBoxEditionChanging += (s, e) => this.SuspendReason = e.EditionMode ? e.SuspendReason : SuspendReason.None;
         }
 
         public void Clear()

@@ -17,6 +17,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums
         Pwm = PtoPwm,
         Pto = PtoPto,
         FrequencyGenerator = PtoFrequencyGenerator,
-        FreqGen = PtoFrequencyGenerator
+        FreqGen = PtoFrequencyGenerator,
+        Frequency = PtoFrequencyGenerator,
+        Pulse = PtoPls
     }
 }
