@@ -205,7 +205,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                         };
                         new HelpSubscriptionHelper(_traceViewPopupWindows).SubscribeF1ToHelp();
                         var traceViewModel = new TraceViewModel(_traceViewPopupWindows, WatchListController.SelectedWatchList.WatchedObjects.Where(e => e.IsTraced), (int)WatchListController.TraceTimeBase);
-                        _traceViewPopupWindows.PopupContent.DataContext = traceViewModel;
+                        ((FrameworkElement)_traceViewPopupWindows.PopupContent).DataContext = traceViewModel;
                         _traceViewPopupWindows.Show();
                         _traceViewPopupWindows.Closing += (sender, args) =>
                         {

@@ -74,9 +74,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
         }
 
         // One workspace for every test, as in the application: it follows the current project.
-        private static readonly UndoRedoService SharedUndoRedo = new UndoRedoService();
+        internal static readonly UndoRedoService SharedUndoRedo = new UndoRedoService();
         private static readonly ReportView SharedReport = new ReportView();
-        private static readonly ProgramWorkspaceController SharedWorkspace = new ProgramWorkspaceController(SharedUndoRedo) { AttachedView = SharedReport };
+        internal static readonly ProgramWorkspaceController SharedWorkspace = new ProgramWorkspaceController(SharedUndoRedo) { AttachedView = SharedReport };
 
         private readonly UndoRedoService _undoRedo = SharedUndoRedo;
         private readonly ProgramWorkspaceController _workspace = SharedWorkspace;

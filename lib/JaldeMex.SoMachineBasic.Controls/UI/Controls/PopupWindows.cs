@@ -10,9 +10,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
         /// <summary>
         /// Gets or sets the view shown.
         /// </summary>
-        public FrameworkElement PopupContent
+        public object PopupContent
         {
-            get { return this.Content as FrameworkElement; }
+            get { return this.Content; }
             set { this.Content = value; }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 
@@ -13,6 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
         private bool _operationInProgress;
         private bool _isSimuLaunched;
         private bool _isRunning;
+        private bool _isTracing;
 
         /// <inheritdoc />
         public event EventHandler<ProgramStatusEventArgs> ProgramStatusChanged;
@@ -49,6 +51,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
         public bool CanEditConfiguration
         {
             get { return !SoMachineBasicContext.Instance.CurrentProject.IsPasswordLocked; }
+        }
+
+        /// <inheritdoc />
+        public bool IsTracing
+        {
+            get { return this._isTracing; }
+            set { this.SetValue(ref this._isTracing, value, "IsTracing"); }
+        }
+
+        /// <inheritdoc />
+        public bool CanEditProgram
+        {
+            get { return this.CanEditConfiguration && !this.OperationInProgress; }
+        }
+
+        /// <inheritdoc />
+        public bool ConnectedAndSync
+        {
+            get { return this.IsConnected && ConnectionPollingService.Instance.PlcState != PlcStates.Empty; }
         }
 
         /// <inheritdoc />

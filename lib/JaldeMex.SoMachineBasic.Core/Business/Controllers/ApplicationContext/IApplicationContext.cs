@@ -24,6 +24,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
         /// <summary>Gets a value indicating whether the configuration of the current project may be edited.</summary>
         bool CanEditConfiguration { get; }
 
+        /// <summary>Gets or sets a value indicating whether the trace of a watch list runs.</summary>
+        bool IsTracing { get; set; }
+
+        /// <summary>Gets a value indicating whether the program may be edited: the project is not protected and no operation on the controller runs.</summary>
+        bool CanEditProgram { get; }
+
+        /// <summary>Gets a value indicating whether a controller that holds an application is connected.</summary>
+        bool ConnectedAndSync { get; }
+
         /// <summary>
         /// Occurs when the state of the program changes.
         /// </summary>

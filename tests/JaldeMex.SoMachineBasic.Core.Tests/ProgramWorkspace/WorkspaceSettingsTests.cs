@@ -1,0 +1,109 @@
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using Xunit;
+
+namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
+{
+    public class WorkspaceSettingsTests
+    {
+        // The workspace of the program tree's tests: one workspace follows the current project, as in the application.
+        private readonly UndoRedoService _undoRedo = Tests.Program.ProgramTreeTests.SharedUndoRedo;
+        private readonly ProgramWorkspaceController _workspace = Tests.Program.ProgramTreeTests.SharedWorkspace;
+
+        public WorkspaceSettingsTests()
+        {
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+        }
+
+        private static SoftwareConfiguration Program
+        {
+            get { return SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration; }
+        }
+
+        [Fact]
+        public void FunctionBlocksFindTheirToolboxNodeAndBack()
+        {
+            ProgramTreeItemType node;
+            Assert.True(ProgramTreeItemTypeHelper.TryGetTreeItemType(ProgramElementTypes.Timer, out node));
+            Assert.Equal(ProgramTreeItemType.Timer, node);
+            Assert.True(ProgramTreeItemTypeHelper.TryGetTreeItemType(ProgramElementTypes.Pid, out node));
+            Assert.Equal(ProgramTreeItemType.PIDStructure, node);
+            Assert.True(ProgramTreeItemTypeHelper.TryGetTreeItemType(ProgramElementTypes.McHomePto, out node));
+            Assert.Equal(ProgramTreeItemType.HomePto, node);
+            Assert.False(ProgramTreeItemTypeHelper.TryGetTreeItemType(ProgramElementTypes.NormalContact, out node));
+
+            ProgramElementTypes element;
+            Assert.True(ProgramTreeItemTypeHelper.TryGetProgramElementType(ProgramTreeItemType.SCHeader, out element));
+            Assert.Equal(ProgramElementTypes.Schedule, element);
+            Assert.False(ProgramTreeItemTypeHelper.TryGetProgramElementType(ProgramTreeItemType.Mast, out element));
+        }
+
+        [Fact]
+        public void MastTaskEditsAreCheckedSavedForUndoAndCancelled()
+        {
+            var edited = this._workspace.EditedCpuBehavior;
+            edited.IsPeriodicScan = true;
+            edited.ScanPeriod = edited.WatchdogPeriod;
+            Assert.False(this._workspace.SaveMastTaskCommandCanExecute());
+
+            edited.ScanPeriod = 20;
+            Assert.True(this._workspace.SaveMastTaskCommandCanExecute());
+            this._workspace.SaveMastTaskCommandExecute();
+            Assert.Equal(20, Program.CpuBehavior.ScanPeriod);
+            Assert.True(Program.CpuBehavior.IsPeriodicScan);
+
+            this._undoRedo.Undo();
+            Assert.False(Program.CpuBehavior.IsPeriodicScan);
+            Assert.False(edited.IsPeriodicScan);
+
+            edited.WatchdogPeriod = 0;
+            Assert.True(this._workspace.CancelMastTaskCommandCanExecute());
+            this._workspace.CancelMastTaskCommandExecute();
+            Assert.Equal(Program.CpuBehavior.WatchdogPeriod, edited.WatchdogPeriod);
+        }
+
+        [Fact]
+        public void FastTaskPeriodIsSavedWhenPositiveAndCancelled()
+        {
+            this._workspace.EditedFastTaskPeriod = 0;
+            Assert.False(this._workspace.SaveFastTaskCommandCanExecute());
+            this._workspace.EditedFastTaskPeriod = 5;
+            this._workspace.SaveFastTaskCommandExecute();
+            Assert.Equal(5, Program.FastTaskPeriod);
+
+            this._workspace.EditedFastTaskPeriod = 7;
+            this._workspace.CancelFastTaskCommandExecute();
+            Assert.Equal(5, this._workspace.EditedFastTaskPeriod);
+        }
+
+        [Fact]
+        public void ObjectEditsOfTheSelectedNodeAreAppliedOrCancelled()
+        {
+            new MappingService().Allocate(Program.Timers, ProgramTreeItemType.Timer, 2);
+            this._workspace.SelectedProgramTreeItemType = ProgramTreeItemType.TimerFB;
+            this._workspace.UpdateSelectedMappingType();
+            Assert.Equal(ProgramTreeItemType.Timer, this._workspace.SelectedMappingType);
+
+            this._workspace.AllDataObjectsVm[1].Symbol = "Delay";
+            Assert.True(this._workspace.ApplyAllCommandCanExecute());
+            this._workspace.CancelAllCommandExecute(ProgramTreeItemType.Timer);
+            Assert.Null(this._workspace.AllDataObjectsVm[1].Symbol);
+
+            this._workspace.AllDataObjectsVm[1].Symbol = "Delay";
+            this._workspace.ApplyAllCommandExecute(ProgramTreeItemType.Timer);
+            Assert.Equal("Delay", Program.Timers[1].Symbol);
+            Assert.DoesNotContain(this._workspace.AllDataObjectsVm, r => r.Dirty);
+
+            this._workspace.SelectedProgramTreeItemType = ProgramTreeItemType.Mast;
+            this._workspace.UpdateSelectedMappingType();
+            this._workspace.UpdateDisplayedView();
+            Assert.Equal(ProgramTreeItemType.None, this._workspace.SelectedMappingType);
+            Assert.Equal(WorkspaceViewType.TaskMaster, this._workspace.DisplayedView);
+        }
+    }
+}
