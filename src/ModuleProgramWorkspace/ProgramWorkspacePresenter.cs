@@ -28,6 +28,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using MessageBoxButton = System.Windows.MessageBoxButton;
 using MessageBoxResult = System.Windows.MessageBoxResult;
+using LocalizationResources = JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources.LocalizationResources;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace
 {
@@ -204,7 +205,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                         };
                         new HelpSubscriptionHelper(_traceViewPopupWindows).SubscribeF1ToHelp();
                         var traceViewModel = new TraceViewModel(_traceViewPopupWindows, WatchListController.SelectedWatchList.WatchedObjects.Where(e => e.IsTraced), (int)WatchListController.TraceTimeBase);
-                        _traceViewPopupWindows.PopupContent.DataContext = traceViewModel;
+                        ((FrameworkElement)_traceViewPopupWindows.PopupContent).DataContext = traceViewModel;
                         _traceViewPopupWindows.Show();
                         _traceViewPopupWindows.Closing += (sender, args) =>
                         {

@@ -36,6 +36,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
             {
                 Messages.AddRange(messages.Select(m => m.Message));
             }
+
+            public void AskApplyMappingChanges() { }
+            public void ExpandConfiguration() { }
+            public void SetFocusToPouView() { }
+            public void ShowCrossReferences(string elementToSearch) { Messages.Add(elementToSearch); }
         }
 
         private class TreeView : IProgramTreeView
@@ -69,9 +74,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
         }
 
         // One workspace for every test, as in the application: it follows the current project.
-        private static readonly UndoRedoService SharedUndoRedo = new UndoRedoService();
+        internal static readonly UndoRedoService SharedUndoRedo = new UndoRedoService();
         private static readonly ReportView SharedReport = new ReportView();
-        private static readonly ProgramWorkspaceController SharedWorkspace = new ProgramWorkspaceController(SharedUndoRedo) { AttachedView = SharedReport };
+        internal static readonly ProgramWorkspaceController SharedWorkspace = new ProgramWorkspaceController(SharedUndoRedo) { AttachedView = SharedReport };
 
         private readonly UndoRedoService _undoRedo = SharedUndoRedo;
         private readonly ProgramWorkspaceController _workspace = SharedWorkspace;

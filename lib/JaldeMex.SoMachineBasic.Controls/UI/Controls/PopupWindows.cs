@@ -15,5 +15,24 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
             get { return this.Content; }
             set { this.Content = value; }
         }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the window, even with no resize, can be minimized.
+        /// </summary>
+        public bool CanMinimize
+        {
+            get { return this.ResizeMode != ResizeMode.NoResize; }
+            set
+            {
+                if (value && this.ResizeMode == ResizeMode.NoResize)
+                {
+                    this.ResizeMode = ResizeMode.CanMinimize;
+                }
+                else if (!value && this.ResizeMode != ResizeMode.NoResize)
+                {
+                    this.ResizeMode = ResizeMode.NoResize;
+                }
+            }
+        }
     }
 }

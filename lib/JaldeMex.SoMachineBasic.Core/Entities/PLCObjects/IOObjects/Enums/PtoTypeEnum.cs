@@ -20,6 +20,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums
         BasicPto = PtoPto,
         PtoMb = PtoMotionBlocks,
         FrequencyGenerator = PtoFrequencyGenerator,
-        FreqGen = PtoFrequencyGenerator
+        FreqGen = PtoFrequencyGenerator,
+        Frequency = PtoFrequencyGenerator,
+        Pulse = PtoPls
     }
 }
