@@ -147,5 +147,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             get { return this._fastTaskPeriod; }
             set { this.SetValue(ref this._fastTaskPeriod, value, "FastTaskPeriod"); }
         }
+
+        /// <summary>Gets or sets a value indicating whether the program held no error when the project was exported.</summary>
+        public bool IsProgramValid { get; set; }
+
+        /// <summary>Gets or sets a value indicating whether every rung could be written in IL when the project was exported.</summary>
+        public bool IsProgramInIl { get; set; }
     }
 }

@@ -15,6 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
         private bool _isSimuLaunched;
         private bool _isRunning;
         private bool _isTracing;
+        private bool _areMonitoredValuesInHexadecimal;
 
         /// <inheritdoc />
         public event EventHandler<ProgramStatusEventArgs> ProgramStatusChanged;
@@ -58,6 +59,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
         {
             get { return this._isTracing; }
             set { this.SetValue(ref this._isTracing, value, "IsTracing"); }
+        }
+
+        /// <inheritdoc />
+        public bool AreMonitoredValuesInHexadecimal
+        {
+            get { return this._areMonitoredValuesInHexadecimal; }
+            set { this.SetValue(ref this._areMonitoredValuesInHexadecimal, value, "AreMonitoredValuesInHexadecimal"); }
         }
 
         /// <inheritdoc />

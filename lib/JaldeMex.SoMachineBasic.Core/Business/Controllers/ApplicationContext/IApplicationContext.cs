@@ -27,6 +27,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
         /// <summary>Gets or sets a value indicating whether the trace of a watch list runs.</summary>
         bool IsTracing { get; set; }
 
+        /// <summary>Gets or sets a value indicating whether the monitored values of the ladder show in hexadecimal.</summary>
+        bool AreMonitoredValuesInHexadecimal { get; set; }
+
         /// <summary>Gets a value indicating whether the program may be edited: the project is not protected and no operation on the controller runs.</summary>
         bool CanEditProgram { get; }
 

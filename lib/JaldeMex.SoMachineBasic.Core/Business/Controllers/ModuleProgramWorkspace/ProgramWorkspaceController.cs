@@ -37,6 +37,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private PouController _selectedPouController;
         private bool _reverting;
 
+        /// <summary>The controllers of the POUs of the program.</summary>
+        protected readonly ObservableCollection<PouController> _pouControllers;
+
         /// <summary>
         /// Initializes a new instance of the <see cref="ProgramWorkspaceController"/> class on the undo/redo service of the service locator.
         /// </summary>
@@ -48,7 +51,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public ProgramWorkspaceController(IUndoRedoService undoRedo)
         {
             this._undoRedo = undoRedo;
-            this.PouControllers = new ObservableCollection<PouController>();
+            this._pouControllers = new ObservableCollection<PouController>();
             this.SelectedPouControllers = new ObservableCollection<PouController>();
             this.WatchListController = new WatchListController();
             SoMachineBasicContext.Instance.PropertyChanged += (s, e) =>
@@ -64,7 +67,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         #region Properties
 
-        public ObservableCollection<PouController> PouControllers { get; private set; }
+        public ObservableCollection<PouController> PouControllers
+        {
+            get { return this._pouControllers; }
+        }
 
         public ObservableCollection<PouController> SelectedPouControllers { get; private set; }
 

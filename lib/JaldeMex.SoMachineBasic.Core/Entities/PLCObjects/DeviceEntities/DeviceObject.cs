@@ -10,6 +10,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
     {
         private string _reference;
         private string _name;
+        private TechnicalConfiguration _technicalConfiguration = new TechnicalConfiguration();
 
         /// <summary>
         /// Initializes a new instance of the <see cref="DeviceObject"/> class.
@@ -21,6 +22,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
             this.AnalogInputs = new ObservableCollection<AnalogIo>();
             this.AnalogOutputs = new ObservableCollection<AnalogIo>();
             this.HighSpeedCounters = new ObservableCollection<HighSpeedCounter>();
+        }
+
+        /// <summary>
+        /// Gets or sets the technical features of the device.
+        /// </summary>
+        public TechnicalConfiguration TechnicalConfiguration
+        {
+            get { return this._technicalConfiguration; }
+            set { this.SetValue(ref this._technicalConfiguration, value, "TechnicalConfiguration"); }
         }
 
         /// <summary>Gets the digital inputs.</summary>

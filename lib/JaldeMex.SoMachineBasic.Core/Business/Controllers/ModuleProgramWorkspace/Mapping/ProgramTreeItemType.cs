@@ -202,6 +202,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         ModbusTCPClient,
         IOScannerInterface,
 
+        Project = Application,
         ProjectApplication = Mast,
         KnownTasksFolder = Mast,
         ProgramFolder = Mast,
@@ -241,6 +242,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         StepContent = StepPouNode,
 
         Rung = IlLadderRungNode,
+        Ladder = IlLadderRungNode,
         LadderRung = IlLadderRungNode,
         IlRung = IlLadderRungNode,
         SelectedRung = IlLadderRungNode,

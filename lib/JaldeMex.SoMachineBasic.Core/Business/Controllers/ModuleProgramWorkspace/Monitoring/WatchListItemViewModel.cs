@@ -2,6 +2,7 @@ using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring
 {
@@ -12,6 +13,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     public class WatchListItemViewModel : INotifyPropertyChanged
     {
         private string _format;
+        private ValueRepresentationTypeEnum _valueRepresentation;
         private string _modifyValue = string.Empty;
 
         public WatchListItemViewModel(string expression)
@@ -88,6 +90,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 this._format = value;
                 this.OnPropertyChanged("Format");
                 this.OnPropertyChanged("Value");
+            }
+        }
+
+        /// <summary>Gets or sets the type the value is read as.</summary>
+        public ValueRepresentationTypeEnum ValueRepresentation
+        {
+            get
+            {
+                return this._valueRepresentation;
+            }
+
+            set
+            {
+                this._valueRepresentation = value;
+                this.OnPropertyChanged("ValueRepresentation");
             }
         }
 
