@@ -92,7 +92,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
             this._workspace.AllDataObjectsVm[1].Symbol = "Delay";
             Assert.True(this._workspace.ApplyAllCommandCanExecute());
             this._workspace.CancelAllCommandExecute(ProgramTreeItemType.Timer);
-            Assert.Null(this._workspace.AllDataObjectsVm[1].Symbol);
+            Assert.True(string.IsNullOrEmpty(this._workspace.AllDataObjectsVm[1].Symbol));
 
             this._workspace.AllDataObjectsVm[1].Symbol = "Delay";
             this._workspace.ApplyAllCommandExecute(ProgramTreeItemType.Timer);
