@@ -17,6 +17,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 using JaldeMex.ControllerStandIn;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
@@ -63,12 +64,12 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             var undoRedo = new UndoRedoService();
             locator.Register<IUndoRedoService>(undoRedo);
             locator.Register<ITransactionManager>(undoRedo);
-            var programWorkspaceController = new ProgramWorkspaceController(undoRedo);
+            locator.Register<IDebugMessageService>(new DebugMessageService());
+            var programWorkspaceController = new ProgramWorkspacePresenter();
             locator.Register<IProgramWorkspaceController>(programWorkspaceController);
             var programValidation = new ProgramValidationService(programWorkspaceController);
             locator.Register<IProgramValidationService>(programValidation);
             locator.Register<IValidationService>(programValidation);
-            locator.Register<IDebugMessageService>(new DebugMessageService());
             locator.Register<IDragAndDropService>(new DragAndDropService());
 
             this.MainWindow = new MainWindow();
