@@ -68,6 +68,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
         }
 
         [Fact]
+        public void ProjectIsInSyncWhileTheControllerHoldsItsApplication()
+        {
+            _connection.ConnectCommandExecute();
+            Assert.False(_connection.ApplicationContext.IsSyncWithPlc);
+
+            _connection.DownloadCommandExecute();
+            Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
+
+            _connection.CurrentProject.GlobalProperties.ProjectInformations.ProjectName = "Other";
+            _connection.Refresh();
+            Assert.False(_connection.ApplicationContext.IsSyncWithPlc);
+        }
+
+        [Fact]
         public void DownloadTheControllerRefusesIsReported()
         {
             _plc.RefuseDownloads = true;

@@ -43,6 +43,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         }
 
         /// <summary>
+        /// Tells whether an application is the one a project builds (same name, description, CPU, level and password).
+        /// </summary>
+        public static bool IsApplicationOf(PlcApplication application, SoMachineBasicProject project)
+        {
+            if (application == null)
+            {
+                return false;
+            }
+
+            var built = Build(project);
+            return application.Name == built.Name && application.Description == built.Description
+                && application.Reference == built.Reference && application.ManagementLevel == built.ManagementLevel
+                && application.Password == built.Password;
+        }
+
+        /// <summary>
         /// Tells whether a password opens an application: any does when it has none.
         /// </summary>
         public static bool IsPassword(PlcApplication application, string password)

@@ -335,6 +335,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         {
             this.VersioningController.Update(this.Device);
             this.ApplicationContext.IsRunning = this.PlcState == PlcStates.Run;
+            this.ApplicationContext.IsSyncWithPlc = this.ApplicationContext.IsConnected && this.Device != null
+                && ApplicationImage.IsApplicationOf(this.Device.Application, this.CurrentProject);
             this.RaisePropertyChanged("PlcState");
         }
 

@@ -1,0 +1,25 @@
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationContext
+{
+    /// <summary>
+    /// The state the monitoring views read.
+    /// </summary>
+    public partial class ApplicationContext
+    {
+        private bool _isSyncWithPlc;
+        private bool _areMonitoredValuesInHexadecimal;
+
+        /// <inheritdoc />
+        public bool IsSyncWithPlc
+        {
+            get { return this._isSyncWithPlc; }
+            set { this.SetValue(ref this._isSyncWithPlc, value, "IsSyncWithPlc"); }
+        }
+
+        /// <inheritdoc />
+        public bool AreMonitoredValuesInHexadecimal
+        {
+            get { return this._areMonitoredValuesInHexadecimal; }
+            set { this.SetValue(ref this._areMonitoredValuesInHexadecimal, value, "AreMonitoredValuesInHexadecimal"); }
+        }
+    }
+}
