@@ -1,5 +1,5 @@
 // Stands in for GoXam's Diagram: shows the node and link data of its model as parts on a canvas
-// (nodes at their data's location, links along their routes), keeps the selection, and runs its
+// (nodes at their data's location, links along their routes; laid out when arranged), keeps the selection, and runs its
 // tools from the mouse (a drag moves the selected nodes, a Shift drag from a node links it to the
 // node where the mouse is released, a drag with Alt from the selected link relinks its end, a double
 // click on the background creates a node) and its command handler from the keys (Delete, Ctrl+C,
@@ -57,9 +57,25 @@ namespace Northwoods.GoXam
             this.ClickCreatingTool = new ClickCreatingTool();
             this._defaultCommandHandler = new CommandHandler { Diagram = this };
             this.LayoutManager = new LayoutManager();
+            this.GridPattern = new GridPattern();
         }
 
         public event EventHandler<DiagramEventArgs> InitialLayoutCompleted;
+
+        /// <summary>
+        /// Occurs when the parts of the model have been laid out (after each arrangement of the diagram).
+        /// </summary>
+        public event EventHandler<DiagramEventArgs> LayoutCompleted;
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the grid is shown (the stand-in draws none).
+        /// </summary>
+        public bool GridVisible { get; set; }
+
+        /// <summary>
+        /// Gets the grid of the diagram.
+        /// </summary>
+        public GridPattern GridPattern { get; private set; }
 
         public IDiagramModel Model
         {
@@ -159,6 +175,18 @@ namespace Northwoods.GoXam
             }
 
             return (T)element;
+        }
+
+        protected override Size ArrangeOverride(Size arrangeBounds)
+        {
+            var size = base.ArrangeOverride(arrangeBounds);
+            var handler = this.LayoutCompleted;
+            if (handler != null && this.Model != null)
+            {
+                handler(this, new DiagramEventArgs());
+            }
+
+            return size;
         }
 
         protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)

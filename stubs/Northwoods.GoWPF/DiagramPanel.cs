@@ -1,9 +1,11 @@
-// Stands in for GoXam's DiagramPanel: the scale, scroll position and bounds of the diagram's canvas.
+// Stands in for GoXam's DiagramPanel: the scale, scroll position and bounds of the diagram's canvas,
+// and its image.
 using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 
 namespace Northwoods.GoXam
 {
@@ -12,11 +14,13 @@ namespace Northwoods.GoXam
         private readonly Diagram _diagram;
         private readonly ScaleTransform _scale = new ScaleTransform(1, 1);
         private readonly TranslateTransform _translate = new TranslateTransform();
+        private readonly Canvas _canvas;
         private Point _position;
 
         public DiagramPanel(Diagram diagram, Canvas canvas)
         {
             this._diagram = diagram;
+            this._canvas = canvas;
             var transforms = new TransformGroup();
             transforms.Children.Add(this._translate);
             transforms.Children.Add(this._scale);
@@ -113,6 +117,36 @@ namespace Northwoods.GoXam
             {
                 this.Position = new Point(this.Position.X + dx, this.Position.Y + dy);
             }
+        }
+
+        /// <summary>
+        /// Draws the diagram's bounds (its fixed bounds when set) on its background into an image, at 96 dpi.
+        /// </summary>
+        public BitmapSource MakeBitmap()
+        {
+            var bounds = this.DiagramBounds;
+            var width = (int)Math.Ceiling(Math.Max(1, bounds.Width));
+            var height = (int)Math.Ceiling(Math.Max(1, bounds.Height));
+            var visual = new DrawingVisual();
+            using (var context = visual.RenderOpen())
+            {
+                var area = new Rect(0, 0, width, height);
+                context.DrawRectangle(this._diagram.Background ?? Brushes.White, null, area);
+                var parts = new VisualBrush(this._canvas)
+                {
+                    Stretch = Stretch.None,
+                    ViewboxUnits = BrushMappingMode.Absolute,
+                    Viewbox = new Rect(bounds.X, bounds.Y, width, height),
+                    AlignmentX = AlignmentX.Left,
+                    AlignmentY = AlignmentY.Top
+                };
+                context.DrawRectangle(parts, null, area);
+            }
+
+            var bitmap = new RenderTargetBitmap(width, height, 96, 96, PixelFormats.Pbgra32);
+            bitmap.Render(visual);
+            bitmap.Freeze();
+            return bitmap;
         }
 
         public void StopAutoScroll()

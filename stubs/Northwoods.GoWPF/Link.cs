@@ -1,4 +1,5 @@
-// Stands in for GoXam's Link: a link part between the nodes of its data's keys, drawn along its route.
+// Stands in for GoXam's Link: a link part between the nodes of its data's keys, drawn along its route, whose area is its bounds.
+using System.Windows;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using Northwoods.GoXam.Model;
@@ -17,6 +18,23 @@ namespace Northwoods.GoXam
         }
 
         public Route Route { get; private set; }
+
+        /// <summary>
+        /// Gets the area of the link's route, empty without one.
+        /// </summary>
+        public override Rect Bounds
+        {
+            get
+            {
+                var bounds = Rect.Empty;
+                foreach (var point in this.Route.Points)
+                {
+                    bounds.Union(point);
+                }
+
+                return bounds;
+            }
+        }
 
         public object FromData
         {

@@ -1,4 +1,4 @@
-// Stands in for GoXam's Node: a node part, at its data's location, and the links connected to it.
+// Stands in for GoXam's Node: a node part, at its data's location (its position), its bounds, and the links connected to it.
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -34,6 +34,19 @@ namespace Northwoods.GoXam
 
                 this.UpdatePosition();
             }
+        }
+
+        /// <summary>
+        /// Gets the top left point of the node in the model.
+        /// </summary>
+        public Point Position
+        {
+            get { return this.Location; }
+        }
+
+        public override Rect Bounds
+        {
+            get { return new Rect(this.Location, new Size(this.ActualWidth, this.ActualHeight)); }
         }
 
         public IEnumerable<Link> LinksConnected

@@ -1,5 +1,6 @@
 // Stands in for GoXam's Part: an element of the diagram made for one data item of the model; its
-// content and data context are a PartBinding.
+// content and data context are a PartBinding; its bounds in the model.
+using System.Windows;
 using System.Windows.Controls;
 using Northwoods.GoXam.PartManager;
 
@@ -19,6 +20,14 @@ namespace Northwoods.GoXam
         public Diagram Diagram { get; private set; }
 
         public object Data { get; internal set; }
+
+        /// <summary>
+        /// Gets the area the part covers in the model.
+        /// </summary>
+        public virtual Rect Bounds
+        {
+            get { return new Rect(); }
+        }
 
         public bool IsSelected
         {

@@ -1,7 +1,7 @@
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
     /// <summary>
-    /// The application's context as a service: the project being edited.
+    /// The application's context as a service: the project being edited and the application's state.
     /// </summary>
     public interface ISoMachineBasicContext
     {
@@ -9,5 +9,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// Gets the current project.
         /// </summary>
         SoMachineBasicProject CurrentProject { get; }
+
+        /// <summary>
+        /// Gets the state of the application shared by the modules.
+        /// </summary>
+        Business.Controllers.ApplicationContext.IApplicationContext ApplicationContext { get; }
     }
 }

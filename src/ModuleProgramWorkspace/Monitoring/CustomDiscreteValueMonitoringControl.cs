@@ -3,9 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
-using JaldeMex.Automation.SoMachineBasic.Entities.Mapping2;
-using JaldeMex.Automation.SoMachineBasic.Entities.Mapping2.Enum.Interfaces;
-using JaldeMex.Automation.SoMachineBasic.Entities.Services;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Monitoring.Converters;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Monitoring

@@ -1,9 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.ServiceLocation;
-using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects.Interfaces;
-using JaldeMex.Automation.SoMachineBasic.Entities.Mapping2;
-using JaldeMex.Automation.SoMachineBasic.Entities.Mapping2.Enum.Interfaces;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Monitoring.Converters;
 

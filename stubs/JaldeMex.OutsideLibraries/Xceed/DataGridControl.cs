@@ -1,5 +1,5 @@
 // Stand-in for the Xceed data grid (Xceed.Wpf.DataGrid): a grid of columns named by the field of
-// the row they show, drawn with a WPF DataGrid.
+// the row they show, drawn with a WPF DataGrid (its rows are DataRows, its cells' content DataCells).
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -92,12 +92,20 @@ namespace Xceed.Wpf.DataGrid
     /// </summary>
     public class Column : ColumnBase
     {
+        /// <summary>Gets or sets the editor of the cells, a text box when none.</summary>
+        public CellEditor CellEditor { get; set; }
+
         internal override DataGridColumn CreateColumn()
         {
             DataGridColumn column;
-            if (CellContentTemplate != null)
+            if (CellContentTemplate != null || CellEditor != null)
             {
-                column = new DataGridTemplateColumn { CellTemplate = CellContentTemplate };
+                // The templates show the cell (the row's field), as the real grid does.
+                column = new DataGridTemplateColumn
+                {
+                    CellTemplate = DataCell.CreateTemplate(FieldName, CellContentTemplate, false),
+                    CellEditingTemplate = DataCell.CreateTemplate(FieldName, CellEditor != null ? CellEditor.EditTemplate : CellEditor.TextEditTemplate, true)
+                };
             }
             else
             {
@@ -144,11 +152,15 @@ namespace Xceed.Wpf.DataGrid
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
         private readonly System.Windows.Controls.DataGrid _grid;
+        private EditTriggers _editTriggers = EditTriggers.BeginEditCommand | EditTriggers.ClickOnCurrentCell;
 
         public DataGridControl()
         {
             Columns = new ColumnCollection();
-            _grid = new System.Windows.Controls.DataGrid { AutoGenerateColumns = false, CanUserAddRows = false, CanUserDeleteRows = false };
+            _grid = new RowsGrid { AutoGenerateColumns = false, CanUserAddRows = false, CanUserDeleteRows = false };
+            _grid.BeginningEdit += CancelEditOfReadOnlyField;
+            _grid.CellEditEnding += CommitCell;
+            _grid.SelectionChanged += (s, e) => OnSelectionChanged();
             _grid.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("ItemsSource") { Source = this });
             _grid.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding("SelectedItem") { Source = this, Mode = BindingMode.TwoWay });
             Columns.CollectionChanged += (s, e) => BuildColumns();
@@ -169,6 +181,36 @@ namespace Xceed.Wpf.DataGrid
         }
 
         public ColumnCollection Columns { get; set; }
+
+        /// <summary>Gets or sets a value indicating whether the columns are made from the rows' fields (never here).</summary>
+        public bool AutoCreateColumns { get; set; }
+
+        /// <summary>Gets or sets how many rows can be selected.</summary>
+        public SelectionMode SelectionMode
+        {
+            get { return _grid.SelectionMode == DataGridSelectionMode.Single ? SelectionMode.Single : SelectionMode.Extended; }
+            set { _grid.SelectionMode = value == SelectionMode.Single ? DataGridSelectionMode.Single : DataGridSelectionMode.Extended; }
+        }
+
+        /// <summary>Gets or sets what begins the edition of a cell; none makes the grid read only.</summary>
+        public EditTriggers EditTriggers
+        {
+            get { return _editTriggers; }
+            set
+            {
+                _editTriggers = value;
+                _grid.IsReadOnly = value == EditTriggers.None;
+            }
+        }
+
+        /// <summary>Gets the selected rows.</summary>
+        public System.Collections.IList SelectedItems
+        {
+            get { return _grid.SelectedItems; }
+        }
+
+        /// <summary>Occurs when the selected rows change.</summary>
+        public event System.EventHandler<DataGridSelectionChangedEventArgs> SelectionChanged;
 
         public IList<ColumnBase> VisibleColumns
         {
@@ -197,6 +239,34 @@ namespace Xceed.Wpf.DataGrid
             if (element != null)
             {
                 SelectedItem = ((DataGridRow)element).Item;
+            }
+        }
+
+        private void OnSelectionChanged()
+        {
+            var handler = SelectionChanged;
+            if (handler != null)
+            {
+                handler(this, new DataGridSelectionChangedEventArgs());
+            }
+        }
+
+        // A cell whose field can't be written is not edited (the real grid makes it read only).
+        private void CancelEditOfReadOnlyField(object sender, DataGridBeginningEditEventArgs e)
+        {
+            var index = _grid.Columns.IndexOf(e.Column);
+            if (index >= 0 && index < Columns.Count && !DataCell.IsWritable(e.Row.Item, Columns[index].FieldName))
+            {
+                e.Cancel = true;
+            }
+        }
+
+        // The value edited goes to the row's field when the edition is committed only.
+        private void CommitCell(object sender, DataGridCellEditEndingEventArgs e)
+        {
+            if (e.EditAction == DataGridEditAction.Commit)
+            {
+                DataCell.Commit(e.EditingElement);
             }
         }
 

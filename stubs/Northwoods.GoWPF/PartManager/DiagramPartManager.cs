@@ -1,4 +1,5 @@
-// Stands in for GoXam's PartManager: finds the parts made for the model's data.
+// Stands in for GoXam's PartManager: the parts made for the model's data, and their search.
+using System.Collections.Generic;
 using System.Linq;
 using Northwoods.GoXam.Model;
 
@@ -11,6 +12,16 @@ namespace Northwoods.GoXam.PartManager
         public DiagramPartManager(Diagram diagram)
         {
             this._diagram = diagram;
+        }
+
+        public IEnumerable<Node> Nodes
+        {
+            get { return this._diagram.Nodes; }
+        }
+
+        public IEnumerable<Link> Links
+        {
+            get { return this._diagram.Links; }
         }
 
         public Node FindNodeForData(object data, IDiagramModel model)
