@@ -160,7 +160,7 @@ namespace Xceed.Wpf.DataGrid
             _grid = new RowsGrid { AutoGenerateColumns = false, CanUserAddRows = false, CanUserDeleteRows = false };
             _grid.BeginningEdit += CancelEditOfReadOnlyField;
             _grid.CellEditEnding += CommitCell;
-            _grid.SelectionChanged += (s, e) => OnSelectionChanged();
+            _grid.SelectionChanged += (s, e) => OnSelectionChanged(e);
             _grid.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("ItemsSource") { Source = this });
             _grid.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding("SelectedItem") { Source = this, Mode = BindingMode.TwoWay });
             Columns.CollectionChanged += (s, e) => BuildColumns();
@@ -210,7 +210,20 @@ namespace Xceed.Wpf.DataGrid
         }
 
         /// <summary>Occurs when the selected rows change.</summary>
-        public event System.EventHandler<DataGridSelectionChangedEventArgs> SelectionChanged;
+        public event DataGridSelectionChangedEventHandler SelectionChanged;
+
+        /// <summary>Gets the rows.</summary>
+        public ItemCollection Items
+        {
+            get { return _grid.Items; }
+        }
+
+        /// <summary>Gets or sets the index of the selected row, -1 for none.</summary>
+        public int SelectedIndex
+        {
+            get { return _grid.SelectedIndex; }
+            set { _grid.SelectedIndex = value; }
+        }
 
         public IList<ColumnBase> VisibleColumns
         {
@@ -242,12 +255,12 @@ namespace Xceed.Wpf.DataGrid
             }
         }
 
-        private void OnSelectionChanged()
+        private void OnSelectionChanged(SelectionChangedEventArgs e)
         {
             var handler = SelectionChanged;
-            if (handler != null)
+            if (handler != null && e.OriginalSource == _grid)
             {
-                handler(this, new DataGridSelectionChangedEventArgs());
+                handler(this, new DataGridSelectionChangedEventArgs(new SelectionInfo(e.AddedItems, e.RemovedItems)));
             }
         }
 

@@ -2,6 +2,8 @@
 // cells (DataCell: the row's field, edited through the column's cell editor and written back when
 // the edition is committed), the cell editors and what begins an edition.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -21,10 +23,37 @@ namespace Xceed.Wpf.DataGrid
     }
 
     /// <summary>
-    /// Tells that the selected rows of a grid changed.
+    /// Handles a change of the selected rows of a grid.
+    /// </summary>
+    public delegate void DataGridSelectionChangedEventHandler(object sender, DataGridSelectionChangedEventArgs e);
+
+    /// <summary>
+    /// The rows added to and removed from the selection of a grid.
+    /// </summary>
+    public class SelectionInfo
+    {
+        public SelectionInfo(IList addedItems, IList removedItems)
+        {
+            AddedItems = addedItems;
+            RemovedItems = removedItems;
+        }
+
+        public IList AddedItems { get; private set; }
+
+        public IList RemovedItems { get; private set; }
+    }
+
+    /// <summary>
+    /// Tells that the selected rows of a grid changed, and how.
     /// </summary>
     public class DataGridSelectionChangedEventArgs : EventArgs
     {
+        public DataGridSelectionChangedEventArgs(SelectionInfo selectionInfo)
+        {
+            SelectionInfos = new List<SelectionInfo> { selectionInfo };
+        }
+
+        public IList<SelectionInfo> SelectionInfos { get; private set; }
     }
 
     /// <summary>
