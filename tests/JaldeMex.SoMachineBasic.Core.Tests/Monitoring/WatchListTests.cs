@@ -1,5 +1,6 @@
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Tests.Commissioning;
 using Xunit;
@@ -47,6 +48,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Monitoring
             Assert.Equal(0x10, plc.Words[3]);
             Assert.Equal("16", item.Value);
             WatchListHelper.Instance.DynamicallyRemoveAnimationTableObjects(new[] { item.Expression });
+        }
+
+        [Fact]
+        public void ObjectsKeptOutOfSyncAreReadOnceInSync()
+        {
+            ProgramSamples.ProjectWithRungs("LD %M1");
+            var plc = new FakePlc();
+            plc.Words[5] = 9;
+            var context = SoMachineBasicContext.Instance.ApplicationContext;
+            var item = new WatchListItemViewModel("%MW5");
+            WatchListHelper.Instance.StoreWatchlistExpressions(new[] { item.Expression });
+
+            WatchListHelper.Instance.Refresh(plc);
+            Assert.Equal(string.Empty, item.Value);
+
+            context.IsSyncWithPlc = true;
+            WatchListHelper.Instance.Refresh(plc);
+            Assert.Equal("9", item.Value);
+
+            context.IsSyncWithPlc = false;
+            plc.Words[5] = 4;
+            WatchListHelper.Instance.Refresh(plc);
+            Assert.Equal("9", item.Value);
+            Assert.Equal(new[] { "%MW5" }, WatchListHelper.Instance.GetMonitoredExpressionsInWatchList());
+            WatchListHelper.Instance.StoreWatchlistExpressions(new string[0]);
         }
     }
 }

@@ -23,6 +23,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         private WatchListHelper()
         {
             ConnectionPollingService.Instance.Polled += (s, e) => this.Refresh(ConnectionPollingService.Instance.Device);
+            var context = SoMachineBasicContext.Instance.ApplicationContext;
+            context.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == "IsSyncWithPlc")
+                {
+                    this.OnSyncWithPlcChanged(context.IsSyncWithPlc);
+                }
+            };
         }
 
         /// <summary>Gets the single helper.</summary>
@@ -80,6 +88,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             foreach (var expression in expressions.ToList())
             {
                 this._watchListExpressions.Remove(expression);
+            }
+        }
+
+        // The watch list's objects kept while out of sync are read once the controller holds the project's
+        // application, and kept again (no longer read) when it no longer does.
+        private void OnSyncWithPlcChanged(bool isSyncWithPlc)
+        {
+            if (isSyncWithPlc)
+            {
+                this.DynamicallyAddAnimationTableObjects(this._storedExpressions);
+                this._storedExpressions = new List<string>();
+            }
+            else if (this._watchListExpressions.Count > 0)
+            {
+                this._storedExpressions = this._watchListExpressions.ToList();
+                this._watchListExpressions.Clear();
             }
         }
 
