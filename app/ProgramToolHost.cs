@@ -14,7 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.App
 {
     /// <summary>
     /// Stands where the program workspace will be, over the object configuration grid: shows the tool
-    /// the program tree selects (the program messages, the memory consumption, the CPU behaviour), and
+    /// the program tree selects (the program messages, the memory consumption, a watch list, the CPU behaviour), and
     /// hides for the other nodes. The messages and the memory consumption need the program built:
     /// their node checks it first.
     /// </summary>
@@ -39,6 +39,9 @@ namespace JaldeMex.Automation.SoMachineBasic.App
                 case ProgramTreeItemType.MemoryConsumption:
                     ServiceLocator.Current.GetInstance<IDebugMessageService>().CheckProgram(project);
                     this.Content = new MemoryConsumptionView();
+                    break;
+                case ProgramTreeItemType.WatchObjectsList:
+                    this.Content = this.Content as WatchListHost ?? new WatchListHost();
                     break;
                 case ProgramTreeItemType.CpuBehavior:
                     this.Content = new CpuBehaviorConfiguration { DataContext = project.SoftwareConfiguration.CpuBehavior };
