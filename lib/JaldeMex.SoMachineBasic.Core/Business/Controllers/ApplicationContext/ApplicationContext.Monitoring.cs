@@ -12,7 +12,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
         public bool IsSyncWithPlc
         {
             get { return this._isSyncWithPlc; }
-            set { this.SetValue(ref this._isSyncWithPlc, value, "IsSyncWithPlc"); }
+            set
+            {
+                this.SetValue(ref this._isSyncWithPlc, value, "IsSyncWithPlc");
+                this.RaisePropertyChanged("ConnectedAndSync");
+            }
         }
 
         /// <inheritdoc />

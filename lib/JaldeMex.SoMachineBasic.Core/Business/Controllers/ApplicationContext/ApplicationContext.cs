@@ -15,7 +15,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
         private bool _isSimuLaunched;
         private bool _isRunning;
         private bool _isTracing;
-        private bool _areMonitoredValuesInHexadecimal;
 
         /// <inheritdoc />
         public event EventHandler<ProgramStatusEventArgs> ProgramStatusChanged;
@@ -62,13 +61,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
         }
 
         /// <inheritdoc />
-        public bool AreMonitoredValuesInHexadecimal
-        {
-            get { return this._areMonitoredValuesInHexadecimal; }
-            set { this.SetValue(ref this._areMonitoredValuesInHexadecimal, value, "AreMonitoredValuesInHexadecimal"); }
-        }
-
-        /// <inheritdoc />
         public bool CanEditProgram
         {
             get { return this.CanEditConfiguration && !this.OperationInProgress; }
@@ -77,7 +69,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
         /// <inheritdoc />
         public bool ConnectedAndSync
         {
-            get { return this.IsConnected && ConnectionPollingService.Instance.PlcState != PlcStates.Empty; }
+            get { return this.IsConnected && this.IsSyncWithPlc; }
         }
 
         /// <inheritdoc />

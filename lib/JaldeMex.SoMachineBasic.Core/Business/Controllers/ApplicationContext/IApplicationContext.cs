@@ -27,13 +27,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
         /// <summary>Gets or sets a value indicating whether the trace of a watch list runs.</summary>
         bool IsTracing { get; set; }
 
-        /// <summary>Gets or sets a value indicating whether the monitored values of the ladder show in hexadecimal.</summary>
-        bool AreMonitoredValuesInHexadecimal { get; set; }
-
         /// <summary>Gets a value indicating whether the program may be edited: the project is not protected and no operation on the controller runs.</summary>
         bool CanEditProgram { get; }
 
-        /// <summary>Gets a value indicating whether a controller that holds an application is connected.</summary>
+        /// <summary>Gets a value indicating whether the connected controller holds the project's application (<see cref="IsSyncWithPlc"/>).</summary>
         bool ConnectedAndSync { get; }
 
         /// <summary>
