@@ -142,7 +142,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
             Assert.Equal(2, rung.LadderElements.Count(e => e.Address.Length > 0));
             rung.Convert(LanguageType.Il);
             rung.InsertNewLine(0, "%L2:");
-            Assert.False(rung.CanConvert(LanguageType.Ladder));
+            Assert.False(rung.CanConvertTo(LanguageType.Ladder));
         }
 
         [Fact]

@@ -421,7 +421,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// Tells whether the rung can be switched to a language: to the instruction list always, to
         /// ladder when its instruction list has a ladder form.
         /// </summary>
-        public bool CanConvert(LanguageType language)
+        public bool CanConvertTo(LanguageType language)
         {
             if (language == this.Entity.Language)
             {
@@ -436,7 +436,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public bool Convert(LanguageType language)
         {
-            if (!this.CanConvert(language))
+            if (!this.CanConvertTo(language))
             {
                 this.Report("The rung can't be converted.");
                 return false;

@@ -70,6 +70,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public void Release()
         {
             this.Entity.PropertyChanged -= this.OnEntityPropertyChanged;
+            if (this._rungViewModel != null)
+            {
+                this._rungViewModel.Release();
+            }
         }
 
         private void OnEntityPropertyChanged(object sender, PropertyChangedEventArgs e)

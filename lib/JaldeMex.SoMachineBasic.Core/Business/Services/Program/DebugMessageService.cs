@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 {
@@ -22,16 +24,62 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 
         public event EventHandler MessagesChanged;
 
+        public event EventHandler SelectedMessageChanged;
+
         /// <summary>Gets the messages of the last check.</summary>
         public IList<ProgramMessage> AllMessages
         {
             get { return this._messages.AsReadOnly(); }
         }
 
+        /// <summary>Gets the message chosen for a rung, or null.</summary>
+        public ProgramMessage SelectedMessage { get; private set; }
+
+        /// <summary>
+        /// Gets whether the current project's program holds no error, checked as it is now.
+        /// </summary>
+        public bool IsValidForCompilation
+        {
+            get
+            {
+                var project = SoMachineBasicContext.Instance.CurrentProject;
+                return project != null && !ProgramValidator.Validate(project.SoftwareConfiguration).Any(IsError);
+            }
+        }
+
+        /// <summary>
+        /// Gets whether every rung of the current project's program has an instruction list whose
+        /// lines can all be read (a ladder rung's is written from its elements).
+        /// </summary>
+        public bool CanConvertAllRungsInIl
+        {
+            get
+            {
+                var project = SoMachineBasicContext.Instance.CurrentProject;
+                return project != null && RungLocation.AllRungs(project.SoftwareConfiguration).All(l =>
+                    (l.Rung.Language == LanguageType.Ladder ? LadderIlConverter.ToIl(l.Rung.LadderEntities) : (l.Rung.IlCode ?? string.Empty).Split('\n').ToList())
+                        .All(line => line.Trim().Length == 0 || IlLine.Parse(line).Error == null));
+            }
+        }
+
         /// <summary>Gets the errors of the last check.</summary>
         public IEnumerable<ProgramMessage> AllMessagesError
         {
-            get { return this._messages.Where(m => m.Level == MessageLevel.Error || m.Level == MessageLevel.SimulationError); }
+            get { return this._messages.Where(IsError); }
+        }
+
+        /// <summary>
+        /// Chooses the first message of a rung among those of the last check, the worst first; none when it has none.
+        /// </summary>
+        public void SelectMessageByRungController(RungController rung)
+        {
+            this.SelectedMessage = rung == null ? null : this._messages.Where(m => m.Location.Rung == rung.Entity)
+                .OrderByDescending(m => IsError(m)).ThenBy(m => m.Line).FirstOrDefault();
+            var handler = this.SelectedMessageChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
         }
 
         /// <summary>
@@ -94,6 +142,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             {
                 handler(this, new DebugMessageReorderingEventArgs());
             }
+        }
+
+        private static bool IsError(ProgramMessage message)
+        {
+            return message.Level == MessageLevel.Error || message.Level == MessageLevel.SimulationError;
         }
 
         private void Activate(DebugMessageType type)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 
@@ -22,8 +23,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         /// <summary>Occurs when the program has been checked again.</summary>
         event EventHandler MessagesChanged;
 
+        /// <summary>Occurs when a message is chosen for a rung.</summary>
+        event EventHandler SelectedMessageChanged;
+
         /// <summary>Gets the messages of the last check.</summary>
         IList<ProgramMessage> AllMessages { get; }
+
+        /// <summary>Gets the message chosen for a rung, or null.</summary>
+        ProgramMessage SelectedMessage { get; }
+
+        /// <summary>Gets whether the current project's program holds no error, as it is now.</summary>
+        bool IsValidForCompilation { get; }
+
+        /// <summary>Gets whether every rung of the current project's program has an instruction list that can be read.</summary>
+        bool CanConvertAllRungsInIl { get; }
+
+        /// <summary>Chooses the first message of a rung (the worst first), or none.</summary>
+        void SelectMessageByRungController(RungController rung);
 
         /// <summary>Gets the errors of the last check.</summary>
         IEnumerable<ProgramMessage> AllMessagesError { get; }

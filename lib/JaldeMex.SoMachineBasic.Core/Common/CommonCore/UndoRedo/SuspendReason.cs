@@ -11,6 +11,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
         Name_Rung,
         Description_Rung,
         Renumber_Rung,
-        ModuleProgramTreeOnSelectedTreeViewItemHasChanged
+        ModuleProgramTreeOnSelectedTreeViewItemHasChanged,
+        Instruction_LD_ElementViewModel,
+        Instruction_EN_ElementViewModel,
+        Instruction_ENO_ElementViewModel,
+        Instruction_Name,
+        Instruction_Comment
     }
 }

@@ -14,7 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
         /// <summary>
         /// The height of a cell of the ladder grid, in pixels.
         /// </summary>
-        public const double CellHeight = 60;
+        public const double CellHeight = RungSettings.LadderCellHeight;
 
         public static int ColumnCount
         {

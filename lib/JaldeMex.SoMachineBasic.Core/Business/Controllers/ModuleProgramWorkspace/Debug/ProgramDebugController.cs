@@ -22,6 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             this.Messages = new ObservableCollection<DebugMessageViewModel>();
             this.DebugMessageService = ServiceLocator.Current.GetInstance<IDebugMessageService>();
             this.DebugMessageService.MessagesChanged += (s, e) => this.OnMessagesCollectionChanged();
+            this.DebugMessageService.SelectedMessageChanged += (s, e) => this.OnServiceSelectedMessageChanged();
             this.LoadMessages();
         }
 
@@ -88,6 +89,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         protected virtual void OnMessagesCollectionChanged()
         {
             this.LoadMessages();
+        }
+
+        /// <summary>
+        /// Shows chosen the message the service chose for a rung.
+        /// </summary>
+        private void OnServiceSelectedMessageChanged()
+        {
+            this._selectedMessage = this.Messages.FirstOrDefault(m => m.MessageBase == this.DebugMessageService.SelectedMessage);
+            this.RaisePropertyChanged("SelectedMessage");
         }
 
         private void LoadMessages()

@@ -80,6 +80,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// Gets the line as <see cref="SourceIL"/> shows it, without the '!' separators.
+        /// </summary>
+        public string SourceWithoutSeparators
+        {
+            get { return this.IsComment ? this.Text : this.SourceIL.Replace("!", string.Empty); }
+        }
+
+        /// <summary>
         /// Gets whether the line holds only a comment.
         /// </summary>
         public bool IsComment

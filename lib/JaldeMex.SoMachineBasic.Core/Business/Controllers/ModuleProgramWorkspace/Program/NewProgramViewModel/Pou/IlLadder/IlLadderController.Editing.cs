@@ -218,7 +218,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public bool ConvertSelectedPouCanExecute(LanguageType language)
         {
-            return this.CanEdit && this.Rungs.Any(r => r.CanConvert(language));
+            return this.CanEdit && this.Rungs.Any(r => r.CanConvertTo(language));
         }
 
         /// <summary>
@@ -228,14 +228,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public void ConvertSelectedPouExecute(LanguageType language, bool keepUnconvertible)
         {
             var rungs = this.Rungs.Where(r => r.Entity.Language != language).ToList();
-            var blocked = rungs.FirstOrDefault(r => !r.CanConvert(language));
+            var blocked = rungs.FirstOrDefault(r => !r.CanConvertTo(language));
             if (blocked != null && !keepUnconvertible)
             {
                 blocked.Report("The rung can't be converted.");
                 return;
             }
 
-            foreach (var rung in rungs.Where(r => r.CanConvert(language)))
+            foreach (var rung in rungs.Where(r => r.CanConvertTo(language)))
             {
                 rung.Convert(language);
             }

@@ -1,0 +1,148 @@
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
+using Xunit;
+
+namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
+{
+    public class RungWorkspaceTests
+    {
+        private readonly UndoRedoService _undoRedo = new UndoRedoService();
+
+        private IlLadderController NewPou(params RungEntity[] rungs)
+        {
+            var project = new SoMachineBasicProject();
+            SoMachineBasicContext.Instance.CurrentProject = project;
+            SoMachineBasicContext.Instance.ApplicationContext.IsConnected = false;
+            SystemSettingsStore.Current.LadderEditor.ColumnCount = 11;
+            var pou = new FreePou();
+            foreach (var rung in rungs)
+            {
+                pou.RungEntities.Add(rung);
+            }
+
+            project.SoftwareConfiguration.FreePous.Add(pou);
+            var controller = new IlLadderController(pou) { UndoRedo = _undoRedo };
+            controller.SelectedRung = controller.Rungs[0];
+            return controller;
+        }
+
+        private static RungEntity IlRung(string code)
+        {
+            return new RungEntity { Language = LanguageType.Il, IlCode = code };
+        }
+
+        [Fact]
+        public void Il_line_commands_copy_cut_paste_delete_and_open_lines()
+        {
+            var rung = NewPou(IlRung("LD %I0.0\nST %Q0.0\nLD %I0.1\nST %Q0.1")).SelectedRung;
+            Assert.False(rung.CopyCommand.CanExecute(null));
+            rung.SelectIlLine(1, true);
+            rung.CopyCommand.Execute(null);
+            rung.UnSelectAllInstructionsLines();
+            rung.InstructionLines[3].InsertBelow = true;
+            Assert.True(rung.PasteCommand.CanExecute(null));
+            rung.PasteCommand.Execute(null);
+            Assert.Equal("LD %I0.0", rung.InstructionLines[4].Text);
+
+            rung.SelectIlLine(2, true);
+            rung.SelectIlLine(3, true);
+            rung.CutCommand.Execute(null);
+            Assert.Equal(new[] { "LD %I0.0", "ST %Q0.1", "LD %I0.0" }, rung.InstructionLines.Select(l => l.Text));
+
+            rung.SelectIlLine(3, true);
+            rung.DeleteInstructionsCommand.Execute(null);
+            Assert.Equal(2, rung.InstructionLines.Count);
+
+            rung.SelectIlLine(1, true);
+            rung.InsertNewLineCommand.Execute(null);
+            Assert.True(rung.InstructionLines[1].IsEditing);
+            Assert.Equal(string.Empty, rung.InstructionLines[1].Text);
+            Assert.False(rung.CutCommand.CanExecute(null));
+
+            SoMachineBasicContext.Instance.ApplicationContext.IsConnected = true;
+            Assert.False(rung.InsertNewLineCommand.CanExecute(null));
+            SoMachineBasicContext.Instance.ApplicationContext.IsConnected = false;
+        }
+
+        [Fact]
+        public void Column_count_moves_the_outputs_and_is_reduced_only_when_every_rung_fits()
+        {
+            var pou = NewPou(new RungEntity());
+            var rung = pou.SelectedRung;
+            rung.AddNewElement(ProgramElementTypes.NormalContact, new LadderCell { Row = 0, Column = 0 });
+            var coil = rung.AddNewElement(ProgramElementTypes.Coil, new LadderCell { Row = 0, Column = 1 }).Entity;
+            for (var column = 1; column <= 10; column++)
+            {
+                rung.DrawConnection(0, column - 1, DrawingDirection.Right);
+            }
+
+            var il = rung.Entity.IlCode;
+            pou.IncreaseColumnCountExecute();
+            Assert.Equal(12, pou.ColumnCount);
+            Assert.Equal(11, coil.Column);
+            Assert.Equal(il, string.Join("\n", LadderIlConverter.ToIl(rung.Entity.LadderEntities)));
+
+            Assert.True(pou.ReduceColumnCountExecute());
+            Assert.True(pou.ReduceColumnCountExecute());
+            Assert.Equal(10, pou.ColumnCount);
+            Assert.Equal(9, coil.Column);
+            Assert.Equal(il, string.Join("\n", LadderIlConverter.ToIl(rung.Entity.LadderEntities)));
+
+            rung.AddNewElement(ProgramElementTypes.NormalContact, new LadderCell { Row = 1, Column = 8 });
+            Assert.False(pou.ReduceColumnCountExecute());
+            Assert.Equal(10, pou.ColumnCount);
+
+            _undoRedo.Undo();
+            _undoRedo.Undo();
+            Assert.Equal(11, pou.ColumnCount);
+            Assert.Equal(10, rung.Entity.LadderEntities.Single(e => e.ElementType == ProgramElementTypes.Coil).Column);
+            SystemSettingsStore.Current.LadderEditor.ColumnCount = 11;
+        }
+
+        [Fact]
+        public void Program_messages_tell_compile_validity_and_choose_a_rungs_message()
+        {
+            var pou = NewPou(IlRung("LD %I0.0\nST %Q0.0"));
+            var service = new DebugMessageService();
+            Assert.True(service.IsValidForCompilation);
+            Assert.True(service.CanConvertAllRungsInIl);
+
+            pou.Pou.RungEntities.Add(IlRung("LD %I0.0\nFOO %Q0.0"));
+            Assert.False(service.IsValidForCompilation);
+            Assert.False(service.CanConvertAllRungsInIl);
+
+            service.CheckProgram(SoMachineBasicContext.Instance.CurrentProject);
+            service.SelectMessageByRungController(pou.Rungs[1]);
+            Assert.Equal(2, service.SelectedMessage.Line);
+            service.SelectMessageByRungController(pou.Rungs[0]);
+            Assert.Null(service.SelectedMessage);
+        }
+
+        [Fact]
+        public void A_rung_edited_while_connected_has_pending_changes_until_the_connection_changes()
+        {
+            var rung = NewPou(IlRung("LD %I0.0\nST %Q0.0")).SelectedRung;
+            rung.SetInstructionLine(0, "LD %I0.1");
+            Assert.False(rung.RungViewModel.HasPendingChanges);
+
+            SoMachineBasicContext.Instance.ApplicationContext.IsConnected = true;
+            rung.SetInstructionLine(0, "LD %I0.2");
+            Assert.True(rung.RungViewModel.HasPendingChanges);
+            Assert.False(rung.RungViewModel.HasInvalidChanges);
+            rung.Entity.IlCode = "FOO %I0.2";
+            Assert.True(rung.RungViewModel.HasInvalidChanges);
+
+            SoMachineBasicContext.Instance.ApplicationContext.IsConnected = false;
+            Assert.False(rung.RungViewModel.HasPendingChanges);
+        }
+    }
+}
