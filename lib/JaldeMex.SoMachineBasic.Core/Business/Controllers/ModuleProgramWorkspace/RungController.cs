@@ -65,11 +65,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public ObservableCollection<int> SelectedIlLines { get; private set; }
 
         /// <summary>
-        /// Stops listening to the rung.
+        /// Stops listening to the rung and lets go the objects it has the monitoring read.
         /// </summary>
         public void Release()
         {
             this.Entity.PropertyChanged -= this.OnEntityPropertyChanged;
+            this.StopMonitoring();
             if (this._rungViewModel != null)
             {
                 this._rungViewModel.Release();
