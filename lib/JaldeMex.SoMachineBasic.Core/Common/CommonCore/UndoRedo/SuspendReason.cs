@@ -17,6 +17,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
         EditGlobalRadixValue,
         EditGlobalFormatValue,
         EditGlobalMultiFormatValue,
-        EditGlobalNotSupportOnlineModification
+        EditGlobalNotSupportOnlineModification,
+        Instruction_LD_ElementViewModel,
+        Instruction_EN_ElementViewModel,
+        Instruction_ENO_ElementViewModel,
+        Instruction_Name,
+        Instruction_Comment
     }
 }
