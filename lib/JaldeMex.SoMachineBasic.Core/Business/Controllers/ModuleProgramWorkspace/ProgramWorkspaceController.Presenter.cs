@@ -514,7 +514,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public void ConvertAll(LanguageType language)
         {
             var rungs = this.IlLadderControllers().SelectMany(p => p.Rungs).Where(r => r.Entity.Language != language).ToList();
-            var left = rungs.Where(r => !r.CanConvert(language)).ToList();
+            var left = rungs.Where(r => !r.CanConvertTo(language)).ToList();
             foreach (var rung in rungs.Except(left))
             {
                 rung.Convert(language);
