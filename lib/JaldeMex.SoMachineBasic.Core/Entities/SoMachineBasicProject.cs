@@ -15,6 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         private bool _isPasswordLocked;
         private ManagementLevel _managementLevel = ManagementLevel.L1;
         private bool _isDefaultProject = true;
+        private bool _isDirty;
         private bool _isBuilt;
         private System.DateTime _lastBuildDateTime;
         private bool _hasOnlineChange;
@@ -89,6 +90,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         {
             get { return this._isDefaultProject; }
             set { this.SetValue(ref this._isDefaultProject, value, "IsDefaultProject"); }
+        }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the project was edited since it was made or opened.
+        /// </summary>
+        public bool IsDirty
+        {
+            get { return this._isDirty; }
+            set { this.SetValue(ref this._isDirty, value, "IsDirty"); }
         }
 
         /// <summary>

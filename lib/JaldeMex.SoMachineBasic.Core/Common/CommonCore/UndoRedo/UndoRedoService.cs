@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
 {
@@ -44,6 +45,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
 
             this._undoStack.Push(Tuple.Create(redo, undo));
             this._redoStack.Clear();
+            var project = SoMachineBasicContext.Instance.CurrentProject;
+            if (project != null)
+            {
+                project.IsDirty = true;
+            }
         }
 
         public void Undo()

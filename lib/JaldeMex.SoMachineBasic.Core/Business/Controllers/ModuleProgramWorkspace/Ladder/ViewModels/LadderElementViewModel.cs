@@ -28,6 +28,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public LadderEntity Entity { get; private set; }
 
         /// <summary>
+        /// Gets or sets the footnote the report prints under the ladder for this element, if any.
+        /// </summary>
+        public string ReportFootnote { get; set; }
+
+        /// <summary>
         /// Gets the controller of the rung of the element.
         /// </summary>
         public RungController ParentRung { get; private set; }

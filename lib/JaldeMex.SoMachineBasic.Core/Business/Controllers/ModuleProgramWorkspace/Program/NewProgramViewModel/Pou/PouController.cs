@@ -1,8 +1,14 @@
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou
 {
@@ -17,6 +23,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         protected PouController(ProgramOrganizationUnits pou)
         {
             this._pou = pou;
+        }
+
+        /// <summary>
+        /// Makes the controller of a POU of a type; a virtualized one (a copy, as the report draws it) records no edit.
+        /// </summary>
+        public static PouController Create(PouType type, ProgramOrganizationUnits pou, IUndoRedoService undoRedo, bool isVirtualized)
+        {
+            if (type == PouType.Grafcet)
+            {
+                return new GrafcetController((GrafcetPou)pou, isVirtualized) { UndoRedo = undoRedo };
+            }
+
+            return new IlLadderController((IlLadderPou)pou) { UndoRedo = isVirtualized ? null : undoRedo };
         }
 
         /// <summary>
