@@ -201,6 +201,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         EIPClient,
         ModbusTCPClient,
         IOScannerInterface,
+        I128Bit,
+        I130Bit,
 
         Project = Application,
         ProjectApplication = Mast,
@@ -312,6 +314,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         Stack = StepCounterFB,
         SCHeader = ScheduleBlockFB,
         PIDStructure = PIDFB,
+        PIDItem = PIDFB,
         MessageBlock = MessageFB,
         PulseGeneratorFunctionBlock = PulseGenerators,
         HscFunctionBlock = HighSpeedCounter,
