@@ -1,5 +1,6 @@
 // Stand-in for the Xceed data grid (Xceed.Wpf.DataGrid): a grid of columns named by the field of
-// the row they show, drawn with a WPF DataGrid.
+// the row they show, drawn with a WPF DataGrid whose rows are DataRows and whose cells each hold a
+// DataCell (the field's value, shown through the column's content template).
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -77,13 +78,46 @@ namespace Xceed.Wpf.DataGrid
 
         public DataTemplate CellContentTemplate { get; set; }
 
+        public DataTemplate TitleTemplate { get; set; }
+
+        internal DataGridColumn GridColumn { get; private set; }
+
         internal abstract DataGridColumn CreateColumn();
+
+        // A cell holds a DataCell bound to the field (to the row itself without field); in edit, a
+        // column without content template edits the field in a text box.
+        internal DataGridColumn CreateCellColumn(string path)
+        {
+            var column = new DataGridTemplateColumn { CellTemplate = CellTemplate(path, false), CellEditingTemplate = CellTemplate(path, true) };
+            GridColumn = column;
+            Bind(column);
+            return column;
+        }
+
+        private DataTemplate CellTemplate(string path, bool editing)
+        {
+            var cell = new FrameworkElementFactory(typeof(DataCell));
+            cell.SetValue(Cell.ParentColumnProperty, this);
+            cell.SetValue(Cell.IsBeingEditedProperty, editing);
+            cell.SetBinding(ContentControl.ContentProperty, new Binding(path) { Mode = BindingMode.OneWay });
+            var template = CellContentTemplate;
+            if (template == null && editing)
+            {
+                var box = new FrameworkElementFactory(typeof(TextBox));
+                box.SetBinding(TextBox.TextProperty, new Binding("DataContext." + path) { RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(DataCell), 1) });
+                template = new DataTemplate { VisualTree = box };
+            }
+
+            cell.SetValue(ContentControl.ContentTemplateProperty, template);
+            return new DataTemplate { VisualTree = cell };
+        }
 
         internal void Bind(DataGridColumn column)
         {
             BindingOperations.SetBinding(column, DataGridColumn.HeaderProperty, new Binding("Title") { Source = this, TargetNullValue = FieldName });
             BindingOperations.SetBinding(column, DataGridColumn.VisibilityProperty, new Binding("Visible") { Source = this, Converter = new BooleanToVisibilityConverter() });
             BindingOperations.SetBinding(column, DataGridColumn.IsReadOnlyProperty, new Binding("ReadOnly") { Source = this });
+            column.HeaderTemplate = TitleTemplate;
         }
     }
 
@@ -94,18 +128,8 @@ namespace Xceed.Wpf.DataGrid
     {
         internal override DataGridColumn CreateColumn()
         {
-            DataGridColumn column;
-            if (CellContentTemplate != null)
-            {
-                column = new DataGridTemplateColumn { CellTemplate = CellContentTemplate };
-            }
-            else
-            {
-                column = new DataGridTextColumn { Binding = new Binding(FieldName) };
-            }
-
+            var column = CreateCellColumn(FieldName);
             column.SortMemberPath = FieldName;
-            Bind(column);
             return column;
         }
     }
@@ -117,9 +141,7 @@ namespace Xceed.Wpf.DataGrid
     {
         internal override DataGridColumn CreateColumn()
         {
-            var column = new DataGridTemplateColumn { CellTemplate = CellContentTemplate };
-            Bind(column);
-            return column;
+            return CreateCellColumn(".");
         }
     }
 
@@ -148,7 +170,12 @@ namespace Xceed.Wpf.DataGrid
         public DataGridControl()
         {
             Columns = new ColumnCollection();
-            _grid = new System.Windows.Controls.DataGrid { AutoGenerateColumns = false, CanUserAddRows = false, CanUserDeleteRows = false };
+            EditTriggers = EditTriggers.BeginEditCommand | EditTriggers.ClickOnCurrentCell | EditTriggers.ActivationGesture;
+            _grid = new RowGrid { AutoGenerateColumns = false, CanUserAddRows = false, CanUserDeleteRows = false };
+            _grid.SelectionChanged += (s, e) => RaiseSelectionChanged(e);
+            _grid.BeginningEdit += OnBeginningEdit;
+            _grid.PreparingCellForEdit += (s, e) => RaiseCellEvent(e.EditingElement, Cell.EditBegunEvent);
+            _grid.CellEditEnding += (s, e) => RaiseCellEvent(e.EditingElement, Cell.EditEndedEvent);
             _grid.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("ItemsSource") { Source = this });
             _grid.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding("SelectedItem") { Source = this, Mode = BindingMode.TwoWay });
             Columns.CollectionChanged += (s, e) => BuildColumns();
@@ -169,6 +196,12 @@ namespace Xceed.Wpf.DataGrid
         }
 
         public ColumnCollection Columns { get; set; }
+
+        /// <summary>Gets or sets what begins the edit of a cell.</summary>
+        public EditTriggers EditTriggers { get; set; }
+
+        /// <summary>Occurs when rows are selected or unselected.</summary>
+        public event System.EventHandler<DataGridSelectionChangedEventArgs> SelectionChanged;
 
         public IList<ColumnBase> VisibleColumns
         {
@@ -197,6 +230,62 @@ namespace Xceed.Wpf.DataGrid
             if (element != null)
             {
                 SelectedItem = ((DataGridRow)element).Item;
+                var cell = FindCell(e.OriginalSource as DependencyObject);
+                if (cell != null && (EditTriggers & EditTriggers.SingleClick) != 0)
+                {
+                    Dispatcher.BeginInvoke((System.Action)cell.BeginEdit, System.Windows.Threading.DispatcherPriority.Input);
+                }
+            }
+        }
+
+        private static Cell FindCell(DependencyObject element)
+        {
+            while (element is System.Windows.Media.Visual && !(element is Cell))
+            {
+                element = System.Windows.Media.VisualTreeHelper.GetParent(element);
+            }
+
+            return element as Cell;
+        }
+
+        // An edit begins only by a trigger the grid allows, and never on a read-only cell or row.
+        private void OnBeginningEdit(object sender, DataGridBeginningEditEventArgs e)
+        {
+            var cell = CellOf(e.Column.GetCellContent(e.Row));
+            var trigger = e.EditingEventArgs is System.Windows.Input.MouseButtonEventArgs ? EditTriggers.ClickOnCurrentCell | EditTriggers.SingleClick
+                : e.EditingEventArgs is System.Windows.Input.KeyEventArgs && ((System.Windows.Input.KeyEventArgs)e.EditingEventArgs).Key == System.Windows.Input.Key.F2 ? EditTriggers.BeginEditCommand
+                : e.EditingEventArgs != null ? EditTriggers.ActivationGesture : EditTriggers.BeginEditCommand;
+            e.Cancel = (EditTriggers & trigger) == 0 || (cell != null && cell.ReadOnly) || (e.Row is DataRow && ((DataRow)e.Row).ReadOnly);
+        }
+
+        // The element of a template column is the presenter of the template whose root is the cell.
+        private static Cell CellOf(FrameworkElement element)
+        {
+            if (element != null && !(element is Cell))
+            {
+                element.ApplyTemplate();
+                return System.Windows.Media.VisualTreeHelper.GetChildrenCount(element) > 0 ? System.Windows.Media.VisualTreeHelper.GetChild(element, 0) as Cell : null;
+            }
+
+            return element as Cell;
+        }
+
+        private static void RaiseCellEvent(FrameworkElement element, RoutedEvent routedEvent)
+        {
+            var cell = CellOf(element);
+            if (cell != null)
+            {
+                cell.RaiseEvent(new RoutedEventArgs(routedEvent, cell));
+            }
+        }
+
+        private void RaiseSelectionChanged(SelectionChangedEventArgs e)
+        {
+            var handler = SelectionChanged;
+            if (handler != null && e.OriginalSource == _grid)
+            {
+                var info = new SelectionInfo(e.AddedItems.Cast<object>().ToList(), e.RemovedItems.Cast<object>().ToList());
+                handler(this, new DataGridSelectionChangedEventArgs(new List<SelectionInfo> { info }));
             }
         }
 
@@ -209,5 +298,144 @@ namespace Xceed.Wpf.DataGrid
                 _grid.Columns.Add(Columns[i].CreateColumn());
             }
         }
+    }
+
+    /// <summary>
+    /// What begins the edit of a cell.
+    /// </summary>
+    [System.Flags]
+    public enum EditTriggers
+    {
+        None = 0,
+        BeginEditCommand = 1,
+        ClickOnCurrentCell = 2,
+        SingleClick = 4,
+        ActivationGesture = 8
+    }
+
+    /// <summary>
+    /// The rows selected and unselected by a change of selection.
+    /// </summary>
+    public class SelectionInfo
+    {
+        public SelectionInfo(IList<object> addedItems, IList<object> removedItems)
+        {
+            AddedItems = addedItems;
+            RemovedItems = removedItems;
+        }
+
+        public IList<object> AddedItems { get; private set; }
+
+        public IList<object> RemovedItems { get; private set; }
+    }
+
+    /// <summary>
+    /// The changes of a grid's selection.
+    /// </summary>
+    public class DataGridSelectionChangedEventArgs : System.EventArgs
+    {
+        public DataGridSelectionChangedEventArgs(IList<SelectionInfo> selectionInfos)
+        {
+            SelectionInfos = selectionInfos;
+        }
+
+        public IList<SelectionInfo> SelectionInfos { get; private set; }
+    }
+
+    /// <summary>
+    /// A row of the grid, which may be made read-only.
+    /// </summary>
+    public class DataRow : DataGridRow
+    {
+        public bool ReadOnly { get; set; }
+    }
+
+    // The WPF grid drawing the rows as DataRows.
+    internal class RowGrid : System.Windows.Controls.DataGrid
+    {
+        protected override DependencyObject GetContainerForItemOverride()
+        {
+            return new DataRow();
+        }
+    }
+
+    /// <summary>
+    /// A cell: the value of its column's field in a row; it tells its edits.
+    /// </summary>
+    public class Cell : ContentControl
+    {
+        public static readonly DependencyProperty ParentColumnProperty = DependencyProperty.Register("ParentColumn", typeof(ColumnBase), typeof(Cell));
+        public static readonly DependencyProperty IsBeingEditedProperty = DependencyProperty.Register("IsBeingEdited", typeof(bool), typeof(Cell));
+        public static readonly DependencyProperty ReadOnlyProperty = DependencyProperty.Register("ReadOnly", typeof(bool), typeof(Cell));
+        public static readonly RoutedEvent EditBegunEvent = EventManager.RegisterRoutedEvent("EditBegun", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(Cell));
+        public static readonly RoutedEvent EditEndedEvent = EventManager.RegisterRoutedEvent("EditEnded", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(Cell));
+
+        public event RoutedEventHandler EditBegun
+        {
+            add { AddHandler(EditBegunEvent, value); }
+            remove { RemoveHandler(EditBegunEvent, value); }
+        }
+
+        public event RoutedEventHandler EditEnded
+        {
+            add { AddHandler(EditEndedEvent, value); }
+            remove { RemoveHandler(EditEndedEvent, value); }
+        }
+
+        public ColumnBase ParentColumn
+        {
+            get { return (ColumnBase)GetValue(ParentColumnProperty); }
+        }
+
+        public string FieldName
+        {
+            get { return ParentColumn != null ? ParentColumn.FieldName ?? string.Empty : string.Empty; }
+        }
+
+        public bool IsBeingEdited
+        {
+            get { return (bool)GetValue(IsBeingEditedProperty); }
+        }
+
+        public bool ReadOnly
+        {
+            get { return (bool)GetValue(ReadOnlyProperty); }
+            set { SetValue(ReadOnlyProperty, value); }
+        }
+
+        public DataRow ParentRow
+        {
+            get { return FindAncestor<DataRow>(); }
+        }
+
+        /// <summary>Makes this cell the current one of its grid and begins its edit.</summary>
+        public void BeginEdit()
+        {
+            var row = ParentRow;
+            var grid = FindAncestor<System.Windows.Controls.DataGrid>();
+            if (row != null && grid != null && ParentColumn != null && ParentColumn.GridColumn != null)
+            {
+                grid.CurrentCell = new DataGridCellInfo(row.Item, ParentColumn.GridColumn);
+                grid.BeginEdit();
+            }
+        }
+
+        private T FindAncestor<T>() where T : DependencyObject
+        {
+            DependencyObject element = this;
+            while (element != null && !(element is T))
+            {
+                element = System.Windows.Media.VisualTreeHelper.GetParent(element);
+            }
+
+            return (T)element;
+        }
+    }
+
+    /// <summary>
+    /// A cell of a data row.
+    /// </summary>
+    public class DataCell : Cell
+    {
     }
 }

@@ -41,6 +41,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.DisplayCatalog
         }
 
         /// <summary>
+        /// Ends the drag: its picture goes, and so does the layer it was on.
+        /// </summary>
+        public void StopDrag()
+        {
+            this.RemoveAdorner();
+            this.AdornerLayer = null;
+            this.AdornerContainer = null;
+        }
+
+        /// <summary>
         /// Removes the picture shown.
         /// </summary>
         public void RemoveAdorner()
