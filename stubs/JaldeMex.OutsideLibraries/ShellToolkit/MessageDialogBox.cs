@@ -12,7 +12,8 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
         Error,
         Information,
         Generic = None,
-        Nothing = None
+        Nothing = None,
+        warning = Warning
     }
 
     public enum DialogButtons
@@ -22,6 +23,7 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
         YesNoCancel = 3,
         YesNo = 4,
         Ok = OK,
+        ok = OK,
         Close = OK,
         OkCancel = OKCancel,
         OkAndCancel = OKCancel,

@@ -13,7 +13,7 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Helpers
         /// <summary>
         /// Gets the nearest visual ancestor of a type, or null.
         /// </summary>
-        public static T FindVisualAncestor<T>(DependencyObject element) where T : DependencyObject
+        public static T FindVisualAncestor<T>(this DependencyObject element) where T : DependencyObject
         {
             var current = element == null ? null : VisualTreeHelper.GetParent(element);
             while (current != null && !(current is T))
@@ -27,7 +27,7 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Helpers
         /// <summary>
         /// Gets the first visual descendant of a type, searched depth first, or null.
         /// </summary>
-        public static T FindVisualChild<T>(DependencyObject element) where T : DependencyObject
+        public static T FindVisualChild<T>(this DependencyObject element) where T : DependencyObject
         {
             return FindVisualChildren<T>(element).FirstOrDefault();
         }
@@ -43,7 +43,7 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Helpers
         /// <summary>
         /// Gets the visual descendants of a type, depth first.
         /// </summary>
-        public static IEnumerable<T> FindVisualChildren<T>(DependencyObject element) where T : DependencyObject
+        public static IEnumerable<T> FindVisualChildren<T>(this DependencyObject element) where T : DependencyObject
         {
             if (element == null || !(element is Visual || element is System.Windows.Media.Media3D.Visual3D))
             {

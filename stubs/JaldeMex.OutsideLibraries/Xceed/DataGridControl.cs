@@ -201,11 +201,30 @@ namespace Xceed.Wpf.DataGrid
         public EditTriggers EditTriggers { get; set; }
 
         /// <summary>Occurs when rows are selected or unselected.</summary>
-        public event System.EventHandler<DataGridSelectionChangedEventArgs> SelectionChanged;
+        public event DataGridSelectionChangedEventHandler SelectionChanged;
+
+        /// <summary>Gets the rows shown.</summary>
+        public ItemCollection Items
+        {
+            get { return _grid.Items; }
+        }
+
+        /// <summary>Gets or sets the index of the selected row, -1 for none.</summary>
+        public int SelectedIndex
+        {
+            get { return _grid.SelectedIndex; }
+            set { _grid.SelectedIndex = value; }
+        }
 
         public IList<ColumnBase> VisibleColumns
         {
             get { return Columns.Where(c => c.Visible).ToList(); }
+        }
+
+        /// <summary>Scrolls the grid until the row of an item shows.</summary>
+        public void BringItemIntoView(object item)
+        {
+            _grid.ScrollIntoView(item);
         }
 
         public void EndEdit()
@@ -341,6 +360,8 @@ namespace Xceed.Wpf.DataGrid
 
         public IList<SelectionInfo> SelectionInfos { get; private set; }
     }
+
+    public delegate void DataGridSelectionChangedEventHandler(object sender, DataGridSelectionChangedEventArgs e);
 
     /// <summary>
     /// A row of the grid, which may be made read-only.

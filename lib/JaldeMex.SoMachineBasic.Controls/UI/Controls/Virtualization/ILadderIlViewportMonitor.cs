@@ -12,6 +12,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls.Virtualization
         int FirstLadderCellDisplayed { get; }
 
         /// <summary>
+        /// Gets the last ladder row on screen.
+        /// </summary>
+        int LastLadderCellDisplayed { get; }
+
+        /// <summary>
         /// Scrolls a ladder row up or down.
         /// </summary>
         void ChangeLadderCell(bool up, bool particularCell = false);

@@ -49,6 +49,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>Occurs when the cross references of an object (its address) are asked.</summary>
         public event EventHandler<CrossReferencesRequestEventArgs> CrossReferencesRequested;
 
+        /// <summary>Gets or sets the program workspace the list is shown in (it tells whether its objects may be dragged).</summary>
+        public ProgramWorkspaceController ProgramWorkspaceController { get; set; }
+
         /// <summary>Gets the objects of the list.</summary>
         public ObservableCollection<SymbolListItemViewModel> SymbolListItemViewModels { get; private set; }
 

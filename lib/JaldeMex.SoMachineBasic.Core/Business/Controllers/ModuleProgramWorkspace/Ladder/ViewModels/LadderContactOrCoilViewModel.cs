@@ -5,7 +5,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// A contact or a coil of a rung.
     /// </summary>
-    public class LadderContactOrCoilViewModel : LadderElementViewModel
+    public class LadderContactOrCoilViewModel : DeviceBasedLadderElementViewModel
     {
         public LadderContactOrCoilViewModel(LadderEntity entity, RungController parentRung)
             : base(entity, parentRung)

@@ -5,7 +5,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// A function block of a rung; its operand is the instance (%TM0, %C1...).
     /// </summary>
-    public class LadderFunctionBlockViewModel : LadderElementViewModel
+    public class LadderFunctionBlockViewModel : DeviceBasedLadderElementViewModel
     {
         public LadderFunctionBlockViewModel(LadderEntity entity, RungController parentRung)
             : base(entity, parentRung)
