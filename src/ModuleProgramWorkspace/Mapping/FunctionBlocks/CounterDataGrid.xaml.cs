@@ -1,10 +1,8 @@
 using System.Windows.Controls;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.DragAndDrop;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.StateManager;
 using System.Collections.Generic;
 using Xceed.Wpf.DataGrid;
 using System.Windows;
-using JaldeMex.Automation.SoMachineBasic.Business.Services.StorageServices;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
@@ -12,7 +10,6 @@ using System;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
-using JaldeMex.Automation.SoMachineBasic.Entities.Extensions;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls;
 using System.Windows.Threading;

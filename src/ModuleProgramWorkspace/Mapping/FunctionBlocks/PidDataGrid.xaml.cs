@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using JaldeMex.Automation.SoMachineBasic.CommonHelper.Enums;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.AttachedProperties;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;

@@ -5,7 +5,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     using System.Windows.Controls;
     using System.Windows.Media;
     using Xceed.Wpf.DataGrid;
-    using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Generic;
     using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.DragAndDrop;
     using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 

@@ -47,8 +47,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             dataGrid.Columns["FallbackValue"].Title =
             Entities.SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior.
                 MaintainOnFallback
-                ? Resources.LocalizationResources.headerMaintainValue
-                : Resources.LocalizationResources.headerNetworkObjectFallBack;
+                ? DisplayModules.Resources.LocalizationResources.headerMaintainValue
+                : DisplayModules.Resources.LocalizationResources.headerNetworkObjectFallBack;
         }
 
         #endregion

@@ -12,7 +12,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     using System.Windows.Media;
     using Entities;
     using Helpers;
-    using UI.DisplayModules.Controllers.ModuleDevices.NetworkDevices;
     using Xceed.Wpf.DataGrid;
 
     /// <summary>

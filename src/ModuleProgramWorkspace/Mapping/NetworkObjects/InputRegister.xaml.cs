@@ -10,7 +10,6 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Mapping.NetworkObjects;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -11,11 +11,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media;
-    using Business.Controllers.ModuleBase.MonitorOffline;
     using Entities;
     using Helpers;
     using Resources;
-    using UI.DisplayModules.Controllers.ModuleDevices.NetworkDevices;
     using Xceed.Wpf.DataGrid;
 
     /// <summary>

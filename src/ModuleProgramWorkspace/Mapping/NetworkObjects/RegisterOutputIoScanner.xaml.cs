@@ -3,14 +3,8 @@ using System.Collections.Generic;
 using System.Windows;
 using JaldeMex.Automation.SoMachineBasic.Display.UserLabelsInterfaces;
 using JaldeMex.Automation.SoMachineBasic.Entities;
-using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects.Interfaces;
-using JaldeMex.Automation.SoMachineBasic.Entities.Mapping2;
-using JaldeMex.Automation.SoMachineBasic.Entities.Mapping2.Enum;
-using JaldeMex.Automation.SoMachineBasic.Entities.Mapping2.Enum.Interfaces;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
-using JaldeMex.Automation.SoMachineBasic.Mapping2.Business.QueryTypes;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.DragAndDrop;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Mapping.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Mapping.NetworkObjects

@@ -12,15 +12,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     using System.Windows.Controls;
     using System.Windows.Media;
     using AttachedProperties;
-    using Business.Controllers.ModuleBase.MonitorOffline;
     using Business.Controllers.ModuleProgramWorkspace.Mapping;
-    using Controllers.ModuleProgramWorkspace.Mapping;
     using Entities;
     using Entities.Program;
     using Helpers;
     using ModuleProgramWorkspace.DragAndDrop;
-    using JaldeMex.Automation.SoMachineBasic.Business.Views.Presenter;
-    using UI.DisplayModules.Controllers.ModuleDevices.NetworkDevices;
     using Xceed.Wpf.DataGrid;
 
     /// <summary>

@@ -13,12 +13,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     using System.Windows.Controls;
     using System.Windows.Media;
     using AttachedProperties;
-    using Business.Controllers.ModuleBase.MonitorOffline;
     using Business.Controllers.ModuleProgramWorkspace.Mapping;
     using Entities;
     using Entities.Program;
     using Helpers;
-    using UI.DisplayModules.Controllers.ModuleDevices.NetworkDevices;
     using Xceed.Wpf.DataGrid;
 
     /// <summary>

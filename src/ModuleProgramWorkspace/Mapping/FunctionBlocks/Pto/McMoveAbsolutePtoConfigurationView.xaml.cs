@@ -7,7 +7,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
-using Microsoft.Practices.Prism.Commands;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Mapping.FunctionBlocks.Pto
 {

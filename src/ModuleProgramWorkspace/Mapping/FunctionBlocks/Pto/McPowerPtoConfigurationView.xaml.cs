@@ -7,7 +7,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Mapping.FunctionBlocks.Pto

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Markup;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels.Pto;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls;
 using JaldeMex.CustomerSoftware.Pace.CSGridControl;
 
@@ -54,7 +53,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 					            		ResizeMode = ResizeMode.NoResize,
 					            		WindowStartupLocation = WindowStartupLocation.CenterOwner,
 					            		Title =
-					            			string.Format(Resources.LocalizationResources.lblMotionTablesAssistant,
+					            			string.Format(DisplayModules.Resources.LocalizationResources.lblMotionTablesAssistant,
 					            			              vm.BaseObject.Address)
 					            	};
 					var hHelper = new Helpers.HelpSubscriptionHelper(popup);

@@ -20,6 +20,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums
         BasicPto = PtoPto,
         PtoMb = PtoMotionBlocks,
         FrequencyGenerator = PtoFrequencyGenerator,
-        FreqGen = PtoFrequencyGenerator
+        FreqGen = PtoFrequencyGenerator,
+
+        // The pulse train output mask names the generator of a signal frequency and the two of a
+        // time base and preset so.
+        TruePtp = PtoFrequencyGenerator,
+        TruePtoCy = PtoPwm,
+        TruePtoCw = PtoPls
     }
 }
