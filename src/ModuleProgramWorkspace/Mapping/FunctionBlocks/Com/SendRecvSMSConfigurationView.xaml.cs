@@ -10,6 +10,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels.Com;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Mapping.FunctionBlocks.Com
