@@ -103,7 +103,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                                            );
         }
 
-        private void OnContextMenuOpening ( object sender, Controls.ContextMenuEventArgs e )
+        private void OnContextMenuOpening ( object sender, ContextMenuEventArgs e )
         {
             var contentControl = (FrameworkElement)sender;
             if ( contentControl != null && contentControl.ContextMenu != null )
@@ -146,7 +146,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         private void TextBox_MouseDoubleClick ( object sender, System.Windows.Input.MouseButtonEventArgs e )
         {
-            var textBox = sender as Controls.TextBox;
+            var textBox = sender as TextBox;
             if ( textBox != null )
             {
                 var indexOfClickedChar = textBox.CaretIndex;

@@ -1,12 +1,20 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels
 {
     /// <summary>
-    /// A row of the constant words grid, with the constant's value.
+    /// A row of the constant words grid, with the constant's value, shown and entered in decimal,
+    /// binary (16 digits), hexadecimal (4 digits) and ASCII (2 characters, the high byte first).
+    /// An entry that its base does not take leaves the value and is the row's fault.
     /// </summary>
     public class WordObjectViewModel : DataConfigurationViewModelBase
     {
+        private string _entryError;
+
         /// <summary>
         /// Initializes a new row on a constant word of the project.
         /// </summary>
@@ -22,6 +30,90 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             get { return ((WordObject)this.BaseObject).Value; }
             set { ((WordObject)this.BaseObject).Value = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the value in decimal.
+        /// </summary>
+        public short DecimalValue
+        {
+            get { return this.Value; }
+            set { this.SetEntry(value, null); }
+        }
+
+        /// <summary>
+        /// Gets or sets the value in binary.
+        /// </summary>
+        public string BinaryValue
+        {
+            get { return ValueTobaseNumberHelper.ConvertFromInt16(this.Value.ToString(CultureInfo.InvariantCulture), 2); }
+            set { this.Parse(value, 2, 16, "Binary"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the value in hexadecimal.
+        /// </summary>
+        public string HexaValue
+        {
+            get { return ValueTobaseNumberHelper.ConvertFromInt16(this.Value.ToString(CultureInfo.InvariantCulture), 16); }
+            set { this.Parse(value, 16, 4, "Hexadecimal"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the value as two ASCII characters.
+        /// </summary>
+        public string AsciiValue
+        {
+            get { return new string(new[] { (char)((this.Value >> 8) & 0xFF), (char)(this.Value & 0xFF) }); }
+            set
+            {
+                var text = value ?? string.Empty;
+                if (text.Length > 2 || text.Any(c => c > 127))
+                {
+                    this.SetEntry(null, "ASCII: 2 characters");
+                    return;
+                }
+
+                text = text.PadLeft(2, '\0');
+                this.SetEntry(unchecked((short)((text[0] << 8) | text[1])), null);
+            }
+        }
+
+        /// <summary>
+        /// Gets the fault of the last entry, or null.
+        /// </summary>
+        public override string Error
+        {
+            get { return this._entryError; }
+        }
+
+        private void Parse(string text, int baseNumber, int digits, string name)
+        {
+            text = (text ?? string.Empty).Trim();
+            var valid = text.Length > 0 && text.Length <= digits
+                && text.All(c => Uri.IsHexDigit(c) && Convert.ToInt32(c.ToString(), 16) < baseNumber);
+            if (valid)
+            {
+                this.SetEntry(unchecked((short)Convert.ToUInt16(text, baseNumber)), null);
+            }
+            else
+            {
+                this.SetEntry(null, name + ": " + digits + " digits");
+            }
+        }
+
+        private void SetEntry(short? value, string error)
+        {
+            this._entryError = error;
+            if (value.HasValue)
+            {
+                this.Value = value.Value;
+            }
+
+            foreach (var name in new[] { "Value", "DecimalValue", "BinaryValue", "HexaValue", "AsciiValue", "Error" })
+            {
+                this.RaisePropertyChanged(name);
+            }
         }
     }
 }

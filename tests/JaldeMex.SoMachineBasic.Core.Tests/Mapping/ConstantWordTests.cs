@@ -1,0 +1,36 @@
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
+using Xunit;
+
+namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
+{
+    public class ConstantWordTests
+    {
+        [Fact]
+        public void AConstantIsEnteredInEachBaseAndAnEntryItsBaseRefusesIsTheRowsFault()
+        {
+            var constant = new WordObject();
+            var row = new WordObjectViewModel(constant);
+
+            row.BinaryValue = "101";
+            Assert.Equal(5, row.Value);
+            row.HexaValue = "ffff";
+            Assert.Equal(-1, row.DecimalValue);
+            Assert.Equal("1111111111111111", row.BinaryValue);
+            row.AsciiValue = "AB";
+            Assert.Equal("4142", row.HexaValue);
+            Assert.Null(row.Error);
+
+            row.BinaryValue = "102";
+            Assert.NotNull(row.Error);
+            Assert.Equal(0x4142, row.Value);
+            Assert.False(row.SetClean());
+            row.HexaValue = "12345";
+            Assert.NotNull(row.Error);
+
+            row.DecimalValue = 7;
+            Assert.True(row.SetClean());
+            Assert.Equal(7, constant.Value);
+        }
+    }
+}
