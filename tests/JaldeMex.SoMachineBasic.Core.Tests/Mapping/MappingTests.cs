@@ -10,7 +10,9 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 using System.Collections.Generic;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Enums;
 using Xunit;
 
@@ -138,6 +140,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
             Assert.Equal(0, SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.Timers[3].Preset);
             Assert.Single(view.Messages);
             Assert.StartsWith("%TM3", view.Messages[0].Message);
+        }
+    
+        [Fact]
+        public void TheIoObjectsGridListsTheHardwaresObjectsAndAppliesTheirSymbols()
+        {
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            var project = SoMachineBasicContext.Instance.CurrentProject;
+            var cpu = new CpuDeviceObject();
+            cpu.DigitalInputs.Add(new DiscretInput { Address = "%I0.0" });
+            cpu.DigitalInputs.Add(new DiscretInput { Address = "%I0.1" });
+            project.HardwareConfiguration.Plc.Cpu = cpu;
+            var pou = new IlLadderPou { Name = "Main" };
+            pou.RungEntities.Add(new RungEntity { IlCode = "LD %I0.1\nST %Q0.0" });
+            project.SoftwareConfiguration.MastPous.Add(pou);
+            var controller = new MappingController { AttachedView = new ReportView() };
+
+            controller.SelectedMappingType = ProgramTreeItemType.Input;
+            Assert.Equal(new[] { "%I0.0", "%I0.1" }, controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
+            Assert.Equal(new[] { false, true }, controller.AllDataObjectsVm.Select(r => r.Used));
+            controller.AllDataObjectsVm[0].Symbol = "Start";
+            Assert.True(string.IsNullOrEmpty(cpu.DigitalInputs[0].Symbol));
+
+            Assert.True(controller.ApplyAll());
+            Assert.Equal("Start", cpu.DigitalInputs[0].Symbol);
         }
     }
 }

@@ -50,6 +50,34 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         }
 
         /// <summary>
+        /// Gets the I/O objects of a kind of the toolbox's I/O objects (digital and analog inputs and
+        /// outputs, high speed counters, pulse generators) that the hardware configuration holds, in
+        /// the order of its devices; none for another kind.
+        /// </summary>
+        public IEnumerable<BasePlcObject> GetIoObjects(ProgramTreeItemType kind)
+        {
+            var plc = this._project().HardwareConfiguration.Plc;
+            var devices = new DeviceObject[] { plc.Cpu, plc.Cartridge1, plc.Cartridge2 }.Concat(plc.Extensions).Where(d => d != null).ToList();
+            switch (kind)
+            {
+                case ProgramTreeItemType.Input:
+                    return devices.SelectMany(d => d.DigitalInputs);
+                case ProgramTreeItemType.Output:
+                    return devices.SelectMany(d => d.DigitalOutputs);
+                case ProgramTreeItemType.AnalogInput:
+                    return devices.SelectMany(d => d.AnalogInputs);
+                case ProgramTreeItemType.AnalogOutput:
+                    return devices.SelectMany(d => d.AnalogOutputs);
+                case ProgramTreeItemType.HighSpeedCounter:
+                    return devices.SelectMany(d => d.HighSpeedCounters);
+                case ProgramTreeItemType.PulseGenerators:
+                    return plc.Cpu == null ? Enumerable.Empty<BasePlcObject>() : plc.Cpu.PulseTrainOutputs;
+                default:
+                    return Enumerable.Empty<BasePlcObject>();
+            }
+        }
+
+        /// <summary>
         /// Finds the object of an address (any case), with the POUs that use it in its usages. A symbol of
         /// the store is found when no other object has the address. When none is found and create is true,
         /// an address of the object configuration (%TM7) allocates the objects of its kind up to it.

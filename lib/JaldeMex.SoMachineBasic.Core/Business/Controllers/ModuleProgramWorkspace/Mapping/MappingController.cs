@@ -15,7 +15,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 {
     /// <summary>
     /// The object configuration of the program workspace: the grid of the objects of the kind chosen
-    /// in the toolbox. The application holds the objects 0 up to the greatest one its rungs use; each
+    /// in the toolbox (the hardware's own for the I/O objects). The application holds the objects 0 up
+    /// to the greatest one its rungs use; each
     /// row tells whether the rungs use its object, and edits apply to the project only when valid.
     /// </summary>
     public class MappingController : BaseController<ICommonView>
@@ -106,6 +107,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             else if (objects != null)
             {
                 this.Fill((ObservableCollection<BaseObject>)objects, o => new DataConfigurationViewModelBase(o));
+            }
+            else
+            {
+                // The I/O objects of the hardware configuration: a row each, used when the rungs name it.
+                var registry = SoMachineBasicContext.Instance.PlcObjects;
+                foreach (var item in registry.GetIoObjects(this.SelectedMappingType).ToList())
+                {
+                    registry.GetPlcObject(item.Address, false);
+                    this.AllDataObjectsVm.Add(new DataConfigurationViewModelBase(item) { Used = item.Usages.Count > 0 });
+                }
             }
 
             this.SelectedDataObjectVm = this.AllDataObjectsVm.FirstOrDefault();

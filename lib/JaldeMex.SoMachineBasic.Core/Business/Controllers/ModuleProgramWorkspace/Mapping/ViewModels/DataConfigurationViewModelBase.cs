@@ -1,26 +1,27 @@
 using System;
 using System.ComponentModel;
-using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels
 {
     /// <summary>
-    /// A row of an object configuration grid. The grid edits a copy of the object (BaseObject); the
+    /// A row of an object configuration grid (an object of the program or an I/O object of the
+    /// hardware). The grid edits a copy of the object (BaseObject); the
     /// edits reach the project's object only when they are applied and valid, and a cancel brings the
     /// copy back to the project's values.
     /// </summary>
     public class DataConfigurationViewModelBase : INotifyPropertyChanged, IDataConfigurationViewModel
     {
-        private readonly BaseObject _source;
+        private readonly BasePlcObject _source;
 
         /// <summary>
         /// Initializes a new row on an object of the project.
         /// </summary>
         /// <param name="source">the object of the project</param>
-        public DataConfigurationViewModelBase(BaseObject source)
+        public DataConfigurationViewModelBase(BasePlcObject source)
         {
             this._source = source;
-            this.BaseObject = (BaseObject)Activator.CreateInstance(source.GetType());
+            this.BaseObject = (BasePlcObject)Activator.CreateInstance(source.GetType());
             this.BaseObject.CopyValuesFrom(source);
             this.BaseObject.PropertyChanged += (s, e) => this.RaisePropertyChanged("Dirty");
         }
@@ -33,7 +34,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>
         /// Gets the copy of the object that the grid edits.
         /// </summary>
-        public BaseObject BaseObject { get; private set; }
+        public BasePlcObject BaseObject { get; private set; }
 
         /// <summary>
         /// Gets or sets the symbol of the object.
