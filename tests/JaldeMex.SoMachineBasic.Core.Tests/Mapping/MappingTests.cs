@@ -8,7 +8,9 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using System.Collections.Generic;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
@@ -164,6 +166,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
 
             Assert.True(controller.ApplyAll());
             Assert.Equal("Start", cpu.DigitalInputs[0].Symbol);
+        }
+    
+        [Fact]
+        public void TheGrafcetStepsGridListsTheCpusStepBitsWithThoseTheProgramDefines()
+        {
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            var project = SoMachineBasicContext.Instance.CurrentProject;
+            project.HardwareConfiguration.Plc.Cpu = new CpuDeviceObject();
+            project.HardwareConfiguration.Plc.Cpu.TechnicalConfiguration.GrafcetBitsMax = 3;
+            var grafcet = new GrafcetPou { Name = "Chart" };
+            grafcet.Elements.Add(new GrafcetNodeStep(new GrafcetStepPou { StepNumber = 1 }));
+            project.SoftwareConfiguration.MastPous.Add(grafcet);
+            var controller = new MappingController { AttachedView = new ReportView() };
+
+            controller.SelectedMappingType = ProgramTreeItemType.GrafcetSteps;
+            Assert.Equal(new[] { "%X0", "%X1", "%X2" }, controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
+            Assert.Equal(new[] { false, true, false }, controller.AllDataObjectsVm.Select(r => ((GrafcetStep)r.BaseObject).Defined));
+            controller.AllDataObjectsVm[1].Symbol = "Filling";
+            Assert.True(controller.ApplyAll());
+            Assert.Equal("Filling", project.SoftwareConfiguration.Symbols.Single(s => s.Address == "%X1").Symbol);
         }
     }
 }

@@ -8,6 +8,8 @@ using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspac
 using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Grafcet;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 {
@@ -50,11 +52,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         }
 
         /// <summary>
-        /// Gets the I/O objects of a kind of the toolbox's I/O objects (digital and analog inputs and
-        /// outputs, high speed counters, pulse generators) that the hardware configuration holds, in
-        /// the order of its devices; none for another kind.
+        /// Gets the objects of a toolbox kind that the program does not list itself: the I/O objects
+        /// (digital and analog inputs and outputs, high speed counters, pulse generators) that the
+        /// hardware configuration holds, in the order of its devices, and the Grafcet step bits of the
+        /// CPU (%X0 up to its count), each defined when a step of the program has its number and keeping
+        /// its symbol in the project's store; none for another kind.
         /// </summary>
-        public IEnumerable<BasePlcObject> GetIoObjects(ProgramTreeItemType kind)
+        public IEnumerable<BasePlcObject> GetDerivedObjects(ProgramTreeItemType kind)
         {
             var plc = this._project().HardwareConfiguration.Plc;
             var devices = new DeviceObject[] { plc.Cpu, plc.Cartridge1, plc.Cartridge2 }.Concat(plc.Extensions).Where(d => d != null).ToList();
@@ -72,8 +76,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     return devices.SelectMany(d => d.HighSpeedCounters);
                 case ProgramTreeItemType.PulseGenerators:
                     return plc.Cpu == null ? Enumerable.Empty<BasePlcObject>() : plc.Cpu.PulseTrainOutputs;
+                case ProgramTreeItemType.GrafcetSteps:
+                    return this.GetGrafcetSteps(plc.Cpu == null ? 0 : plc.Cpu.TechnicalConfiguration.GrafcetBitsMax);
                 default:
                     return Enumerable.Empty<BasePlcObject>();
+            }
+        }
+
+        private IEnumerable<BasePlcObject> GetGrafcetSteps(int count)
+        {
+            var program = this._project().SoftwareConfiguration;
+            var defined = new HashSet<int>(program.MastPous.OfType<GrafcetPou>().SelectMany(g => g.Elements.OfType<GrafcetNodeStep>())
+                .Where(s => s.StepIlLadderPou != null).Select(s => s.StepIlLadderPou.StepNumber));
+            for (var index = 0; index < count; index++)
+            {
+                var step = new GrafcetStep { Index = index, Address = "%X" + index.ToString(System.Globalization.CultureInfo.InvariantCulture), Defined = defined.Contains(index) };
+                step.AttachSymbolStore(program.Symbols);
+                yield return step;
             }
         }
 
