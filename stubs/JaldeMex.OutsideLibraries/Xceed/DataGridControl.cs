@@ -104,7 +104,8 @@ namespace Xceed.Wpf.DataGrid
             if (template == null && editing)
             {
                 var box = new FrameworkElementFactory(typeof(TextBox));
-                box.SetBinding(TextBox.TextProperty, new Binding("DataContext." + path) { RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(DataCell), 1) });
+                // The text goes to the row as it is typed: the cell's editor leaves the tree when the edit ends.
+                box.SetBinding(TextBox.TextProperty, new Binding("DataContext." + path) { RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(DataCell), 1), UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
                 template = new DataTemplate { VisualTree = box };
             }
 
