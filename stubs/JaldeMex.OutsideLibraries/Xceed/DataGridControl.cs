@@ -1,5 +1,6 @@
 // Stand-in for the Xceed data grid (Xceed.Wpf.DataGrid): a grid of columns named by the field of
-// the row they show, drawn with a WPF DataGrid (its rows are DataRows, its cells' content DataCells).
+// the row they show, drawn with a WPF DataGrid whose rows are DataRows and whose cells each hold a
+// DataCell (the field's value, shown through the column's content template).
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -77,13 +78,52 @@ namespace Xceed.Wpf.DataGrid
 
         public DataTemplate CellContentTemplate { get; set; }
 
+        public DataTemplate TitleTemplate { get; set; }
+
+        /// <summary>Gets or sets the editor of the cells; a text box edits a field without one.</summary>
+        public CellEditor CellEditor { get; set; }
+
+        internal DataGridColumn GridColumn { get; private set; }
+
         internal abstract DataGridColumn CreateColumn();
+
+        // A cell holds a DataCell bound to the field (to the row itself without field); in edit, the
+        // column's cell editor edits the cell's value (written to the field as it changes), and a column
+        // with neither content template nor editor edits the field in a text box.
+        internal DataGridColumn CreateCellColumn(string path)
+        {
+            var column = new DataGridTemplateColumn { CellTemplate = CellTemplate(path, false), CellEditingTemplate = CellTemplate(path, true) };
+            GridColumn = column;
+            Bind(column);
+            return column;
+        }
+
+        private DataTemplate CellTemplate(string path, bool editing)
+        {
+            var cell = new FrameworkElementFactory(typeof(DataCell));
+            cell.SetValue(Cell.ParentColumnProperty, this);
+            cell.SetValue(Cell.IsBeingEditedProperty, editing);
+            var twoWay = editing && CellEditor != null && path != ".";
+            cell.SetBinding(ContentControl.ContentProperty, new Binding(path) { Mode = twoWay ? BindingMode.TwoWay : BindingMode.OneWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+            var template = editing && CellEditor != null ? CellEditor.EditTemplate : CellContentTemplate;
+            if (template == null && editing)
+            {
+                var box = new FrameworkElementFactory(typeof(TextBox));
+                // The text goes to the row as it is typed: the cell's editor leaves the tree when the edit ends.
+                box.SetBinding(TextBox.TextProperty, new Binding("DataContext." + path) { RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(DataCell), 1), UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+                template = new DataTemplate { VisualTree = box };
+            }
+
+            cell.SetValue(ContentControl.ContentTemplateProperty, template);
+            return new DataTemplate { VisualTree = cell };
+        }
 
         internal void Bind(DataGridColumn column)
         {
             BindingOperations.SetBinding(column, DataGridColumn.HeaderProperty, new Binding("Title") { Source = this, TargetNullValue = FieldName });
             BindingOperations.SetBinding(column, DataGridColumn.VisibilityProperty, new Binding("Visible") { Source = this, Converter = new BooleanToVisibilityConverter() });
             BindingOperations.SetBinding(column, DataGridColumn.IsReadOnlyProperty, new Binding("ReadOnly") { Source = this });
+            column.HeaderTemplate = TitleTemplate;
         }
     }
 
@@ -92,28 +132,10 @@ namespace Xceed.Wpf.DataGrid
     /// </summary>
     public class Column : ColumnBase
     {
-        /// <summary>Gets or sets the editor of the cells, a text box when none.</summary>
-        public CellEditor CellEditor { get; set; }
-
         internal override DataGridColumn CreateColumn()
         {
-            DataGridColumn column;
-            if (CellContentTemplate != null || CellEditor != null)
-            {
-                // The templates show the cell (the row's field), as the real grid does.
-                column = new DataGridTemplateColumn
-                {
-                    CellTemplate = DataCell.CreateTemplate(FieldName, CellContentTemplate, false),
-                    CellEditingTemplate = DataCell.CreateTemplate(FieldName, CellEditor != null ? CellEditor.EditTemplate : CellEditor.TextEditTemplate, true)
-                };
-            }
-            else
-            {
-                column = new DataGridTextColumn { Binding = new Binding(FieldName) };
-            }
-
+            var column = CreateCellColumn(FieldName);
             column.SortMemberPath = FieldName;
-            Bind(column);
             return column;
         }
     }
@@ -125,9 +147,7 @@ namespace Xceed.Wpf.DataGrid
     {
         internal override DataGridColumn CreateColumn()
         {
-            var column = new DataGridTemplateColumn { CellTemplate = CellContentTemplate };
-            Bind(column);
-            return column;
+            return CreateCellColumn(".");
         }
     }
 
@@ -152,15 +172,16 @@ namespace Xceed.Wpf.DataGrid
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
         private readonly System.Windows.Controls.DataGrid _grid;
-        private EditTriggers _editTriggers = EditTriggers.BeginEditCommand | EditTriggers.ClickOnCurrentCell;
 
         public DataGridControl()
         {
             Columns = new ColumnCollection();
-            _grid = new RowsGrid { AutoGenerateColumns = false, CanUserAddRows = false, CanUserDeleteRows = false };
-            _grid.BeginningEdit += CancelEditOfReadOnlyField;
-            _grid.CellEditEnding += CommitCell;
-            _grid.SelectionChanged += (s, e) => OnSelectionChanged(e);
+            EditTriggers = EditTriggers.BeginEditCommand | EditTriggers.ClickOnCurrentCell | EditTriggers.ActivationGesture;
+            _grid = new RowGrid { AutoGenerateColumns = false, CanUserAddRows = false, CanUserDeleteRows = false };
+            _grid.SelectionChanged += (s, e) => RaiseSelectionChanged(e);
+            _grid.BeginningEdit += OnBeginningEdit;
+            _grid.PreparingCellForEdit += (s, e) => RaiseCellEvent(e.EditingElement, Cell.EditBegunEvent);
+            _grid.CellEditEnding += (s, e) => RaiseCellEvent(e.EditingElement, Cell.EditEndedEvent);
             _grid.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("ItemsSource") { Source = this });
             _grid.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding("SelectedItem") { Source = this, Mode = BindingMode.TwoWay });
             Columns.CollectionChanged += (s, e) => BuildColumns();
@@ -182,37 +203,13 @@ namespace Xceed.Wpf.DataGrid
 
         public ColumnCollection Columns { get; set; }
 
-        /// <summary>Gets or sets a value indicating whether the columns are made from the rows' fields (never here).</summary>
-        public bool AutoCreateColumns { get; set; }
+        /// <summary>Gets or sets what begins the edit of a cell.</summary>
+        public EditTriggers EditTriggers { get; set; }
 
-        /// <summary>Gets or sets how many rows can be selected.</summary>
-        public SelectionMode SelectionMode
-        {
-            get { return _grid.SelectionMode == DataGridSelectionMode.Single ? SelectionMode.Single : SelectionMode.Extended; }
-            set { _grid.SelectionMode = value == SelectionMode.Single ? DataGridSelectionMode.Single : DataGridSelectionMode.Extended; }
-        }
-
-        /// <summary>Gets or sets what begins the edition of a cell; none makes the grid read only.</summary>
-        public EditTriggers EditTriggers
-        {
-            get { return _editTriggers; }
-            set
-            {
-                _editTriggers = value;
-                _grid.IsReadOnly = value == EditTriggers.None;
-            }
-        }
-
-        /// <summary>Gets the selected rows.</summary>
-        public System.Collections.IList SelectedItems
-        {
-            get { return _grid.SelectedItems; }
-        }
-
-        /// <summary>Occurs when the selected rows change.</summary>
+        /// <summary>Occurs when rows are selected or unselected.</summary>
         public event DataGridSelectionChangedEventHandler SelectionChanged;
 
-        /// <summary>Gets the rows.</summary>
+        /// <summary>Gets the rows shown.</summary>
         public ItemCollection Items
         {
             get { return _grid.Items; }
@@ -228,6 +225,12 @@ namespace Xceed.Wpf.DataGrid
         public IList<ColumnBase> VisibleColumns
         {
             get { return Columns.Where(c => c.Visible).ToList(); }
+        }
+
+        /// <summary>Scrolls the grid until the row of an item shows.</summary>
+        public void BringItemIntoView(object item)
+        {
+            _grid.ScrollIntoView(item);
         }
 
         public void EndEdit()
@@ -252,34 +255,62 @@ namespace Xceed.Wpf.DataGrid
             if (element != null)
             {
                 SelectedItem = ((DataGridRow)element).Item;
+                var cell = FindCell(e.OriginalSource as DependencyObject);
+                if (cell != null && (EditTriggers & EditTriggers.SingleClick) != 0)
+                {
+                    Dispatcher.BeginInvoke((System.Action)cell.BeginEdit, System.Windows.Threading.DispatcherPriority.Input);
+                }
             }
         }
 
-        private void OnSelectionChanged(SelectionChangedEventArgs e)
+        private static Cell FindCell(DependencyObject element)
+        {
+            while (element is System.Windows.Media.Visual && !(element is Cell))
+            {
+                element = System.Windows.Media.VisualTreeHelper.GetParent(element);
+            }
+
+            return element as Cell;
+        }
+
+        // An edit begins only by a trigger the grid allows, and never on a read-only cell or row.
+        private void OnBeginningEdit(object sender, DataGridBeginningEditEventArgs e)
+        {
+            var cell = CellOf(e.Column.GetCellContent(e.Row));
+            var trigger = e.EditingEventArgs is System.Windows.Input.MouseButtonEventArgs ? EditTriggers.ClickOnCurrentCell | EditTriggers.SingleClick
+                : e.EditingEventArgs is System.Windows.Input.KeyEventArgs && ((System.Windows.Input.KeyEventArgs)e.EditingEventArgs).Key == System.Windows.Input.Key.F2 ? EditTriggers.BeginEditCommand
+                : e.EditingEventArgs != null ? EditTriggers.ActivationGesture : EditTriggers.BeginEditCommand;
+            e.Cancel = (EditTriggers & trigger) == 0 || (cell != null && cell.ReadOnly) || (e.Row is DataRow && ((DataRow)e.Row).ReadOnly);
+        }
+
+        // The element of a template column is the presenter of the template whose root is the cell.
+        private static Cell CellOf(FrameworkElement element)
+        {
+            if (element != null && !(element is Cell))
+            {
+                element.ApplyTemplate();
+                return System.Windows.Media.VisualTreeHelper.GetChildrenCount(element) > 0 ? System.Windows.Media.VisualTreeHelper.GetChild(element, 0) as Cell : null;
+            }
+
+            return element as Cell;
+        }
+
+        private static void RaiseCellEvent(FrameworkElement element, RoutedEvent routedEvent)
+        {
+            var cell = CellOf(element);
+            if (cell != null)
+            {
+                cell.RaiseEvent(new RoutedEventArgs(routedEvent, cell));
+            }
+        }
+
+        private void RaiseSelectionChanged(SelectionChangedEventArgs e)
         {
             var handler = SelectionChanged;
             if (handler != null && e.OriginalSource == _grid)
             {
-                handler(this, new DataGridSelectionChangedEventArgs(new SelectionInfo(e.AddedItems, e.RemovedItems)));
-            }
-        }
-
-        // A cell whose field can't be written is not edited (the real grid makes it read only).
-        private void CancelEditOfReadOnlyField(object sender, DataGridBeginningEditEventArgs e)
-        {
-            var index = _grid.Columns.IndexOf(e.Column);
-            if (index >= 0 && index < Columns.Count && !DataCell.IsWritable(e.Row.Item, Columns[index].FieldName))
-            {
-                e.Cancel = true;
-            }
-        }
-
-        // The value edited goes to the row's field when the edition is committed only.
-        private void CommitCell(object sender, DataGridCellEditEndingEventArgs e)
-        {
-            if (e.EditAction == DataGridEditAction.Commit)
-            {
-                DataCell.Commit(e.EditingElement);
+                var info = new SelectionInfo(e.AddedItems.Cast<object>().ToList(), e.RemovedItems.Cast<object>().ToList());
+                handler(this, new DataGridSelectionChangedEventArgs(new List<SelectionInfo> { info }));
             }
         }
 
@@ -292,5 +323,146 @@ namespace Xceed.Wpf.DataGrid
                 _grid.Columns.Add(Columns[i].CreateColumn());
             }
         }
+    }
+
+    /// <summary>
+    /// What begins the edit of a cell.
+    /// </summary>
+    [System.Flags]
+    public enum EditTriggers
+    {
+        None = 0,
+        BeginEditCommand = 1,
+        ClickOnCurrentCell = 2,
+        SingleClick = 4,
+        ActivationGesture = 8
+    }
+
+    /// <summary>
+    /// The rows selected and unselected by a change of selection.
+    /// </summary>
+    public class SelectionInfo
+    {
+        public SelectionInfo(IList<object> addedItems, IList<object> removedItems)
+        {
+            AddedItems = addedItems;
+            RemovedItems = removedItems;
+        }
+
+        public IList<object> AddedItems { get; private set; }
+
+        public IList<object> RemovedItems { get; private set; }
+    }
+
+    /// <summary>
+    /// The changes of a grid's selection.
+    /// </summary>
+    public class DataGridSelectionChangedEventArgs : System.EventArgs
+    {
+        public DataGridSelectionChangedEventArgs(IList<SelectionInfo> selectionInfos)
+        {
+            SelectionInfos = selectionInfos;
+        }
+
+        public IList<SelectionInfo> SelectionInfos { get; private set; }
+    }
+
+    public delegate void DataGridSelectionChangedEventHandler(object sender, DataGridSelectionChangedEventArgs e);
+
+    /// <summary>
+    /// A row of the grid, which may be made read-only.
+    /// </summary>
+    public class DataRow : DataGridRow
+    {
+        public bool ReadOnly { get; set; }
+    }
+
+    // The WPF grid drawing the rows as DataRows.
+    internal class RowGrid : System.Windows.Controls.DataGrid
+    {
+        protected override DependencyObject GetContainerForItemOverride()
+        {
+            return new DataRow();
+        }
+    }
+
+    /// <summary>
+    /// A cell: the value of its column's field in a row; it tells its edits.
+    /// </summary>
+    public class Cell : ContentControl
+    {
+        public static readonly DependencyProperty ParentColumnProperty = DependencyProperty.Register("ParentColumn", typeof(ColumnBase), typeof(Cell));
+        public static readonly DependencyProperty IsBeingEditedProperty = DependencyProperty.Register("IsBeingEdited", typeof(bool), typeof(Cell));
+        public static readonly DependencyProperty ReadOnlyProperty = DependencyProperty.Register("ReadOnly", typeof(bool), typeof(Cell));
+        public static readonly RoutedEvent EditBegunEvent = EventManager.RegisterRoutedEvent("EditBegun", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(Cell));
+        public static readonly RoutedEvent EditEndedEvent = EventManager.RegisterRoutedEvent("EditEnded", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(Cell));
+
+        public event RoutedEventHandler EditBegun
+        {
+            add { AddHandler(EditBegunEvent, value); }
+            remove { RemoveHandler(EditBegunEvent, value); }
+        }
+
+        public event RoutedEventHandler EditEnded
+        {
+            add { AddHandler(EditEndedEvent, value); }
+            remove { RemoveHandler(EditEndedEvent, value); }
+        }
+
+        public ColumnBase ParentColumn
+        {
+            get { return (ColumnBase)GetValue(ParentColumnProperty); }
+        }
+
+        public string FieldName
+        {
+            get { return ParentColumn != null ? ParentColumn.FieldName ?? string.Empty : string.Empty; }
+        }
+
+        public bool IsBeingEdited
+        {
+            get { return (bool)GetValue(IsBeingEditedProperty); }
+        }
+
+        public bool ReadOnly
+        {
+            get { return (bool)GetValue(ReadOnlyProperty); }
+            set { SetValue(ReadOnlyProperty, value); }
+        }
+
+        public DataRow ParentRow
+        {
+            get { return FindAncestor<DataRow>(); }
+        }
+
+        /// <summary>Makes this cell the current one of its grid and begins its edit.</summary>
+        public void BeginEdit()
+        {
+            var row = ParentRow;
+            var grid = FindAncestor<System.Windows.Controls.DataGrid>();
+            if (row != null && grid != null && ParentColumn != null && ParentColumn.GridColumn != null)
+            {
+                grid.CurrentCell = new DataGridCellInfo(row.Item, ParentColumn.GridColumn);
+                grid.BeginEdit();
+            }
+        }
+
+        private T FindAncestor<T>() where T : DependencyObject
+        {
+            DependencyObject element = this;
+            while (element != null && !(element is T))
+            {
+                element = System.Windows.Media.VisualTreeHelper.GetParent(element);
+            }
+
+            return (T)element;
+        }
+    }
+
+    /// <summary>
+    /// A cell of a data row.
+    /// </summary>
+    public class DataCell : Cell
+    {
     }
 }

@@ -54,7 +54,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 					            		ResizeMode = ResizeMode.NoResize,
 					            		WindowStartupLocation = WindowStartupLocation.CenterOwner,
 					            		Title =
-					            			string.Format(Resources.LocalizationResources.lblMotionTablesAssistant,
+					            			string.Format(DisplayModules.Resources.LocalizationResources.lblMotionTablesAssistant,
 					            			              vm.BaseObject.Address)
 					            	};
 					var hHelper = new Helpers.HelpSubscriptionHelper(popup);

@@ -22,6 +22,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums
         FrequencyGenerator = PtoFrequencyGenerator,
         FreqGen = PtoFrequencyGenerator,
         Frequency = PtoFrequencyGenerator,
-        Pulse = PtoPls
+        Pulse = PtoPls,
+
+        // The pulse train output mask names the generator of a signal frequency and the two of a
+        // time base and preset so.
+        TruePtp = PtoFrequencyGenerator,
+        TruePtoCy = PtoPwm,
+        TruePtoCw = PtoPls
     }
 }
