@@ -203,6 +203,22 @@ namespace Xceed.Wpf.DataGrid
 
         public ColumnCollection Columns { get; set; }
 
+        /// <summary>Gets or sets a value indicating whether the columns are made from the rows' fields (never here).</summary>
+        public bool AutoCreateColumns { get; set; }
+
+        /// <summary>Gets or sets how many rows can be selected.</summary>
+        public SelectionMode SelectionMode
+        {
+            get { return _grid.SelectionMode == DataGridSelectionMode.Single ? SelectionMode.Single : SelectionMode.Extended; }
+            set { _grid.SelectionMode = value == SelectionMode.Single ? DataGridSelectionMode.Single : DataGridSelectionMode.Extended; }
+        }
+
+        /// <summary>Gets the selected rows.</summary>
+        public System.Collections.IList SelectedItems
+        {
+            get { return _grid.SelectedItems; }
+        }
+
         /// <summary>Gets or sets what begins the edit of a cell.</summary>
         public EditTriggers EditTriggers { get; set; }
 

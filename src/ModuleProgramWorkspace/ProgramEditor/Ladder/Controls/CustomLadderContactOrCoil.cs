@@ -17,7 +17,6 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.DragAndDrop;
 using System.Timers;
-using JaldeMex.Automation.SoMachineBasic.UI.Controls.Helpers;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Controls;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Helpers;
 
