@@ -8,15 +8,5 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects
     /// </summary>
     public class BaseObject : BasePlcObject
     {
-        private int _index;
-
-        /// <summary>
-        /// Gets or sets the index of the object among the objects of its kind.
-        /// </summary>
-        public int Index
-        {
-            get { return this._index; }
-            set { this.SetValue(ref this._index, value, "Index"); }
-        }
     }
 }

@@ -14,6 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
     public abstract class BasePlcObject : EntityBase
     {
         private string _address;
+        private int _index;
         private string _symbol;
         private string _comment;
         private ObservableCollection<SymbolEntity> _symbolStore;
@@ -25,6 +26,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         {
             get { return this._address; }
             set { this.SetValue(ref this._address, value, "Address"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the index of the object among the objects of its kind (%TM3 is timer 3).
+        /// </summary>
+        public int Index
+        {
+            get { return this._index; }
+            set { this.SetValue(ref this._index, value, "Index"); }
         }
 
         /// <summary>

@@ -37,7 +37,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private ProgramTreeItemType _selectedProgramTreeItemType;
         private PtoTypeEnum _selectedPulseGeneratorType;
         private WorkspaceViewType _displayedView;
-        private MemoryTypeEnum _selectedMemoryType;
+        private readonly MemoryObjectRepresentation _memoryObjectRepresentation = new MemoryObjectRepresentation();
+        private IProgramDataPropertiesView _programDataPropertiesView;
         private ValueRepresentationTypeEnum _selectedIoRepresentation = ValueRepresentationTypeEnum.Inputs;
         private string _searchText = string.Empty;
         private string _quickSearch = string.Empty;
@@ -117,11 +118,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set { this._quickSearch = value ?? string.Empty; this.RaisePropertyChanged("QuickSearch"); }
         }
 
-        /// <summary>Gets or sets the kind of memory object shown.</summary>
+        /// <summary>Gets how the memory and constant word grids show their objects.</summary>
+        public MemoryObjectRepresentation MemoryObjectRepresentation
+        {
+            get { return this._memoryObjectRepresentation; }
+        }
+
+        /// <summary>Gets or sets the kind of memory object shown (<see cref="MemoryObjectRepresentation"/>).</summary>
         public MemoryTypeEnum SelectedMemoryType
         {
-            get { return this._selectedMemoryType; }
-            set { this._selectedMemoryType = value; this.RaisePropertyChanged("SelectedMemoryType"); }
+            get { return this._memoryObjectRepresentation.MemoryType; }
+            set { this._memoryObjectRepresentation.MemoryType = value; this.RaisePropertyChanged("SelectedMemoryType"); }
+        }
+
+        /// <summary>Gets a value indicating whether an object of the grids may be dragged to the ladder: the program may be edited and a ladder/IL POU is open.</summary>
+        public bool IsDragAllowed
+        {
+            get { return this.ApplicationContext.CanEditProgram && this.SelectedPouController is IlLadderController; }
+        }
+
+        /// <summary>Gets the selected drum of the drums grid, or null.</summary>
+        public DataConfigurationViewModelBase SelectedDrumVm
+        {
+            get { return this.SelectedMappingType == ProgramTreeItemType.Drum ? this.SelectedDataObjectVm : null; }
+        }
+
+        /// <summary>Gets the selected PID of the PID grid, or null.</summary>
+        public PidViewModel SelectedPidVm
+        {
+            get { return this.SelectedDataObjectVm as PidViewModel; }
         }
 
         /// <summary>Gets or sets which I/O objects the I/O grid shows.</summary>
@@ -209,7 +234,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public DataConfigurationViewModelBase SelectedDataObjectVm
         {
             get { return this._mapping.SelectedDataObjectVm; }
-            set { this._mapping.SelectedDataObjectVm = value; this.RaisePropertyChanged("SelectedDataObjectVm"); }
+            set
+            {
+                this._mapping.SelectedDataObjectVm = value;
+                this.RaisePropertyChanged("SelectedDataObjectVm");
+                if (value != null && this._programDataPropertiesView != null)
+                {
+                    this._programDataPropertiesView.BringItemIntoView(value);
+                }
+            }
+        }
+
+        /// <summary>Keeps the view of the objects, which shows the object selected.</summary>
+        public void UpdateProgramDataPropertiesView(IProgramDataPropertiesView view)
+        {
+            this._programDataPropertiesView = view;
         }
 
         /// <summary>Fills the configuration grid again from the project.</summary>
@@ -232,6 +271,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 this._mapping.AttachedView = this.AttachedView;
                 this._mapping.ApplyAll();
             }
+        }
+
+        public bool ApplyMemoryEditionCommandCanExecute()
+        {
+            return this.ApplyAllCommandCanExecute();
+        }
+
+        /// <summary>Applies the value just edited in the memory or constant words grid.</summary>
+        public void ApplyMemoryEditionCommandExecute()
+        {
+            this.ApplyAllCommandExecute(this.SelectedMappingType);
         }
 
         public bool CancelAllCommandCanExecute()

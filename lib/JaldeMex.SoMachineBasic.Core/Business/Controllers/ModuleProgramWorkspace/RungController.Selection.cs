@@ -7,6 +7,8 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
@@ -135,6 +137,37 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             this.FitConnections(element);
             element.IsFloating = true;
             this.LadderElements.Add(element);
+            return element;
+        }
+
+        /// <summary>
+        /// Adds the element of a function block dragged from the object views, floating at a cell with
+        /// the block's address (the one made for the drag before goes); dropped at once unless floating.
+        /// Returns null for an address of no function block.
+        /// </summary>
+        public LadderElementViewModel AddNewElementCustomDragDrop(string address, LadderCell cell, bool isFloating)
+        {
+            var block = SoMachineBasicContext.Instance.PlcObjects.GetPlcObject(address, false) as IFunctionBlock;
+            if (block == null || cell == null)
+            {
+                return null;
+            }
+
+            var element = this.AddNewElement(block.ProgramElementType, Connections.Horizontal, false);
+            if (element == null)
+            {
+                return null;
+            }
+
+            element.Row = Math.Max(0, cell.Row);
+            element.Column = Math.Max(0, Math.Min(cell.Column, this.ColumnCount - 1 - element.Width));
+            element.Entity.Address = ((BasePlcObject)block).Address;
+            this.FitConnections(element);
+            if (!isFloating)
+            {
+                this.DropFloatingElements();
+            }
+
             return element;
         }
 

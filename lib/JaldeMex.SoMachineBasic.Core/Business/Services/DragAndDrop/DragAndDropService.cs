@@ -79,11 +79,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
         }
 
         /// <summary>
-        /// Gives the block's address to the block element dropped.
+        /// Gives the block's address to the block element dropped, which its rung places.
         /// </summary>
         public void CommitDropFunctionBlock()
         {
+            var element = this._target;
             this.Commit(true);
+            if (element != null && element.IsFloating && element.ParentRung != null)
+            {
+                element.ParentRung.DropFloatingElements();
+            }
         }
 
         private void Preview(LadderElementViewModel element)

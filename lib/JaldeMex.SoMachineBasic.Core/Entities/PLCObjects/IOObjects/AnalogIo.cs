@@ -7,7 +7,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
     /// </summary>
     public class AnalogIo : BasePlcObject
     {
-        private int _index;
         private AnalogIoType _type;
         private int _minimum;
         private int _maximum = 1000;
@@ -17,15 +16,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         private int _t = 25;
         private int _b = 3435;
         private int _fallbackValue;
-
-        /// <summary>
-        /// Gets or sets the position of the channel on its device.
-        /// </summary>
-        public int Index
-        {
-            get { return this._index; }
-            set { this.SetValue(ref this._index, value, "Index"); }
-        }
 
         /// <summary>
         /// Gets or sets the signal.

@@ -5,17 +5,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
     /// </summary>
     public class DigitalOutput : BasePlcObject
     {
-        private int _index;
         private bool _fallbackValue;
-
-        /// <summary>
-        /// Gets or sets the position of the output on its device.
-        /// </summary>
-        public int Index
-        {
-            get { return this._index; }
-            set { this.SetValue(ref this._index, value, "Index"); }
-        }
 
         /// <summary>
         /// Gets or sets the value on fallback.

@@ -7,21 +7,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
     /// </summary>
     public class DiscretInput : BasePlcObject
     {
-        private int _index;
         private int _filter;
         private bool _latch;
         private bool _runStop;
         private string _subroutineNumber = string.Empty;
         private TriggerEventTypeEnum _deactivation;
-
-        /// <summary>
-        /// Gets or sets the position of the input on its device.
-        /// </summary>
-        public int Index
-        {
-            get { return this._index; }
-            set { this.SetValue(ref this._index, value, "Index"); }
-        }
 
         /// <summary>
         /// Gets or sets the filter time in ms.

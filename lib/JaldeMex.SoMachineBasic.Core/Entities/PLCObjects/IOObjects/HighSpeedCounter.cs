@@ -9,19 +9,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
     /// </summary>
     public class HighSpeedCounter : BasePlcObject
     {
-        private int _index;
         private HscType _type;
         private int _preset;
         private int _timeBase = 1000;
-
-        /// <summary>
-        /// Gets or sets the position of the counter on the CPU.
-        /// </summary>
-        public int Index
-        {
-            get { return this._index; }
-            set { this.SetValue(ref this._index, value, "Index"); }
-        }
 
         /// <summary>
         /// Gets or sets the function.
