@@ -17,8 +17,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
     using Business.Controllers.ModuleDisplayWorkspace.Validator;
     using Common.CommonCore.ManagementLevel;
     using Common.CommonHelper;
-    using Common.CommonHelper.Manager;
-    using Common.CommonHelper.Settings.ReadOnlyHandler;
     using Display.UserLabelsInterfaces;
     using Entities;
     using Entities.Program;

@@ -5,50 +5,26 @@ using System.ComponentModel;
 using System.Linq;
 
 using Microsoft.Practices.Prism;
-using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
-using Microsoft.Practices.Prism.Logging;
-using Microsoft.Practices.Prism.Regions;
 
-using JaldeMex.Automation.SoMachineBasic.Business.Commands;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Collection;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.DataObject;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Validator;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Root;
-using JaldeMex.Automation.SoMachineBasic.CommonCore.Helpers;
-using JaldeMex.Automation.SoMachineBasic.CommonCore.UndoRedo;
-using JaldeMex.Automation.SoMachineBasic.Controls.Hmi;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFile;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFile.Enum;
-using JaldeMex.Automation.SoMachineBasic.Entities.PropertyManager.ApplicationDescription;
-using JaldeMex.Automation.SoMachineBasic.ReportTool.Constants;
-using JaldeMex.Automation.SoMachineBasic.UI.Controllers.Root;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Display;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Services;
-using JaldeMex.Automation.SoMachineBasic.UI.Events;
-using JaldeMex.Menu.Events;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Extensions;
 
 using ResourceHelper = JaldeMex.Automation.SoMachineBasic.UI.Controllers.Root.ResourceHelper;
 using Microsoft.Practices.ServiceLocation;
-using JaldeMex.Automation.SoMachineBasic.UI.Controllers.Project;
 using System.Windows.Threading;
-using JaldeMex.I18n;
-using JaldeMex.Automation.SoMachineBasic.Entities.SoMachineProject.ObjectGraphSerializationService;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Hmi.ViewBlock;
-using JaldeMex.Services;
-using JaldeMex.Automation.SoMachineBasic.Services.ProductVersionProvider.Contracts;
-using JaldeMex.Automation.SoMachineBasic.UI.Events.MessageHandling;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWorkspace
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Validator;
-using JaldeMex.Automation.SoMachineBasic.CommonHelper;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
@@ -14,8 +13,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         IDisplayValidator,
         IDataErrorInfo
     {
-        public delegate void ViewModelListChangedHandler(object sender, EventArgs e);
-
         private enum DisplayInternalOperation
         {
             PageRemoved,

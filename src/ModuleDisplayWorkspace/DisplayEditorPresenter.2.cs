@@ -6,28 +6,17 @@ using System.Windows;
 using System.Windows.Input;
 using System.Xml.Serialization;
 using Microsoft.Practices.ServiceLocation;
-using JaldeMex.Automation.SoMachineBasic.Business;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleAssignIO;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserLabels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Validator;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Shared;
-using JaldeMex.Automation.SoMachineBasic.Business.ModelConverter;
-using JaldeMex.Automation.SoMachineBasic.CommonHelper;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
-using JaldeMex.Automation.SoMachineBasic.UI.CommonResources.i18n;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPageList;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWorkspace.UI;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleScrollPanelEditor;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.Input;
-using JaldeMex.Automation.SoMachineBasic.UI.CommonResources;
 using Microsoft.Win32;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Properties;
-using JaldeMex.Automation.SoMachineBasic.Auxiliary.DisplayReport;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWorkspace
 {
@@ -42,8 +31,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         public delegate void ViewModelListChangedHandler(object sender, ViewModelListChangedEventArgs pargs);
         public event ViewModelListChangedHandler ViewModelListChanged
         {
-            add { fi += value; }
-            remove { fi -= value; }
+            add { _viewModelListChanged += value; }
+            remove { _viewModelListChanged -= value; }
         }
         #endregion
 
@@ -218,15 +207,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             }
         }
 
-        /// <summary>
-        /// Method is called if a memory allocation change occured
-        /// </summary>
-        /// <param name="propertyChangedEventArgs">Arguments from the event</param>
-        private void MemoryAllocationChanged(object sender, PropertyChangedEventArgs propertyChangedEventArgs)
-        {
-            if (DisplayValidatorManager.Instance.MemoryAllocationChanged(propertyChangedEventArgs.PropertyName))
-                RefreshSelectedPage();
-        }
 
         private void _monitorPage_MonitorZoneChangedEvent(Entities.Display.NavigationStuffActionFile.KP_Zone monitoringZone)
         {

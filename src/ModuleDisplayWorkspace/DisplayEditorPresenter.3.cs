@@ -13,47 +13,25 @@ using System.Collections.ObjectModel;
 using MessageDeviceLevelKind = JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification.DeviceMessageLevel;
 using Microsoft.Win32;
 
-using Microsoft.Practices.Prism.PubSubEvents;
-using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Prism.Logging;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox;
-using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Utilities;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Extensions;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ProjectSourceBuilder.SourceBuilderException;
-using JaldeMex.Automation.SoMachineBasic.Public.PortalProvider;
-using JaldeMex.Automation.SoMachineBasic.Public.PortalProvider.Enum;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Languages;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.DataObject;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Validator;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Keywords;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.FunctionsCatalog;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Events;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Graphics;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserLabels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserLabels.Events;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Modules.SoMachineDisplay;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Display;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Modules;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
-using JaldeMex.Automation.SoMachineBasic.Presenters.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Display;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWorkspace.Graphics;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Services;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Controls.AboutDialog;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.UserControls;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Constants;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonControls.PropertyItem.ValueSelectors;
 using System.Windows.Controls;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 
@@ -387,8 +365,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
 
         #region Template selection popup
 
-        static DialogWindow assistantWindows;
-        static TemplateType _doubleClickRoutine;
 
         /// <summary>
         /// MouseDoubleClick event handling, close the popup and select as a dialog result the user double clicked item

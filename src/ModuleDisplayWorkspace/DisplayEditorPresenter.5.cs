@@ -11,12 +11,10 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template.AlarmVizuPage;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Validator;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
-using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum.SchedulerFunctions;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Display;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor;
@@ -481,8 +479,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         /// </summary>
         public event EventHandler AddNewItemTemplateCommandExecuted
         {
-            add { fj += value; }
-            remove { fj -= value; }
+            add { _changedHandler += value; }
+            remove { _changedHandler -= value; }
         }
 
         public ICommand AddNewItemTemplateCommand
@@ -569,7 +567,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             {
                 SelectedPageSaveToModel();
 
-                fj(this, EventArgs.Empty);
+                _changedHandler(this, EventArgs.Empty);
             }
         }
 
@@ -725,7 +723,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             if (inserted)
             {
                 SelectedPageSaveToModel();
-                fj(this, EventArgs.Empty);
+                _changedHandler(this, EventArgs.Empty);
             }
         }
 

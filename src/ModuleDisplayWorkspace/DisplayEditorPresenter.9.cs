@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.AbstractKeyController;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.DataObject;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
@@ -13,11 +12,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorks
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
-using JaldeMex.Automation.SoMachineBasic.Entities.Project;
-using JaldeMex.Automation.SoMachineBasic.Presenters.InformationManagerView;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWorkspace.ViewModel.Mapping;
-using JaldeMex.Internationalization.Helpers;
 using System;
 using System.ComponentModel;
 using System.Linq.Expressions;
@@ -25,8 +20,6 @@ using System.Windows.Input;
 using DisplayPage = JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.DisplayPage;
 using AlarmItem = JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template.AlarmVizuPage.AlarmItem;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
-using Microsoft.Practices.Prism.Logging;
-using JaldeMex.Automation.SoMachineBasic.Presenters;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWorkspace
 {
