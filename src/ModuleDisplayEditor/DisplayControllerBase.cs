@@ -1,4 +1,6 @@
+using System;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor
 {
@@ -12,6 +14,20 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEdit
         /// Initializes a new instance of the <see cref="T:DisplayControllerBase&lt;TView&gt;"/> class.
         /// </summary>
         public DisplayControllerBase()
+        {
+            SoMachineBasicContext.Instance.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == "CurrentProject")
+                {
+                    this.OnCurrentProjectChanged(SoMachineBasicContext.Instance.CurrentProject, e);
+                }
+            };
+        }
+
+        /// <summary>
+        /// Called when another project becomes the current one; the sender is that project.
+        /// </summary>
+        protected virtual void OnCurrentProjectChanged(object sender, EventArgs args)
         {
         }
     }

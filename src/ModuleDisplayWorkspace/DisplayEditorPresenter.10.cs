@@ -22,7 +22,6 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFile.E
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Display;
 
-using ResourceHelper = JaldeMex.Automation.SoMachineBasic.UI.Controllers.Root.ResourceHelper;
 using Microsoft.Practices.ServiceLocation;
 using System.Windows.Threading;
 

@@ -10,7 +10,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
     /// <summary>
     /// A project: its properties and its hardware configuration.
     /// </summary>
-    public class SoMachineBasicProject : EntityBase
+    public partial class SoMachineBasicProject : EntityBase
     {
         private bool _isPasswordLocked;
         private ManagementLevel _managementLevel = ManagementLevel.L1;

@@ -11,6 +11,28 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
     /// </summary>
     public class DialogWindow : Window
     {
+        /// <summary>
+        /// The buttons a window made from a title shows.
+        /// </summary>
+        public enum Button
+        {
+            Ok,
+            OkCancel
+        }
+
+        /// <summary>
+        /// A window with a title and the given buttons, its content set later.
+        /// </summary>
+        public DialogWindow(string title, Button button)
+            : this(TitleAndButtons(title, button))
+        {
+        }
+
+        /// <summary>
+        /// Gets or sets what the window is opened for, as its caller names it.
+        /// </summary>
+        public string DialogType { get; set; }
+
         public DialogWindow(DialogInformation information)
         {
             this.Title = information.Title;
@@ -19,7 +41,7 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
             DockPanel.SetDock(buttons, Dock.Bottom);
             foreach (var item in information.Buttons)
             {
-                var button = new Button { Content = item.Caption, ToolTip = item.Description, MinWidth = 75, Margin = new Thickness(4, 8, 0, 0) };
+                var button = new System.Windows.Controls.Button { Content = item.Caption, ToolTip = item.Description, MinWidth = 75, Margin = new Thickness(4, 8, 0, 0) };
                 var result = item.Result;
                 button.Click += (s, e) =>
                 {
@@ -29,9 +51,30 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
                 buttons.Children.Add(button);
             }
 
+            this.KeyDown += (s, e) =>
+            {
+                if (e.Key == System.Windows.Input.Key.Enter)
+                {
+                    this.Result = DialogButtonResult.EnterPressed;
+                    this.DialogResult = true;
+                }
+            };
+
             panel.Children.Add(buttons);
             panel.Children.Add(new ContentControl { Content = information.CustomContent ?? information.Instruction });
             this.Content = panel;
+        }
+
+        private static DialogInformation TitleAndButtons(string title, Button button)
+        {
+            var information = new DialogInformation { Title = title };
+            information.AddButtonItem(new DialogButtonItem { Caption = "OK", Result = DialogButtonResult.Ok });
+            if (button == Button.OkCancel)
+            {
+                information.AddButtonItem(new DialogButtonItem { Caption = "Cancel", Result = DialogButtonResult.Cancel });
+            }
+
+            return information;
         }
 
         /// <summary>

@@ -43,7 +43,8 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
         Ok = OK,
         Button1,
         Button2,
-        Button3
+        Button3,
+        EnterPressed
     }
 
     /// <summary>

@@ -7,8 +7,39 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// <summary>
     /// A navigation action of the display: the pages it can go to.
     /// </summary>
-    public class NavigationViewModel
+    public class NavigationViewModel : ActionViewModel
     {
+        private string _destination;
+
+        /// <summary>
+        /// Gets or sets the name of the page the navigation goes to.
+        /// </summary>
+        public string Destination
+        {
+            get { return this._destination; }
+            set
+            {
+                if (this._destination != value)
+                {
+                    this._destination = value;
+                    this.OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs("Destination"));
+                }
+            }
+        }
+
+        /// <summary>Gets the kind of action: a navigation.</summary>
+        public override Entities.Display.NavigationStuffActionFile.Enum.ActionType TypeAction
+        {
+            get { return Entities.Display.NavigationStuffActionFile.Enum.ActionType.Navigation; }
+        }
+
+        /// <summary>Writes the destination to the action's model.</summary>
+        public override void ToModel(Entities.Display.NavigationStuffActionFile.KP_Action model)
+        {
+            model.Type = this.TypeAction;
+            model.Destination = this.Destination;
+        }
+
         private static readonly ObservableCollection<Tuple<object, object>> availableDestinations = new ObservableCollection<Tuple<object, object>>();
 
         /// <summary>

@@ -27,7 +27,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         DiagnosisButtonDetail,
         DiagnosisButtonTable,
         DiagnosisElements,
-        Display,
         DisplayButton,
         DisplayEditorView,
         DisplayLabel,
@@ -55,10 +54,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         MenuDisplayEnterButton,
         MenuDisplayText,
         MonitoringOwner,
-        OPERATING_APP,
-        Operating,
-        OperatingDisplayPage,
-        OperatorApplication,
         Output_Folder_SectionNode,
         Page,
         PageRangeOwner,
@@ -70,11 +65,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         R4Button,
         RegistersString,
         ReportTranslationViewContainer,
-        SETUP_APP,
         ScrollPanelRangeOwner,
-        Setup,
-        SetupApp,
-        SetupAppication,
         SetupBasicDisplayAlarms,
         SetupBasicDisplayRoot,
         System,
@@ -86,6 +77,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         UserLabel,
         UserLabelCSVImport,
         UserLabelEditor,
-        UserPage
+        UserPage,
+
+        /// <summary>The setup application (the display's fixed setup pages), under the names the files use.</summary>
+        SETUP_APP,
+        SetupApp = SETUP_APP,
+        SetupAppication = SETUP_APP,
+        Setup = SETUP_APP,
+
+        /// <summary>The operating application (the pages the user makes), under the names the files use.</summary>
+        OPERATING_APP,
+        Operating = OPERATING_APP,
+        OperatingDisplayPage = OPERATING_APP,
+        OperatorApplication = OPERATING_APP,
+        Display = OPERATING_APP
     }
 }

@@ -11,6 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
         Monitor,
         Press,
         DataPush,
-        TransferStart
+        TransferStart,
+        SelectedIndex
     }
 }

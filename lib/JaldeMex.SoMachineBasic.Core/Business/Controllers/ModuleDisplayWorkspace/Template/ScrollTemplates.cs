@@ -1,0 +1,169 @@
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template
+{
+    /// <summary>
+    /// A template whose body is a scroll panel of items (item 2).
+    /// </summary>
+    public abstract class ScrollPanelTemplate : EmptyTemplate, IGridTemplate
+    {
+        protected ScrollPanelTemplate(TemplateType templateId)
+            : base(templateId)
+        {
+            this.AddElement(new ScrollPanelViewModel());
+        }
+
+        public ScrollPanelViewModel ScrollPanel
+        {
+            get { return this.Elements.OfType<ScrollPanelViewModel>().First(); }
+        }
+
+        /// <summary>
+        /// Removes an item of the panel.
+        /// </summary>
+        public void DeleteItem(ScrollPanelObjectViewModel item)
+        {
+            this.ScrollPanel.RemoveScrollPanelObject(item);
+        }
+
+        /// <summary>
+        /// Tells the panel's items again, so that the editor redraws them.
+        /// </summary>
+        public void RefreshGrid()
+        {
+            this.ScrollPanel.OnPropertyChanged("ItemsCount");
+        }
+
+        /// <summary>
+        /// Makes a text box of a title, a user label key or a text.
+        /// </summary>
+        protected static TextParameterViewModel Title(string title, bool isLabel)
+        {
+            return new TextParameterViewModel { Value = title, IsLabel = isLabel };
+        }
+    }
+
+    /// <summary>
+    /// A line of a menu: its title and the page it goes to.
+    /// </summary>
+    public class MenuItemTemplate : ScrollPanelObjectViewModel
+    {
+        private string _destination;
+
+        public string Destination
+        {
+            get { return this._destination; }
+            set { this.SetValue(ref this._destination, value, "Destination"); }
+        }
+
+        public override KP_Object ToModel()
+        {
+            var model = base.ToModel();
+            model.Attributes.Add(new KP_Attribute { Name = "Destination", DataObject = new Entities.Display.ScreenDefinitionFile.Text { TextValue = this.Destination } });
+            return model;
+        }
+
+        public override void FromModel(KP_Object model)
+        {
+            base.FromModel(model);
+            var destination = model.Attributes.FirstOrDefault(a => a.Name == "Destination");
+            this.Destination = destination != null ? ((Entities.Display.ScreenDefinitionFile.Text)destination.DataObject).TextValue : null;
+        }
+    }
+
+    /// <summary>
+    /// A menu: lines that each go to a page.
+    /// </summary>
+    public class MenuTemplate : ScrollPanelTemplate
+    {
+        public MenuTemplate()
+            : base(TemplateType.PopupMenu)
+        {
+        }
+
+        /// <summary>Adds a line at the end of the menu.</summary>
+        public void AddMenuItemTemplate(string title, string destination, bool isLabel)
+        {
+            this.InsertMenuItemTemplate(this.ScrollPanel.Objects.Count, title, destination, isLabel);
+        }
+
+        /// <summary>Inserts a line at an index (the end when the index is out of the list).</summary>
+        public void InsertMenuItemTemplate(int index, string title, string destination, bool isLabel)
+        {
+            var item = new MenuItemTemplate { Destination = destination };
+            item.FirstElement.DataObject = Title(title, isLabel);
+            var objects = this.ScrollPanel.Objects;
+            objects.Insert(index < 0 || index > objects.Count ? objects.Count : index, item);
+        }
+    }
+
+    /// <summary>A monitor: lines that each show a variable.</summary>
+    public class MonitorTemplate : ScrollPanelTemplate
+    {
+        public MonitorTemplate()
+            : base(TemplateType.Monitor)
+        {
+        }
+    }
+
+    /// <summary>A control table: lines that each show and let edit a variable.</summary>
+    public class CtrlTableTemplate : ScrollPanelTemplate
+    {
+        public CtrlTableTemplate()
+            : base(TemplateType.ControlTable)
+        {
+        }
+    }
+
+    /// <summary>A control table of one variable per screen.</summary>
+    public class CtrlTableTemplateMono : ScrollPanelTemplate
+    {
+        public CtrlTableTemplateMono()
+            : base(TemplateType.ControlTableMono)
+        {
+        }
+    }
+
+    /// <summary>
+    /// A page that draws a variable as a graph between its minimum and maximum.
+    /// </summary>
+    public abstract class GraphTemplate : EmptyTemplate
+    {
+        protected GraphTemplate(TemplateType templateId)
+            : base(templateId)
+        {
+        }
+    }
+
+    /// <summary>A bar graph.</summary>
+    public class BarGraphTemplate : GraphTemplate
+    {
+        public BarGraphTemplate()
+            : base(TemplateType.BarGraph)
+        {
+        }
+    }
+
+    /// <summary>Two bar graphs side by side, each value editable or not (Edit1, Edit2).</summary>
+    public class DoubleBarGraphTemplate : GraphTemplate
+    {
+        public DoubleBarGraphTemplate()
+            : base(TemplateType.FlowMeterPage)
+        {
+            this.Add(new BoolProperty("Edit1"));
+            this.Add(new BoolProperty("Edit2"));
+        }
+    }
+
+    /// <summary>A VU meter.</summary>
+    public class VuMeterTemplate : GraphTemplate
+    {
+        public VuMeterTemplate()
+            : base(TemplateType.VURoundable)
+        {
+        }
+    }
+}

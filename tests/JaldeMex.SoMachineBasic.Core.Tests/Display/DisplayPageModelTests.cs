@@ -1,0 +1,107 @@
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
+using Xunit;
+
+namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
+{
+    public class DisplayPageModelTests
+    {
+        [Fact]
+        public void AMenuSavedToTheApplicationIsReadBackWithItsLinesAndFooter()
+        {
+            var application = new KP_Application();
+            var menu = (MenuTemplate)TemplateFactory.CreateTemplate(TemplateType.Menu);
+            menu.PageName = "Main";
+            menu.AddMenuItemTemplate("Speed", "P2", false);
+            menu.InsertMenuItemTemplate(0, "LBL_1", "P3", true);
+            menu.Footer.TextR2 = "Back";
+            menu.SetModel(application);
+            menu.SaveToModel();
+
+            var read = (MenuTemplate)TemplateFactory.LoadFromModel(application.Pages.Single(), application);
+
+            Assert.Equal("Main", read.PageName);
+            Assert.Equal(new[] { "P3", "P2" }, read.ScrollPanel.Objects.OfType<MenuItemTemplate>().Select(i => i.Destination));
+            Assert.Equal("LBL_1", read.ScrollPanel.Objects[0].FirstElement.DisplayedText);
+            Assert.Equal("Back", read.Footer.TextR2);
+            Assert.True(application.IsDirty);
+        }
+
+        [Fact]
+        public void SetupPagesAreNotReadBackButTheHomePageIs()
+        {
+            var application = new KP_Application();
+            var home = new HomePage { OperatingApplicationHomePage = "P1" };
+            var password = new PwdPage();
+            foreach (var page in new DisplayPage[] { home, password })
+            {
+                page.SetModel(application);
+                page.SaveToModel();
+            }
+
+            Assert.Equal("D#Pwd", password.PageName);
+            Assert.Null(TemplateFactory.LoadFromModel(application.Pages[1], application));
+            Assert.Equal("P1", ((HomePage)TemplateFactory.LoadFromModel(application.Pages[0], application)).OperatingApplicationHomePage);
+        }
+
+        [Fact]
+        public void ARemovedPageLeavesTheApplication()
+        {
+            var application = new KP_Application();
+            var page = TemplateFactory.CreateTemplate(TemplateType.Monitor);
+            page.PageName = "M";
+            page.SetModel(application);
+            page.SaveToModel();
+            page.SaveToModel();
+
+            Assert.Single(application.Pages);
+            page.RemoveFromModel();
+            Assert.Empty(application.Pages);
+            Assert.Empty(application.ScreenDefinitionFile.Screens);
+        }
+
+        [Fact]
+        public void ATemplateConvertedToAPageKeepsItsItemsUnderANewIdentifier()
+        {
+            var template = new BarGraphTemplate { PageName = "G" };
+            template.AddElement(new RectangleViewModel { Left = 3, Width = 10 });
+
+            var page = template.ConvertToPage();
+
+            Assert.False(page.IsTemplate);
+            Assert.NotEqual(template.PageGuid, page.PageGuid);
+            Assert.Equal("G", page.PageName);
+            Assert.Equal(3, page.Elements.OfType<RectangleViewModel>().Single().Left);
+        }
+
+        [Fact]
+        public void AnItemIsResizedByItsHandleAndNeverBelowOnePixel()
+        {
+            var box = new RectangleViewModel { Left = 10, Top = 10, Width = 20, Height = 20 };
+
+            box.ResizeObjet(5, 5, 1);
+            Assert.Equal(new[] { 15d, 15d, 15d, 15d }, new[] { box.Left, box.Top, box.Width, box.Height });
+
+            box.ResizeObjet(-30, 0, 3);
+            Assert.Equal(15d, box.Width);
+        }
+
+        [Fact]
+        public void AButtonCaptionMustBeShortAndShowable()
+        {
+            var caption = new ButtonTextProperty("R2Text", FooterViewModel.ButtonTextMaxLength);
+
+            caption.Value = "Back";
+            Assert.True(caption.IsTextValid);
+            caption.Value = "Much too long";
+            Assert.False(caption.IsTextValid);
+            caption.Value = string.Empty;
+            Assert.False(caption.IsTextValid);
+        }
+    }
+}
