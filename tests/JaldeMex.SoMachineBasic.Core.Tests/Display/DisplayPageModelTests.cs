@@ -85,10 +85,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
             var box = new RectangleViewModel { Left = 10, Top = 10, Width = 20, Height = 20 };
 
             box.ResizeObjet(5, 5, 1);
-            Assert.Equal(new[] { 15d, 15d, 15d, 15d }, new[] { box.Left, box.Top, box.Width, box.Height });
+            Assert.Equal(new[] { 15, 15, 15, 15 }, new[] { box.Left, box.Top, box.Width, box.Height });
 
             box.ResizeObjet(-30, 0, 3);
-            Assert.Equal(15d, box.Width);
+            Assert.Equal(15, box.Width);
         }
 
         [Fact]

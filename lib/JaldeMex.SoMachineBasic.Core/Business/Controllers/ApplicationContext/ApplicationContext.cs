@@ -7,7 +7,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
     /// <summary>
     /// State of the application shared by the modules.
     /// </summary>
-    public class ApplicationContext : EntityBase, IApplicationContext
+    public partial class ApplicationContext : EntityBase, IApplicationContext
     {
         private bool _isConnected;
         private bool _operationInProgress;

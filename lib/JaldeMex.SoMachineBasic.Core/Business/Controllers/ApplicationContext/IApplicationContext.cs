@@ -7,7 +7,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
     /// <summary>
     /// State of the application shared by the modules: connection, operations, run state, program state.
     /// </summary>
-    public interface IApplicationContext : INotifyPropertyChanged
+    public partial interface IApplicationContext : INotifyPropertyChanged
     {
         /// <summary>Gets or sets a value indicating whether a controller is connected.</summary>
         bool IsConnected { get; set; }

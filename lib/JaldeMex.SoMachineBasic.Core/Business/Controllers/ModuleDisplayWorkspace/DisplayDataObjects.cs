@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Linq;
 using System.Text.RegularExpressions;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
@@ -103,6 +104,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// </summary>
     public class CustomTextViewModel : TextParameterViewModel
     {
+        /// <summary>Gets or sets the text.</summary>
+        public string Text
+        {
+            get { return this.Value; }
+            set { this.Value = value; }
+        }
+
+        /// <summary>Tells that the text shown changed.</summary>
+        public void OnDisplayedTextChanged()
+        {
+            this.RaisePropertyChanged("DisplayedText");
+        }
     }
 
     /// <summary>
@@ -266,12 +279,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         public MemoryType Memory { get; private set; }
     }
 
-    /// <summary>An I/O word or a constant word: %IW, %QW, %KW.</summary>
+    /// <summary>An I/O word or a constant word: %IW, %QW, %KW. An I/O must be one of the project's hardware.</summary>
     public class IOVariableViewModel : VariableViewModel
     {
         public IOVariableViewModel(string address)
             : base(address)
         {
+        }
+
+        protected override void Validate()
+        {
+            var project = Entities.SoMachineBasicContext.Instance.CurrentProject;
+            if (project == null || this.Address.StartsWith("%KW", System.StringComparison.Ordinal))
+            {
+                return;
+            }
+
+            var plc = project.HardwareConfiguration.Plc;
+            var devices = new Entities.PLCObjects.DeviceEntities.DeviceObject[] { plc.Cpu, plc.Cartridge1, plc.Cartridge2 }.Concat(plc.Extensions).Where(d => d != null);
+            bool exists = devices.Any(d => d.DigitalInputs.Cast<Entities.PLCObjects.BasePlcObject>().Concat(d.DigitalOutputs).Concat(d.AnalogInputs).Concat(d.AnalogOutputs)
+                .Any(io => string.Equals(io.Address, this.Address, System.StringComparison.OrdinalIgnoreCase)));
+            if (!exists)
+            {
+                this.AddError(this.Address);
+            }
         }
     }
 
@@ -280,6 +311,95 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     {
         public IOBitVariableViewModel(string address)
             : base(address)
+        {
+        }
+    }
+}
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace
+{
+    /// <summary>The kinds of graph a content box draws.</summary>
+    public enum Graph
+    {
+        Bar,
+        BarSmall,
+        VuMeter
+    }
+
+    /// <summary>
+    /// A graph of a value between a minimum and a maximum, with a unit.
+    /// </summary>
+    public class ValueGraphViewModel : DisplayDataObjectViewModel
+    {
+        public ValueGraphViewModel(Graph graph)
+            : base("ValueGraph")
+        {
+            this.Graph = graph;
+            this.Value = new TextParameterViewModel();
+            this.Unit = new CustomTextViewModel();
+            this.Min = new TextParameterViewModel();
+            this.Max = new TextParameterViewModel();
+        }
+
+        public Graph Graph { get; private set; }
+
+        public DisplayDataObjectViewModel Value { get; set; }
+
+        public DisplayDataObjectViewModel Unit { get; set; }
+
+        public DisplayDataObjectViewModel Min { get; set; }
+
+        public DisplayDataObjectViewModel Max { get; set; }
+
+        public override string DisplayedText
+        {
+            get { return this.Value.DisplayedText; }
+        }
+
+        public override ContentType TypeContent
+        {
+            get { return ContentType.ValueGraph; }
+        }
+
+        public override DataObjectBase ToModel()
+        {
+            return new Text { TextValue = this.Graph.ToString() };
+        }
+
+        protected override void Validate()
+        {
+        }
+    }
+
+    /// <summary>
+    /// An image of the display's library, by its name.
+    /// </summary>
+    public class ImageViewModel : DisplayDataObjectViewModel
+    {
+        public ImageViewModel(string imageName)
+            : base("Image")
+        {
+            this.ImageName = imageName;
+        }
+
+        public string ImageName { get; private set; }
+
+        public override string DisplayedText
+        {
+            get { return this.ImageName; }
+        }
+
+        public override ContentType TypeContent
+        {
+            get { return ContentType.Image; }
+        }
+
+        public override DataObjectBase ToModel()
+        {
+            return new Text { TextValue = this.ImageName };
+        }
+
+        protected override void Validate()
         {
         }
     }

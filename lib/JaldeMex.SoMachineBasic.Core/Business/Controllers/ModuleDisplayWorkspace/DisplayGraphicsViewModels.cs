@@ -24,31 +24,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// </summary>
     public class DisplayGraphicsBaseViewModel : DisplayBaseViewModel
     {
-        private double _left;
-        private double _top;
-        private double _width;
-        private double _height;
+        private int _left;
+        private int _top;
+        private int _width;
+        private int _height;
         private bool _isVisible = true;
 
-        public double Left
+        public int Left
         {
             get { return this._left; }
             set { this.SetValue(ref this._left, value, "Left"); }
         }
 
-        public double Top
+        public int Top
         {
             get { return this._top; }
             set { this.SetValue(ref this._top, value, "Top"); }
         }
 
-        public double Width
+        public int Width
         {
             get { return this._width; }
             set { this.SetValue(ref this._width, Math.Max(1, value), "Width"); }
         }
 
-        public double Height
+        public int Height
         {
             get { return this._height; }
             set { this.SetValue(ref this._height, Math.Max(1, value), "Height"); }
@@ -74,8 +74,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         {
             bool movesLeft = handleNumber == 1 || handleNumber == 4;
             bool movesTop = handleNumber == 1 || handleNumber == 2;
-            double newWidth = movesLeft ? this.Width - dX : this.Width + dX;
-            double newHeight = movesTop ? this.Height - dY : this.Height + dY;
+            int newWidth = movesLeft ? this.Width - dX : this.Width + dX;
+            int newHeight = movesTop ? this.Height - dY : this.Height + dY;
             if (newWidth >= 1)
             {
                 this.Left += movesLeft ? dX : 0;
@@ -102,10 +102,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         /// </summary>
         public virtual void FromModel(KP_Object model)
         {
-            this.Left = model.Left;
-            this.Top = model.Top;
-            this.Width = model.Width;
-            this.Height = model.Height;
+            this.Left = (int)model.Left;
+            this.Top = (int)model.Top;
+            this.Width = (int)model.Width;
+            this.Height = (int)model.Height;
         }
     }
 
@@ -165,7 +165,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
 
         /// <summary>Gets or sets the thickness of the line.</summary>
-        public double Thickness
+        public int Thickness
         {
             get { return this.Orientation == LineOrientation.Horizontal ? this.Height : this.Width; }
             set
@@ -210,9 +210,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// </summary>
     public class RectangleViewModel : DisplayGraphicsBaseViewModel
     {
-        private double _thickness = 1;
+        private int _thickness = 1;
 
-        public double Thickness
+        public int Thickness
         {
             get { return this._thickness; }
             set { this.SetValue(ref this._thickness, Math.Max(1, value), "Thickness"); }
@@ -281,6 +281,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             var attribute = model.Attributes.FirstOrDefault(a => a.Name == "Content");
             this.DataObject = attribute != null ? DisplayDataObjectViewModel.FromModel(attribute.DataObject) : null;
         }
+    }
+
+    /// <summary>A box of text placed with the text tool.</summary>
+    public class TextBoxViewModel : ContentBoxViewModel
+    {
+    }
+
+    /// <summary>A box showing an I/O placed with the I/O tool.</summary>
+    public class IOBoxViewModel : ContentBoxViewModel
+    {
+    }
+
+    /// <summary>A box showing a memory variable placed with the memory tool.</summary>
+    public class MemoryBoxViewModel : ContentBoxViewModel
+    {
     }
 
     /// <summary>

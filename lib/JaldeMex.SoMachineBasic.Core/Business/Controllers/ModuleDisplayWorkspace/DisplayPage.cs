@@ -5,6 +5,8 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Validator;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 
@@ -14,8 +16,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// A page of the display application: its items, its events, its title and help text, and the model
     /// (<see cref="KP_Application"/>) it is saved to.
     /// </summary>
-    public class DisplayPage : DisplayGraphicsBaseWithEventsViewModel
+    public class DisplayPage : DisplayGraphicsBaseWithEventsViewModel, IDisplayValidator
     {
+        private readonly System.Collections.Generic.List<DisplayMessage> _messages = new System.Collections.Generic.List<DisplayMessage>();
         private string _pageName;
         private int _id;
         private ApplicationOwnerType _applicationOwner = ApplicationOwnerType.OperatingDisplayPage;
@@ -305,6 +308,47 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         public void SetImported()
         {
             this.PageGuid = Guid.NewGuid();
+        }
+
+        /// <summary>Gets the page itself, the page of its messages.</summary>
+        public DisplayPage Page
+        {
+            get { return this; }
+        }
+
+        /// <summary>Gets no parent: a page reports to the validator manager only.</summary>
+        public IDisplayValidator Parent
+        {
+            get { return null; }
+        }
+
+        /// <summary>Gets the messages of the page itself.</summary>
+        public System.Collections.Generic.List<DisplayMessage> Messages
+        {
+            get { return this._messages; }
+        }
+
+        public void AddInformation(string message)
+        {
+            this._messages.Add(new DisplayMessage(this, this, message, DeviceMessageLevel.Information) { OwnerType = ApplicationOwnerType.DisplayPage });
+        }
+
+        public void AddWarning(string message, bool usePage = true)
+        {
+            this._messages.Add(new DisplayMessage(usePage ? this : null, this, message, DeviceMessageLevel.Warning) { OwnerType = ApplicationOwnerType.DisplayPage });
+        }
+
+        public void AddError(string message)
+        {
+            this._messages.Add(new DisplayMessage(this, this, message, DeviceMessageLevel.Error) { OwnerType = ApplicationOwnerType.DisplayPage });
+        }
+
+        /// <summary>
+        /// Tells every property of the page changed, so that the views read it again.
+        /// </summary>
+        public new void PropertyChanged()
+        {
+            this.OnPropertyChanged(string.Empty);
         }
 
         public override void Dispose()

@@ -24,8 +24,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         private int _nbDisplayedElements = 1;
         private ScrollComposition _composition;
         private Orientation _orientation;
-        private double _secondElementPosition;
-        private double _thirdElementPosition;
+        private int _secondElementPosition;
+        private int _thirdElementPosition;
 
         public ScrollPanelViewModel()
         {
@@ -62,14 +62,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
 
         /// <summary>Gets or sets where the second column starts, from the panel's edge.</summary>
-        public double SecondElementPosition
+        public int SecondElementPosition
         {
             get { return this._secondElementPosition; }
             set { this.SetValue(ref this._secondElementPosition, value, "SecondElementPosition"); }
         }
 
         /// <summary>Gets or sets where the third column starts, from the panel's edge.</summary>
-        public double ThirdElementPosition
+        public int ThirdElementPosition
         {
             get { return this._thirdElementPosition; }
             set { this.SetValue(ref this._thirdElementPosition, value, "ThirdElementPosition"); }

@@ -10,6 +10,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         Level4 = 4,
         Level05_Or_More = 5,
         Level06_Or_More = 6,
-        ProPlusOEM = 7
+        ProPlusOEM = 7,
+
+        /// <summary>The level from which the display offers its advanced functions.</summary>
+        RANGE_BFP_ADVANCED_FUNCTIONS = Level05_Or_More
     }
 }

@@ -13,6 +13,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
         [DataMember]
         public EventType Event { get; set; }
 
+        /// <summary>Gets or sets the footer button the event is for (a button identifier), null for none.</summary>
+        [DataMember]
+        public string Button { get; set; }
+
         /// <summary>Gets or sets the kind of action.</summary>
         [DataMember]
         public ActionType Type { get; set; }

@@ -39,16 +39,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
         public string Kind { get; set; }
 
         [DataMember]
-        public double Left { get; set; }
+        public int Left { get; set; }
 
         [DataMember]
-        public double Top { get; set; }
+        public int Top { get; set; }
 
         [DataMember]
-        public double Width { get; set; }
+        public int Width { get; set; }
 
         [DataMember]
-        public double Height { get; set; }
+        public int Height { get; set; }
 
         /// <summary>Gets or sets the attributes of the object.</summary>
         [DataMember]

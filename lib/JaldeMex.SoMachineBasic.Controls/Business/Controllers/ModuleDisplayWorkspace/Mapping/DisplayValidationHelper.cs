@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using System.Windows.Controls;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Mapping
 {
@@ -56,6 +58,64 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
                 var size = graphics.MeasureString(text, Font, PointF, StringFormat);
                 return System.Drawing.Size.Ceiling(size).Width;
             }
+        }
+
+        /// <summary>The size of a variable in memory.</summary>
+        public enum MemorySize
+        {
+            None,
+            Bit,
+            Word,
+            DoubleWord
+        }
+
+        /// <summary>Gets the memory size of a content: none when it is no variable.</summary>
+        public static MemorySize GetMemorySize(DisplayDataObjectViewModel dataObject)
+        {
+            var kinds = dataObject is VariableViewModel ? DisplayVariableRules.KindsOf(((VariableViewModel)dataObject).Address) : 0;
+            if ((kinds & DisplayVariableTypeAllowedEnum.Bits) != 0)
+            {
+                return MemorySize.Bit;
+            }
+
+            return (kinds & (DisplayVariableTypeAllowedEnum.DoubleWord | DisplayVariableTypeAllowedEnum.Vars)) != 0 ? MemorySize.DoubleWord
+                : kinds != 0 ? MemorySize.Word : MemorySize.None;
+        }
+
+        /// <summary>Tells whether two contents are variables of the same memory size.</summary>
+        public static bool VariableCompatible(DisplayDataObjectViewModel first, DisplayDataObjectViewModel second)
+        {
+            var size = GetMemorySize(first);
+            return size != MemorySize.None && size == GetMemorySize(second);
+        }
+
+        /// <summary>See <see cref="DisplayVariableRules.IsValidVariableType"/>.</summary>
+        public static bool IsValidVariableType(string text, DisplayVariableTypeAllowedEnum allowed)
+        {
+            return DisplayVariableRules.IsValidVariableType(text, allowed);
+        }
+
+        /// <summary>See <see cref="DisplayVariableRules.IsValidFunctionVariable"/>.</summary>
+        public static bool IsValidFunctionVariable(string text, FunctionType function)
+        {
+            return DisplayVariableRules.IsValidFunctionVariable(text, function);
+        }
+
+        /// <summary>See <see cref="DisplayVariableRules.IsValidFunctionValue"/>.</summary>
+        public static bool IsValidFunctionValue(string text, FunctionType function)
+        {
+            return DisplayVariableRules.IsValidFunctionValue(text, function);
+        }
+
+        /// <summary>
+        /// Gives a property the variable of a text, or, when the text is no variable, the text as an error
+        /// of the given resource key (required or not).
+        /// </summary>
+        public static void SetVariableValueComplex(string text, ContentSelectorProperty property, string errorKey, bool isRequired)
+        {
+            var variable = VariableViewModel.Create(text);
+            property.SetDataObject(variable != null ? (DisplayDataObjectViewModel)variable
+                : new ErrorParameterViewModel { Value = text, ParameterKey = property.Name, IsRequired = isRequired, ErrorKey = errorKey });
         }
     }
 }

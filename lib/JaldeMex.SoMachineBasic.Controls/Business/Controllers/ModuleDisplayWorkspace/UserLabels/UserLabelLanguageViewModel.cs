@@ -1,3 +1,4 @@
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserLabels.Events;
 using JaldeMex.Automation.SoMachineBasic.Display.UserLabelsInterfaces;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.UserLabels;
@@ -29,6 +30,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
 
         /// <summary>Gets or sets the name shown for the language.</summary>
+        /// <summary>
+        /// Gets the short code shown beside the language: its two-letter ISO code.
+        /// </summary>
+        public string VisibleCode
+        {
+            get
+            {
+                var culture = System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.NeutralCultures)
+                    .FirstOrDefault(c => c.EnglishName == this.Code.ToString());
+                return (culture != null ? culture.TwoLetterISOLanguageName : this.Code.ToString().Substring(0, 2)).ToUpperInvariant();
+            }
+        }
+
+        /// <summary>
+        /// Gets the full name of the language: the language and, when the user renamed it, that name.
+        /// </summary>
+        public string FullName
+        {
+            get { return this.Name == this.Code.ToString() || string.IsNullOrEmpty(this.Name) ? this.Code.ToString() : string.Format("{0} ({1})", this.Code, this.Name); }
+        }
+
         public string Name
         {
             get { return this._language.Name; }

@@ -10,6 +10,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         RefreshCommand,
         SetupAppCommand,
         ExportPageCommand,
-        ImportPageCommand
+        ImportPageCommand,
+        AddPage = AddPageCommand,
+        DeletePage = DeletePageCommand,
+        RefreshPagesList = RefreshCommand,
+        Properties = SetupAppCommand,
+        ExportPage = ExportPageCommand,
+        ImportPage = ImportPageCommand
     }
 }

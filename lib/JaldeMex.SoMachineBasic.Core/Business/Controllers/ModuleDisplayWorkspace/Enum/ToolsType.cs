@@ -7,6 +7,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     {
         None,
         Pointer,
-        Selection
+        Selection,
+        HorizontalLine,
+        VerticalLine,
+        Rectangle,
+        Text,
+        IO,
+        Memory,
+        Content,
+        VuMeter,
+        BarGraph,
+        Scroll
     }
 }

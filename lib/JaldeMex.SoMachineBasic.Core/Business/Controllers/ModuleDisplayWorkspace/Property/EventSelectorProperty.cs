@@ -20,6 +20,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             : base(model.Event.ToString())
         {
             this.Event = model.Event;
+            ButtonId button;
+            if (System.Enum.TryParse(model.Button, out button))
+            {
+                this.ButtonId = button;
+            }
+
             this.ActionSelector = new ActionSelectorProperty(this);
             this.ActionSelector.TypeAction = model.Type;
             if (!isNew)
@@ -30,6 +36,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
 
         /// <summary>Gets the event.</summary>
         public EventType Event { get; private set; }
+
+        /// <summary>Gets or sets the footer button the event is for, null for none.</summary>
+        public ButtonId? ButtonId { get; set; }
 
         /// <summary>Gets the chooser of the action's kind.</summary>
         public ActionSelectorProperty ActionSelector { get; private set; }
@@ -62,11 +71,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
 
         /// <summary>
+        /// Tells whether the event is the one of a footer button.
+        /// </summary>
+        public bool IsButtonEvent(ButtonId buttonId)
+        {
+            return this.ButtonId == buttonId;
+        }
+
+        /// <summary>
         /// Writes the event and its action to a model.
         /// </summary>
         public KP_Action ToModel()
         {
-            var model = new KP_Action { Event = this.Event, Type = ActionType.None };
+            var model = new KP_Action { Event = this.Event, Type = ActionType.None, Button = this.ButtonId.HasValue ? this.ButtonId.Value.ToString() : null };
             if (this.Action != null)
             {
                 this.Action.ToModel(model);

@@ -44,6 +44,36 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         {
             return new TextParameterViewModel { Value = title, IsLabel = isLabel };
         }
+
+        /// <summary>
+        /// Inserts an item at an index (the end when the index is out of the list): its title in the first
+        /// column, a text in the second and a variable in the third, each when given.
+        /// </summary>
+        protected void InsertItem(ScrollPanelObjectViewModel item, int index, string title, bool isLabel, string second, string variable)
+        {
+            item.FirstElement.DataObject = Title(title, isLabel);
+            if (!string.IsNullOrEmpty(second))
+            {
+                item.SecondElement.DataObject = new CustomTextViewModel { Value = second };
+            }
+
+            if (!string.IsNullOrEmpty(variable))
+            {
+                item.ThirdElement.DataObject = (DisplayDataObjectViewModel)VariableViewModel.Create(variable)
+                    ?? new ErrorParameterViewModel { Value = variable, ParameterKey = "Variable", IsRequired = true, ErrorKey = "DisplayInvalidValue" };
+            }
+
+            var objects = this.ScrollPanel.Objects;
+            objects.Insert(index < 0 || index > objects.Count ? objects.Count : index, item);
+        }
+
+        /// <summary>
+        /// Gives the page's R2 button (the help button) the alarm page: its event shows the alarms.
+        /// </summary>
+        public void AddOrUpdateAlarmAction()
+        {
+            this.SetAlarmAction();
+        }
     }
 
     /// <summary>
@@ -93,37 +123,79 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         /// <summary>Inserts a line at an index (the end when the index is out of the list).</summary>
         public void InsertMenuItemTemplate(int index, string title, string destination, bool isLabel)
         {
-            var item = new MenuItemTemplate { Destination = destination };
-            item.FirstElement.DataObject = Title(title, isLabel);
-            var objects = this.ScrollPanel.Objects;
-            objects.Insert(index < 0 || index > objects.Count ? objects.Count : index, item);
+            this.InsertItem(new MenuItemTemplate { Destination = destination }, index, title, isLabel, null, null);
         }
     }
 
-    /// <summary>A monitor: lines that each show a variable.</summary>
+    /// <summary>A monitor: lines that each show a variable under a title.</summary>
     public class MonitorTemplate : ScrollPanelTemplate
     {
         public MonitorTemplate()
             : base(TemplateType.Monitor)
         {
         }
+
+        public void AddMonitorItemTemplate(string variable, string title, bool isLabel)
+        {
+            this.InsertMonitorItemTemplate(-1, variable, title, isLabel);
+        }
+
+        public void InsertMonitorItemTemplate(int index, string variable, string title, bool isLabel)
+        {
+            this.InsertItem(new MonitorItemTemplate(), index, title, isLabel, null, variable);
+        }
+
+        /// <summary>A line of a monitor.</summary>
+        public class MonitorItemTemplate : ScrollPanelObjectViewModel
+        {
+        }
     }
 
-    /// <summary>A control table: lines that each show and let edit a variable.</summary>
+    /// <summary>A control table: lines that each show a title, a text and a variable the user can edit.</summary>
     public class CtrlTableTemplate : ScrollPanelTemplate
     {
         public CtrlTableTemplate()
-            : base(TemplateType.ControlTable)
+            : this(TemplateType.ControlTable)
+        {
+        }
+
+        protected CtrlTableTemplate(TemplateType templateId)
+            : base(templateId)
+        {
+        }
+
+        public void AddCtrlTableItem(string title, string variable, string text, bool isLabel)
+        {
+            this.InsertCtrlTableItem(-1, title, text, variable, isLabel);
+        }
+
+        public void InsertCtrlTableItem(int index, string title, string text, string variable, bool isLabel)
+        {
+            this.InsertItem(new CtrlTableItemTemplate(), index, title, isLabel, text, variable);
+        }
+
+        /// <summary>A line of a control table.</summary>
+        public class CtrlTableItemTemplate : ScrollPanelObjectViewModel
         {
         }
     }
 
     /// <summary>A control table of one variable per screen.</summary>
-    public class CtrlTableTemplateMono : ScrollPanelTemplate
+    public class CtrlTableTemplateMono : CtrlTableTemplate
     {
         public CtrlTableTemplateMono()
             : base(TemplateType.ControlTableMono)
         {
+        }
+
+        public void AddCtrlTableMonoItem(string title, string variable, string text, bool isLabel)
+        {
+            this.AddCtrlTableItem(title, variable, text, isLabel);
+        }
+
+        public void InsertCtrlTableMonoItem(int index, string title, string text, string variable, bool isLabel)
+        {
+            this.InsertCtrlTableItem(index, title, text, variable, isLabel);
         }
     }
 
@@ -135,6 +207,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         protected GraphTemplate(TemplateType templateId)
             : base(templateId)
         {
+        }
+
+        /// <summary>
+        /// Gives the page's R2 button (the help button) the alarm page: its event shows the alarms.
+        /// </summary>
+        public void AddOrUpdateAlarmAction()
+        {
+            this.SetAlarmAction();
         }
     }
 

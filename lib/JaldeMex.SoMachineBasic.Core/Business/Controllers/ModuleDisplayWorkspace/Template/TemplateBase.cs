@@ -75,6 +75,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             this.Footer.SetCaption(buttonId == ButtonId.BTNID_HELP ? 1 : 2, isLabel, caption);
         }
 
+        /// <summary>
+        /// Makes the event of the help button (R2) show the alarm page, adding the event if needed.
+        /// </summary>
+        protected void SetAlarmAction()
+        {
+            var button = this.Events.FirstOrDefault(e => e.IsButtonEvent(ButtonId.BTNID_HELP));
+            if (button == null)
+            {
+                button = new EventSelectorProperty(new KP_Action { Event = EventType.Press }, true) { Page = this, ButtonId = ButtonId.BTNID_HELP };
+                this.Events.Add(button);
+            }
+
+            button.ActionSelector.TypeAction = ActionType.AlarmVisu;
+        }
+
         public override void FromPageModel(KP_Page model)
         {
             base.FromPageModel(model);

@@ -90,6 +90,49 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
 
         /// <summary>
+        /// Gets the text of the worst message of a property's content, or an empty string.
+        /// </summary>
+        public static string FindDataObjectMessageLevelError(Property.ContentSelectorProperty property)
+        {
+            return property != null && property.DataObject != null ? FindMessageLevelError(property.DataObject) : string.Empty;
+        }
+
+        /// <summary>
+        /// Validates every property of the display again and rebuilds the message list.
+        /// </summary>
+        public void ValidateAll()
+        {
+            foreach (var property in this._validators.OfType<Property.DisplayPropertyBase>().ToList())
+            {
+                property.Check();
+            }
+
+            this.UpdateMessageList();
+        }
+
+        /// <summary>
+        /// Validates again the contents that show an I/O (after a change of the hardware), telling whether
+        /// their messages changed.
+        /// </summary>
+        public bool ValidateIoElements()
+        {
+            bool changed = false;
+            foreach (var variable in this._validators.OfType<IOVariableViewModel>().ToList())
+            {
+                var before = variable.Messages.Select(m => m.MessageContent).ToList();
+                variable.Check();
+                changed |= !before.SequenceEqual(variable.Messages.Select(m => m.MessageContent));
+            }
+
+            if (changed)
+            {
+                this.UpdateMessageList();
+            }
+
+            return changed;
+        }
+
+        /// <summary>
         /// Adds a validator; a persistent one stays when the validators are cleaned.
         /// </summary>
         public void AddValidator(IDisplayValidator validator, bool isPersistent)
