@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationContext;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 
@@ -15,13 +17,42 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEdit
         /// </summary>
         public DisplayControllerBase()
         {
-            SoMachineBasicContext.Instance.PropertyChanged += (sender, e) =>
+            SoMachineBasicContext.Instance.PropertyChanged += this.OnContextPropertyChanged;
+        }
+
+        /// <summary>
+        /// Gets the state of the application shared by the modules.
+        /// </summary>
+        protected IApplicationContext ApplicationContext
+        {
+            get { return SoMachineBasicContext.Instance.ApplicationContext; }
+        }
+
+        /// <summary>
+        /// Gets the current project.
+        /// </summary>
+        protected SoMachineBasicProject CurrentProject
+        {
+            get { return SoMachineBasicContext.Instance.CurrentProject; }
+        }
+
+        /// <summary>
+        /// Raises PropertyChanged for the property the arguments name.
+        /// </summary>
+        protected void OnPropertyChanged(PropertyChangedEventArgs e)
+        {
+            this.RaisePropertyChanged(e.PropertyName);
+        }
+
+        /// <summary>
+        /// Stops following the current project when disposing.
+        /// </summary>
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
             {
-                if (e.PropertyName == "CurrentProject")
-                {
-                    this.OnCurrentProjectChanged(SoMachineBasicContext.Instance.CurrentProject, e);
-                }
-            };
+                SoMachineBasicContext.Instance.PropertyChanged -= this.OnContextPropertyChanged;
+            }
         }
 
         /// <summary>
@@ -29,6 +60,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEdit
         /// </summary>
         protected virtual void OnCurrentProjectChanged(object sender, EventArgs args)
         {
+        }
+
+        private void OnContextPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "CurrentProject")
+            {
+                this.OnCurrentProjectChanged(SoMachineBasicContext.Instance.CurrentProject, e);
+            }
         }
     }
 }

@@ -1,3 +1,5 @@
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor
 {
     /// <summary>
@@ -5,5 +7,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEdit
     /// </summary>
     public interface IDisplayView
     {
+        /// <summary>
+        /// Shows a message to the user.
+        /// </summary>
+        void Display(string message, string title, InformationLevel level);
     }
 }

@@ -310,22 +310,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     }
 
     /// <summary>
-    /// The footer of a page: the captions of its buttons R1 to R4, each a user label key or a text.
+    /// The footer of a page: its buttons R1 to R4. Each button shows the caption its page gives it (a user
+    /// label key or a text, in its box) unless the user wrote another text for it (its text property).
     /// </summary>
     public class FooterViewModel : DisplayGraphicsBaseViewModel
     {
         /// <summary>The greatest length of a button caption (the page tree's button text size).</summary>
         public const int ButtonTextMaxLength = 9;
 
-        private readonly bool[] _isLabel = new bool[4];
+        /// <summary>The boxes of the buttons' captions, R1 to R4.</summary>
+        public readonly ContentBoxViewModel _r1ButtonViewModel = new ContentBoxViewModel();
+        public readonly ContentBoxViewModel _r2ButtonViewModel = new ContentBoxViewModel();
+        public readonly ContentBoxViewModel _r3ButtonViewModel = new ContentBoxViewModel();
+        public readonly ContentBoxViewModel _r4ButtonViewModel = new ContentBoxViewModel();
 
         public FooterViewModel()
         {
-            this.R1TextProperty = new ButtonTextProperty("R1Text", ButtonTextMaxLength) { OwnerType = ApplicationOwnerType.ButtonR1 };
-            this.R2TextProperty = new ButtonTextProperty("R2Text", ButtonTextMaxLength) { OwnerType = ApplicationOwnerType.ButtonR2 };
-            this.R3TextProperty = new ButtonTextProperty("R3Text", ButtonTextMaxLength) { OwnerType = ApplicationOwnerType.ButtonR3 };
-            this.R4TextProperty = new ButtonTextProperty("R4Text", ButtonTextMaxLength) { OwnerType = ApplicationOwnerType.ButtonR4 };
-            foreach (var button in this.Buttons)
+            this.R1TextProperty = new ButtonTextProperty("R1Text", ButtonTextMaxLength, string.Empty, true) { OwnerType = ApplicationOwnerType.ButtonR1 };
+            this.R2TextProperty = new ButtonTextProperty("R2Text", ButtonTextMaxLength, string.Empty, true) { OwnerType = ApplicationOwnerType.ButtonR2 };
+            this.R3TextProperty = new ButtonTextProperty("R3Text", ButtonTextMaxLength, string.Empty, true) { OwnerType = ApplicationOwnerType.ButtonR3 };
+            this.R4TextProperty = new ButtonTextProperty("R4Text", ButtonTextMaxLength, string.Empty, true) { OwnerType = ApplicationOwnerType.ButtonR4 };
+            foreach (var button in this.Texts)
             {
                 this.Add(button);
             }
@@ -342,26 +347,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         /// <summary>Gets or sets the label key of R2's caption (null when the caption is a text).</summary>
         public string LabelR2
         {
-            get { return this.Caption(1, true); }
+            get { return Caption(this._r2ButtonViewModel, true); }
             set { this.SetCaption(1, true, value); }
         }
 
         /// <summary>Gets or sets the text of R2's caption (null when the caption is a label).</summary>
         public string TextR2
         {
-            get { return this.Caption(1, false); }
+            get { return Caption(this._r2ButtonViewModel, false); }
             set { this.SetCaption(1, false, value); }
         }
 
         public string LabelR3
         {
-            get { return this.Caption(2, true); }
+            get { return Caption(this._r3ButtonViewModel, true); }
             set { this.SetCaption(2, true, value); }
         }
 
         public string TextR3
         {
-            get { return this.Caption(2, false); }
+            get { return Caption(this._r3ButtonViewModel, false); }
             set { this.SetCaption(2, false, value); }
         }
 
@@ -370,9 +375,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             get { return false; }
         }
 
-        private ButtonTextProperty[] Buttons
+        private ButtonTextProperty[] Texts
         {
             get { return new[] { this.R1TextProperty, this.R2TextProperty, this.R3TextProperty, this.R4TextProperty }; }
+        }
+
+        private ContentBoxViewModel[] Boxes
+        {
+            get { return new[] { this._r1ButtonViewModel, this._r2ButtonViewModel, this._r3ButtonViewModel, this._r4ButtonViewModel }; }
         }
 
         /// <summary>
@@ -380,21 +390,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         /// </summary>
         public void SetCaption(int button, bool isLabel, string caption)
         {
-            this._isLabel[button] = isLabel;
-            this.Buttons[button].Value = caption;
+            this.Boxes[button].DataObject = new TextParameterViewModel { Value = caption, IsLabel = isLabel };
+            this.OnPropertyChanged("R" + (button + 1));
         }
 
         /// <summary>
-        /// Writes the captions to a zone: an object per button, its caption as attribute 0.
+        /// Gets the caption a button shows: the user's text, else its page's caption.
+        /// </summary>
+        public string ShownCaption(int button)
+        {
+            return !string.IsNullOrEmpty(this.Texts[button].Value) ? this.Texts[button].Value : this.Boxes[button].DisplayedText;
+        }
+
+        /// <summary>
+        /// Writes the buttons to a zone: an object per button, its page's caption as attribute 0 and the
+        /// user's text, when given, as attribute 1.
         /// </summary>
         public KP_Zone ToZone()
         {
             var zone = new KP_Zone();
             for (int i = 0; i < 4; i++)
             {
-                var caption = this._isLabel[i] ? (DataObjectBase)new Label { Name = this.Buttons[i].Value } : new Text { TextValue = this.Buttons[i].Value };
+                var box = this.Boxes[i];
                 var button = new KP_Object { Kind = "R" + (i + 1) };
-                button.Attributes.Add(new KP_Attribute { Name = "Caption", DataObject = caption });
+                button.Attributes.Add(new KP_Attribute { Name = "Caption", DataObject = box.DataObject != null ? box.DataObject.ToModel() : new Text { TextValue = string.Empty } });
+                if (!string.IsNullOrEmpty(this.Texts[i].Value))
+                {
+                    button.Attributes.Add(new KP_Attribute { Name = "Text", DataObject = new Text { TextValue = this.Texts[i].Value } });
+                }
+
                 zone.Objects.Add(button);
             }
 
@@ -402,29 +426,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
 
         /// <summary>
-        /// Reads the captions from a zone.
+        /// Reads the buttons from a zone.
         /// </summary>
         public void FromZone(KP_Zone zone)
         {
             for (int i = 0; i < 4 && i < zone.Objects.Count; i++)
             {
-                var data = zone.Objects[i].Attributes.Count > 0 ? zone.Objects[i].Attributes[0].DataObject : null;
-                var label = data as Label;
-                var text = data as Text;
-                if (label != null)
+                var attributes = zone.Objects[i].Attributes;
+                if (attributes.Count > 0)
                 {
-                    this.SetCaption(i, true, label.Name);
+                    this.Boxes[i].DataObject = DisplayDataObjectViewModel.FromModel(attributes[0].DataObject);
                 }
-                else if (text != null)
-                {
-                    this.SetCaption(i, false, text.TextValue);
-                }
+
+                this.Texts[i].Value = attributes.Count > 1 ? ((Text)attributes[1].DataObject).TextValue : string.Empty;
             }
         }
 
-        private string Caption(int button, bool label)
+        private static string Caption(ContentBoxViewModel box, bool label)
         {
-            return this._isLabel[button] == label ? this.Buttons[button].Value : null;
+            var text = box.DataObject as TextParameterViewModel;
+            return text != null && text.IsLabel == label ? text.Value : null;
         }
     }
 }

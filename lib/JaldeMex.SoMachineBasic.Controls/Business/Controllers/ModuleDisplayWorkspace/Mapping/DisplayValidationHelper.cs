@@ -63,10 +63,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         /// <summary>The size of a variable in memory.</summary>
         public enum MemorySize
         {
-            None,
+            Unknown,
             Bit,
             Word,
-            DoubleWord
+            DWord
         }
 
         /// <summary>Gets the memory size of a content: none when it is no variable.</summary>
@@ -78,15 +78,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
                 return MemorySize.Bit;
             }
 
-            return (kinds & (DisplayVariableTypeAllowedEnum.DoubleWord | DisplayVariableTypeAllowedEnum.Vars)) != 0 ? MemorySize.DoubleWord
-                : kinds != 0 ? MemorySize.Word : MemorySize.None;
+            return (kinds & (DisplayVariableTypeAllowedEnum.DoubleWord | DisplayVariableTypeAllowedEnum.Vars)) != 0 ? MemorySize.DWord
+                : kinds != 0 ? MemorySize.Word : MemorySize.Unknown;
         }
 
         /// <summary>Tells whether two contents are variables of the same memory size.</summary>
         public static bool VariableCompatible(DisplayDataObjectViewModel first, DisplayDataObjectViewModel second)
         {
             var size = GetMemorySize(first);
-            return size != MemorySize.None && size == GetMemorySize(second);
+            return size != MemorySize.Unknown && size == GetMemorySize(second);
         }
 
         /// <summary>See <see cref="DisplayVariableRules.IsValidVariableType"/>.</summary>

@@ -77,12 +77,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     {
         private string _value;
 
-        public ButtonTextProperty(string name, int maxLength, string value = "")
+        public ButtonTextProperty(string name, int maxLength, string value = "", bool allowEmpty = false)
             : base(name)
         {
             this.MaxLength = maxLength;
+            this.AllowEmpty = allowEmpty;
             this._value = value;
         }
+
+        /// <summary>Gets a value indicating whether the text may be empty (another text is shown then).</summary>
+        public bool AllowEmpty { get; private set; }
 
         /// <summary>Gets the greatest number of characters of the text.</summary>
         public int MaxLength { get; private set; }
@@ -103,7 +107,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         {
             if (string.IsNullOrEmpty(this._value))
             {
-                this.AddError(this.Name);
+                if (!this.AllowEmpty)
+                {
+                    this.AddError(this.Name);
+                }
             }
             else if (this._value.Length > this.MaxLength || AsciiExtension.IsSerializable(this._value, true) != -1)
             {
