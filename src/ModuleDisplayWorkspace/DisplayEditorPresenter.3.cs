@@ -472,7 +472,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
 
                 NavigationViewModel.SetAvailableDestinations(_pages);
                 IEnumerable<DisplayPage> result = ComputePageListWithFunctionalLevel(this.CurrentFunctionalLevel);
-                this.GeneralParameters.SetPagesList(result);
+                GeneralParameters.SetPagesList(result);
                 this.Valid();
                 OnPagesListChanged();
             }
@@ -484,9 +484,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
 
         void OnViewModelListChanged()
         {
-            if (null != ViewModelListChanged)
+            if (null != _viewModelListChanged)
             {
-                ViewModelListChanged(this, null);
+                _viewModelListChanged(this, null);
             }
         }
 
@@ -497,7 +497,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             if (null != GeneralParameters)
             {
                 IEnumerable<DisplayPage> result = ComputePageListWithFunctionalLevel(this.CurrentFunctionalLevel);
-                this.GeneralParameters.SetPagesList(result);
+                GeneralParameters.SetPagesList(result);
                 if ((String.IsNullOrEmpty(DisplayGeneralParameterViewModel.OperatingApplicationHomePage)) || (DisplayGeneralParameterViewModel.OperatingApplicationHomePage == HomePage.SetupAppPageName))
                 {
                     SetDefaultHomePage();

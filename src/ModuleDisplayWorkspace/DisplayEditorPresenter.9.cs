@@ -223,7 +223,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             {
                 if (_removeAlarmCommand == null)
                 {
-                    _removeAlarmCommand = new CustomerSoftware.Pace.ShellToolkit.ViewModel.RelayCommand(DeleteSelectedItemAlarmExecute, CanDeleteSelectedItemAlarm);
+                    _removeAlarmCommand = new RelayCommand(DeleteSelectedItemAlarmExecute, CanDeleteSelectedItemAlarm);
                 }
                 return _removeAlarmCommand;
             }

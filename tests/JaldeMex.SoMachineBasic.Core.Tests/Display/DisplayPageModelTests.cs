@@ -33,6 +33,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
         }
 
         [Fact]
+        public void AGraphKeepsItsVariableLimitsAndEditMode()
+        {
+            var application = new KP_Application();
+            var graph = new BarGraphTemplate { PageName = "G" };
+            ((ContentSelectorProperty)graph.Property("GraphValue")).SetDataObject(VariableViewModel.Create("%MW4"));
+            ((ContentSelectorProperty)graph.Property("Max")).SetDataObject(new WordValueViewModel(50));
+            ((BoolProperty)graph.Property("Edit")).Value = true;
+            graph.SetModel(application);
+            graph.SaveToModel();
+
+            var read = (BarGraphTemplate)TemplateFactory.LoadFromModel(application.Pages.Single(), application);
+
+            Assert.Equal("%MW4", ((ContentSelectorProperty)read.Property("GraphValue")).DataObject.DisplayedText);
+            Assert.IsType<WordValueViewModel>(((ContentSelectorProperty)read.Property("Max")).DataObject);
+            Assert.True(((BoolProperty)read.Property("Edit")).Value);
+        }
+
+        [Fact]
         public void SetupPagesAreNotReadBackButTheHomePageIs()
         {
             var application = new KP_Application();

@@ -517,5 +517,77 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
                 return ResourceManager.GetString("CsvTooLongPath", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to F1.
+        /// </summary>
+        public static string Display_F1_Button {
+            get {
+                return ResourceManager.GetString("Display_F1_Button", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to F2.
+        /// </summary>
+        public static string Display_F2_Button {
+            get {
+                return ResourceManager.GetString("Display_F2_Button", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Elements.
+        /// </summary>
+        public static string DisplayTreeElements {
+            get {
+                return ResourceManager.GetString("DisplayTreeElements", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Multilingual support enabled.
+        /// </summary>
+        public static string DisplayMultilingualSupportEnabledText {
+            get {
+                return ResourceManager.GetString("DisplayMultilingualSupportEnabledText", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Do you want to delete the page {0}?.
+        /// </summary>
+        public static string DisplayRemovePageConfirmation {
+            get {
+                return ResourceManager.GetString("DisplayRemovePageConfirmation", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The events that navigate to this page will navigate to no page.
+        /// </summary>
+        public static string DisplayRemovePageAdditionWarningFL5 {
+            get {
+                return ResourceManager.GetString("DisplayRemovePageAdditionWarningFL5", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The page was exported at the functional level {0}, which the project does not reach..
+        /// </summary>
+        public static string DisplayImportPageNotSupportedMsg {
+            get {
+                return ResourceManager.GetString("DisplayImportPageNotSupportedMsg", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Import page.
+        /// </summary>
+        public static string DisplayImportPageNotSupportedTitle {
+            get {
+                return ResourceManager.GetString("DisplayImportPageNotSupportedTitle", resourceCulture);
+            }
+        }
     }
 }

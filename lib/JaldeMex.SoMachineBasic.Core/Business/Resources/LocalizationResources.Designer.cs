@@ -46,5 +46,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Resources
         {
             get { return ResourceManager.GetString("GrafcetStepInvalid", Culture); }
         }
+
+        /// <summary>
+        /// Looks up a localized string similar to The home page of the operating application is not defined..
+        /// </summary>
+        public static string OperatingApplicationHomePageNotDefined
+        {
+            get { return ResourceManager.GetString("OperatingApplicationHomePageNotDefined", Culture); }
+        }
     }
 }

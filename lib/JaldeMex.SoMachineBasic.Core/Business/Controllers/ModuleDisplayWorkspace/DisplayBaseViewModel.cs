@@ -11,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// objects, the ones the property grids show; every change of the view model is told through
     /// <see cref="Changed"/>, which the editor listens to for saving and redrawing.
     /// </summary>
-    public abstract class DisplayBaseViewModel : ObservableCollection<DisplayPropertyBase>, IDisposable
+    public abstract class DisplayBaseViewModel : ObservableCollection<DisplayValidatorViewModel>, IDisposable
     {
         /// <summary>
         /// Handles a change of a view model.
@@ -26,7 +26,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         /// <summary>
         /// Gets the property object of the given name, or null.
         /// </summary>
-        public DisplayPropertyBase Property(string name)
+        public DisplayValidatorViewModel Property(string name)
         {
             return this.FirstOrDefault(p => p.Name == name);
         }
@@ -67,7 +67,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         /// <summary>
         /// Follows the changes of the property objects added.
         /// </summary>
-        protected override void InsertItem(int index, DisplayPropertyBase item)
+        protected override void InsertItem(int index, DisplayValidatorViewModel item)
         {
             base.InsertItem(index, item);
             item.PropertyChanged += this.OnItemPropertyChanged;
@@ -96,7 +96,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
 
         private void OnItemPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            this.RaiseChanged(new PropertyChangedEventArgs(((DisplayPropertyBase)sender).Name));
+            this.RaiseChanged(new PropertyChangedEventArgs(((DisplayValidatorViewModel)sender).Name));
         }
 
         private void RaiseChanged(PropertyChangedEventArgs e)

@@ -11,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// A content of the display (a text, a value, a variable) as a property object: it is checked and
     /// written to the model as an attribute's data.
     /// </summary>
-    public abstract class DisplayDataObjectViewModel : DisplayPropertyBase, System.IDisposable
+    public abstract class DisplayDataObjectViewModel : DisplayValidatorViewModel, System.IDisposable
     {
         protected DisplayDataObjectViewModel(string name)
             : base(name)

@@ -13,6 +13,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         ProPlusOEM = 7,
 
         /// <summary>The level from which the display offers its advanced functions.</summary>
-        RANGE_BFP_ADVANCED_FUNCTIONS = Level05_Or_More
+        RANGE_BFP_ADVANCED_FUNCTIONS = Level05_Or_More,
+
+        /// <summary>The lowest level a project has.</summary>
+        Minimum = L1
     }
 }

@@ -9,7 +9,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// <summary>
     /// What an event does, as the list of its parameters the event assistant shows.
     /// </summary>
-    public abstract class ActionViewModel : ObservableCollection<DisplayPropertyBase>
+    public abstract class ActionViewModel : ObservableCollection<DisplayValidatorViewModel>
     {
         /// <summary>Gets the kind of action.</summary>
         public abstract ActionType TypeAction { get; }

@@ -7,7 +7,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// <summary>
     /// A yes/no property.
     /// </summary>
-    public class BoolProperty : DisplayPropertyBase
+    public class BoolProperty : DisplayValidatorViewModel
     {
         private bool _value;
 
@@ -32,7 +32,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// A property chosen in a list: the items are the text shown (Item1) and the value kept (Item2).
     /// A value that is not in the list is an error.
     /// </summary>
-    public class ComboBoxProperty : DisplayPropertyBase
+    public class ComboBoxProperty : DisplayValidatorViewModel
     {
         private object _value;
 
@@ -73,7 +73,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// A text written on the display (a title, a button caption): it must not be empty, must hold only the
     /// characters the display can show and must fit its length.
     /// </summary>
-    public class ButtonTextProperty : DisplayPropertyBase
+    public class ButtonTextProperty : DisplayValidatorViewModel
     {
         private string _value;
 
@@ -123,7 +123,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// A property that shows a content (a text, a label, a value, a variable): the content is a data object,
     /// replaced as a whole; its messages are the content's.
     /// </summary>
-    public class ContentSelectorProperty : DisplayPropertyBase
+    public class ContentSelectorProperty : DisplayValidatorViewModel
     {
         private DisplayDataObjectViewModel _dataObject;
 

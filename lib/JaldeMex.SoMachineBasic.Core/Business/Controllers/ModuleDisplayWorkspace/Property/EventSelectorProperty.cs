@@ -9,7 +9,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// An event of a page or of the application (a key, a monitored value, a press...) and the action it
     /// runs; the action's kind is chosen with <see cref="ActionSelector"/>.
     /// </summary>
-    public class EventSelectorProperty : DisplayPropertyBase
+    public class EventSelectorProperty : DisplayValidatorViewModel
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="EventSelectorProperty"/> class from its model.
@@ -125,7 +125,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// <summary>
     /// The kind of action of an event; choosing another kind gives the event a new action of that kind.
     /// </summary>
-    public class ActionSelectorProperty : DisplayPropertyBase
+    public class ActionSelectorProperty : DisplayValidatorViewModel
     {
         private readonly EventSelectorProperty _owner;
         private ActionType _typeAction;

@@ -200,13 +200,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     }
 
     /// <summary>
-    /// A page that draws a variable as a graph between its minimum and maximum.
+    /// A page that draws variables as graphs: for each graph (suffix "" for one graph, "1" and "2" for two)
+    /// the variable shown (GraphValue), its unit, its minimum and maximum, and whether the user may edit
+    /// the value on the display (Edit). They are kept in the page's model as its "Graph" object.
     /// </summary>
     public abstract class GraphTemplate : EmptyTemplate
     {
-        protected GraphTemplate(TemplateType templateId)
+        private const string GraphKind = "Graph";
+
+        protected GraphTemplate(TemplateType templateId, params string[] suffixes)
             : base(templateId)
         {
+            foreach (var suffix in suffixes)
+            {
+                this.Add(new ContentSelectorProperty("GraphValue" + suffix));
+                this.Add(new ContentSelectorProperty("Unit" + suffix, new CustomTextViewModel()));
+                this.Add(new ContentSelectorProperty("Min" + suffix));
+                this.Add(new ContentSelectorProperty("Max" + suffix));
+                this.Add(new BoolProperty("Edit" + suffix));
+            }
         }
 
         /// <summary>
@@ -216,25 +228,71 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         {
             this.SetAlarmAction();
         }
+
+        public override KP_Page ToPageModel()
+        {
+            var model = base.ToPageModel();
+            var graph = new KP_Object { Kind = GraphKind };
+            foreach (var property in this.OfType<ContentSelectorProperty>().Where(p => p.DataObject != null))
+            {
+                graph.Attributes.Add(new KP_Attribute { Name = property.Name, DataObject = property.DataObject.ToModel() });
+            }
+
+            foreach (var property in this.OfType<BoolProperty>())
+            {
+                graph.Attributes.Add(new KP_Attribute { Name = property.Name, DataObject = new Entities.Display.ScreenDefinitionFile.Text { TextValue = property.Value ? "1" : "0" } });
+            }
+
+            model.Zones[0].Objects.Add(graph);
+            return model;
+        }
+
+        public override void FromPageModel(KP_Page model)
+        {
+            var graph = model.Zones.Count > 0 ? model.Zones[0].Objects.FirstOrDefault(o => o.Kind == GraphKind) : null;
+            if (graph != null)
+            {
+                model.Zones[0].Objects.Remove(graph);
+            }
+
+            base.FromPageModel(model);
+            foreach (var attribute in graph != null ? graph.Attributes : Enumerable.Empty<KP_Attribute>())
+            {
+                var property = this.Property(attribute.Name);
+                if (property is BoolProperty)
+                {
+                    ((BoolProperty)property).Value = ((Entities.Display.ScreenDefinitionFile.Text)attribute.DataObject).TextValue == "1";
+                }
+                else if (property is ContentSelectorProperty)
+                {
+                    var data = DisplayDataObjectViewModel.FromModel(attribute.DataObject);
+                    int value;
+                    if (data is CustomTextViewModel && !property.Name.StartsWith("Unit", System.StringComparison.Ordinal) && int.TryParse(data.DisplayedText, out value))
+                    {
+                        data = new WordValueViewModel(value);
+                    }
+
+                    ((ContentSelectorProperty)property).SetDataObject(data);
+                }
+            }
+        }
     }
 
     /// <summary>A bar graph.</summary>
     public class BarGraphTemplate : GraphTemplate
     {
         public BarGraphTemplate()
-            : base(TemplateType.BarGraph)
+            : base(TemplateType.BarGraph, string.Empty)
         {
         }
     }
 
-    /// <summary>Two bar graphs side by side, each value editable or not (Edit1, Edit2).</summary>
+    /// <summary>Two bar graphs side by side.</summary>
     public class DoubleBarGraphTemplate : GraphTemplate
     {
         public DoubleBarGraphTemplate()
-            : base(TemplateType.FlowMeterPage)
+            : base(TemplateType.FlowMeterPage, "1", "2")
         {
-            this.Add(new BoolProperty("Edit1"));
-            this.Add(new BoolProperty("Edit2"));
         }
     }
 
@@ -242,7 +300,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     public class VuMeterTemplate : GraphTemplate
     {
         public VuMeterTemplate()
-            : base(TemplateType.VURoundable)
+            : base(TemplateType.VURoundable, string.Empty)
         {
         }
     }

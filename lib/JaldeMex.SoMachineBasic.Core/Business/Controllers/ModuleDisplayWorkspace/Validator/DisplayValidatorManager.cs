@@ -102,7 +102,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         /// </summary>
         public void ValidateAll()
         {
-            foreach (var property in this._validators.OfType<Property.DisplayPropertyBase>().ToList())
+            foreach (var property in this._validators.OfType<Property.DisplayValidatorViewModel>().ToList())
             {
                 property.Check();
             }

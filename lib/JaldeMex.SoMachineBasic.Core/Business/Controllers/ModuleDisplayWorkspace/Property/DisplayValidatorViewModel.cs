@@ -11,14 +11,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// keeps its messages for the page (and the part of the page, <see cref="OwnerType"/>) it belongs to;
     /// the display's validator manager gathers them.
     /// </summary>
-    public abstract class DisplayPropertyBase : INotifyPropertyChanged, IDisplayValidator
+    public abstract class DisplayValidatorViewModel : INotifyPropertyChanged, IDisplayValidator
     {
         private readonly List<DisplayMessage> _messages = new List<DisplayMessage>();
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="DisplayPropertyBase"/> class.
+        /// Initializes a new instance of the <see cref="DisplayValidatorViewModel"/> class.
         /// </summary>
-        protected DisplayPropertyBase(string name)
+        protected DisplayValidatorViewModel(string name)
         {
             this.Name = name;
         }
