@@ -16,6 +16,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         RANGE_BFP_ADVANCED_FUNCTIONS = Level05_Or_More,
 
         /// <summary>The lowest level a project has.</summary>
-        Minimum = L1
+        Minimum = L1,
+
+        /// <summary>
+        /// The display presenter's names of the levels where its application changes: M2516 the first level it
+        /// converts at (the one below M4064), M4064 the level from which the setup application page is the
+        /// operating home page (the presenter's Level5OrMore), M16384 the level of its "M6 pages".
+        /// </summary>
+        M2516 = Level4,
+        M4064 = Level05_Or_More,
+        M16384 = Level06_Or_More
     }
 }

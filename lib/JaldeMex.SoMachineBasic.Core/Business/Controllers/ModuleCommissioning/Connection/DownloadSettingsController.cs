@@ -21,7 +21,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         public DownloadSettingsController(ManagementLevel plcApplicationManagementLevel)
         {
             this.PlcApplicationManagementLevel = plcApplicationManagementLevel;
-            this.Levels = Enum.GetValues(typeof(ManagementLevel)).Cast<ManagementLevel>().Where(l => l != ManagementLevel.Undefined).ToList();
+            this.Levels = Enum.GetValues(typeof(ManagementLevel)).Cast<ManagementLevel>().Where(l => l != ManagementLevel.Undefined).Distinct().ToList();
             this._selectedLevel = SoMachineBasicContext.Instance.CurrentProject.ManagementLevel;
         }
 

@@ -47,6 +47,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// </summary>
     public class HomePage : SetupPage
     {
+        /// <summary>
+        /// The name the operating application starts on when it starts on the setup application's home page
+        /// (below the level where the setup application page itself can be the home page).
+        /// </summary>
+        public new const string SetupAppPageName = SetupPrefix + "Home";
+
         private string _operatingApplicationHomePage;
 
         public HomePage()
