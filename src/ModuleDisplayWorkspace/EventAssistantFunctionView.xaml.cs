@@ -9,7 +9,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
 {
     using System.Windows;
     using System.Windows.Controls;
-    using JaldeMex.Automation.SoMachineBasic.UI.DisplayCatalog.Display;
     using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 
     /// <summary>

@@ -130,7 +130,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         {
             using (Bitmap image = new Bitmap(1, 1))
             {
-                using (Graphics g = Graphics.FromImage(image))
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(image))
                 {
                     var size = g.MeasureString(line, DisplayValidationHelper.Font, DisplayValidationHelper.PointF, DisplayValidationHelper.StringFormat);
 

@@ -1,5 +1,6 @@
 // Stand-in for the Xceed data grid (Xceed.Wpf.DataGrid): a grid of columns named by the field of
 // the row they show, drawn with a WPF DataGrid.
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -135,6 +136,13 @@ namespace Xceed.Wpf.DataGrid
     }
 
     /// <summary>
+    /// Tells that the selected rows of a grid changed; the grid's SelectedItems holds them.
+    /// </summary>
+    public class DataGridSelectionChangedEventArgs : EventArgs
+    {
+    }
+
+    /// <summary>
     /// The grid: its rows, its selected row and its columns.
     /// </summary>
     public class DataGridControl : ContentControl
@@ -153,7 +161,37 @@ namespace Xceed.Wpf.DataGrid
             _grid.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding("SelectedItem") { Source = this, Mode = BindingMode.TwoWay });
             Columns.CollectionChanged += (s, e) => BuildColumns();
             _grid.PreviewMouseLeftButtonDown += SelectClickedRow;
+            _grid.SelectionChanged += (s, e) =>
+            {
+                var handler = SelectionChanged;
+                if (handler != null)
+                {
+                    handler(this, new DataGridSelectionChangedEventArgs());
+                }
+            };
             Content = _grid;
+        }
+
+        /// <summary>
+        /// Occurs when the selected rows change.
+        /// </summary>
+        public event EventHandler<DataGridSelectionChangedEventArgs> SelectionChanged;
+
+        /// <summary>
+        /// Gets or sets the index of the selected row, -1 for none.
+        /// </summary>
+        public int SelectedIndex
+        {
+            get { return _grid.SelectedIndex; }
+            set { _grid.SelectedIndex = value; }
+        }
+
+        /// <summary>
+        /// Gets the selected rows.
+        /// </summary>
+        public System.Collections.IList SelectedItems
+        {
+            get { return _grid.SelectedItems; }
         }
 
         public System.Collections.IEnumerable ItemsSource

@@ -30,6 +30,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         Vars = 512,
         /// <summary>Variables the display only reads (inputs, constants).</summary>
         ReadOnly = 1024,
+        /// <summary>The basic variables a control table line edits: bits and words.</summary>
+        Basic = Bits | Words,
         ALL = Bits | Words | DoubleWord | MemoryWord | Digital | Analoge | UDInt | TimeBCD | HMIConstant | Vars | ReadOnly
     }
 }
