@@ -10,6 +10,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         Level4 = 4,
         Level05_Or_More = 5,
         Level06_Or_More = 6,
-        ProPlusOEM = 7
+        ProPlusOEM = 7,
+
+        /// <summary>The level from which the display offers its advanced functions.</summary>
+        RANGE_BFP_ADVANCED_FUNCTIONS = Level05_Or_More,
+
+        /// <summary>The lowest level a project has.</summary>
+        Minimum = L1,
+
+        /// <summary>
+        /// The display presenter's names of the levels where its application changes: M2516 the first level it
+        /// converts at (the one below M4064), M4064 the level from which the setup application page is the
+        /// operating home page (the presenter's Level5OrMore), M16384 the level of its "M6 pages".
+        /// </summary>
+        M2516 = Level4,
+        M4064 = Level05_Or_More,
+        M16384 = Level06_Or_More
     }
 }
