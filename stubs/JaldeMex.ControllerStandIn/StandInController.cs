@@ -1,5 +1,5 @@
 // Stand-in for the controller (the PLC), a device this machine lacks. It keeps what a controller
-// keeps: its application, its run/stop state, its clock, its memory and its firmware version; it
+// keeps: its application, its run/stop state, its clock, its memory (with its forced bits) and its firmware version; it
 // refuses an application built for another CPU and any download while it runs. Everything else
 // is worked out by the connection code.
 using System;
@@ -11,6 +11,7 @@ namespace JaldeMex.ControllerStandIn
     {
         private readonly bool[] _bits;
         private readonly ushort[] _words;
+        private readonly bool?[] _forced;
         private TimeSpan _clockOffset;
 
         public StandInController(string name, string reference, string macAddress, string firmwareVersion, int bitCount, int wordCount)
@@ -21,6 +22,7 @@ namespace JaldeMex.ControllerStandIn
             this.FirmwareVersion = firmwareVersion;
             this._bits = new bool[bitCount];
             this._words = new ushort[wordCount];
+            this._forced = new bool?[bitCount];
         }
 
         public string Name { get; private set; }
@@ -78,6 +80,7 @@ namespace JaldeMex.ControllerStandIn
             this.Application = null;
             Array.Clear(this._bits, 0, this._bits.Length);
             Array.Clear(this._words, 0, this._words.Length);
+            Array.Clear(this._forced, 0, this._forced.Length);
         }
 
         public DateTime ReadClock()
@@ -99,7 +102,21 @@ namespace JaldeMex.ControllerStandIn
 
         public void WriteBits(int first, bool[] values)
         {
-            Array.Copy(values, 0, this._bits, first, values.Length);
+            for (var i = 0; i < values.Length; i++)
+            {
+                this._bits[first + i] = this._forced[first + i] ?? values[i];
+            }
+        }
+
+        public void ForceBit(int index, bool? value)
+        {
+            this._forced[index] = value;
+            this._bits[index] = value ?? this._bits[index];
+        }
+
+        public bool? ReadForcedBit(int index)
+        {
+            return this._forced[index];
         }
 
         public ushort[] ReadWords(int first, int count)

@@ -16,6 +16,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
         public DateTime Clock;
         public bool[] Bits = new bool[16];
         public ushort[] Words = new ushort[16];
+        public bool?[] Forced = new bool?[16];
 
         public string Name => "Fake";
         public string Reference => "CPU1";
@@ -40,7 +41,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
         public DateTime ReadClock() => Clock;
         public void WriteClock(DateTime value) => Clock = value;
         public bool[] ReadBits(int first, int count) => Bits[first..(first + count)];
-        public void WriteBits(int first, bool[] values) => values.CopyTo(Bits, first);
+        public void WriteBits(int first, bool[] values)
+        {
+            for (var i = 0; i < values.Length; i++) Bits[first + i] = Forced[first + i] ?? values[i];
+        }
+
+        public void ForceBit(int index, bool? value)
+        {
+            Forced[index] = value;
+            if (value.HasValue) Bits[index] = value.Value;
+        }
+
+        public bool? ReadForcedBit(int index) => Forced[index];
         public ushort[] ReadWords(int first, int count) => Words[first..(first + count)];
         public void WriteWords(int first, ushort[] values) => values.CopyTo(Words, first);
 

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
@@ -13,6 +16,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
     /// </summary>
     public class WatchListHelper
     {
+        private static readonly Regex BitExtraction = new Regex(@"^(%(MW|SW|KW|IW|QW)\d+(\.\d+)?):X(\d{1,2})$", RegexOptions.IgnoreCase);
+
         private static WatchListHelper instance;
 
         private readonly Dictionary<string, MonitoredObject> _objects = new Dictionary<string, MonitoredObject>();
@@ -39,6 +44,43 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             get { return instance ?? (instance = new WatchListHelper()); }
         }
 
+        /// <summary>Gets the addresses of the objects the controller did not answer for at the last read.</summary>
+        public HashSet<PlcAddress> InvalidAddress { get; } = new HashSet<PlcAddress>();
+
+        /// <summary>
+        /// Gets the object of a ladder element's operand: an address, a symbol of the project's store,
+        /// or a bit of a word (%MW3:X2, the word); null when the operand names no object.
+        /// </summary>
+        public MonitoredObject GetObjectOfDescriptor(string descriptor)
+        {
+            var text = (descriptor ?? string.Empty).Trim();
+            var project = SoMachineBasicContext.Instance.CurrentProject;
+            if (project == null)
+            {
+                return null;
+            }
+
+            var symbol = project.SoftwareConfiguration.Symbols.FirstOrDefault(s => string.Equals(s.Symbol, text, StringComparison.OrdinalIgnoreCase));
+            text = symbol != null ? symbol.Address : text;
+            var match = BitExtraction.Match(text);
+            return this.GetObject(match.Success ? match.Groups[1].Value : text);
+        }
+
+        /// <summary>
+        /// Tells whether the write toolbar can write an operand: a bit, or a bit 0 to 15 of a word (%MW3:X2).
+        /// </summary>
+        public static bool IsValueWritableInProgram(string descriptor)
+        {
+            var match = BitExtraction.Match((descriptor ?? string.Empty).Trim());
+            if (match.Success)
+            {
+                return int.Parse(match.Groups[4].Value, CultureInfo.InvariantCulture) < 16;
+            }
+
+            var monitored = Instance.GetObjectOfDescriptor(descriptor);
+            return monitored != null && monitored.Address.IsBit;
+        }
+
         /// <summary>
         /// Gets the object of an address (with its symbol and comment), null when the text is no address.
         /// </summary>
@@ -53,7 +95,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             MonitoredObject monitored;
             if (!this._objects.TryGetValue(address.ToString(), out monitored))
             {
-                monitored = new MonitoredObject(address);
+                monitored = MonitoredObject.Create(address);
                 this._objects.Add(address.ToString(), monitored);
             }
 
@@ -137,7 +179,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
                 var monitored = this.GetObject(expression);
                 if (monitored != null)
                 {
-                    monitored.Value = Read(device, monitored.Address);
+                    var value = Read(device, monitored.Address);
+                    if (value.HasValue)
+                    {
+                        monitored.Value = value;
+                        monitored.Force = ReadForce(device, monitored.Address);
+                        this.InvalidAddress.Remove(monitored.Address);
+                    }
+                    else
+                    {
+                        this.InvalidAddress.Add(monitored.Address);
+                    }
+
+                    monitored.RaiseValueStatusChanged(value.HasValue);
                 }
             }
         }
@@ -165,6 +219,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
 
             monitored.Value = Read(device, monitored.Address);
             return true;
+        }
+
+        /// <summary>
+        /// Forces a memory bit of the controller (or unforces it) and reads it back; false when the
+        /// object is no memory bit of the controller.
+        /// </summary>
+        public bool Force(IPlcDevice device, string expression, ForceIoEnum force)
+        {
+            var monitored = this.GetObject(expression);
+            if (device == null || monitored == null || monitored.Address.Kind != "M" || Read(device, monitored.Address) == null)
+            {
+                return false;
+            }
+
+            device.ForceBit(monitored.Address.Index, force == ForceIoEnum.NotForced ? (bool?)null : force == ForceIoEnum.ForceOne);
+            monitored.Force = ReadForce(device, monitored.Address);
+            monitored.Value = Read(device, monitored.Address);
+            return true;
+        }
+
+        private static ForceIoEnum ReadForce(IPlcDevice device, PlcAddress address)
+        {
+            var forced = address.Kind == "M" ? device.ReadForcedBit(address.Index) : null;
+            return forced.HasValue ? (forced.Value ? ForceIoEnum.ForceOne : ForceIoEnum.ForceZero) : ForceIoEnum.NotForced;
         }
 
         /// <summary>

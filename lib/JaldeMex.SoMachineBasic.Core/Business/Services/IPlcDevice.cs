@@ -65,6 +65,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
         /// <summary>Writes memory words.</summary>
         void WriteWords(int first, ushort[] values);
 
+        /// <summary>Forces a memory bit to a value, or unforces it (null): a forced bit keeps its value whatever is written.</summary>
+        void ForceBit(int index, bool? value);
+
+        /// <summary>Reads the value a memory bit is forced to, null when it is not forced.</summary>
+        bool? ReadForcedBit(int index);
+
         /// <summary>Writes a firmware image; false when the controller refuses it.</summary>
         bool UpdateFirmware(string version, byte[] image);
     }
