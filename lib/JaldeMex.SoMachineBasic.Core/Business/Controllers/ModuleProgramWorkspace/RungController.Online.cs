@@ -1,18 +1,20 @@
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using Microsoft.Practices.ServiceLocation;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
 {
     /// <summary>
-    /// The rung online: the program can't be edited while connected, so the rung the controller runs
-    /// is the one shown while the controller holds the project's application.
+    /// The rung online: the controller runs it as shown while it holds the project's application and
+    /// the rung has not been changed online since (<see cref="ProgramWorkspaceController.OnlineChangedRungs"/>).
     /// </summary>
     public partial class RungController
     {
         private bool _watchesSynchronization;
 
         /// <summary>
-        /// Gets a value indicating whether the controller runs this rung (connected and in sync); the
-        /// rung tells "IsSynchronized" when that changes, once it has been asked.
+        /// Gets a value indicating whether the controller runs this rung as shown; the rung tells
+        /// "IsSynchronized" when the connection, the sync or its code changes, once it has been asked.
         /// </summary>
         public bool IsSynchronized
         {
@@ -29,9 +31,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                             this.RaisePropertyChanged("IsSynchronized");
                         }
                     };
+                    this.Entity.PropertyChanged += (s, e) =>
+                    {
+                        if (e.PropertyName == "IlCode")
+                        {
+                            this.RaisePropertyChanged("IsSynchronized");
+                        }
+                    };
                 }
 
-                return context.ConnectedAndSync;
+                var workspace = ServiceLocator.Current.GetInstance<IProgramWorkspaceController>() as ProgramWorkspaceController;
+                return context.ConnectedAndSync && (workspace == null || !workspace.OnlineChangedRungs().Contains(this));
             }
         }
     }
