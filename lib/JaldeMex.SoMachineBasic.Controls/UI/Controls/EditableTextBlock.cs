@@ -10,7 +10,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
     /// <see cref="EditionMode"/> set to true starts the edition; Enter or the loss of the focus keeps
     /// the text typed, Escape drops it.
     /// </summary>
-    public class EditableTextBlock : ContentControl
+    public partial class EditableTextBlock : ContentControl
     {
         /// <summary>Identifies the <see cref="Text"/> property.</summary>
         public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(EditableTextBlock),
