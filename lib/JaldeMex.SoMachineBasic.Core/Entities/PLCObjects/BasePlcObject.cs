@@ -11,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
     /// project keeps its symbol and comment in the project's one store of symbols, by address; an object
     /// out of the project (a grid's copy) keeps its own.
     /// </summary>
-    public abstract class BasePlcObject : EntityBase
+    public abstract partial class BasePlcObject : EntityBase
     {
         private string _address;
         private string _symbol;

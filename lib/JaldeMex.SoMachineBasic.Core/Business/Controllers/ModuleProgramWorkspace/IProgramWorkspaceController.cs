@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.Grafcet;
@@ -15,8 +17,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// The program of the current project as the workspace edits it: a controller per POU, the
     /// selected POUs, and the edits of the POU lists (each one recorded for undo).
     /// </summary>
-    public interface IProgramWorkspaceController
+    public interface IProgramWorkspaceController : INotifyPropertyChanged
     {
+        /// <summary>Gets how the constant objects grid shows the constant memory (words, double words, floats).</summary>
+        MemoryObjectRepresentation MemoryObjectRepresentation { get; }
+
+        /// <summary>Gets a value indicating whether the project is protected or connected: the object grids are then read-only but for what may change online.</summary>
+        bool IsLockedOrConnected { get; }
+
+        /// <summary>Gets the kind of objects the object configuration shows.</summary>
+        ProgramTreeItemType SelectedMappingType { get; }
+
+        /// <summary>Tells whether a change of the object configuration can be sent to the connected controller now.</summary>
+        bool CanSendConfigurationModificationOnline();
+
         /// <summary>
         /// Gets the POU controllers: the master task's POUs in their order, then the subroutines.
         /// </summary>

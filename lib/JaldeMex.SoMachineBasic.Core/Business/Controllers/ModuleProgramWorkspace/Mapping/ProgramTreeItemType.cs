@@ -302,6 +302,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         McWriteParameterPto = WriteParameterPto,
         MotionTaskTables = MotionTaskTableFB,
 
+        // The grids' online behaviour names the object grids so.
+        TimerDataManager = TimerFB,
+        CounterDataManager = CounterFB,
+        RegisterDataManager = RegisterFB,
+        DrumDataManager = DrumRegisterFB,
+        ScheduleDataManager = ScheduleBlockFB,
+        ConstantMemoryManager = ConstantWords,
+
         // The workspace reads the object nodes under the names of the objects' addresses.
         CrossRef = CrossReference,
         DataExchange = SymbolList,

@@ -81,6 +81,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// Gets the fault of a field: the row's entry fault is shown on the kind's value fields, the
+        /// symbol and the comment have none.
+        /// </summary>
+        public string this[string columnName]
+        {
+            get { return columnName == "Symbol" || columnName == "Comment" ? null : this.Error; }
+        }
+
+        /// <summary>
         /// Writes the edits to the project's object when they are valid.
         /// </summary>
         /// <returns>false when the edits are not valid (and are kept in the row)</returns>

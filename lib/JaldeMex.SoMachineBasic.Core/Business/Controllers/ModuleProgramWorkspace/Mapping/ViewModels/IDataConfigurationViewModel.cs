@@ -1,3 +1,5 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels
 {
     /// <summary>
@@ -10,5 +12,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// Gets a value indicating whether the row may be changed while the controller is connected.
         /// </summary>
         bool IsEditableOnline { get; }
+
+        /// <summary>Gets the object of the row.</summary>
+        BasePlcObject BaseObject { get; }
+
+        /// <summary>Gets the fault of a field of the row, or null.</summary>
+        string this[string columnName] { get; }
     }
 }

@@ -1,4 +1,6 @@
 using System.ComponentModel;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ReservedWordsChecker;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels
@@ -23,6 +25,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         /// <summary>Gets the symbol of the project (or a new one for an address without symbol).</summary>
         public SymbolEntity BaseObject { get; private set; }
+
+        BasePlcObject IDataConfigurationViewModel.BaseObject
+        {
+            get { return this.BaseObject; }
+        }
+
+        /// <summary>Gets the fault of a field: a symbol typed that the naming rules refuse.</summary>
+        public string this[string columnName]
+        {
+            get { return columnName == "Symbol" && this._symbol.Length > 0 ? NameRules.Check(this._symbol, new string[0]) : null; }
+        }
 
         /// <summary>Gets or sets the symbol as edited.</summary>
         public string Symbol
