@@ -14,7 +14,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
     public abstract partial class BasePlcObject : EntityBase
     {
         private string _address;
-        private int _index;
         private string _symbol;
         private string _comment;
         private ObservableCollection<SymbolEntity> _symbolStore;
@@ -26,15 +25,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         {
             get { return this._address; }
             set { this.SetValue(ref this._address, value, "Address"); }
-        }
-
-        /// <summary>
-        /// Gets or sets the index of the object among the objects of its kind (%TM3 is timer 3).
-        /// </summary>
-        public int Index
-        {
-            get { return this._index; }
-            set { this.SetValue(ref this._index, value, "Index"); }
         }
 
         /// <summary>

@@ -9,29 +9,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// </summary>
     public partial class ProgramWorkspaceController
     {
-        private MemoryObjectRepresentation _memoryObjectRepresentation;
-
-        /// <inheritdoc />
-        public MemoryObjectRepresentation MemoryObjectRepresentation
-        {
-            get
-            {
-                if (this._memoryObjectRepresentation == null)
-                {
-                    this._memoryObjectRepresentation = new MemoryObjectRepresentation();
-                    this.PropertyChanged += (s, e) =>
-                    {
-                        if (e.PropertyName == "SelectedMemoryType")
-                        {
-                            this._memoryObjectRepresentation.MemoryType = this.SelectedMemoryType;
-                        }
-                    };
-                }
-
-                return this._memoryObjectRepresentation;
-            }
-        }
-
         /// <inheritdoc />
         public bool IsLockedOrConnected
         {

@@ -13,12 +13,14 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
+using Microsoft.Practices.ServiceLocation;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
 {
@@ -174,6 +176,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     this.DisplayedView = WorkspaceViewType.CpuBehaviour;
                     break;
                 case ProgramTreeItemType.MemoryConsumption:
+                    this.CheckProgram();
                     this.DisplayedView = WorkspaceViewType.Memory;
                     break;
                 case ProgramTreeItemType.CrossReference:
@@ -189,9 +192,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case ProgramTreeItemType.StepPouNode:
                 case ProgramTreeItemType.EventNode:
                 case ProgramTreeItemType.Debug:
+                    if (this.SelectedProgramTreeItemType == ProgramTreeItemType.Debug)
+                    {
+                        this.CheckProgram();
+                    }
+
                     this.DisplayedView = WorkspaceViewType.Editor;
                     break;
             }
+        }
+
+        /// <summary>
+        /// Checks the program, for the messages and the memory consumption that show its result.
+        /// </summary>
+        private void CheckProgram()
+        {
+            ServiceLocator.Current.GetInstance<IDebugMessageService>().CheckProgram(this.CurrentProject);
         }
 
         /// <summary>
