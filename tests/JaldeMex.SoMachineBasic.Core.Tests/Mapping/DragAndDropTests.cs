@@ -1,8 +1,14 @@
 using System;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 using Xunit;
 
 namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
@@ -34,6 +40,32 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
             service.EndPreviewDropConfiguration(true);
             service.CommitDropConfiguration(Guid.NewGuid());
             Assert.Equal("%M3", contact.Address);
+        }
+
+        [Fact]
+        public void AFunctionBlockDroppedOnARungIsPlacedAtTheCellWithItsAddress()
+        {
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            SystemSettingsStore.Current.LadderEditor.ColumnCount = 11;
+            SoMachineBasicContext.Instance.PlcObjects.GetPlcObject("%TM1", true);
+            var pou = new FreePou();
+            pou.RungEntities.Add(new RungEntity());
+            var rung = new IlLadderController(pou) { UndoRedo = new UndoRedoService() }.Rungs[0];
+            var service = new DragAndDropService();
+
+            service.InitializeDragObject("%TM1");
+            Assert.Null(rung.AddNewElementCustomDragDrop("%M0", new LadderCell { Row = 0, Column = 2 }, true));
+            service.BeginPreviewDropFunctionBlock();
+            var block = rung.AddNewElementCustomDragDrop("%TM1", new LadderCell { Row = 0, Column = 2 }, true);
+            service.DragOverFunctionBlock(block);
+            Assert.Equal(DragAndDropState.Available, service.DragAndDropState);
+            service.EndPreviewDropFunctionBlock();
+            service.CommitDropFunctionBlock();
+
+            var placed = Assert.Single(rung.Entity.LadderEntities, e => e.ElementType == ProgramElementTypes.Timer);
+            Assert.Equal("%TM1", placed.Address);
+            Assert.Equal(2, placed.Column);
+            Assert.False(block.IsFloating);
         }
     }
 }

@@ -84,11 +84,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
         public void CommitDropFunctionBlock()
         {
             var element = this._target;
-            this.Commit(true);
             if (element != null && element.IsFloating && element.ParentRung != null)
             {
+                // The block element made for the drag carries the address: its rung places it.
+                this._target = null;
                 element.ParentRung.DropFloatingElements();
+                return;
             }
+
+            this.Commit(true);
         }
 
         private void Preview(LadderElementViewModel element)
