@@ -26,7 +26,7 @@ namespace JaldeMex.Automation.SoMachineBasic.App
     /// <summary>
     /// The main window: a tab per module, each with its tree on the left and its workspace on the right.
     /// </summary>
-    public partial class MainWindow : Window, IMainView, IProgramWorkspaceView
+    public partial class MainWindow : Window, IMainView
     {
         /// <summary>
         /// Undoes the last edit of the project (Ctrl+Z).
@@ -59,8 +59,7 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             DataContext = presenter;
             systemSettingsTab.Content = new SystemSettingsView(this);
 
-            // The program workspace reports refused names here; the program tree copies and pastes while it has the focus.
-            ((ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>()).AttachedView = this;
+            // The program tree copies and pastes while it has the focus.
             programTreeView.IsKeyboardFocusWithinChanged += (s, e) => programTreeView.Presenter.IsActive = (bool)e.NewValue;
             startPage.Content = new StartPageConnectionView(this, presenter);
         }
@@ -69,46 +68,6 @@ namespace JaldeMex.Automation.SoMachineBasic.App
         {
             var text = string.Join(System.Environment.NewLine, messages.Select(m => m.Message));
             MessageDialogBox.ShowDialog(reportName, text, DialogIcon.Warning, DialogButtons.OK);
-        }
-
-        /// <summary>
-        /// Asks whether the edits of the object configuration are applied; they are cancelled otherwise.
-        /// </summary>
-        public void AskApplyMappingChanges()
-        {
-            var workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
-            if (MessageDialogBox.ShowDialog(LocalizationResources.dlgRemarkTitle, LocalizationResources.dlgApplyMappingChanges, DialogIcon.Question, DialogButtons.YesNo) == DialogButtonResult.Yes)
-            {
-                workspace.ApplyAllCommandExecute(workspace.SelectedMappingType);
-            }
-            else
-            {
-                workspace.CancelAllCommandExecute(workspace.SelectedMappingType);
-            }
-        }
-
-        /// <summary>
-        /// Shows the programming tab, where the object configuration and the tools lie.
-        /// </summary>
-        public void ExpandConfiguration()
-        {
-            programTab.IsSelected = true;
-        }
-
-        /// <summary>
-        /// Gives the focus back to the programming tab.
-        /// </summary>
-        public void SetFocusToPouView()
-        {
-            programTab.Focus();
-        }
-
-        /// <summary>
-        /// Shows the programming tab for the cross references of an object.
-        /// </summary>
-        public void ShowCrossReferences(string elementToSearch)
-        {
-            programTab.IsSelected = true;
         }
 
         public bool IsStartPageShown

@@ -31,6 +31,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
         private class ReportView : IProgramWorkspaceView
         {
             public readonly List<string> Messages = new List<string>();
+            public LanguageType Language = LanguageType.IL;
 
             public void ShowReportMessages(IEnumerable<ReportMessage> messages, string reportName, bool allowSave = false)
             {
@@ -41,6 +42,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
             public void ExpandConfiguration() { }
             public void SetFocusToPouView() { }
             public void ShowCrossReferences(string elementToSearch) { Messages.Add(elementToSearch); }
+            public LanguageType AskPouLanguage() { return Language; }
         }
 
         private class TreeView : IProgramTreeView
@@ -115,9 +117,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
         public void AddedPousAreNumberedSelectedAndUndone()
         {
             this._tree.AddPou();
+            SharedReport.Language = LanguageType.LD;
             this._tree.AddPou();
+            SharedReport.Language = LanguageType.IL;
 
             Assert.Equal(new[] { 1, 2 }, Program.MastPous.Select(p => p.PouIndex));
+            Assert.Equal(new[] { LanguageType.IL, LanguageType.LD }, Program.MastPous.Select(p => ((IlLadderPou)p).RungEntities[0].Language));
             Assert.Equal(Program.MastPous[1], this._workspace.SelectedPouController.Pou);
             Assert.Equal(2, this._workspace.PouControllers.Count);
 

@@ -1,4 +1,5 @@
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
 {
@@ -26,5 +27,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// Shows the cross references of an object (address or symbol).
         /// </summary>
         void ShowCrossReferences(string elementToSearch);
+
+        /// <summary>Asks the language of a new POU.</summary>
+        LanguageType AskPouLanguage();
     }
 }

@@ -153,7 +153,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public void AddNewMastPou(int index)
         {
             var pou = new IlLadderPou();
-            pou.RungEntities.Add(new RungEntity());
+            pou.RungEntities.Add(new RungEntity { Language = this.NewPouLanguage() });
             this.InsertPou(this._configuration.MastPous, pou, index);
         }
 
@@ -176,7 +176,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public void AddNewFreePou(int index)
         {
             var pou = new FreePou { Number = this.FreeSubroutineNumber() };
-            pou.RungEntities.Add(new RungEntity());
+            pou.RungEntities.Add(new RungEntity { Language = this.NewPouLanguage() });
             this.InsertPou(this._configuration.FreePous, pou, index);
         }
 
@@ -549,6 +549,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 this._configuration.WatchLists.CollectionChanged -= this.OnWatchListsChanged;
             }
+        }
+
+        /// <summary>
+        /// The language of a new POU's rung, as the view answers (the rung's own without a view).
+        /// </summary>
+        private LanguageType NewPouLanguage()
+        {
+            return this.AttachedView != null ? this.AttachedView.AskPouLanguage() : new RungEntity().Language;
         }
 
         private PouController NewController(ProgramOrganizationUnits pou)
