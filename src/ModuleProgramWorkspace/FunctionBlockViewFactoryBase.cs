@@ -5,9 +5,7 @@
  * Initialize, and both come back already initialized. Configuration views and a fixed block type
  * are not offered here and throw NotSupportedException.
  */
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.ProgramEditor.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.FunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Ladder.Controls;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;

@@ -8,10 +8,10 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using Entities = JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport.Controls
 {
+    using Entities = JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
     /// <summary>
     /// Interaction logic for ReportFunctionBlockProperties.xaml
     /// </summary>

@@ -25,7 +25,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
             Assert.Null(registry.GetPlcObject("%TM2", false));
             var timer = registry.GetPlcObject("%tm2", true);
 
-            Assert.IsType<PresetFunctionBlock>(timer);
+            Assert.IsType<TimerTM>(timer);
             Assert.Equal(new[] { "%TM0", "%TM1", "%TM2" }, program.Timers.Select(t => t.Address));
             Assert.Equal(ProgramElementTypes.Timer, ((IFunctionBlock)timer).ProgramElementType);
             Assert.Equal(new[] { "Main" }, timer.Usages);

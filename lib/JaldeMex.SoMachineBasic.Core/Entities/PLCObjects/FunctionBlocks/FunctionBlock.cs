@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -7,6 +10,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
 {
     /// <summary>
     /// A function block of the object configuration; its kind follows from its address (%TM3 is a timer).
+    /// The objects of a kind are of the kind's class (TimerTM...), which names the parameters shown on the block.
     /// </summary>
     public class FunctionBlock : BaseObject, IFunctionBlock
     {
@@ -40,5 +44,57 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
                     : ProgramElementTypes.None;
             }
         }
+
+        private FunctionBlockParameterList _parameters;
+
+        /// <summary>
+        /// Gets the name of the block's type: its kind of program element.
+        /// </summary>
+        public string FbTypeId
+        {
+            get { return this.ProgramElementType.ToString(); }
+        }
+
+        /// <summary>
+        /// Gets the parameters of the block, on its properties that ParameterNames names.
+        /// </summary>
+        public FunctionBlockParameterList Parameters
+        {
+            get { return this._parameters ?? (this._parameters = new FunctionBlockParameterList(this, this.ParameterNames)); }
+        }
+
+        IEnumerable<IFunctionBlockElement> IFunctionBlock.Parameters
+        {
+            get { return this.Parameters; }
+        }
+
+        /// <summary>
+        /// Gets the names of the properties that are the block's parameters.
+        /// </summary>
+        protected virtual IEnumerable<string> ParameterNames
+        {
+            get { return Enumerable.Empty<string>(); }
+        }
+
+        /// <summary>
+        /// Makes a new object of the class of a kind's objects (a TimerTM for the timers) when it is a T, else a T.
+        /// </summary>
+        public static T Create<T>(ProgramTreeItemType kind) where T : new()
+        {
+            Type type;
+            return KindClasses.TryGetValue(kind, out type) && typeof(T).IsAssignableFrom(type) ? (T)Activator.CreateInstance(type) : new T();
+        }
+
+        private static readonly Dictionary<ProgramTreeItemType, Type> KindClasses = new Dictionary<ProgramTreeItemType, Type>
+        {
+            { ProgramTreeItemType.Timer, typeof(TimerTM) },
+            { ProgramTreeItemType.Counter, typeof(Counter) },
+            { ProgramTreeItemType.FastCounter, typeof(FastCounter) },
+            { ProgramTreeItemType.Register, typeof(Register) },
+            { ProgramTreeItemType.Drum, typeof(Drum) },
+            { ProgramTreeItemType.ShiftBitRegister, typeof(ShiftBitRegister) },
+            { ProgramTreeItemType.StepCounter, typeof(StepCounter) },
+            { ProgramTreeItemType.Message, typeof(MessageBlock) }
+        };
     }
 }

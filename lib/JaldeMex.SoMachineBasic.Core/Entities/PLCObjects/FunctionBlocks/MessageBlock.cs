@@ -18,5 +18,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             get { return this._port; }
             set { this.SetValue(ref this._port, value, "Port"); }
         }
+
+        /// <summary>
+        /// Gets the parameters shown on the block: the port.
+        /// </summary>
+        protected override System.Collections.Generic.IEnumerable<string> ParameterNames
+        {
+            get { return new[] { "Port" }; }
+        }
     }
 }

@@ -22,5 +22,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             get { return this._preset; }
             set { this.SetValue(ref this._preset, value, "Preset"); }
         }
+
+        /// <summary>
+        /// Gets the parameters shown on the block: the preset.
+        /// </summary>
+        protected override System.Collections.Generic.IEnumerable<string> ParameterNames
+        {
+            get { return new[] { "Preset" }; }
+        }
     }
 }

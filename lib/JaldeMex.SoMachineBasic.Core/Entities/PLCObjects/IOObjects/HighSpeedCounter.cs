@@ -5,9 +5,9 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
 {
     /// <summary>
-    /// A high-speed counter of the CPU.
+    /// A high-speed counter of the CPU, a function block of the program (%HSC).
     /// </summary>
-    public class HighSpeedCounter : BasePlcObject
+    public class HighSpeedCounter : FunctionBlock
     {
         private HscType _type;
         private int _preset;
@@ -44,5 +44,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         /// Gets the thresholds of the counter, each of which may call an event subroutine.
         /// </summary>
         public ObservableCollection<Threshold> Thresholds { get; } = new ObservableCollection<Threshold>();
+
+        /// <summary>
+        /// Gets the parameters shown on the block: the function, the preset and the time base.
+        /// </summary>
+        protected override System.Collections.Generic.IEnumerable<string> ParameterNames
+        {
+            get { return new[] { "Type", "Preset", "TimeBase" }; }
+        }
     }
 }

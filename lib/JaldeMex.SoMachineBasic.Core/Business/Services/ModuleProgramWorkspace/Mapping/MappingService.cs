@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
@@ -114,7 +115,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWork
 
         /// <summary>
         /// Makes the list hold the objects 0 to count - 1 of the kind, each at its address: the objects
-        /// kept keep their symbol and comment, the new ones are added at the end, those past the count go.
+        /// kept keep their symbol and comment, the new ones (of the kind's class) are added at the end, those past the count go.
         /// </summary>
         public void Allocate<T>(ObservableCollection<T> objects, ProgramTreeItemType kind, int count) where T : BaseObject, new()
         {
@@ -128,7 +129,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWork
             {
                 if (index == objects.Count)
                 {
-                    objects.Add(new T());
+                    objects.Add(FunctionBlock.Create<T>(kind));
                 }
 
                 objects[index].Index = index;

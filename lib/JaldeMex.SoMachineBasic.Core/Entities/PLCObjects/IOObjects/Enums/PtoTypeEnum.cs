@@ -28,6 +28,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums
         // time base and preset so.
         TruePtp = PtoFrequencyGenerator,
         TruePtoCy = PtoPwm,
-        TruePtoCw = PtoPls
+        TruePtoCw = PtoPls,
+
+        // The report names the pulse and the frequency generators so.
+        Plsgen_pwm = PtoPls,
+        Freqgen = PtoFrequencyGenerator
     }
 }
