@@ -1,3 +1,5 @@
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels
@@ -10,6 +12,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public LadderFunctionBlockViewModel(LadderEntity entity, RungController parentRung)
             : base(entity, parentRung)
         {
+            entity.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == "Address")
+                {
+                    this.RaisePropertyChanged("PlcObject");
+                }
+            };
+        }
+
+        /// <summary>
+        /// Gets the project's object of the instance (the timer %TM0), whose parameters the block shows (the application holds the objects its rungs use); null for none.
+        /// </summary>
+        public BasePlcObject PlcObject
+        {
+            get { return SoMachineBasicContext.Instance.PlcObjects.GetPlcObject(this.Descriptor, true); }
         }
     }
 }
