@@ -589,5 +589,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
                 return ResourceManager.GetString("DisplayImportPageNotSupportedTitle", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {0} is used in the motion task table {1}.
+        /// </summary>
+        public static string tooltipPtoObjectUsedInMotionTable {
+            get {
+                return ResourceManager.GetString("tooltipPtoObjectUsedInMotionTable", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The functional level does not support these pulse generators; unconfigure them first:{0}
+        /// </summary>
+        public static string PulseTrainOutputMustBeUnconfigured {
+            get {
+                return ResourceManager.GetString("PulseTrainOutputMustBeUnconfigured", resourceCulture);
+            }
+        }
     }
 }

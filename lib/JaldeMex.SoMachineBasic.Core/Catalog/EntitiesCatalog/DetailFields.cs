@@ -35,6 +35,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog
         highspeedcounters,
         /// <summary>Number of pulse train outputs.</summary>
         maxpulsetrainoutput,
+        /// <summary>Number of frequency generators.</summary>
+        maxfreqgenoutput,
+        /// <summary>Index of the lowest pulse train output (velocity) from which a high-speed counter no longer takes it as its source.</summary>
+        HSCCommandPTOMinimumForSourceVelocity,
+        /// <summary>Index of the lowest pulse train output (position, motion blocks) from which a high-speed counter no longer takes it as its source.</summary>
+        HSCCommandPTOMinimumForSourcePosition,
         /// <summary>Whether a CPU has an internal real-time clock (1) or not (0).</summary>
         rtc,
         /// <summary>Number of retained memory bits.</summary>

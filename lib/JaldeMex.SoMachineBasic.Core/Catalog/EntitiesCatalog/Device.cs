@@ -36,6 +36,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog
         public Dictionary<string, string> Details { get; set; }
 
         /// <summary>
+        /// Gets or sets the functional levels the device takes, or null when the catalog does not bound them.
+        /// </summary>
+        public CatalogVersion CatalogVersion { get; set; }
+
+        /// <summary>
         /// Gets a detail value as a number, 0 when the device has none.
         /// </summary>
         /// <param name="field">The detail.</param>

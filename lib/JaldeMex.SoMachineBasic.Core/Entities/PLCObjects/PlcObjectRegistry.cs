@@ -140,6 +140,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                 return Allocate(service, (ObservableCollection<FunctionBlock>)objects, kind, index);
             }
 
+            if (objects is ObservableCollection<FunctionBlocks.Pto.MotionTaskTable>)
+            {
+                return Allocate(service, (ObservableCollection<FunctionBlocks.Pto.MotionTaskTable>)objects, kind, index);
+            }
+
             if (objects is ObservableCollection<MessageBlock>)
             {
                 return Allocate(service, (ObservableCollection<MessageBlock>)objects, kind, index);

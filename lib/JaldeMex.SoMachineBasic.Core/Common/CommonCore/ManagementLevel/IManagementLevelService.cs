@@ -30,6 +30,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         /// <summary>
         /// Gets the catalog version of a functional level.
         /// </summary>
-        Version GetCatalogVersion(ManagementLevel level);
+        Version GetCatalogVersionFromMntLevel(ManagementLevel level);
     }
 }

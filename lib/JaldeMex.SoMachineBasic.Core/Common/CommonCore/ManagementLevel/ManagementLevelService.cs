@@ -50,7 +50,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         }
 
         /// <inheritdoc />
-        public Version GetCatalogVersion(ManagementLevel level)
+        public Version GetCatalogVersionFromMntLevel(ManagementLevel level)
         {
             return this._versions.Where(v => v.Value == level).Select(v => v.Key).FirstOrDefault();
         }

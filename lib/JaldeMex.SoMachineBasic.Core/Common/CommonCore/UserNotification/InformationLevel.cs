@@ -13,6 +13,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification
         Debug,
         Alert,
         Urgent,
-        Critical
+        Critical,
+
+        /// <summary>A warning whose question is asked for the one case shown (no answer for all).</summary>
+        WarningWithoutApplyAll
     }
 }

@@ -25,6 +25,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification
         /// <summary>
         /// No, the answer given when the user does not choose yes.
         /// </summary>
-        NoAsDefault = No
+        NoAsDefault = No,
+
+        /// <summary>The yes answer offered, as a flag of the answers a question offers.</summary>
+        FlagYes = Yes,
+
+        /// <summary>The no answer offered, as a flag of the answers a question offers.</summary>
+        FlagNo = No
     }
 }

@@ -11,17 +11,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         private int _maxCartridge;
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="CpuDeviceObject"/> class.
-        /// </summary>
-        public CpuDeviceObject()
-        {
-            this.PulseTrainOutputs = new ObservableCollection<PulseTrainOutput>();
-        }
-
-        /// <summary>Gets the pulse generators.</summary>
-        public ObservableCollection<PulseTrainOutput> PulseTrainOutputs { get; }
-
-        /// <summary>
         /// Gets or sets how many cartridges the CPU takes.
         /// </summary>
         public int MaxCartridge

@@ -22,6 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
             this.AnalogInputs = new ObservableCollection<AnalogIo>();
             this.AnalogOutputs = new ObservableCollection<AnalogIo>();
             this.HighSpeedCounters = new ObservableCollection<HighSpeedCounter>();
+            this.PulseTrainOutputs = new ObservableCollection<PulseTrainOutput>();
         }
 
         /// <summary>
@@ -49,6 +50,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         /// Gets the high-speed counters of the device.
         /// </summary>
         public ObservableCollection<HighSpeedCounter> HighSpeedCounters { get; }
+
+        /// <summary>Gets the pulse generators (the CPU's; the hardware configuration gives no other device any).</summary>
+        public ObservableCollection<PulseTrainOutput> PulseTrainOutputs { get; }
 
         /// <summary>
         /// Gets or sets the catalog reference.

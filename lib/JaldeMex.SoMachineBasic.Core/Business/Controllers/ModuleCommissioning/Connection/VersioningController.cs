@@ -79,8 +79,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             get
             {
                 return this._plcApplicationLevel != ManagementLevel.Undefined
-                    ? this._managementLevelService.GetCatalogVersion(this._plcApplicationLevel)
-                    : this._managementLevelService.GetCatalogVersion(this._levelMaxPlc);
+                    ? this._managementLevelService.GetCatalogVersionFromMntLevel(this._plcApplicationLevel)
+                    : this._managementLevelService.GetCatalogVersionFromMntLevel(this._levelMaxPlc);
             }
         }
 

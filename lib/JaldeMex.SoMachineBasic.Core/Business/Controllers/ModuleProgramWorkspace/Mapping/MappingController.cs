@@ -4,11 +4,13 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels.Pto;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Pto;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping
@@ -99,6 +101,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             else if (objects is ObservableCollection<MessageBlock>)
             {
                 this.Fill((ObservableCollection<MessageBlock>)objects, o => new DataConfigurationViewModelBase(o));
+            }
+            else if (objects is ObservableCollection<MotionTaskTable>)
+            {
+                this.Fill((ObservableCollection<MotionTaskTable>)objects, o => new MotionTaskTablesViewModel(o));
             }
             else if (objects is ObservableCollection<FunctionBlock>)
             {

@@ -34,7 +34,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWork
             { ProgramTreeItemType.Message, "MSG" },
             { ProgramTreeItemType.ScheduleBlock, "SCH" },
             { ProgramTreeItemType.Hsc, "HSC" },
-            { ProgramTreeItemType.GrafcetStep, "X" }
+            { ProgramTreeItemType.GrafcetStep, "X" },
+            { ProgramTreeItemType.MotionTaskTables, "MTT" }
         };
 
         private static readonly Regex AddressRegex = new Regex(@"^%(([A-Za-z]+_*)+)([0-9]+)$", RegexOptions.IgnoreCase);
@@ -89,6 +90,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWork
                     return application.Messages;
                 case ProgramTreeItemType.ScheduleBlock:
                     return application.ScheduleBlocks;
+                case ProgramTreeItemType.MotionTaskTables:
+                    return application.MotionTaskTables;
                 default:
                     return null;
             }
