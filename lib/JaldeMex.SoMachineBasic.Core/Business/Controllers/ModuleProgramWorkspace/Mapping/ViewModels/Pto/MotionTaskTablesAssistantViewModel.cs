@@ -29,7 +29,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             this._source = source;
             this.Steps = new ObservableCollection<MotionStep>();
             this.AvailableStepTypes = new ObservableCollection<MotionStepTypeEnum>();
-            this.AddStepCommand = new DelegateCommand(() => this.Steps.Add(new MotionStep { Pto = this.Steps.Select(s => s.Pto).LastOrDefault(), Type = MotionStepTypeEnum.MoveRelative }), () => true);
+            this.AddStepCommand = new DelegateCommand(() => this.AddStep(new MotionStep { Pto = this.Steps.Select(s => s.Pto).LastOrDefault(), Type = MotionStepTypeEnum.MoveRelative }), () => true);
             this.RemoveStepCommand = new DelegateCommand(() => this.Steps.Remove(this.SelectedStep), () => this.SelectedStep != null);
             this.CleanCurrentViewModel();
         }
@@ -178,12 +178,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             this.Steps.Clear();
             foreach (var step in this.Copy(this._source.MotionSteps).MotionSteps)
             {
-                step.PropertyChanged += (s, e) => this.RaisePropertyChanged("ProfilePoints");
-                this.Steps.Add(step);
+                this.AddStep(step);
             }
 
             this.SelectedStep = this.Steps.FirstOrDefault();
             this.RaisePropertyChanged("ProfilePoints");
+        }
+
+        private void AddStep(MotionStep step)
+        {
+            step.PropertyChanged += (s, e) => this.RaisePropertyChanged("ProfilePoints");
+            this.Steps.Add(step);
         }
 
         private MotionTaskTable Copy(IEnumerable<MotionStep> steps)
