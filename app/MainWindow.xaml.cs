@@ -175,6 +175,11 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             displayTab.IsSelected = true;
         }
 
+        public void NavigateToConfigSerialLineWindow()
+        {
+            hardwareTab.IsSelected = true;
+        }
+
         public void NavigateToTraceView()
         {
             programTab.IsSelected = true;

@@ -31,9 +31,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionF
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Display;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Modules.SoMachineDisplay;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Display;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Modules;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWorkspace.Graphics;
 using System.Windows.Controls;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;

@@ -59,6 +59,11 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
             return ShowDialog(title, string.IsNullOrEmpty(details) ? message : message + "\n\n" + details, icon, buttons);
         }
 
+        public static DialogButtonResult ShowDialog(string title, string message, string details, DialogIcon icon)
+        {
+            return ShowDialog(title, message, details, icon, DialogButtons.OK);
+        }
+
         public static DialogButtonResult ShowDialog(DialogInformation information)
         {
             return information.Show(Application.Current == null ? null : Application.Current.MainWindow);

@@ -555,6 +555,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Display page.
+        /// </summary>
+        public static string FilterDisplayPage {
+            get {
+                return ResourceManager.GetString("FilterDisplayPage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to |*.xml (the page exported as XML).
+        /// </summary>
+        public static string ExportDisplayPageExtensionFilter {
+            get {
+                return ResourceManager.GetString("ExportDisplayPageExtensionFilter", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Do you want to delete the page {0}?.
         /// </summary>
         public static string DisplayRemovePageConfirmation {

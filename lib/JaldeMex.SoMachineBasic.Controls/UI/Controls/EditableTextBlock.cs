@@ -6,8 +6,8 @@ using System.Windows.Input;
 namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
 {
     /// <summary>
-    /// A text shown as a text block and edited in place in a text box: a double click, F2 or
-    /// <see cref="EditionMode"/> set to true starts the edition; Enter or the loss of the focus keeps
+    /// A text shown as a text block and edited in place in a text box: a double click, F2 (when no
+    /// <see cref="Controller"/> decides) or <see cref="EditionMode"/> set to true starts the edition; Enter or the loss of the focus keeps
     /// the text typed, Escape drops it.
     /// </summary>
     public class EditableTextBlock : ContentControl
@@ -19,6 +19,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
         /// <summary>Identifies the <see cref="EditionMode"/> property.</summary>
         public static readonly DependencyProperty EditionModeProperty = DependencyProperty.Register("EditionMode", typeof(bool), typeof(EditableTextBlock),
             new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnEditionModeChanged));
+
+        /// <summary>Identifies the <see cref="Controller"/> property.</summary>
+        public static readonly DependencyProperty ControllerProperty = DependencyProperty.Register("Controller", typeof(object), typeof(EditableTextBlock),
+            new FrameworkPropertyMetadata(null, OnControllerChanged));
 
         private readonly TextBlock _textBlock = new TextBlock { VerticalAlignment = VerticalAlignment.Center };
         private readonly TextBox _textBox = new TextBox();
@@ -51,10 +55,28 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
             set { this.SetValue(EditionModeProperty, value); }
         }
 
+        /// <summary>
+        /// Gets or sets the object whose name is edited: its <c>RenamingMode</c> starts and ends the edition.
+        /// </summary>
+        public object Controller
+        {
+            get { return this.GetValue(ControllerProperty); }
+            set { this.SetValue(ControllerProperty, value); }
+        }
+
+        /// <summary>
+        /// Occurs when the text of the edition box changes (the sender is the edition box).
+        /// </summary>
+        public event TextChangedEventHandler TextChanged
+        {
+            add { this._textBox.TextChanged += value; }
+            remove { this._textBox.TextChanged -= value; }
+        }
+
         protected override void OnMouseDoubleClick(MouseButtonEventArgs e)
         {
             base.OnMouseDoubleClick(e);
-            if (this.IsEnabled && !this.EditionMode)
+            if (this.IsEnabled && !this.EditionMode && this.Controller == null)
             {
                 this.EditionMode = true;
                 e.Handled = true;
@@ -64,11 +86,23 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
-            if (e.Key == Key.F2 && this.IsEnabled && !this.EditionMode)
+            if (e.Key == Key.F2 && this.IsEnabled && !this.EditionMode && this.Controller == null)
             {
                 this.EditionMode = true;
                 e.Handled = true;
             }
+        }
+
+        private static void OnControllerChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var control = (EditableTextBlock)d;
+            if (e.NewValue == null)
+            {
+                BindingOperations.ClearBinding(control, EditionModeProperty);
+                return;
+            }
+
+            control.SetBinding(EditionModeProperty, new Binding("RenamingMode") { Source = e.NewValue, Mode = BindingMode.TwoWay });
         }
 
         private static void OnEditionModeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

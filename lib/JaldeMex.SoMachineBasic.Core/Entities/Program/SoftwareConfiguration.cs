@@ -9,7 +9,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
     /// The program of a project: the POUs of the master task, the periodic (fast) task, the events
     /// and the free POUs (with the fast task's period), the watch lists, and the behaviour of the CPU.
     /// </summary>
-    public class SoftwareConfiguration : EntityBase
+    public partial class SoftwareConfiguration : EntityBase
     {
         private int _fastTaskPeriod = 100;
 

@@ -23,6 +23,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main
 
         void NavigateToDisplayErrorWindow();
 
+        /// <summary>
+        /// Shows the configuration of the serial line (where the display is named).
+        /// </summary>
+        void NavigateToConfigSerialLineWindow();
+
         void NavigateToTraceView();
 
         /// <summary>

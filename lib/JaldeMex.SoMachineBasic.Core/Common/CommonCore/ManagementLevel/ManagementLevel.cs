@@ -25,6 +25,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         /// </summary>
         M2516 = Level4,
         M4064 = Level05_Or_More,
-        M16384 = Level06_Or_More
+        M16384 = Level06_Or_More,
+
+        /// <summary>
+        /// The page tree's names: FL3_0 the level from which a one-variable control table has its "active" diagnosis
+        /// button (a function beside the Level4 sections of the other pages: the advanced functions' level), FLExpert
+        /// the level from which a menu has its down button (the level at which the presenter converts the pages'
+        /// buttons, menus included).
+        /// </summary>
+        FL3_0 = Level05_Or_More,
+        FLExpert = Level06_Or_More
     }
 }

@@ -13,6 +13,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification
         Debug,
         Alert,
         Urgent,
-        Critical
+        Critical,
+
+        /// <summary>An error that ends the operation under way.</summary>
+        AbortingError
     }
 }

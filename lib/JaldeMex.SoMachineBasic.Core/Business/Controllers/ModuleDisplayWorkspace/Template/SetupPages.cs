@@ -96,6 +96,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// </summary>
     public class DateTimePage : SetupPage
     {
+        public DateTimePage()
+        {
+            DataObject.DateSystemViewModel.Register(this);
+        }
+
         /// <summary>Gets the fields of the date, in the order of the date format (dd, mm, yy).</summary>
         public string[] DateFields { get; private set; }
 
