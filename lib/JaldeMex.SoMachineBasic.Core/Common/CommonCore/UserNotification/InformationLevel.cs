@@ -16,6 +16,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification
         Critical,
 
         /// <summary>A warning whose question is asked for the one case shown (no answer for all).</summary>
-        WarningWithoutApplyAll
+        WarningWithoutApplyAll,
+
+        /// <summary>An error that ends the operation under way.</summary>
+        AbortingError
     }
 }
