@@ -79,7 +79,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
             var objects = new IEnumerable<BaseObject>[]
             {
                 program.Timers, program.Counters, program.MemoryBits, program.MemoryWords, program.ConstantWords, program.FastCounters,
-                program.Registers, program.Drums, program.ShiftBitRegisters, program.StepCounters, program.Messages, program.ScheduleBlocks
+                program.Registers, program.Drums, program.ShiftBitRegisters, program.StepCounters, program.Messages, program.ScheduleBlocks,
+                program.ReadVarBlocks, program.WriteVarBlocks, program.WriteReadVarBlocks, program.SendRecvSmsBlocks
             };
             return objects.SelectMany(o => o).Select(o => o.Symbol).Where(s => !string.IsNullOrEmpty(s));
         }

@@ -35,7 +35,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             this.ScheduleBlocks = new ObservableCollection<FunctionBlock>();
             this.MotionTaskTables = new ObservableCollection<PLCObjects.FunctionBlocks.Pto.MotionTaskTable>();
             foreach (var objects in new System.Collections.Specialized.INotifyCollectionChanged[] { this.Timers, this.Counters, this.MemoryBits, this.MemoryWords, this.ConstantWords,
-                this.FastCounters, this.Registers, this.Drums, this.ShiftBitRegisters, this.StepCounters, this.Messages, this.ScheduleBlocks, this.MotionTaskTables })
+                this.FastCounters, this.Registers, this.Drums, this.ShiftBitRegisters, this.StepCounters, this.Messages, this.ScheduleBlocks, this.MotionTaskTables,
+                this.ReadVarBlocks, this.WriteVarBlocks, this.WriteReadVarBlocks, this.SendRecvSmsBlocks })
             {
                 objects.CollectionChanged += (s, e) => PLCObjects.BasePlcObject.AttachAll(e.NewItems, this.Symbols);
             }

@@ -26,7 +26,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             { "SC", ProgramElementTypes.StepCounter },
             { "MSG", ProgramElementTypes.Message },
             { "SCH", ProgramElementTypes.Schedule },
-            { "PID", ProgramElementTypes.Pid }
+            { "PID", ProgramElementTypes.Pid },
+            { "READVAR", ProgramElementTypes.ReadVarbasic },
+            { "WRITEVAR", ProgramElementTypes.WriteVarbasic },
+            { "WRITEREADVAR", ProgramElementTypes.WriteReadVarbasic },
+            { "SENDRECVSMS", ProgramElementTypes.SendRecvSMS }
         };
 
         /// <summary>
@@ -94,7 +98,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             { ProgramTreeItemType.Drum, typeof(Drum) },
             { ProgramTreeItemType.ShiftBitRegister, typeof(ShiftBitRegister) },
             { ProgramTreeItemType.StepCounter, typeof(StepCounter) },
-            { ProgramTreeItemType.Message, typeof(MessageBlock) }
+            { ProgramTreeItemType.Message, typeof(MessageBlock) },
+            { ProgramTreeItemType.ReadVarBasic, typeof(Com.ReadVarBlock) },
+            { ProgramTreeItemType.WriteVarBasic, typeof(Com.WriteVarBlock) },
+            { ProgramTreeItemType.WriteReadVarBasic, typeof(Com.WriteReadVarBlock) },
+            { ProgramTreeItemType.SendRecvSMS, typeof(Com.SendRecvSmsBlock) }
         };
     }
 }

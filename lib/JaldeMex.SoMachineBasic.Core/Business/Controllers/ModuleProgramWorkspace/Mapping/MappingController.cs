@@ -4,12 +4,14 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels.Com;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels.Pto;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Com;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Pto;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
@@ -108,7 +110,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
             else if (objects is ObservableCollection<FunctionBlock>)
             {
-                this.Fill((ObservableCollection<FunctionBlock>)objects, o => new DataConfigurationViewModelBase(o));
+                this.Fill((ObservableCollection<FunctionBlock>)objects, o => o is SendRecvSmsBlock ? new SendRecvSmsViewModel((SendRecvSmsBlock)o)
+                    : o is ComFunctionBlock ? new ComFunctionBlockViewModel((ComFunctionBlock)o) : new DataConfigurationViewModelBase(o));
             }
             else if (objects != null)
             {

@@ -36,7 +36,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWork
             { ProgramTreeItemType.ScheduleBlock, "SCH" },
             { ProgramTreeItemType.Hsc, "HSC" },
             { ProgramTreeItemType.GrafcetStep, "X" },
-            { ProgramTreeItemType.MotionTaskTables, "MTT" }
+            { ProgramTreeItemType.MotionTaskTables, "MTT" },
+            { ProgramTreeItemType.ReadVarBasic, "READVAR" },
+            { ProgramTreeItemType.WriteVarBasic, "WRITEVAR" },
+            { ProgramTreeItemType.WriteReadVarBasic, "WRITEREADVAR" },
+            { ProgramTreeItemType.SendRecvSMS, "SENDRECVSMS" }
         };
 
         private static readonly Regex AddressRegex = new Regex(@"^%(([A-Za-z]+_*)+)([0-9]+)$", RegexOptions.IgnoreCase);
@@ -93,6 +97,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWork
                     return application.ScheduleBlocks;
                 case ProgramTreeItemType.MotionTaskTables:
                     return application.MotionTaskTables;
+                case ProgramTreeItemType.ReadVarBasic:
+                    return application.ReadVarBlocks;
+                case ProgramTreeItemType.WriteVarBasic:
+                    return application.WriteVarBlocks;
+                case ProgramTreeItemType.WriteReadVarBasic:
+                    return application.WriteReadVarBlocks;
+                case ProgramTreeItemType.SendRecvSMS:
+                    return application.SendRecvSmsBlocks;
                 default:
                     return null;
             }
