@@ -3,9 +3,9 @@ using System.Windows;
 namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
 {
     /// <summary>
-    /// A popup window that shows one view.
+    /// A popup window that shows one view; an assistant's view model may close it (IPopupOwner).
     /// </summary>
-    public class PopupWindows : Window
+    public class PopupWindows : Window, JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels.Com.IPopupOwner
     {
         /// <summary>
         /// Gets or sets the view shown.

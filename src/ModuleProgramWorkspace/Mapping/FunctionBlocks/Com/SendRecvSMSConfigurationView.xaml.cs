@@ -118,12 +118,5 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             }
         }
         #endregion
-
-        #region Controls Definition
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal Button AssistantButton;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal JaldeMex.CustomerSoftware.Pace.CSGridControl.GridControl dataGrid;
-        #endregion
     }
 }

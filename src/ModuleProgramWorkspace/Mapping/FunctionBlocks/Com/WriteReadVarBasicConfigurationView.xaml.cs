@@ -23,10 +23,5 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             // Runs once, in the constructor, and passes the list to AjustColumnsSize unchanged.
             resizeHelper.AjustColumnsSize(dataGrid, new List<int> { 2, 5, 6, 13});
         }
-
-        #region Controls Definition
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal JaldeMex.CustomerSoftware.Pace.CSGridControl.GridControl dataGrid;
-        #endregion
     }
 }
