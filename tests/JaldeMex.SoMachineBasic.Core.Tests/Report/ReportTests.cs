@@ -3,6 +3,7 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Files;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
@@ -29,7 +30,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Report
         [Fact]
         public void SectionsFollowTheDefinitionsParentFirstAndAllPrintWithoutChoice()
         {
-            Assert.Equal(new[] { "Project information", "Hardware", "Bill of materials", "Hardware configuration", "Programming", "Program", "Watch lists" },
+            Assert.Equal(new[] { "Project information", "Hardware", "Bill of materials", "Hardware configuration", "Programming", "Program", "Watch lists", "Display" },
                 Titles(new SoMachineBasicProject()));
         }
 
@@ -40,6 +41,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Report
             Choose(project, ReportManagerConfiguration.ProgramId, false);
             Choose(project, ReportManagerConfiguration.WatchListsId, false);
             Choose(project, ReportManagerConfiguration.ProjectPropertiesId, false);
+            Choose(project, ReportManagerConfiguration.DisplayId, false);
             Assert.Equal(new[] { "Hardware", "Bill of materials", "Hardware configuration" }, Titles(project));
         }
 
@@ -82,6 +84,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Report
             Choose(project, ReportManagerConfiguration.ProgramId, true, false);
             Assert.Contains("start", program());
             Assert.DoesNotContain("ST %Q0.0", program());
+        }
+
+        [Fact]
+        public void DisplayPrintsThePagesOfTheProjectByNumber()
+        {
+            var project = new SoMachineBasicProject();
+            project.DisplayConfiguration.Pages.Add(new KP_Page { Id = 20, Name = "Alarms", Title = "Current alarms" });
+            project.DisplayConfiguration.Pages.Add(new KP_Page { Id = 10, Name = "Tanks" });
+
+            var lines = new ReportContentBuilder(project).Build(Definitions.SubReports, false)
+                .Single(s => s.SubReport.Guid == ReportManagerConfiguration.DisplayId).Lines.Select(l => l.Text.Trim()).ToList();
+            Assert.True(lines.FindIndex(l => l.StartsWith("10 - Tanks")) < lines.FindIndex(l => l.StartsWith("20 - Alarms")));
+            Assert.Contains("Current alarms", lines);
         }
 
         [Fact]

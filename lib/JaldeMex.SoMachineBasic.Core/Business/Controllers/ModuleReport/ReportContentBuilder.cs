@@ -91,6 +91,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
                 case SubReportKind.Program:
                     this.FillProgram(section, this.Option(section.SubReport));
                     break;
+                case SubReportKind.Display:
+                    this.FillDisplay(section);
+                    break;
                 case SubReportKind.WatchLists:
                     foreach (var watchList in this._project.SoftwareConfiguration.WatchLists)
                     {
@@ -101,6 +104,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
                         }
                     }
                     break;
+            }
+        }
+
+        /// <summary>
+        /// The display pages of the project: each page (number, name, template, application) with its title and help.
+        /// </summary>
+        private void FillDisplay(ReportSection section)
+        {
+            foreach (var page in this._project.DisplayConfiguration.Pages.OrderBy(p => p.Id))
+            {
+                section.Add(page.Id + " - " + page.Name + " (" + page.TemplateId + ", " + page.ApplicationOwner + ")", true);
+                if (!string.IsNullOrEmpty(page.Title))
+                {
+                    section.Add("    " + page.Title);
+                }
+
+                if (!string.IsNullOrEmpty(page.HelpText))
+                {
+                    section.Add("    " + page.HelpText);
+                }
             }
         }
 

@@ -22,6 +22,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
         public static readonly Guid ProgramId = new Guid("6d1d1c1e-0c0a-4f43-9a55-0f7f0a1c0006");
         /// <summary>Id of the watch lists sub report.</summary>
         public static readonly Guid WatchListsId = new Guid("6d1d1c1e-0c0a-4f43-9a55-0f7f0a1c0007");
+        /// <summary>Id of the display pages sub report.</summary>
+        public static readonly Guid DisplayId = new Guid("6d1d1c1e-0c0a-4f43-9a55-0f7f0a1c0008");
 
         /// <summary>
         /// Initializes a new instance of the <see cref="ReportManagerConfiguration"/> class.
@@ -37,7 +39,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
         /// <summary>
         /// Returns the definitions of the report: project information, hardware (bill of materials,
         /// configuration with its used-inputs option), programming (program with its instruction
-        /// list option, watch lists).
+        /// list option, watch lists), the display pages.
         /// </summary>
         public static ReportManagerConfiguration CreateDefault()
         {
@@ -59,6 +61,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
             });
             programming.Children.Add(new SubReport(WatchListsId, SubReportKind.WatchLists, "Watch lists"));
             configuration.SubReports.Add(programming);
+            configuration.SubReports.Add(new SubReport(DisplayId, SubReportKind.Display, "Display"));
             return configuration;
         }
 

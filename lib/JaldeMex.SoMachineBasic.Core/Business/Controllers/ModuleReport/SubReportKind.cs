@@ -11,6 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
         BillOfMaterials,
         HardwareConfiguration,
         Program,
-        WatchLists
+        WatchLists,
+        Display
     }
 }
