@@ -80,7 +80,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
             {
                 program.Timers, program.Counters, program.MemoryBits, program.MemoryWords, program.ConstantWords, program.FastCounters,
                 program.Registers, program.Drums, program.ShiftBitRegisters, program.StepCounters, program.Messages, program.ScheduleBlocks,
-                program.ReadVarBlocks, program.WriteVarBlocks, program.WriteReadVarBlocks, program.SendRecvSmsBlocks
+                program.ReadVarBlocks, program.WriteVarBlocks, program.WriteReadVarBlocks, program.SendRecvSmsBlocks, program.PtoBlocksAndPids
             };
             return objects.SelectMany(o => o).Select(o => o.Symbol).Where(s => !string.IsNullOrEmpty(s));
         }

@@ -43,7 +43,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                 {
                     program.Timers, program.Counters, program.MemoryBits, program.MemoryWords, program.ConstantWords, program.FastCounters,
                     program.Registers, program.Drums, program.ShiftBitRegisters, program.StepCounters, program.Messages, program.ScheduleBlocks, program.MotionTaskTables,
-                    program.ReadVarBlocks, program.WriteVarBlocks, program.WriteReadVarBlocks, program.SendRecvSmsBlocks,
+                    program.ReadVarBlocks, program.WriteVarBlocks, program.WriteReadVarBlocks, program.SendRecvSmsBlocks, program.PtoBlocksAndPids,
                     devices.SelectMany(d => d.DigitalInputs), devices.SelectMany(d => d.DigitalOutputs), devices.SelectMany(d => d.AnalogInputs),
                     devices.SelectMany(d => d.AnalogOutputs), devices.SelectMany(d => d.HighSpeedCounters),
                     plc.Cpu == null ? Enumerable.Empty<BasePlcObject>() : plc.Cpu.PulseTrainOutputs,

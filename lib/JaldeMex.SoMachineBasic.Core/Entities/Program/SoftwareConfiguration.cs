@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
@@ -36,7 +37,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             this.MotionTaskTables = new ObservableCollection<PLCObjects.FunctionBlocks.Pto.MotionTaskTable>();
             foreach (var objects in new System.Collections.Specialized.INotifyCollectionChanged[] { this.Timers, this.Counters, this.MemoryBits, this.MemoryWords, this.ConstantWords,
                 this.FastCounters, this.Registers, this.Drums, this.ShiftBitRegisters, this.StepCounters, this.Messages, this.ScheduleBlocks, this.MotionTaskTables,
-                this.ReadVarBlocks, this.WriteVarBlocks, this.WriteReadVarBlocks, this.SendRecvSmsBlocks })
+                this.ReadVarBlocks, this.WriteVarBlocks, this.WriteReadVarBlocks, this.SendRecvSmsBlocks, this.Pids }.Concat(this.PtoBlocks.Values))
             {
                 objects.CollectionChanged += (s, e) => PLCObjects.BasePlcObject.AttachAll(e.NewItems, this.Symbols);
             }

@@ -30,7 +30,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             { "READVAR", ProgramElementTypes.ReadVarbasic },
             { "WRITEVAR", ProgramElementTypes.WriteVarbasic },
             { "WRITEREADVAR", ProgramElementTypes.WriteReadVarbasic },
-            { "SENDRECVSMS", ProgramElementTypes.SendRecvSMS }
+            { "SENDRECVSMS", ProgramElementTypes.SendRecvSMS },
+            { "MCPOWER", ProgramElementTypes.McPowerPto },
+            { "MCMOVEABS", ProgramElementTypes.McMoveAbsolutePto },
+            { "MCHOME", ProgramElementTypes.McHomePto },
+            { "MCSETPOS", ProgramElementTypes.McSetPositionPto },
+            { "MCSTOP", ProgramElementTypes.McStopPto },
+            { "MCHALT", ProgramElementTypes.McHaltPto },
+            { "MCREADPOS", ProgramElementTypes.McReadActualPositionPto }
         };
 
         /// <summary>
@@ -102,7 +109,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             { ProgramTreeItemType.ReadVarBasic, typeof(Com.ReadVarBlock) },
             { ProgramTreeItemType.WriteVarBasic, typeof(Com.WriteVarBlock) },
             { ProgramTreeItemType.WriteReadVarBasic, typeof(Com.WriteReadVarBlock) },
-            { ProgramTreeItemType.SendRecvSMS, typeof(Com.SendRecvSmsBlock) }
+            { ProgramTreeItemType.SendRecvSMS, typeof(Com.SendRecvSmsBlock) },
+            { ProgramTreeItemType.McPowerPto, typeof(Pto.PtoFunctionBlock) },
+            { ProgramTreeItemType.McMoveAbsolutePto, typeof(Pto.PtoFunctionBlock) },
+            { ProgramTreeItemType.McHomePto, typeof(Pto.PtoFunctionBlock) },
+            { ProgramTreeItemType.McSetPositionPto, typeof(Pto.PtoFunctionBlock) },
+            { ProgramTreeItemType.McStopPto, typeof(Pto.PtoFunctionBlock) },
+            { ProgramTreeItemType.McHaltPto, typeof(Pto.PtoFunctionBlock) },
+            { ProgramTreeItemType.McReadActualPositionPto, typeof(Pto.PtoFunctionBlock) }
         };
     }
 }

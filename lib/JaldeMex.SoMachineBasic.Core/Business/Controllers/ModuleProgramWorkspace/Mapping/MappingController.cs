@@ -111,7 +111,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             else if (objects is ObservableCollection<FunctionBlock>)
             {
                 this.Fill((ObservableCollection<FunctionBlock>)objects, o => o is SendRecvSmsBlock ? new SendRecvSmsViewModel((SendRecvSmsBlock)o)
-                    : o is ComFunctionBlock ? new ComFunctionBlockViewModel((ComFunctionBlock)o) : new DataConfigurationViewModelBase(o));
+                    : o is ComFunctionBlock ? new ComFunctionBlockViewModel((ComFunctionBlock)o) : o is PtoFunctionBlock ? new PtoFunctionBlockViewModel((PtoFunctionBlock)o)
+                    : o.ProgramElementType == ProgramElementTypes.Pid ? new PidViewModel(o) : new DataConfigurationViewModelBase(o));
             }
             else if (objects != null)
             {

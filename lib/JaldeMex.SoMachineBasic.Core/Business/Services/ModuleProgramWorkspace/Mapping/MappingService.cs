@@ -40,7 +40,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWork
             { ProgramTreeItemType.ReadVarBasic, "READVAR" },
             { ProgramTreeItemType.WriteVarBasic, "WRITEVAR" },
             { ProgramTreeItemType.WriteReadVarBasic, "WRITEREADVAR" },
-            { ProgramTreeItemType.SendRecvSMS, "SENDRECVSMS" }
+            { ProgramTreeItemType.SendRecvSMS, "SENDRECVSMS" },
+            { ProgramTreeItemType.McPowerPto, "MCPOWER" },
+            { ProgramTreeItemType.McMoveAbsolutePto, "MCMOVEABS" },
+            { ProgramTreeItemType.McHomePto, "MCHOME" },
+            { ProgramTreeItemType.McSetPositionPto, "MCSETPOS" },
+            { ProgramTreeItemType.McStopPto, "MCSTOP" },
+            { ProgramTreeItemType.McHaltPto, "MCHALT" },
+            { ProgramTreeItemType.McReadActualPositionPto, "MCREADPOS" },
+            { ProgramTreeItemType.Pids, "PID" }
         };
 
         private static readonly Regex AddressRegex = new Regex(@"^%(([A-Za-z]+_*)+)([0-9]+)$", RegexOptions.IgnoreCase);
@@ -105,8 +113,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWork
                     return application.WriteReadVarBlocks;
                 case ProgramTreeItemType.SendRecvSMS:
                     return application.SendRecvSmsBlocks;
+                case ProgramTreeItemType.Pids:
+                    return application.Pids;
                 default:
-                    return null;
+                    ObservableCollection<FunctionBlock> blocks;
+                    return application.PtoBlocks.TryGetValue(kind, out blocks) ? blocks : null;
             }
         }
 
