@@ -73,6 +73,15 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
                 }
             };
 
+            // Closed by its caller's code with an accepting result (a double-clicked choice): the OK result.
+            this.Closing += (s, e) =>
+            {
+                if (this.DialogResult == true && this.Result == DialogButtonResult.None)
+                {
+                    this.Result = DialogButtonResult.Ok;
+                }
+            };
+
             panel.Children.Add(buttons);
             panel.Children.Add(new ContentControl { Content = information.CustomContent ?? information.Instruction });
             this.Content = panel;
@@ -91,7 +100,7 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox
         }
 
         /// <summary>
-        /// Gets the result of the button that closed the window.
+        /// Gets the result of the button that closed the window (OK when the caller's code closed it accepting).
         /// </summary>
         public DialogButtonResult Result { get; private set; }
     }

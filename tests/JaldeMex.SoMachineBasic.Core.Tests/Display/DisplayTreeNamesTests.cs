@@ -1,5 +1,7 @@
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 using Xunit;
 
 namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
@@ -16,6 +18,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
             Assert.Equal(ApplicationOwnerType.DiagnosisButtonActive, footer.R4TextProperty.OwnerType);
             Assert.Equal(ApplicationOwnerType.PageRangeOwner, ApplicationOwnerType.DisplayMenu);
             Assert.NotEqual(ApplicationOwnerType.Page, ApplicationOwnerType.OperatorApplication);
+        }
+
+        [Fact]
+        public void ATemplateMadeUnderAnyOfItsNamesCarriesTheNameItsTreeFactoryAndEditorAsk()
+        {
+            Assert.IsType<MenuTemplate>(TemplateFactory.CreateTemplate(TemplateType.Base_V3020));
+            Assert.Equal(TemplateType.PopupMenu, TemplateFactory.CreateTemplate(TemplateType.MenuTemplate).TemplateId);
+            Assert.Equal(TemplateType.CtrlTableTemplate, new CtrlTableTemplate().TemplateId);
+            Assert.Equal(TemplateType.VarWatchlistTemplate, TemplateFactory.CreateTemplate(TemplateType.ControlTableMono).TemplateId);
+            Assert.Equal(TemplateType.AlarmView, new AlarmVizuPage().TemplateId);
+            Assert.NotEqual(TemplateType.AlarmView, new AlarmHistoryPage().TemplateId);
+            Assert.Equal(TemplateType.EmptyPage, new BarGraphTemplate().ConvertToPage().TemplateId);
         }
     }
 }

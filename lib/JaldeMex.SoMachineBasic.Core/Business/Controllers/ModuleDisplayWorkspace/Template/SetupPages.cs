@@ -177,7 +177,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     public class AlarmHistoryPage : ZoneSetupPage
     {
         public AlarmHistoryPage()
-            : base(TemplateType.AlarmView)
         {
         }
 

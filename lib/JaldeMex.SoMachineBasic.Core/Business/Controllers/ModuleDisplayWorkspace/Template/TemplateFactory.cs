@@ -9,7 +9,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     public static class TemplateFactory
     {
         /// <summary>
-        /// Makes a new page of a template, under the names the files give each template; any other template
+        /// Makes a new page of a template (each kind under any of its names); any other template
         /// gives a page with a header and a footer only.
         /// </summary>
         public static DisplayPage CreateTemplate(TemplateType templateType)
@@ -17,25 +17,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             switch (templateType)
             {
                 case TemplateType.Menu:
-                case TemplateType.PopupMenu:
-                case TemplateType.MenuTemplate:
                     return new MenuTemplate();
                 case TemplateType.Monitor:
-                case TemplateType.MonitorTemplate:
                     return new MonitorTemplate();
-                case TemplateType.ControlTable:
                 case TemplateType.CtrlTable:
-                case TemplateType.CtrlTableTemplate:
                     return new CtrlTableTemplate();
                 case TemplateType.ControlTableMono:
                     return new CtrlTableTemplateMono();
                 case TemplateType.BarGraph:
                     return new BarGraphTemplate();
                 case TemplateType.DoubleBarGraph:
-                case TemplateType.FlowMeterPage:
                     return new DoubleBarGraphTemplate();
-                case TemplateType.Vumeter:
-                case TemplateType.VURoundable:
+                case TemplateType.VuMeter:
                     return new VuMeterTemplate();
                 case TemplateType.EmptyPage:
                     return new DisplayPage();
