@@ -1,9 +1,8 @@
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum
 {
     /// <summary>
-    /// The template a display page is built from. A template kind goes by several names in the files: the
-    /// first name of each kind is the one the page tree's icons carry (<c>DisplayIcon_Menu</c>...); the others
-    /// share its value.
+    /// The template a display page is built from. A template kind goes by several names in the files, which
+    /// share one value; the first of each kind is the name of its icon in the page tree (<c>DisplayIcon_Menu</c>...).
     /// </summary>
     public enum TemplateType
     {
@@ -54,8 +53,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
         AlarmVizu = AlarmVizuPage,
         TypeCurrentPage = AlarmVizuPage,
 
-        /// <summary>The template selector's items, each a template the add-page dialog offers (the two items
-        /// it offers from the advanced level on are the graphs).</summary>
+        /// <summary>The template selector's items, each one of the seven templates a user page is made from; no
+        /// file names their template: a choice (the two items offered from the advanced level on are the graphs).</summary>
         Base_Monochrome = ControlTableMono,
         Base_V3020 = Menu,
         Base_V3020Simulator = Monitor,
