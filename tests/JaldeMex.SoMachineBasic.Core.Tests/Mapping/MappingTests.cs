@@ -187,5 +187,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
             Assert.True(controller.ApplyAll());
             Assert.Equal("Filling", project.SoftwareConfiguration.Symbols.Single(s => s.Address == "%X1").Symbol);
         }
+
+        [Fact]
+        public void TheNetworkObjectGridsListTheIoScannerChannelsAndTheServersRegisters()
+        {
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            var project = SoMachineBasicContext.Instance.CurrentProject;
+            var line = project.HardwareConfiguration.Plc.SerialLineConfiguration;
+            line.Protocol = Entities.PLCObjects.SerialLine.Protocol.ModbusIoScanner;
+            line.IoScannerChannels.Add(new Entities.PLCObjects.SerialLine.IoScannerChannel { FunctionCode = 15, Length = 4 });
+            line.IoScannerChannels.Add(new Entities.PLCObjects.SerialLine.IoScannerChannel { FunctionCode = 3, Length = 2 });
+            project.HardwareConfiguration.Plc.Cpu.EthernetConfiguration = new Entities.PLCObjects.Network.EthernetEntity();
+            var pou = new IlLadderPou { Name = "Main" };
+            pou.RungEntities.Add(new RungEntity { IlCode = "LD %IWN1.1\nST %QWM2" });
+            project.SoftwareConfiguration.MastPous.Add(pou);
+            var controller = new MappingController { AttachedView = new ReportView() };
+
+            controller.SelectedMappingType = ProgramTreeItemType.RegisterInputIoScanner;
+            Assert.Equal(new[] { "%IWN1.0", "%IWN1.1" }, controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
+            Assert.Equal(new[] { false, true }, controller.AllDataObjectsVm.Select(r => r.Used));
+            controller.SelectedMappingType = ProgramTreeItemType.HoldingRegister;
+            Assert.Equal(new[] { "%QWM0", "%QWM1", "%QWM2" }, controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
+            controller.AllDataObjectsVm[2].Symbol = "Speed";
+            Assert.True(controller.ApplyAll());
+            Assert.Equal("Speed", project.SoftwareConfiguration.Symbols.Single(s => s.Address == "%QWM2").Symbol);
+            Assert.Empty(SoMachineBasicContext.Instance.PlcObjects.GetDerivedObjects(ProgramTreeItemType.InputAssembly));
+        }
     }
 }

@@ -17,7 +17,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
     /// The registry of the current project's PLC objects: the objects of the object configuration, the
     /// I/O objects of the hardware configuration and the symbols of the symbol store, found by address.
     /// </summary>
-    public class PlcObjectRegistry
+    public partial class PlcObjectRegistry
     {
         private readonly Func<SoMachineBasicProject> _project;
 
@@ -47,6 +47,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     devices.SelectMany(d => d.DigitalInputs), devices.SelectMany(d => d.DigitalOutputs), devices.SelectMany(d => d.AnalogInputs),
                     devices.SelectMany(d => d.AnalogOutputs), devices.SelectMany(d => d.HighSpeedCounters),
                     plc.Cpu == null ? Enumerable.Empty<BasePlcObject>() : plc.Cpu.PulseTrainOutputs,
+                    NetworkKinds.SelectMany(this.GetNetworkObjects),
                     program.Symbols
                 }.SelectMany(o => o);
             }
@@ -55,9 +56,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// <summary>
         /// Gets the objects of a toolbox kind that the program does not list itself: the I/O objects
         /// (digital and analog inputs and outputs, high speed counters, pulse generators) that the
-        /// hardware configuration holds, in the order of its devices, and the Grafcet step bits of the
+        /// hardware configuration holds, in the order of its devices, the Grafcet step bits of the
         /// CPU (%X0 up to its count), each defined when a step of the program has its number and keeping
-        /// its symbol in the project's store; none for another kind.
+        /// its symbol in the project's store, and the network objects (see GetNetworkObjects); none for another kind.
         /// </summary>
         public IEnumerable<BasePlcObject> GetDerivedObjects(ProgramTreeItemType kind)
         {
@@ -80,7 +81,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                 case ProgramTreeItemType.GrafcetSteps:
                     return this.GetGrafcetSteps(plc.Cpu == null ? 0 : plc.Cpu.TechnicalConfiguration.GrafcetBitsMax);
                 default:
-                    return Enumerable.Empty<BasePlcObject>();
+                    return this.GetNetworkObjects(kind);
             }
         }
 
@@ -165,7 +166,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             return objects[index];
         }
 
-        private void UpdateUsages(BasePlcObject plcObject)
+        /// <summary>
+        /// Lists in the object's usages the POUs whose rungs name its address.
+        /// </summary>
+        internal void UpdateUsages(BasePlcObject plcObject)
         {
             var pous = MappingService.Pous(this._project().SoftwareConfiguration);
             var regex = new Regex(Regex.Escape(plcObject.Address) + @"(?![0-9A-Za-z_])", RegexOptions.IgnoreCase);

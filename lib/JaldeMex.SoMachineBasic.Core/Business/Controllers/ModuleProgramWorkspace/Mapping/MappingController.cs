@@ -120,11 +120,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
             else
             {
-                // The I/O objects of the hardware configuration, the Grafcet steps: a row each, used when the rungs name it.
+                // The I/O and network objects of the hardware configuration, the Grafcet steps: a row each, used when the rungs name it.
                 var registry = SoMachineBasicContext.Instance.PlcObjects;
                 foreach (var item in registry.GetDerivedObjects(this.SelectedMappingType).ToList())
                 {
-                    registry.GetPlcObject(item.Address, false);
+                    registry.UpdateUsages(item);
                     this.AllDataObjectsVm.Add(new DataConfigurationViewModelBase(item) { Used = item.Usages.Count > 0 });
                 }
             }

@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
+{
+    /// <summary>
+    /// The network objects of the hardware configuration: the bits and registers of the Modbus I/O
+    /// scanner's channels, the EtherNet/IP server's assemblies and the Modbus TCP server's registers.
+    /// </summary>
+    public partial class PlcObjectRegistry
+    {
+        private static readonly ProgramTreeItemType[] NetworkKinds =
+        {
+            ProgramTreeItemType.DigitalInputIoScanner, ProgramTreeItemType.DigitalOutputIoScanner, ProgramTreeItemType.RegisterInputIoScanner,
+            ProgramTreeItemType.RegisterOutputIoScanner, ProgramTreeItemType.InputAssembly, ProgramTreeItemType.OutputAssembly,
+            ProgramTreeItemType.InputRegister, ProgramTreeItemType.HoldingRegister
+        };
+
+        // The address prefix of each kind (the workspace's go-to reads them so), and for the I/O scanner's
+        // kinds the Modbus functions whose channels read or write the kind's objects.
+        private static readonly Dictionary<ProgramTreeItemType, KeyValuePair<string, int[]>> NetworkPrefixes = new Dictionary<ProgramTreeItemType, KeyValuePair<string, int[]>>
+        {
+            { ProgramTreeItemType.DigitalInputIoScanner, new KeyValuePair<string, int[]>("IN", new[] { 1, 2 }) },
+            { ProgramTreeItemType.DigitalOutputIoScanner, new KeyValuePair<string, int[]>("QN", new[] { 5, 15 }) },
+            { ProgramTreeItemType.RegisterInputIoScanner, new KeyValuePair<string, int[]>("IWN", new[] { 3, 4, 23 }) },
+            { ProgramTreeItemType.RegisterOutputIoScanner, new KeyValuePair<string, int[]>("QWN", new[] { 6, 16, 23 }) },
+            { ProgramTreeItemType.InputAssembly, new KeyValuePair<string, int[]>("IWE", null) },
+            { ProgramTreeItemType.OutputAssembly, new KeyValuePair<string, int[]>("QWE", null) },
+            { ProgramTreeItemType.InputRegister, new KeyValuePair<string, int[]>("IWM", null) },
+            { ProgramTreeItemType.HoldingRegister, new KeyValuePair<string, int[]>("QWM", null) }
+        };
+
+        /// <summary>
+        /// Gets the network objects of a kind, each keeping its symbol in the project's store. The I/O
+        /// scanner's: for each channel of the serial lines set to the I/O scanner (numbered in their
+        /// order) whose function reads or writes the kind, its objects 0 to its length - 1 (%IWN2.0 is the
+        /// first register of channel 2). The servers' (%IWE, %QWE while the EtherNet/IP server runs, %IWM,
+        /// %QWM while the Modbus TCP server runs): 0 up to the greatest one the rungs use. None for another kind.
+        /// </summary>
+        private IEnumerable<BasePlcObject> GetNetworkObjects(ProgramTreeItemType kind)
+        {
+            KeyValuePair<string, int[]> prefix;
+            if (!NetworkPrefixes.TryGetValue(kind, out prefix))
+            {
+                yield break;
+            }
+
+            var project = this._project();
+            var plc = project.HardwareConfiguration.Plc;
+            var controllers = new ControllerBaseObject[] { plc.Cpu, plc.Cartridge1, plc.Cartridge2 }.Where(c => c != null).ToList();
+            var addresses = new List<string>();
+            if (prefix.Value != null)
+            {
+                var lines = new[] { plc.SerialLineConfiguration }.Concat(controllers.Select(c => c.AdditionalSerialLineConfiguration))
+                    .Where(l => l != null && l.Protocol == Protocol.ModbusIoScanner);
+                var channels = lines.SelectMany(l => l.IoScannerChannels).ToList();
+                for (var channel = 0; channel < channels.Count; channel++)
+                {
+                    if (prefix.Value.Contains(channels[channel].FunctionCode))
+                    {
+                        addresses.AddRange(Enumerable.Range(0, channels[channel].Length).Select(i => string.Format(CultureInfo.InvariantCulture, "%{0}{1}.{2}", prefix.Key, channel, i)));
+                    }
+                }
+            }
+            else
+            {
+                var ethernet = controllers.Select(c => c.EthernetConfiguration).Where(e => e != null).ToList();
+                var running = kind == ProgramTreeItemType.InputAssembly || kind == ProgramTreeItemType.OutputAssembly
+                    ? ethernet.Any(e => e.EthernetIpEntity.Enabled) : ethernet.Any(e => e.ModbusTcpSlave.Enabled);
+                var used = new MappingService().GetUsedIndexes(project.SoftwareConfiguration, prefix.Key);
+                var count = running && used.Count > 0 ? used.Max() + 1 : 0;
+                addresses.AddRange(Enumerable.Range(0, count).Select(i => "%" + prefix.Key + i.ToString(CultureInfo.InvariantCulture)));
+            }
+
+            foreach (var address in addresses)
+            {
+                var item = new BaseObject { Address = address };
+                item.AttachSymbolStore(project.SoftwareConfiguration.Symbols);
+                yield return item;
+            }
+        }
+    }
+}
