@@ -119,7 +119,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
                 templateType = _page.TemplateId;
             }
 
-            DisplayIcon = _page.IsTemplate ? (Bitmap)Library.ResourceManager.GetObject("DisplayIcon_" + templateType) : null;
+            // The template kinds are read under several names: the icon is the one of the first name that has one.
+            DisplayIcon = _page.IsTemplate ? (Bitmap)Enum.GetNames(typeof(TemplateType)).Where(n => Enum.Parse(typeof(TemplateType), n).Equals(templateType))
+                .Select(n => Library.ResourceManager.GetObject("DisplayIcon_" + n)).FirstOrDefault(o => o != null) : null;
 
             IsEditable = _type == ApplicationOwnerType.Page && !page.IsReadOnly;
         }
@@ -398,6 +400,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
             set
             {
                 _type = value;
+                if (_page != null)
+                {
+                    IsEditable = _type == ApplicationOwnerType.Page && !_page.IsReadOnly;
+                }
             }
         }
 
