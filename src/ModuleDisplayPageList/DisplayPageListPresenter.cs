@@ -17,6 +17,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
     using Business.Controllers.ModuleDisplayWorkspace.Validator;
     using Common.CommonCore.ManagementLevel;
     using Common.CommonHelper;
+    using Common.CommonCore.UserNotification;
     using Display.UserLabelsInterfaces;
     using Entities;
     using Entities.Program;
@@ -185,6 +186,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
                       AsciiExtension.IsSerializable(newName, CurrentFunctionalLevel <= ManagementLevel.L1) != -1)
             {
                 e.Cancel = true;
+                this.AttachedView.Display(LocalizationResources.DisplayPageNameRefused, LocalizationResources.dlgInvalidOperationTitle, InformationLevel.Warning);
             }
         }
 

@@ -53,6 +53,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
 
         public void Display(string message, string title, InformationLevel level)
         {
+            MessageDialogBox.ShowDialog(title, message, string.Empty, level == InformationLevel.Warning ? DialogIcon.Warning : DialogIcon.Error);
+            Focus();
         }
 
         public QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses)

@@ -320,7 +320,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         private void CommandAddPage()
         {
             // check if we can add a KP Page
-            if (System.Linq.Enumerable.Count<DisplayPage>(_pages.Where(p => p.ApplicationOwner == ApplicationOwnerType.Application)) >= SetupAppFirstPageIndex)
+            if (System.Linq.Enumerable.Count<DisplayPage>(_pages.Where(p => p.ApplicationOwner == ApplicationOwnerType.Operating)) >= SetupAppFirstPageIndex)
             {
                 MessageDialogBox.ShowDialog(JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources.LocalizationResources.dlgRemarkTitle, JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources.LocalizationResources.dlgTooManyPage);
                 return;

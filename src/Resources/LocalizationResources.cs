@@ -2049,5 +2049,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources {
                 return ResourceManager.GetString("lblHardwareConfCompatible", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The page name must not be empty, must not be the name of another page and must hold only characters the display can show..
+        /// </summary>
+        public static string DisplayPageNameRefused {
+            get {
+                return ResourceManager.GetString("DisplayPageNameRefused", resourceCulture);
+            }
+        }
     }
 }
