@@ -54,17 +54,17 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
                 switch (type)
                 {
-                    case ProgramElementTypes.COIL:
-                    case ProgramElementTypes.NO_CONTACT:
-                    case ProgramElementTypes.POS_EDGE:
-                    case ProgramElementTypes.NEG_EDGE:
+                    case ProgramElementTypes.Coil:
+                    case ProgramElementTypes.NormalContact:
+                    case ProgramElementTypes.RisingEdgeContact:
+                    case ProgramElementTypes.FallingEdgeContact:
                     case ProgramElementTypes.BASIC_LD_BLOCK:
                     case ProgramElementTypes.BLOCK_LD_BLOCK:
                         return (isActive.HasValue && isActive.Value) ? Visibility.Visible : Visibility.Collapsed;
 
                     // These types highlight when the value is off, but a null state still hides
                     // them, so they stay collapsed until a value has been read.
-                    case ProgramElementTypes.NC_CONTACT:
+                    case ProgramElementTypes.NormallyClosedContact:
                     case ProgramElementTypes.ENERGIZING_CELL:
                         return (isActive.HasValue && !isActive.Value) ? Visibility.Visible : Visibility.Collapsed;
 

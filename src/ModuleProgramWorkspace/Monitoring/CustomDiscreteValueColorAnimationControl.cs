@@ -4,8 +4,6 @@ using System.Windows.Data;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
-using JaldeMex.Automation.SoMachineBasic.Entities.Mapping2;
-using JaldeMex.Automation.SoMachineBasic.Entities.Mapping2.Enum.Interfaces;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Converters;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Monitoring

@@ -625,5 +625,50 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources {
                 return ResourceManager.GetString("PulseTrainOutputMustBeUnconfigured", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to PTO {0} cannot be configured: its outputs are used by the CW/CCW mode of PTO {1}.
+        /// </summary>
+        public static string PtoNotConfigurableBecauseOfCwCcw {
+            get {
+                return ResourceManager.GetString("PtoNotConfigurableBecauseOfCwCcw", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to PTO {0} cannot be configured while HSC1 is a frequency meter.
+        /// </summary>
+        public static string PtoNotConfigurableBecauseHsc1IsFrequencyMeter {
+            get {
+                return ResourceManager.GetString("PtoNotConfigurableBecauseHsc1IsFrequencyMeter", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to PTO {0} cannot be configured while HSC3 is configured.
+        /// </summary>
+        public static string PtoNotConfigurableBecauseHsc3IsConfigured {
+            get {
+                return ResourceManager.GetString("PtoNotConfigurableBecauseHsc3IsConfigured", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to PTO {0} does not support the CW/CCW output mode.
+        /// </summary>
+        public static string CwCcwNotSupported {
+            get {
+                return ResourceManager.GetString("CwCcwNotSupported", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The CW/CCW output mode cannot be configured while PTO {0} is configured.
+        /// </summary>
+        public static string CwCcwNotConfigurableBecauseOfPto {
+            get {
+                return ResourceManager.GetString("CwCcwNotConfigurableBecauseOfPto", resourceCulture);
+            }
+        }
     }
 }

@@ -86,6 +86,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         NextCase,
         EndCase,
 
+        // The monitoring highlight's kinds (MonitoringValueToColorConverter): a block lit while its value is on,
+        // the energizing cell while it is off.
+        BASIC_LD_BLOCK,
+        BLOCK_LD_BLOCK,
+        ENERGIZING_CELL,
+
         NormallyOpenContact = NormalContact,
         OutputCoil = Coil,
         JumpToLabel = Jump

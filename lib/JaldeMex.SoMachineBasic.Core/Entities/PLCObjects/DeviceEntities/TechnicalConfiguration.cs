@@ -25,5 +25,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
             get { return this._grafcetBitsMax; }
             set { this.SetValue(ref this._grafcetBitsMax, value, "GrafcetBitsMax"); }
         }
+
+        /// <summary>
+        /// Gets the outputs the pulse generators share (none until the catalog gives them).
+        /// </summary>
+        public PtoIoMappingCollection PtoIoMappingCollection { get; } = new PtoIoMappingCollection();
     }
 }
