@@ -311,7 +311,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     case ProgramTreeItemType.InternalWords:
                         return SystemWordTemplate;
 
-                    case ProgramTreeItemType.GrafcetStep:
+                    case ProgramTreeItemType.GrafcetSteps:
                         return GrafcetStepTemplate;
 
                     #region simple objects
@@ -346,6 +346,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     case ProgramTreeItemType.StepCounter:
                         return StepCounterTemplate;
 
+                    case ProgramTreeItemType.InDigital:
+                    case ProgramTreeItemType.OutDigital:
+                    case ProgramTreeItemType.InAnalog:
+                    case ProgramTreeItemType.OutAnalog:
                     case ProgramTreeItemType.IoModule:
                     case ProgramTreeItemType.IoModuleMappingInputBits:
                     case ProgramTreeItemType.IoModuleMappingInputWords:
@@ -395,13 +399,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                         return McPowerPtoTemplate;
 
                     case ProgramTreeItemType.McMoveAbsolutePto:
-                        return McMoveRelativePtoTemplate;
+                        return McMoveAbsolutePtoTemplate;
 
                     case ProgramTreeItemType.McMoveVelocityPto:
                         return McMoveVelocityPtoTemplate;
 
                     case ProgramTreeItemType.McMoveRelativePto:
-                        return McMoveAbsolutePtoTemplate;
+                        return McMoveRelativePtoTemplate;
 
                     case ProgramTreeItemType.McHomePto:
                         return McHomePtoTemplate;

@@ -11,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
     public static class OperandValidator
     {
         private static readonly Regex ReadBit = new Regex(
-            @"^(%(I|Q)\d+\.\d+|%(M|S|X)\d+|%(MW|SW|KW|IW|QW)\d+:X\d{1,2}|%(TM|C|FC|R|DR|SBR|SC|HSC|PLS|PWM|READVAR|WRITEVAR|WRITEREADVAR|SENDRECVSMS|MCPOWER|MCMOVEABS|MCHOME|MCSETPOS|MCSTOP|MCHALT|MCREADPOS)\d+\.[A-Z]+\d*|TRUE|FALSE|0|1)$",
+            @"^(%(I|Q)\d+\.\d+|%(M|S|X)\d+|%(MW|SW|KW|IW|QW)\d+:X\d{1,2}|%(TM|C|FC|R|DR|SBR|SC|HSC|PLS|PWM|READVAR|WRITEVAR|WRITEREADVAR|SENDRECVSMS|MCMOTIONTASK|MCPOWER|MCMOVEABS|MCHOME|MCSETPOS|MCSTOP|MCHALT|MCREADPOS)\d+\.[A-Z]+\d*|TRUE|FALSE|0|1)$",
             RegexOptions.IgnoreCase);
 
         private static readonly Regex WriteBit = new Regex(@"^(%Q\d+\.\d+|%(M|S)\d+|%(MW|SW|QW)\d+:X\d{1,2})$", RegexOptions.IgnoreCase);

@@ -48,40 +48,51 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             KeyValuePair<string, int[]> prefix;
             if (!NetworkPrefixes.TryGetValue(kind, out prefix))
             {
-                yield break;
+                return Enumerable.Empty<BasePlcObject>();
             }
 
-            var project = this._project();
-            var plc = project.HardwareConfiguration.Plc;
+            var plc = this._project().HardwareConfiguration.Plc;
             var controllers = new ControllerBaseObject[] { plc.Cpu, plc.Cartridge1, plc.Cartridge2 }.Where(c => c != null).ToList();
-            var addresses = new List<string>();
-            if (prefix.Value != null)
-            {
-                var lines = new[] { plc.SerialLineConfiguration }.Concat(controllers.Select(c => c.AdditionalSerialLineConfiguration))
-                    .Where(l => l != null && l.Protocol == Protocol.ModbusIoScanner);
-                var channels = lines.SelectMany(l => l.IoScannerChannels).ToList();
-                for (var channel = 0; channel < channels.Count; channel++)
-                {
-                    if (prefix.Value.Contains(channels[channel].FunctionCode))
-                    {
-                        addresses.AddRange(Enumerable.Range(0, channels[channel].Length).Select(i => string.Format(CultureInfo.InvariantCulture, "%{0}{1}.{2}", prefix.Key, channel, i)));
-                    }
-                }
-            }
-            else
+            if (prefix.Value == null)
             {
                 var ethernet = controllers.Select(c => c.EthernetConfiguration).Where(e => e != null).ToList();
                 var running = kind == ProgramTreeItemType.InputAssembly || kind == ProgramTreeItemType.OutputAssembly
                     ? ethernet.Any(e => e.EthernetIpEntity.Enabled) : ethernet.Any(e => e.ModbusTcpSlave.Enabled);
-                var used = new MappingService().GetUsedIndexes(project.SoftwareConfiguration, prefix.Key);
-                var count = running && used.Count > 0 ? used.Max() + 1 : 0;
-                addresses.AddRange(Enumerable.Range(0, count).Select(i => "%" + prefix.Key + i.ToString(CultureInfo.InvariantCulture)));
+                return this.GetUsedObjects(prefix.Key, running);
             }
 
+            var addresses = new List<string>();
+            var lines = new[] { plc.SerialLineConfiguration }.Concat(controllers.Select(c => c.AdditionalSerialLineConfiguration))
+                .Where(l => l != null && l.Protocol == Protocol.ModbusIoScanner);
+            var channels = lines.SelectMany(l => l.IoScannerChannels).ToList();
+            for (var channel = 0; channel < channels.Count; channel++)
+            {
+                if (prefix.Value.Contains(channels[channel].FunctionCode))
+                {
+                    addresses.AddRange(Enumerable.Range(0, channels[channel].Length).Select(i => string.Format(CultureInfo.InvariantCulture, "%{0}{1}.{2}", prefix.Key, channel, i)));
+                }
+            }
+
+            return this.WithSymbols(addresses);
+        }
+
+        /// <summary>
+        /// Gets the objects of a prefix 0 up to the greatest one the rungs use (none while not running).
+        /// </summary>
+        private IEnumerable<BasePlcObject> GetUsedObjects(string prefix, bool running)
+        {
+            var used = new MappingService().GetUsedIndexes(this._project().SoftwareConfiguration, prefix);
+            var count = running && used.Count > 0 ? used.Max() + 1 : 0;
+            return this.WithSymbols(Enumerable.Range(0, count).Select(i => "%" + prefix + i.ToString(CultureInfo.InvariantCulture)));
+        }
+
+        private IEnumerable<BasePlcObject> WithSymbols(IEnumerable<string> addresses)
+        {
+            var symbols = this._project().SoftwareConfiguration.Symbols;
             foreach (var address in addresses)
             {
                 var item = new BaseObject { Address = address };
-                item.AttachSymbolStore(project.SoftwareConfiguration.Symbols);
+                item.AttachSymbolStore(symbols);
                 yield return item;
             }
         }

@@ -54,11 +54,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         }
 
         /// <summary>
+        /// Tells whether the registry gives the objects of a toolbox kind that has no address prefix of
+        /// the object configuration (the digital and analog I/O, the Grafcet steps, the network objects).
+        /// </summary>
+        public static bool IsDerivedKind(ProgramTreeItemType kind)
+        {
+            return NetworkKinds.Contains(kind) || new[] { ProgramTreeItemType.Input, ProgramTreeItemType.Output, ProgramTreeItemType.AnalogInput,
+                ProgramTreeItemType.AnalogOutput, ProgramTreeItemType.GrafcetSteps }.Contains(kind);
+        }
+
+        /// <summary>
         /// Gets the objects of a toolbox kind that the program does not list itself: the I/O objects
         /// (digital and analog inputs and outputs, high speed counters, pulse generators) that the
         /// hardware configuration holds, in the order of its devices, the Grafcet step bits of the
         /// CPU (%X0 up to its count), each defined when a step of the program has its number and keeping
-        /// its symbol in the project's store, and the network objects (see GetNetworkObjects); none for another kind.
+        /// its symbol in the project's store, the system bits and words (%S, %SW: no file gives their count, so 0 up
+        /// to the greatest one the rungs use) and the network objects (see GetNetworkObjects); none for another kind.
         /// </summary>
         public IEnumerable<BasePlcObject> GetDerivedObjects(ProgramTreeItemType kind)
         {
@@ -80,6 +91,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     return plc.Cpu == null ? Enumerable.Empty<BasePlcObject>() : plc.Cpu.PulseTrainOutputs;
                 case ProgramTreeItemType.GrafcetSteps:
                     return this.GetGrafcetSteps(plc.Cpu == null ? 0 : plc.Cpu.TechnicalConfiguration.GrafcetBitsMax);
+                case ProgramTreeItemType.SystemBit:
+                case ProgramTreeItemType.SystemWord:
+                    return this.GetUsedObjects(MappingService.GetAddressPrefix(kind), true);
                 default:
                     return this.GetNetworkObjects(kind);
             }

@@ -11,10 +11,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
     /// </summary>
     public partial class SoftwareConfiguration
     {
-        /// <summary>Gets the PTO motion blocks, a list per kind (power, move absolute, home, set position, stop, halt, read actual position).</summary>
+        /// <summary>Gets the PTO motion blocks, a list per kind (motion task, power, move absolute, home, set position, stop, halt, read actual position).</summary>
         public IDictionary<ProgramTreeItemType, ObservableCollection<FunctionBlock>> PtoBlocks { get; } = new[]
         {
-            ProgramTreeItemType.McPowerPto, ProgramTreeItemType.McMoveAbsolutePto, ProgramTreeItemType.McHomePto, ProgramTreeItemType.McSetPositionPto,
+            ProgramTreeItemType.McMotionTaskPto, ProgramTreeItemType.McPowerPto, ProgramTreeItemType.McMoveAbsolutePto, ProgramTreeItemType.McHomePto, ProgramTreeItemType.McSetPositionPto,
             ProgramTreeItemType.McStopPto, ProgramTreeItemType.McHaltPto, ProgramTreeItemType.McReadActualPositionPto
         }.ToDictionary(kind => kind, kind => new ObservableCollection<FunctionBlock>());
 

@@ -71,6 +71,16 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         {
             if (_presenter != null)
             {
+                if (_presenter.ApplySelectedDrumCommand.CanExecute(null))
+                {
+                    _presenter.ApplySelectedDrumCommand.Execute(null);
+                }
+
+                if (_presenter.SelectedDrumVm != null && _presenter.SelectedDrumVm.Dirty)
+                {
+                    return;
+                }
+
                 _owner.Closing -= this.OwnerClosing;
                 _owner.Close();
             }

@@ -16,6 +16,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspac
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
@@ -211,14 +212,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Makes the object configuration show the objects of the selected node: a function block or
-        /// an object with numbered addresses; none for another node.
+        /// Makes the object configuration show the objects of the selected node: a function block, an
+        /// object with numbered addresses or an object the registry gives (I/O, Grafcet steps, network
+        /// objects); none for another node.
         /// </summary>
         public void UpdateSelectedMappingType()
         {
             ProgramElementTypes elementType;
             var kind = this.SelectedProgramTreeItemType;
-            var isObject = MappingService.GetAddressPrefix(kind) != null || ProgramTreeItemTypeHelper.TryGetProgramElementType(kind, out elementType);
+            var isObject = MappingService.GetAddressPrefix(kind) != null || ProgramTreeItemTypeHelper.TryGetProgramElementType(kind, out elementType)
+                || PlcObjectRegistry.IsDerivedKind(kind);
             this.SelectedMappingType = isObject ? kind : ProgramTreeItemType.None;
         }
 

@@ -163,7 +163,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var stepPou = new GrafcetStepPou { StepNumber = 0 };
             stepPou.RungEntities.Add(new RungEntity());
             var transitionPou = new GrafcetStepPou { StepNumber = 0, IsTransition = true };
-            transitionPou.RungEntities.Add(new RungEntity());
+            transitionPou.RungEntities.Add(GrafcetController.NewTransitionRung());
             var step = new GrafcetNodeStep(stepPou) { IsInitialStep = true };
             var transition = new GrafcetTransition(transitionPou) { From = step, To = step };
             step.From = transition;

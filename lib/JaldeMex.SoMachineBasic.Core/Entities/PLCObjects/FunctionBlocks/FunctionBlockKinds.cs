@@ -65,9 +65,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
     }
 
     /// <summary>
-    /// A drum controller (%DR).
+    /// A drum controller (%DR): its steps, each the output bits it sets while it is the current step.
     /// </summary>
     public class Drum : FunctionBlock
     {
+        private string[] _steps = { string.Empty };
+
+        /// <summary>
+        /// Gets or sets the steps: for each, its output bits separated by spaces. An edit sets a new array.
+        /// </summary>
+        public string[] Steps
+        {
+            get { return this._steps; }
+            set { this.SetValue(ref this._steps, value, "Steps"); }
+        }
     }
 }

@@ -99,6 +99,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             else if (objects is ObservableCollection<WordObject>)
             {
                 this.Fill((ObservableCollection<WordObject>)objects, o => new WordObjectViewModel(o));
+                var words = this.AllDataObjectsVm.Cast<WordObjectViewModel>().ToList();
+                for (var index = 0; index + 1 < words.Count; index++)
+                {
+                    words[index].Next = words[index + 1];
+                }
             }
             else if (objects is ObservableCollection<MessageBlock>)
             {
@@ -112,7 +117,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 this.Fill((ObservableCollection<FunctionBlock>)objects, o => o is SendRecvSmsBlock ? new SendRecvSmsViewModel((SendRecvSmsBlock)o)
                     : o is ComFunctionBlock ? new ComFunctionBlockViewModel((ComFunctionBlock)o) : o is PtoFunctionBlock ? new PtoFunctionBlockViewModel((PtoFunctionBlock)o)
-                    : o.ProgramElementType == ProgramElementTypes.Pid ? new PidViewModel(o) : new DataConfigurationViewModelBase(o));
+                    : o is Drum ? new DrumViewModel((Drum)o) : o.ProgramElementType == ProgramElementTypes.Pid ? new PidViewModel(o) : new DataConfigurationViewModelBase(o));
             }
             else if (objects != null)
             {

@@ -7,7 +7,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Pto
 {
     /// <summary>
-    /// A PTO motion block (power, move absolute, home, set position, stop, halt, read actual position;
+    /// A PTO motion block (motion task, power, move absolute, home, set position, stop, halt, read actual position;
     /// its kind follows from its address): the axis it drives, one of the CPU's pulse train outputs (%PTO0).
     /// </summary>
     public class PtoFunctionBlock : FunctionBlock, IPtoFunctionBlock

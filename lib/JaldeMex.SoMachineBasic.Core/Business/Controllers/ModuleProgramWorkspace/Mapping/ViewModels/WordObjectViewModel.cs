@@ -8,12 +8,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 {
     /// <summary>
     /// A row of the constant words grid, with the constant's value, shown and entered in decimal,
-    /// binary (16 digits), hexadecimal (4 digits) and ASCII (2 characters, the high byte first).
+    /// binary (16 digits), hexadecimal (4 digits) and ASCII (2 characters, the high byte first), and the
+    /// float it starts with the next word (%KFi takes %KWi, its low half, and %KWi+1).
     /// An entry that its base does not take leaves the value and is the row's fault.
     /// </summary>
     public class WordObjectViewModel : DataConfigurationViewModelBase
     {
         private string _entryError;
+        private WordObjectViewModel _next;
 
         /// <summary>
         /// Initializes a new row on a constant word of the project.
@@ -80,6 +82,49 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// Gets or sets the row of the next word, the high half of the float this word starts (none for the last word).
+        /// </summary>
+        public WordObjectViewModel Next
+        {
+            get
+            {
+                return this._next;
+            }
+
+            set
+            {
+                this._next = value;
+                value.PropertyChanged += (s, e) =>
+                {
+                    if (e.PropertyName == "Value")
+                    {
+                        this.RaisePropertyChanged("FloatValue");
+                    }
+                };
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the float this word starts with the next one; null for the last word, which takes none.
+        /// </summary>
+        public float? FloatValue
+        {
+            get { return this._next == null ? (float?)null : BitConverter.Int32BitsToSingle((ushort)this.Value | (this._next.Value << 16)); }
+            set
+            {
+                if (this._next == null || !value.HasValue)
+                {
+                    this.SetEntry(null, "Float: 2 words");
+                    return;
+                }
+
+                var bits = BitConverter.SingleToInt32Bits(value.Value);
+                this._next.SetEntry(unchecked((short)(bits >> 16)), null);
+                this.SetEntry(unchecked((short)bits), null);
+            }
+        }
+
+        /// <summary>
         /// Gets the fault of the last entry, or null.
         /// </summary>
         public override string Error
@@ -110,7 +155,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 this.Value = value.Value;
             }
 
-            foreach (var name in new[] { "Value", "DecimalValue", "BinaryValue", "HexaValue", "AsciiValue", "Error" })
+            foreach (var name in new[] { "Value", "DecimalValue", "BinaryValue", "HexaValue", "AsciiValue", "FloatValue", "Error" })
             {
                 this.RaisePropertyChanged(name);
             }

@@ -5,6 +5,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationContext;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Events;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Clipboard;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
@@ -29,6 +30,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public const int GridSize = 32;
 
         private readonly bool _isVirtualized;
+        private IUndoRedoService _undoRedo;
 
         public GrafcetController(GrafcetPou pou)
             : this(pou, false)
@@ -74,9 +76,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public ObservableCollection<PouController> GrafcetElementControllers { get; private set; }
 
         /// <summary>
-        /// Gets or sets the undo/redo service the edits are recorded with.
+        /// Gets or sets the undo/redo service the edits are recorded with, the steps' and transitions' included.
         /// </summary>
-        public IUndoRedoService UndoRedo { get; set; }
+        public IUndoRedoService UndoRedo
+        {
+            get
+            {
+                return this._undoRedo;
+            }
+
+            set
+            {
+                this._undoRedo = value;
+                foreach (var controller in this.GrafcetElementControllers.OfType<IlLadderController>())
+                {
+                    controller.UndoRedo = value;
+                }
+            }
+        }
 
         /// <summary>
         /// Gets or sets the program checks.
@@ -426,10 +443,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private GrafcetTransition NewTransition(GrafcetNodeStep fromStep)
         {
             var pou = new GrafcetStepPou { StepNumber = fromStep.StepIlLadderPou.StepNumber, IsTransition = true };
-            var rung = new RungEntity { IlCode = "LD 0\nENDT" };
-            rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = "LD 0" });
-            rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = "ENDT" });
-            pou.RungEntities.Add(rung);
+            pou.RungEntities.Add(NewTransitionRung());
             var column = fromStep.Column;
             while (column < GridSize - 1 && this.Pou.Elements.OfType<GrafcetTransition>().Any(t => t.Row == fromStep.Row && t.Column == column))
             {
@@ -437,6 +451,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
 
             return new GrafcetTransition(pou) { Row = fromStep.Row, Column = column };
+        }
+
+        /// <summary>
+        /// Makes the rung of a new transition: the default condition, never true (LD 0, ENDT).
+        /// </summary>
+        public static RungEntity NewTransitionRung()
+        {
+            var rung = new RungEntity { IlCode = "LD 0\nENDT" };
+            rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = "LD 0" });
+            rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = "ENDT" });
+            return rung;
         }
 
         private void LinkOut(GrafcetNodeStep step, GrafcetTransition transition)
@@ -657,7 +682,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private PouController NewElementController(GrafcetCellElement element)
         {
-            return element is GrafcetTransition ? new TransitionPouController(element.ElementPou, this) : new StepPouController(element.ElementPou, this);
+            var controller = element is GrafcetTransition ? new TransitionPouController(element.ElementPou, this) : new StepPouController(element.ElementPou, this);
+            controller.UndoRedo = this._undoRedo;
+            return controller;
         }
 
         private void OnElementsChanged(object sender, NotifyCollectionChangedEventArgs e)
