@@ -1,4 +1,8 @@
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
 using Xunit;
 
@@ -31,6 +35,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
             row.DecimalValue = 7;
             Assert.True(row.SetClean());
             Assert.Equal(7, constant.Value);
+        }
+
+        [Fact]
+        public void AConstantWordsFloatIsItsWordAndTheNextOne()
+        {
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            new MappingService().Allocate(SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.ConstantWords, ProgramTreeItemType.ConstantBitByte, 2);
+            var controller = new MappingController { SelectedMappingType = ProgramTreeItemType.ConstantBitByte };
+            var rows = controller.AllDataObjectsVm.Cast<WordObjectViewModel>().ToList();
+
+            rows[0].FloatValue = 1.5f;
+            Assert.Equal(new short[] { 0, 0x3FC0 }, rows.Select(r => r.Value));
+            Assert.Equal(1.5f, rows[0].FloatValue);
+            Assert.Null(rows[1].FloatValue);
+            Assert.True(controller.ApplyAll());
         }
     }
 }

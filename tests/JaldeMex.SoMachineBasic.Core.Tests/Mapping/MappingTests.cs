@@ -189,6 +189,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
         }
 
         [Fact]
+        public void TheSystemBitsAndWordsRunUpToTheGreatestOneTheRungsUse()
+        {
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            var pou = new IlLadderPou();
+            pou.RungEntities.Add(new RungEntity { IlCode = "LD %S6\nST %SW2:X1" });
+            SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
+            var controller = new MappingController { SelectedMappingType = ProgramTreeItemType.SystemBit };
+
+            Assert.Equal(7, controller.AllDataObjectsVm.Count);
+            Assert.True(controller.AllDataObjectsVm[6].Used);
+            controller.SelectedMappingType = ProgramTreeItemType.SystemWordByte;
+            Assert.Equal(new[] { "%SW0", "%SW1", "%SW2" }, controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
+        }
+
+        [Fact]
         public void TheNetworkObjectGridsListTheIoScannerChannelsAndTheServersRegisters()
         {
             SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();

@@ -26,6 +26,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
             Assert.Equal(ProgramElementTypes.McHomePto, home.ProgramElementType);
             Assert.NotNull(home.Parameters["Axis"]);
             Assert.Equal(ProgramElementTypes.McReadActualPositionPto, ((PtoFunctionBlock)SoMachineBasicContext.Instance.PlcObjects.GetPlcObject("%MCREADPOS0", true)).ProgramElementType);
+            Assert.Equal(ProgramElementTypes.McMotionTaskPto, ((PtoFunctionBlock)SoMachineBasicContext.Instance.PlcObjects.GetPlcObject("%MCMOTIONTASK0", true)).ProgramElementType);
+            Assert.Single(SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.PtoBlocks[ProgramTreeItemType.McMotionTaskPto]);
         }
 
         [Fact]

@@ -1,10 +1,15 @@
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Grafcet;
 using Xunit;
 
 namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
@@ -41,6 +46,51 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
             Assert.True(ProgramTreeItemTypeHelper.TryGetProgramElementType(ProgramTreeItemType.SCHeader, out element));
             Assert.Equal(ProgramElementTypes.Schedule, element);
             Assert.False(ProgramTreeItemTypeHelper.TryGetProgramElementType(ProgramTreeItemType.Mast, out element));
+        }
+
+        [Fact]
+        public void EachObjectNodeOfTheTreeReachesItsKindAndAGrafcetPouNone()
+        {
+            foreach (var node in new[] { ProgramTreeItemType.Input, ProgramTreeItemType.AnalogOutput, ProgramTreeItemType.InputAssembly, ProgramTreeItemType.GrafcetSteps })
+            {
+                this._workspace.SelectedProgramTreeItemType = node;
+                this._workspace.UpdateSelectedMappingType();
+                Assert.Equal(node, this._workspace.SelectedMappingType);
+            }
+
+            Assert.Equal(200, this._workspace.AllDataObjectsVm.Count);
+            this._workspace.SelectedProgramTreeItemType = ProgramTreeItemType.GrafcetPouNode;
+            this._workspace.UpdateSelectedMappingType();
+            Assert.Equal(ProgramTreeItemType.None, this._workspace.SelectedMappingType);
+        }
+
+        [Fact]
+        public void TheDrumAssistantsStepsAreAppliedWhenTheirOutputsAreBitsToWrite()
+        {
+            new MappingService().Allocate(Program.Drums, ProgramTreeItemType.Drum, 1);
+            this._workspace.SelectedProgramTreeItemType = ProgramTreeItemType.DrumRegisterFB;
+            this._workspace.UpdateSelectedMappingType();
+            var drum = Assert.IsType<DrumViewModel>(this._workspace.SelectedDrumVm);
+
+            drum.StepCount = 2;
+            drum.StepRows[1].Outputs = "%I0.0";
+            Assert.False(this._workspace.ApplySelectedDrumCommandCanExecute());
+            drum.StepRows[1].Outputs = "%Q0.1 %M3";
+            this._workspace.ApplySelectedDrumCommandExecute();
+            Assert.Equal(new[] { string.Empty, "%Q0.1 %M3" }, ((Drum)Program.Drums[0]).Steps);
+        }
+
+        [Fact]
+        public void ANewGrafcetPouHasTheDefaultTransitionAndItsStepsEditsAreUndone()
+        {
+            this._workspace.AddNewGrafcetMastPouCommandExecute();
+            var pou = (GrafcetPou)Program.MastPous.Single();
+            Assert.Equal("LD 0\nENDT", pou.Elements.OfType<GrafcetTransition>().Single().TransitionPou.RungEntities.Single().IlCode);
+
+            var step = (IlLadderController)this._workspace.GetPouController(pou).GrafcetElementControllers.First(c => !(c is TransitionPouController));
+            step.AddNewRungCommandExecute();
+            this._undoRedo.Undo();
+            Assert.Single(step.Pou.RungEntities);
         }
 
         [Fact]
