@@ -126,12 +126,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
         }
 
         [Fact]
-        public void TheTreeShowsTheSerialLinesAndTheModulesOfTheConfiguration()
+        public void TheDisplayIsPutOnTheFirstSerialLineThroughItsDeviceAndTheLineKeepsItsProtocol()
+        {
+            NewCpu("CPU40E");
+            var plc = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc;
+            plc.SerialLineConfiguration.Protocol = Protocol.AsciiReadWrite;
+            var controller = new SerialLineController(plc.Cpu, plc.SerialLineConfiguration, 1);
+            ((SerialLineConfiguration)controller.SerialLine).ModemReference = controller.SerialLineReferences.Last();
+            controller.ApplyCommandExecute();
+            Assert.Equal(SerialLineController.GraphicDisplay, plc.SerialLineConfiguration.ModemReference);
+            Assert.Equal(Protocol.AsciiReadWrite, plc.SerialLineConfiguration.Protocol);
+
+            ((SerialLineConfiguration)controller.SerialLine).ModemReference = SerialLineController.NoDevice;
+            controller.ApplyCommandExecute();
+            Assert.Null(plc.SerialLineConfiguration.ModemReference);
+            Assert.Equal(new[] { SerialLineController.NoDevice }, new SerialLineController(plc.Cpu, ((ControllerBaseObject)plc.Cpu).AdditionalSerialLineConfiguration, 2).SerialLineReferences);
+        }
+
+        [Fact]
+        public void TheTreeGivesItsNodesTheKindsTheModuleEditorOpens()
         {
             NewCpu("CPU40E");
             var tree = new ModuleHardwareTreeController();
             var plc = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc;
             plc.Extensions.Add(new ModuleExtensionObject { Reference = "TM3-DI8" });
+            plc.Cartridge1 = new CartridgeObject { Reference = "CART-SL", AdditionalSerialLineConfiguration = new SerialLineConfiguration() };
 
             var cpu = tree.HardwareTreeViewModel.Items[0];
 
@@ -145,8 +164,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
                 SoMachineBasicContext.Instance.PropertyChanged -= (System.ComponentModel.PropertyChangedEventHandler)handler;
             }
 
-            Assert.Equal(new[] { 1, 2 }, cpu.Children.Where(c => c.Type == ModuleHardwareTreeItemType.SerialLineNode).Select(c => c.PortNumber));
-            Assert.Equal("TM3-DI8", cpu.Children.Single(c => c.Type == ModuleHardwareTreeItemType.Extension).Header);
+            var lines = cpu.Children.Concat(cpu.Children.SelectMany(c => c.Children)).Where(c => c.Type == ModuleHardwareTreeItemType.SerialLineDevice).ToList();
+            Assert.Equal(new[] { 1, 2, 3 }, lines.Select(c => c.PortNumber));
+            Assert.Equal(
+                new[] { ModuleHardwareTreeItemType.SerialLineNode, ModuleHardwareTreeItemType.SerialLineAscii, ModuleHardwareTreeItemType.SerialLineIoScanner },
+                lines[2].Children.Select(c => c.Type));
+            Assert.Contains(cpu.Children, c => c.Type == ModuleHardwareTreeItemType.EthernetIp);
+            Assert.Equal(ModuleHardwareTreeItemType.DeviceSelectionNameNode, cpu.Children.Single(c => c.Header == "CART-SL").Type);
+            Assert.Equal(ModuleHardwareTreeItemType.ExpansionName, cpu.Children.Single(c => c.Header == "TM3-DI8").Type);
         }
     }
 }

@@ -13,6 +13,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
         private class View : IModuleEditorView
         {
             public bool AcceptConflicts;
+            public ConversionType Keep = ConversionType.Configuration | ConversionType.SymbolAndComment;
             public List<string> Conflicts;
             public List<string> Uncompatible;
 
@@ -21,6 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
             public QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses) { return QuestionResponses.Cancel; }
             public bool IsConfigurationApplyable() { return false; }
             public void AskApplyMappingChanges() { }
+            public ConversionType AskKeepConfigurationSymbolAndComment(ConversionType conversionType) { return Keep; }
             public void ShowReportMessages(IEnumerable<ReportMessage> messages, string reportName, bool allowSave = false) { }
         }
 
@@ -139,6 +141,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
 
             Assert.Equal(new[] { "TM3-DQ8" }, CurrentPlc.Extensions.Select(m => m.Reference));
             Assert.False(controller.RemoveDeviceCommandCanExecute());
+        }
+
+        [Fact]
+        public void TheNewCpuKeepsWhatTheUserAnswersToKeep()
+        {
+            var view = new View { Keep = ConversionType.SymbolAndComment };
+            var controller = NewController(view, "CPU24T");
+            CurrentPlc.Cpu.DigitalInputs[0].Filter = 12;
+            CurrentPlc.Cpu.DigitalInputs[0].Symbol = "START";
+            Drop(controller, new CpuDeviceObject { Reference = "CPU40E" }, -1);
+            controller.ReplaceCpuCommandExecute();
+            Assert.Equal(0, CurrentPlc.Cpu.DigitalInputs[0].Filter);
+            Assert.Equal("START", CurrentPlc.Cpu.DigitalInputs[0].Symbol);
+
+            CurrentPlc.Cpu.DigitalInputs[0].Filter = 12;
+            view.Keep = ConversionType.Configuration;
+            Drop(controller, new CpuDeviceObject { Reference = "CPU24T" }, -1);
+            controller.ReplaceCpuCommandExecute();
+            Assert.Equal(12, CurrentPlc.Cpu.DigitalInputs[0].Filter);
+            Assert.Null(CurrentPlc.Cpu.DigitalInputs[0].Symbol);
         }
 
         [Fact]

@@ -266,7 +266,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
 
         /// <summary>
         /// Replaces the CPU by the dragged one. Modules the new CPU does not take stop the change;
-        /// cartridges and modules past its slots are removed once the user agrees.
+        /// cartridges and modules past its slots are removed once the user agrees. The new CPU keeps
+        /// what the user answers to keep (all when no view asks): the configuration of the I/O of
+        /// the same address, the Ethernet and the additional serial line; their symbols and comments.
         /// </summary>
         public void ReplaceCpuCommandExecute()
         {
@@ -298,6 +300,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
                 return;
             }
 
+            var keep = ConversionType.Configuration | ConversionType.SymbolAndComment;
+            if (this.AttachedView != null)
+            {
+                try
+                {
+                    keep = this.AttachedView.AskKeepConfigurationSymbolAndComment(keep);
+                }
+                catch (OperationCanceledException)
+                {
+                    return;
+                }
+            }
+
             if (maxCartridge < 2)
             {
                 this.Plc.Cartridge2 = null;
@@ -313,8 +328,45 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
                 this.Plc.Extensions.RemoveAt(this.Plc.Extensions.Count - 1);
             }
 
-            this.Plc.Cpu = Create<CpuDeviceObject>(cpu.Reference, 0, 0);
+            var newCpu = Create<CpuDeviceObject>(cpu.Reference, 0, 0);
+            Keep(this.Plc.Cpu, newCpu, keep);
+            this.Plc.Cpu = newCpu;
             this.SelectedIndex = -1;
+        }
+
+        private static void Keep(CpuDeviceObject oldCpu, CpuDeviceObject newCpu, ConversionType keep)
+        {
+            var configuration = (keep & ConversionType.Configuration) == ConversionType.Configuration;
+            var symbols = (keep & ConversionType.SymbolAndComment) == ConversionType.SymbolAndComment;
+            var pairs = Objects(oldCpu).Join(Objects(newCpu), o => o.GetType().Name + o.Address, n => n.GetType().Name + n.Address, (o, n) => new { o, n });
+            foreach (var pair in pairs)
+            {
+                var symbol = symbols ? pair.o.Symbol : pair.n.Symbol;
+                var comment = symbols ? pair.o.Comment : pair.n.Comment;
+                if (configuration)
+                {
+                    pair.n.CopyValuesFrom(pair.o);
+                }
+
+                pair.n.Symbol = symbol;
+                pair.n.Comment = comment;
+            }
+
+            if (configuration && oldCpu.EthernetConfiguration != null && newCpu.EthernetConfiguration != null)
+            {
+                newCpu.EthernetConfiguration = oldCpu.EthernetConfiguration;
+            }
+
+            if (configuration && oldCpu.AdditionalSerialLineConfiguration != null && newCpu.AdditionalSerialLineConfiguration != null)
+            {
+                newCpu.AdditionalSerialLineConfiguration = oldCpu.AdditionalSerialLineConfiguration;
+            }
+        }
+
+        private static IEnumerable<Entities.PLCObjects.BasePlcObject> Objects(DeviceObject device)
+        {
+            return device.DigitalInputs.Cast<Entities.PLCObjects.BasePlcObject>().Concat(device.DigitalOutputs).Concat(device.AnalogInputs)
+                .Concat(device.AnalogOutputs).Concat(device.HighSpeedCounters).Concat(device.PulseTrainOutputs);
         }
 
         /// <summary>

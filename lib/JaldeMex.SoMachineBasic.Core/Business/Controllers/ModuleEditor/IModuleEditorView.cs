@@ -24,6 +24,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         void DisplayUncompatibleExpansion(string cpuReference, IEnumerable<string> uncompatibleExpansions);
 
         /// <summary>
+        /// Asks what a replacing device keeps of the one it replaces; throws <see cref="System.OperationCanceledException"/>
+        /// when the user cancels the replacement.
+        /// </summary>
+        /// <param name="conversionType">What can be kept.</param>
+        /// <returns>What the user keeps.</returns>
+        ConversionType AskKeepConfigurationSymbolAndComment(ConversionType conversionType);
+
+        /// <summary>
         /// Asks the user a question.
         /// </summary>
         QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses);

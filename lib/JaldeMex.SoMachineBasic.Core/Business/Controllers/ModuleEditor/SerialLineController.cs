@@ -1,3 +1,4 @@
+using System.Collections.ObjectModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -15,6 +16,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         private static readonly int[] Baudrates = { 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200 };
 
         /// <summary>
+        /// The device reference the form offers for no device on the line (its view shows it as no device connected).
+        /// </summary>
+        public const string NoDevice = "No Modem";
+
+        /// <summary>
+        /// The reference of the graphic display, which the first serial line of the CPU takes; the display tab opens
+        /// while the line names it.
+        /// </summary>
+        public const string GraphicDisplay = "Graphic display";
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="SerialLineController"/> class for the physical settings.
         /// </summary>
         /// <param name="source">The device of the line.</param>
@@ -26,6 +38,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             this.Device = source;
             this.PortNumber = portNumber;
             this.IoScannerChannelsAssistant = new IoScannerChannelsAssistantViewModel((SerialLineEntity)serialLine);
+            this.SerialLineReferences = new ObservableCollection<string> { NoDevice };
+            if (portNumber == 1)
+            {
+                this.SerialLineReferences.Add(GraphicDisplay);
+            }
         }
 
         /// <summary>
@@ -52,6 +69,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         /// <summary>Gets the port.</summary>
         public int PortNumber { get; }
 
+        /// <summary>Gets the references of the devices the line can be given.</summary>
+        public ObservableCollection<string> SerialLineReferences { get; }
+
         /// <summary>Gets the assistant of the I/O scanner's channels.</summary>
         public IoScannerChannelsAssistantViewModel IoScannerChannelsAssistant { get; }
 
@@ -64,6 +84,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         /// <inheritdoc />
         public override void ApplyCommandExecute()
         {
+            var line = this.Edited as SerialLineConfiguration;
+            if (line != null && line.ModemReference == NoDevice)
+            {
+                line.ModemReference = null;
+            }
+
             base.ApplyCommandExecute();
             this.IoScannerChannelsAssistant.Apply();
         }

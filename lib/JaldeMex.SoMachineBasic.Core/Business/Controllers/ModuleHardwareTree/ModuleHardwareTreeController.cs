@@ -68,7 +68,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
 
         private static bool IsRemovable(HardwareTreeItemViewModel item)
         {
-            return item.Type == ModuleHardwareTreeItemType.Extension || item.Type == ModuleHardwareTreeItemType.Cartridge1
+            return item.Type == ModuleHardwareTreeItemType.ExpansionName || item.Type == ModuleHardwareTreeItemType.Cartridge1
                    || item.Type == ModuleHardwareTreeItemType.Cartridge2;
         }
 
@@ -105,12 +105,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
             var serialLines = cpuItem == null ? 0 : cpuItem.GetInt(DetailFields.serialline);
             for (var port = 1; port <= serialLines; port++)
             {
-                cpu.Children.Add(Node("SL" + port, ModuleHardwareTreeItemType.SerialLineNode, plc.Cpu, DeviceType.Cpu, port));
+                cpu.Children.Add(SerialLineNode(plc.Cpu, DeviceType.Cpu, port));
             }
 
             if (cpuItem != null && cpuItem.GetInt(DetailFields.ethernet) > 0)
             {
                 cpu.Children.Add(Node("ETH1", ModuleHardwareTreeItemType.Ethernet, plc.Cpu, DeviceType.Cpu));
+                cpu.Children.Add(Node("EtherNet/IP", ModuleHardwareTreeItemType.EthernetIp, plc.Cpu, DeviceType.Cpu));
                 cpu.Children.Add(Node("Modbus TCP", ModuleHardwareTreeItemType.ModbusTcp1, plc.Cpu, DeviceType.Cpu));
             }
 
@@ -131,7 +132,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
                     if (cartridge.AdditionalSerialLineConfiguration != null)
                     {
                         port2++;
-                        node.Children.Add(Node("SL" + port2, ModuleHardwareTreeItemType.SerialLineNode, cartridge, DeviceType.Cartridge, port2));
+                        node.Children.Add(SerialLineNode(cartridge, DeviceType.Cartridge, port2));
                     }
 
                     cpu.Children.Add(node);
@@ -140,8 +141,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
 
             foreach (var module in plc.Extensions)
             {
-                var node = Node(module.Reference, ModuleHardwareTreeItemType.Extension, module, DeviceType.Extension);
-                node.Children.Add(Node("Information", ModuleHardwareTreeItemType.ExpansionName, module, DeviceType.Extension));
+                var node = Node(module.Reference, ModuleHardwareTreeItemType.ExpansionName, module, DeviceType.Extension);
                 AddIoNodes(node, module, ModuleHardwareTreeItemType.Cpu, module.DigitalInputs.Count, "Digital inputs");
                 AddIoNodes(node, module, ModuleHardwareTreeItemType.MachineDiscretOutput, module.DigitalOutputs.Count, "Digital outputs");
                 AddIoNodes(node, module, ModuleHardwareTreeItemType.InputSAADvc, module.AnalogInputs.Count, "Analog inputs");
@@ -152,7 +152,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
             this.HardwareTreeViewModel.Items.Clear();
             this.HardwareTreeViewModel.Add(cpu);
             this.HardwareTreeViewModel.Add(Node("Power consumption", ModuleHardwareTreeItemType.MenuConfiguration, plc.Cpu, DeviceType.Cpu));
+            this.HardwareTreeViewModel.Add(Node("Errors", ModuleHardwareTreeItemType.Ecb, plc.Cpu, DeviceType.Cpu));
             this.HardwareTreeViewModel.SelectedItem = null;
+        }
+
+        /// <summary>
+        /// A serial line opens its physical settings and the device on it, keeping its protocol; its children open
+        /// the view of each protocol the user can choose.
+        /// </summary>
+        private static HardwareTreeItemViewModel SerialLineNode(DeviceObject device, DeviceType deviceType, int port)
+        {
+            var node = Node("SL" + port, ModuleHardwareTreeItemType.SerialLineDevice, device, deviceType, port);
+            node.Children.Add(Node("Modbus", ModuleHardwareTreeItemType.SerialLineNode, device, deviceType, port));
+            node.Children.Add(Node("ASCII", ModuleHardwareTreeItemType.SerialLineAscii, device, deviceType, port));
+            node.Children.Add(Node("Modbus I/O scanner", ModuleHardwareTreeItemType.SerialLineIoScanner, device, deviceType, port));
+            return node;
         }
 
         private static void AddIoNodes(HardwareTreeItemViewModel node, DeviceObject device, ModuleHardwareTreeItemType type, int count, string header)
