@@ -62,7 +62,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// <summary>
         /// Gets the program of the project.
         /// </summary>
-        public SoftwareConfiguration SoftwareConfiguration { get; private set; }
+        public SoftwareConfiguration SoftwareConfiguration { get; internal set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether the project is protected and not yet unlocked.

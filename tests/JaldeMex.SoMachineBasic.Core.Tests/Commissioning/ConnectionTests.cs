@@ -1,8 +1,11 @@
 using System;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 using Xunit;
 
 namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
@@ -79,6 +82,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
             _connection.CurrentProject.GlobalProperties.ProjectInformations.ProjectName = "Other";
             _connection.Refresh();
             Assert.False(_connection.ApplicationContext.IsSyncWithPlc);
+        }
+
+        [Fact]
+        public void ProgramIsCarriedDownAndBackAndItsEditLeavesTheSync()
+        {
+            var rung = new RungEntity { IlCode = "LD %I0.0" };
+            var pou = new FreePou { Name = "Main" };
+            pou.RungEntities.Add(rung);
+            _connection.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
+            _connection.ConnectCommandExecute();
+            _connection.DownloadCommandExecute();
+
+            rung.IlCode = "LD %I0.1";
+            _connection.Refresh();
+            Assert.False(_connection.ApplicationContext.IsSyncWithPlc);
+
+            _connection.UploadCommandExecute();
+            var uploaded = Assert.IsType<FreePou>(Assert.Single(SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous));
+            Assert.Equal("LD %I0.0", uploaded.RungEntities.Single().IlCode);
+            Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
         }
 
         [Fact]

@@ -48,6 +48,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// <summary>
         /// Gets the places of the program that use the object (the POUs), as the object registry found them.
         /// </summary>
+        [System.Text.Json.Serialization.JsonIgnore]
         public IList<string> Usages { get; } = new List<string>();
 
         private bool IsStored

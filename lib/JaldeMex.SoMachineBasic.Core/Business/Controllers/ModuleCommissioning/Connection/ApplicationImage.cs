@@ -1,5 +1,9 @@
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
+using JaldeMex.Automation.SoMachineBasic.Business.ProjectManagement;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection
 {
@@ -21,29 +25,40 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
                 Description = informations.Description,
                 Reference = project.HardwareConfiguration.Plc.Cpu.Reference,
                 ManagementLevel = project.ManagementLevel,
-                Password = protection.IsEnabled ? protection.Password : null
+                Password = protection.IsEnabled ? protection.Password : null,
+                Program = ProjectFile.Write(project.SoftwareConfiguration)
             };
         }
 
         /// <summary>
-        /// Puts an application into a project, which is no longer the default one.
+        /// Gives an application back as the project: a copy of the project (hardware, display, report setup), with the
+        /// application's name, description, level and program, becomes the current one, no longer the default one nor
+        /// saved; an application of another CPU replaces the CPU as the hardware configuration does.
         /// </summary>
         public static void ApplyTo(PlcApplication application, SoMachineBasicProject project)
         {
-            var informations = project.GlobalProperties.ProjectInformations;
+            var given = ProjectFile.Read<SoMachineBasicProject>(ProjectFile.Write(project));
+            var informations = given.GlobalProperties.ProjectInformations;
             informations.ProjectName = application.Name;
             informations.Description = application.Description;
-            if (!string.IsNullOrEmpty(application.Reference))
+            if (application.Program != null)
             {
-                project.HardwareConfiguration.Plc.Cpu.Reference = application.Reference;
+                given.SoftwareConfiguration = ProjectFile.Read<SoftwareConfiguration>(application.Program);
             }
 
-            project.ManagementLevel = application.ManagementLevel;
-            project.IsDefaultProject = false;
+            given.ManagementLevel = application.ManagementLevel;
+            given.IsDefaultProject = false;
+            given.FullName = string.Empty;
+            given.Name = null;
+            given.MakeCurrent();
+            if (!string.IsNullOrEmpty(application.Reference) && application.Reference != given.HardwareConfiguration.Plc.Cpu.Reference)
+            {
+                new HardwareConfigurationController { DraggedDevice = new CpuDeviceObject { Reference = application.Reference } }.ReplaceCpuCommandExecute();
+            }
         }
 
         /// <summary>
-        /// Tells whether an application is the one a project builds (same name, description, CPU, level and password).
+        /// Tells whether an application is the one a project builds (same name, description, CPU, level, password and program).
         /// </summary>
         public static bool IsApplicationOf(PlcApplication application, SoMachineBasicProject project)
         {
@@ -55,7 +70,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             var built = Build(project);
             return application.Name == built.Name && application.Description == built.Description
                 && application.Reference == built.Reference && application.ManagementLevel == built.ManagementLevel
-                && application.Password == built.Password;
+                && application.Password == built.Password && application.Program == built.Program;
         }
 
         /// <summary>
