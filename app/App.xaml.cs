@@ -73,6 +73,7 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             locator.Register<IDragAndDropService>(new DragAndDropService());
 
             this.MainWindow = new MainWindow();
+            locator.Register<IModuleEditorView>(((MainWindow)this.MainWindow).moduleEditorView);
             this.MainWindow.Show();
         }
 

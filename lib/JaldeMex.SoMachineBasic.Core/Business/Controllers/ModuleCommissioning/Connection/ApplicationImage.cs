@@ -4,6 +4,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using Microsoft.Practices.ServiceLocation;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection
 {
@@ -33,7 +34,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         /// <summary>
         /// Gives an application back as the project: a copy of the project (hardware, display, report setup), with the
         /// application's name, description, level and program, becomes the current one, no longer the default one nor
-        /// saved; an application of another CPU replaces the CPU as the hardware configuration does.
+        /// saved; an application of another CPU replaces the CPU as the hardware configuration does (asking the module editor's view).
         /// </summary>
         public static void ApplyTo(PlcApplication application, SoMachineBasicProject project)
         {
@@ -53,7 +54,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             given.MakeCurrent();
             if (!string.IsNullOrEmpty(application.Reference) && application.Reference != given.HardwareConfiguration.Plc.Cpu.Reference)
             {
-                new HardwareConfigurationController { DraggedDevice = new CpuDeviceObject { Reference = application.Reference } }.ReplaceCpuCommandExecute();
+                var cpu = new CpuDeviceObject { Reference = application.Reference };
+                new HardwareConfigurationController { AttachedView = ServiceLocator.Current.GetInstance<IModuleEditorView>(), DraggedDevice = cpu }.ReplaceCpuCommandExecute();
             }
         }
 
