@@ -85,7 +85,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProjectManagement
             var derived = ModelTypes.Where(t => t != info.Type && info.Type.IsAssignableFrom(t)).ToList();
             if (derived.Count > 0)
             {
-                info.PolymorphismOptions = new JsonPolymorphismOptions { IgnoreUnrecognizedTypeDiscriminators = false };
+                info.PolymorphismOptions = new JsonPolymorphismOptions();
                 derived.ForEach(t => info.PolymorphismOptions.DerivedTypes.Add(new JsonDerivedType(t, t.FullName)));
             }
 
