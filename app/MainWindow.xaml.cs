@@ -9,6 +9,8 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Business.ProjectManagement.Twido.Macros;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.AttachedProperties;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioning.StartPageCommissioning;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
@@ -62,6 +64,15 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             // The program tree copies and pastes while it has the focus.
             programTreeView.IsKeyboardFocusWithinChanged += (s, e) => programTreeView.Presenter.IsActive = (bool)e.NewValue;
             startPage.Content = new StartPageConnectionView(this, presenter);
+
+            // Shift+F1 then a click opens the help of the part clicked; each tab's content names its section.
+            new HelpSubscriptionHelper(this).SubscribeF1ToHelp();
+            HelpProperty.SetSectionId((UIElement)propertiesTab.Content, HelpSubscriptionHelper.PropertiesSection);
+            HelpProperty.SetSectionId((UIElement)hardwareTab.Content, HelpSubscriptionHelper.HardwareSection);
+            HelpProperty.SetSectionId((UIElement)programTab.Content, HelpSubscriptionHelper.ProgramSection);
+            HelpProperty.SetSectionId((UIElement)displayTab.Content, HelpSubscriptionHelper.DisplaySection);
+            HelpProperty.SetSectionId((UIElement)commissioningTab.Content, HelpSubscriptionHelper.CommissioningSection);
+            HelpProperty.SetSectionId((UIElement)systemSettingsTab.Content, HelpSubscriptionHelper.SystemSettingsSection);
         }
 
         public void ShowReportMessages(IEnumerable<ReportMessage> messages, string reportName, bool allowSave = false)

@@ -147,6 +147,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
             if (_presenter != null)
             {
                 _presenter.OnViewLoaded(this);
+                // The start page lists the controllers found, as the commissioning tab does.
+                if (!_presenter.ApplicationContext.IsSimuLaunched)
+                {
+                    _presenter.ConnectionDevicesController.SetDefaultSelectedDevice();
+                }
             }
             SetFocus();
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Commissioning;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 
@@ -17,6 +18,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
         private string _name;
         private string _icon;
         private bool _isExpanded = true;
+        private Plc _plc;
+        private CpuDeviceObject _cpu;
 
         #endregion
 
@@ -104,11 +107,38 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
             _name = name;
             _children = new ObservableCollection<CommissioningTreeItemViewModel>();
             _icon = string.Empty;
-            SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.Cpu.PropertyChanged += HardwareConfiguration_PropertyChanged;
+            SoMachineBasicContext.Instance.PropertyChanged += HardwareConfiguration_PropertyChanged;
+            HardwareConfiguration_PropertyChanged(null, null);
         }
 
+        /// <summary>
+        /// Follows the current project's CPU: the project opened, the CPU replaced, its settings changed.
+        /// </summary>
         public void HardwareConfiguration_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            var plc = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc;
+            if (_plc != plc)
+            {
+                if (_plc != null)
+                {
+                    _plc.PropertyChanged -= HardwareConfiguration_PropertyChanged;
+                }
+
+                _plc = plc;
+                _plc.PropertyChanged += HardwareConfiguration_PropertyChanged;
+            }
+
+            if (_cpu != plc.Cpu)
+            {
+                if (_cpu != null)
+                {
+                    _cpu.PropertyChanged -= HardwareConfiguration_PropertyChanged;
+                }
+
+                _cpu = plc.Cpu;
+                _cpu.PropertyChanged += HardwareConfiguration_PropertyChanged;
+            }
+
             OnPropertyChanged("IsVisible");
         }
 

@@ -87,13 +87,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
         }
 
         [Fact]
-        public void FirmwareUpdateEndsWithTheVersionTheControllerReports()
+        public void FirmwareUpdateAskedBeforeTheFileIsChosenEndsWithTheVersionTheControllerReports()
         {
             var file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "Controller_V1.6.0.0.mfw");
             File.WriteAllText(file, "image");
-            var firmware = new FirmwareUpdateController { FirmwareFileName = file };
+            var firmware = new FirmwareUpdateController();
 
+            // The order of the connection's "update now": asked first, the file chosen after.
             Assert.True(firmware.UpdateCommandCanExecute());
+            firmware.FirmwareFileName = file;
             firmware.UpdateCommandExecute();
 
             Assert.Equal("1.6.0.0", firmware.ControllerFirmwareVersion);

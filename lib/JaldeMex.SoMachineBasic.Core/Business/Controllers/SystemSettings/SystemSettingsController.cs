@@ -1,5 +1,10 @@
+using System.Collections.Generic;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
 {
@@ -82,10 +87,34 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
         }
 
         /// <summary>
-        /// Stores the changed settings and saves them.
+        /// Gets whether the ladder editor's column count may be applied, by the rule of the ladder's own
+        /// command: at least 2 columns (one for a contact, one for the coils), and every rung of the current
+        /// project fits in them (<see cref="RungController.FitsColumnCount"/>).
+        /// </summary>
+        public bool IsColumnCountValid
+        {
+            get
+            {
+                var count = this.LadderEditorSettingsViewModel.Values.ColumnCount;
+                return count >= 2 && ProjectRungs().All(r => RungController.FitsColumnCount(r.LadderEntities, count));
+            }
+        }
+
+        /// <summary>
+        /// Stores the changed settings and saves them; a new column count moves the rungs' outputs to the
+        /// last column, as the ladder's command does.
         /// </summary>
         protected void ApplyCommandExecute()
         {
+            var count = this.LadderEditorSettingsViewModel.Values.ColumnCount;
+            if (count != SystemSettingsStore.Current.LadderEditor.ColumnCount)
+            {
+                foreach (var rung in ProjectRungs())
+                {
+                    RungController.FitColumnCount(rung.LadderEntities, count);
+                }
+            }
+
             this.GeneralSettingsViewModel.Apply();
             this.LadderEditorSettingsViewModel.Apply();
             this.ConfigurationSettingsViewModel.Apply();
@@ -97,8 +126,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
         /// </summary>
         protected bool ApplyCommandCanExecute()
         {
-            return this.GeneralSettingsViewModel.IsModified || this.LadderEditorSettingsViewModel.IsModified
-                || this.ConfigurationSettingsViewModel.IsModified;
+            return this.IsModified && this.IsColumnCountValid;
         }
 
         /// <summary>
@@ -113,7 +141,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
 
         protected bool CancelCommandCanExecute()
         {
-            return this.ApplyCommandCanExecute();
+            return this.IsModified;
+        }
+
+        private bool IsModified
+        {
+            get
+            {
+                return this.GeneralSettingsViewModel.IsModified || this.LadderEditorSettingsViewModel.IsModified
+                    || this.ConfigurationSettingsViewModel.IsModified;
+            }
+        }
+
+        private static IEnumerable<RungEntity> ProjectRungs()
+        {
+            var project = SoMachineBasicContext.Instance.CurrentProject;
+            return project == null ? Enumerable.Empty<RungEntity>() : RungLocation.AllRungs(project.SoftwareConfiguration).Select(l => l.Rung);
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 
@@ -83,7 +84,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         }
 
         /// <summary>
-        /// Checks the program: keeps its messages and marks the project built at this time.
+        /// Checks the program: keeps its messages, marks the project built at this time and tells the
+        /// application the program's status, the worst level of its messages (Ok when none).
         /// </summary>
         public void CheckProgram(SoMachineBasicProject project)
         {
@@ -95,6 +97,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             {
                 handler(this, EventArgs.Empty);
             }
+
+            var status = this._messages.Any(IsError) ? MessageLevel.Error : this._messages.Select(m => m.Level).Concat(new[] { MessageLevel.Ok }).Max();
+            SoMachineBasicContext.Instance.ApplicationContext.RaiseProgramStatusChanged(new ProgramStatusEventArgs(status));
         }
 
         public void ActivateEverything()

@@ -51,22 +51,28 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         }
 
         /// <summary>
-        /// Tells whether an existing firmware file with a version is chosen and no controller is
-        /// connected.
+        /// Tells whether an update may run: no controller is connected and no operation runs. The
+        /// file may be chosen after this answer (the connection's "update now" does so); the update
+        /// checks it.
         /// </summary>
         public bool UpdateCommandCanExecute()
         {
             var context = SoMachineBasicContext.Instance.ApplicationContext;
-            return !context.IsConnected && !context.OperationInProgress
-                && File.Exists(this._firmwareFileName ?? string.Empty)
-                && VersioningController.GetFirmwareVersion(this._firmwareFileName) != null;
+            return !context.IsConnected && !context.OperationInProgress;
         }
 
         /// <summary>
-        /// Writes the firmware into the controller on USB and shows the version it reports.
+        /// Writes the firmware file chosen (an existing file whose name holds a version) into the
+        /// controller on USB and shows the version it reports.
         /// </summary>
         public void UpdateCommandExecute()
         {
+            if (!File.Exists(this._firmwareFileName ?? string.Empty) || VersioningController.GetFirmwareVersion(this._firmwareFileName) == null)
+            {
+                this.Notify("lblSelectFirmwareFile", InformationLevel.Error);
+                return;
+            }
+
             var provider = ConnectionPollingService.Instance.DeviceProvider;
             var device = provider != null ? provider.Discover(ConnectionModes.Usb).Values.FirstOrDefault() : null;
             if (device == null)
