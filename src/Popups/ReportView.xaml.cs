@@ -192,7 +192,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Popups
                         writer.WriteLine();
                     }
                 }
-                Process.Start(pathFile);
+                Process.Start(new ProcessStartInfo(pathFile) { UseShellExecute = true });
                 }
             }
             CloseCommandExecute();

@@ -27,6 +27,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.SystemSettings
         public SystemSettingsPresenter()
         {
             _itemsList = new ObservableCollection<SystemSettingsTreeItemViewModel>();
+            ProgramWorkspaceController = ServiceLocator.Current.GetInstance<Business.Controllers.ModuleProgramWorkspace.IProgramWorkspaceController>();
 
             var systemEntity = new SystemSettingsTreeItemViewModel(LocalizationResources.headerSettingsSystem, SystemSettingsTreeItemType.None);
                 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
@@ -87,6 +88,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
         }
 
         /// <summary>
+        /// Gets or sets the program workspace, whose open POUs are drawn again with a new column count.
+        /// </summary>
+        public IProgramWorkspaceController ProgramWorkspaceController { get; set; }
+
+        /// <summary>
         /// Gets whether the ladder editor's column count may be applied, by the rule of the ladder's own
         /// command: at least 2 columns (one for a contact, one for the coils), and every rung of the current
         /// project fits in them (<see cref="RungController.FitsColumnCount"/>).
@@ -119,6 +125,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
             this.LadderEditorSettingsViewModel.Apply();
             this.ConfigurationSettingsViewModel.Apply();
             SystemSettingsStore.Current.Save();
+            if (this.ProgramWorkspaceController != null)
+            {
+                foreach (var rung in this.ProgramWorkspaceController.PouControllers.OfType<IlLadderController>().SelectMany(p => p.Rungs))
+                {
+                    rung.OnColumnCountChanged();
+                }
+            }
         }
 
         /// <summary>
