@@ -1,5 +1,11 @@
+using System.Collections.Generic;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
 {
@@ -82,14 +88,50 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
         }
 
         /// <summary>
-        /// Stores the changed settings and saves them.
+        /// Gets or sets the program workspace, whose open POUs are drawn again with a new column count.
+        /// </summary>
+        public IProgramWorkspaceController ProgramWorkspaceController { get; set; }
+
+        /// <summary>
+        /// Gets whether the ladder editor's column count may be applied, by the rule of the ladder's own
+        /// command: at least 2 columns (one for a contact, one for the coils), and every rung of the current
+        /// project fits in them (<see cref="RungController.FitsColumnCount"/>).
+        /// </summary>
+        public bool IsColumnCountValid
+        {
+            get
+            {
+                var count = this.LadderEditorSettingsViewModel.Values.ColumnCount;
+                return count >= 2 && ProjectRungs().All(r => RungController.FitsColumnCount(r.LadderEntities, count));
+            }
+        }
+
+        /// <summary>
+        /// Stores the changed settings and saves them; a new column count moves the rungs' outputs to the
+        /// last column, as the ladder's command does.
         /// </summary>
         protected void ApplyCommandExecute()
         {
+            var count = this.LadderEditorSettingsViewModel.Values.ColumnCount;
+            if (count != SystemSettingsStore.Current.LadderEditor.ColumnCount)
+            {
+                foreach (var rung in ProjectRungs())
+                {
+                    RungController.FitColumnCount(rung.LadderEntities, count);
+                }
+            }
+
             this.GeneralSettingsViewModel.Apply();
             this.LadderEditorSettingsViewModel.Apply();
             this.ConfigurationSettingsViewModel.Apply();
             SystemSettingsStore.Current.Save();
+            if (this.ProgramWorkspaceController != null)
+            {
+                foreach (var rung in this.ProgramWorkspaceController.PouControllers.OfType<IlLadderController>().SelectMany(p => p.Rungs))
+                {
+                    rung.OnColumnCountChanged();
+                }
+            }
         }
 
         /// <summary>
@@ -97,8 +139,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
         /// </summary>
         protected bool ApplyCommandCanExecute()
         {
-            return this.GeneralSettingsViewModel.IsModified || this.LadderEditorSettingsViewModel.IsModified
-                || this.ConfigurationSettingsViewModel.IsModified;
+            return this.IsModified && this.IsColumnCountValid;
         }
 
         /// <summary>
@@ -113,7 +154,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
 
         protected bool CancelCommandCanExecute()
         {
-            return this.ApplyCommandCanExecute();
+            return this.IsModified;
+        }
+
+        private bool IsModified
+        {
+            get
+            {
+                return this.GeneralSettingsViewModel.IsModified || this.LadderEditorSettingsViewModel.IsModified
+                    || this.ConfigurationSettingsViewModel.IsModified;
+            }
+        }
+
+        private static IEnumerable<RungEntity> ProjectRungs()
+        {
+            var project = SoMachineBasicContext.Instance.CurrentProject;
+            return project == null ? Enumerable.Empty<RungEntity>() : RungLocation.AllRungs(project.SoftwareConfiguration).Select(l => l.Rung);
         }
     }
 }
