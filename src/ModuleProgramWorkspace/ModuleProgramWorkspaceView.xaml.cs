@@ -148,12 +148,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         {
             _presenter.SearchText = elementToSearch;
             _presenter.ShowCrossRef();
-            
-            CrossReferencesView view = TreeHelper.FindVisualChild(this, typeof(CrossReferencesView)) as CrossReferencesView;
-            if (view != null)
-            {
-               view.Presenter.SearchReferences(elementToSearch); 
-            }
+            dataProperties.crossReferencesTab.IsSelected = true;
+            dataProperties.CrossReferencesView.Presenter.SearchReferences(elementToSearch);
         }
 
         public void ShowWatchList()

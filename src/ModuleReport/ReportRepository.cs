@@ -42,6 +42,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
 
             GrafcetEditor grafcetEditor = new GrafcetEditor { DoExport = true, GrafcetPresenterManager = grafcetPresenterManager, PouController = controller };
             Diagram grafcetFb = grafcetEditor.GetDiagram();
+            // The node templates are the editor's implicit DataType templates: the diagram taken out keeps them.
+            grafcetFb.Resources.MergedDictionaries.Add(grafcetEditor.Resources);
             grafcetFb.LayoutCompleted += OnLayoutCompleted;
             grafcetFb.Model = grafcetEditor.GrafcetPresenter;
 

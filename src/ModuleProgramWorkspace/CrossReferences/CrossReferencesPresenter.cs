@@ -1,5 +1,6 @@
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 using System.Windows.Input;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.CrossReferences;
 using Microsoft.Practices.ServiceLocation;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -14,8 +15,17 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         private ICommand _searchCommand;
         private ICommand _replaceCommand;
+        private ICommand _openResultCommand;
 
         #endregion
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="CrossReferencesPresenter"/> class on the program workspace.
+        /// </summary>
+        public CrossReferencesPresenter()
+        {
+            ProgramWorkspaceController = ServiceLocator.Current.GetInstance<IProgramWorkspaceController>() as ProgramWorkspaceController;
+        }
 
         #region Public properties
 
@@ -32,6 +42,17 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             get
             {
                 return _replaceCommand ?? (_replaceCommand = new RelayCommand(ReplaceCommandExecute, ReplaceCommandCanExecute));
+            }
+        }
+
+        /// <summary>
+        /// Gets the command that opens the rung of a result (the parameter).
+        /// </summary>
+        public ICommand OpenResultCommand
+        {
+            get
+            {
+                return _openResultCommand ?? (_openResultCommand = new RelayCommand<SearchResultViewModel>(OpenResult));
             }
         }
 

@@ -98,6 +98,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         {
             if (_watchListController != null)
             {
+                _watchListController.SelectedWatchedObject = dataGrid.SelectedItem as WatchListItemViewModel;
                 _watchListController.SelectedWatchedObjects = new List<WatchListItemViewModel>();
                 foreach (WatchListItemViewModel watchListItemViewModel in dataGrid.SelectedItems)
                 {

@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.ServiceLocation;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Symbols;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
@@ -155,6 +156,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         public SymbolListPresenter()
         {
+            ProgramWorkspaceController = ServiceLocator.Current.GetInstance<IProgramWorkspaceController>() as ProgramWorkspaceController;
+            CrossReferencesRequested += (s, e) => ProgramWorkspaceController.ShowCrossRefFromGridsCommandExecute(e.Element);
             PresenterHelper.Suscribe<ProgramTreeSelectionChangeEvent, ProgramTreeSelectionChangeEventArgs>(OnDataTreeSelectionChanged, ThreadOption.UIThread);
             PresenterHelper.Suscribe<ProgramWorkspaceViewChangedEvent, ProgramTreeSelectionChangeEventArgs>(OnViewChanged, ThreadOption.UIThread);
         }

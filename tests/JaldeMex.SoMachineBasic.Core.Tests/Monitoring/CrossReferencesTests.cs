@@ -1,6 +1,8 @@
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.CrossReferences;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 using Xunit;
 
 namespace JaldeMex.Automation.SoMachineBasic.Tests.Monitoring
@@ -35,6 +37,28 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Monitoring
             Assert.Equal("LD %M1\nST %Q0.1", rungs[0].IlCode);
             Assert.Equal("LD %M7", rungs[1].IlCode);
             Assert.Single(controller.SearchResults);
+        }
+
+        [Fact]
+        public void ReplaceReachesLadderOperandsAndIsUndone()
+        {
+            var project = ProgramSamples.ProjectWithRungs("LD %M1\nST %Q0.1");
+            var rung = ((IlLadderPou)project.SoftwareConfiguration.MastPous[0]).RungEntities[0];
+            foreach (var element in LadderIlConverter.ToLadder(rung.IlCode.Split('\n'), 11))
+            {
+                rung.LadderEntities.Add(element);
+            }
+
+            var controller = new CrossReferencesController { SearchOptions = SearchOptions.Program, ReplaceText = "%M7", ProgramWorkspaceController = Tests.Program.ProgramTreeTests.SharedWorkspace };
+            controller.SearchReferences("%M1");
+
+            controller.ReplaceCommandExecute();
+            Assert.Equal("LD %M7\nST %Q0.1", rung.IlCode);
+            Assert.Contains(rung.LadderEntities, e => e.Address == "%M7");
+
+            Tests.Program.ProgramTreeTests.SharedUndoRedo.Undo();
+            Assert.Equal("LD %M1\nST %Q0.1", rung.IlCode);
+            Assert.Contains(rung.LadderEntities, e => e.Address == "%M1");
         }
 
         [Fact]

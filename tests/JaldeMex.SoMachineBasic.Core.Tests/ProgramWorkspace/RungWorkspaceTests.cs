@@ -74,6 +74,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
         }
 
         [Fact]
+        public void Typed_il_line_is_kept_with_its_comment_or_refused()
+        {
+            var rung = NewPou(IlRung(string.Empty)).SelectedRung;
+            rung.InsertNewLineCommand.Execute(null);
+            rung.InstructionLines[0].SourceIL = "LD %I0.0";
+            rung.SetInstructionLine(0, "LD %I0.0 (* start *)");
+
+            rung.InstructionLines[0].SourceIL = "ST %I0.1";
+            Assert.NotNull(rung.LastError);
+            rung.InstructionLines[0].SourceIL = "LDN %I0.1";
+            Assert.Equal("LDN %I0.1 (*start*)", rung.Entity.IlCode);
+        }
+
+        [Fact]
         public void Column_count_moves_the_outputs_and_is_reduced_only_when_every_rung_fits()
         {
             var pou = NewPou(new RungEntity());

@@ -319,6 +319,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 			if (_rungController != null)
 			{
 				_rungController.AttachedView = null;
+				_rungController.PropertyChanged -= OnRungControllerPropertyChanged;
 			}
 
 			if (_instructionsCollection != null)
@@ -596,6 +597,37 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 			if (box != null)
 			{
 				box.Focus();
+			}
+		}
+
+		/// <summary>
+		/// A language chosen in the rung's box by the user (or given by SelectLanguage with CanConvert)
+		/// converts the rung; when the rung can't be converted (reported) or edited, the box shows the
+		/// rung's language again.
+		/// </summary>
+		private void OnLanguageComboSelectionChanged(object sender, SelectionChangedEventArgs e)
+		{
+			if (_rungController == null || !(languageCombo.SelectedItem is Entities.Program.NewProgramModel.Pou.LanguageType))
+			{
+				return;
+			}
+
+			var language = (Entities.Program.NewProgramModel.Pou.LanguageType)languageCombo.SelectedItem;
+			if (language != _rungController.Entity.Language && (_rungController.CanConvert || languageCombo.IsKeyboardFocusWithin)
+				&& ((_pouController != null && !_pouController.CanEdit) || !_rungController.Convert(language)))
+			{
+				SelectLanguage(_rungController.Entity.Language.ToString(), false);
+			}
+		}
+
+		/// <summary>
+		/// The box follows the rung's language (a conversion, an undo).
+		/// </summary>
+		private void OnRungControllerPropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			if (e.PropertyName == "IsLadderSelected" && _rungController != null)
+			{
+				SelectLanguage(_rungController.Entity.Language.ToString(), false);
 			}
 		}
 
@@ -1074,11 +1106,18 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 		{
 			if (DataContext != null)
 			{
+				if (_rungController != null)
+				{
+					_rungController.PropertyChanged -= OnRungControllerPropertyChanged;
+				}
+
 				_rungController = DataContext as RungController;
 
 				if (_rungController != null)
 				{
 					_rungController.AttachedView = this;
+					_rungController.PropertyChanged += OnRungControllerPropertyChanged;
+					SelectLanguage(_rungController.Entity.Language.ToString(), false);
 				}
 			}
 		}

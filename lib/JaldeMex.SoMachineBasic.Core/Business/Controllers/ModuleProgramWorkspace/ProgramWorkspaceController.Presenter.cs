@@ -620,7 +620,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 .Concat(this.PouControllers.OfType<GrafcetController>().SelectMany(g => g.GrafcetElementControllers).OfType<IlLadderController>());
         }
 
-        private RungController FindRungController(Guid rungId)
+        internal RungController FindRungController(Guid rungId)
         {
             return this.IlLadderControllers().Select(p => p.GetRungController(rungId)).FirstOrDefault(r => r != null);
         }

@@ -4,7 +4,10 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text.RegularExpressions;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -14,7 +17,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// Searches the program for an object, by its address or its symbol, in the instructions and
     /// the rung comments (the search options), and replaces it by another object in every result or
-    /// in the selected ones (the replace options).
+    /// in the selected ones (the replace options): in a ladder rung, in its elements' operands. Through
+    /// the program workspace, each rung changed is recorded for undo and a result opens its rung.
     /// </summary>
     public class CrossReferencesController : BaseController<ICrossReferencesView>
     {
@@ -70,6 +74,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         /// <summary>Gets the selected results.</summary>
         public ObservableCollection<SearchResultViewModel> SelectedSearchResults { get; private set; }
+
+        /// <summary>Gets or sets the program workspace whose rungs a replacement edits and a result opens.</summary>
+        public ProgramWorkspaceController ProgramWorkspaceController { get; set; }
 
         private static SoftwareConfiguration Program
         {
@@ -138,8 +145,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
 
             var results = this.ReplaceOption == ReplaceOptions.All ? this.SearchResults.ToList() : this.SelectedSearchResults.ToList();
-            Replace(results, target.Item1, target.Item2, this.ReplaceText.Trim());
+            var workspace = this.ProgramWorkspaceController;
+            Replace(results, target.Item1, target.Item2, this.ReplaceText.Trim(), workspace == null ? null : new Func<Guid, RungController>(workspace.FindRungController));
             this.SearchCommandExecute();
+        }
+
+        /// <summary>
+        /// Opens the rung of a result in the editor: its POU, then the rung, selected.
+        /// </summary>
+        public void OpenResult(SearchResultViewModel result)
+        {
+            var pou = this.ProgramWorkspaceController == null || result == null ? null : this.ProgramWorkspaceController.GetPouController(result.Location.RungOwner);
+            if (pou != null)
+            {
+                this.ProgramWorkspaceController.SelectedPouController = pou;
+                pou.SelectedRung = pou.GetRungController(result.Location.Rung.Id);
+            }
         }
 
         /// <summary>
@@ -193,24 +214,69 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Replaces an object (its address and its symbol) by another in the lines and comments of the results.
+        /// Replaces an object (its address and its symbol) by another in the lines and comments of the
+        /// results; a ladder rung's elements take the new operand (every one of the rung, once). Through
+        /// the rung controllers found, each change is one of the rung, recorded for undo.
         /// </summary>
-        public static void Replace(IEnumerable<SearchResultViewModel> results, string address, string symbol, string replacement)
+        public static void Replace(IEnumerable<SearchResultViewModel> results, string address, string symbol, string replacement, Func<Guid, RungController> findRung = null)
         {
             var pattern = ObjectPattern(address, symbol);
+            var laddersDone = new HashSet<RungEntity>();
             foreach (var result in results)
             {
                 var rung = result.Location.Rung;
+                var controller = findRung == null ? null : findRung(rung.Id);
                 if (result.FoundIn == SearchOptions.Comments)
                 {
-                    rung.Comment = pattern.Replace(rung.Comment, replacement);
+                    var comment = pattern.Replace(rung.Comment, replacement);
+                    if (controller != null)
+                    {
+                        controller.Comment = comment;
+                    }
+                    else
+                    {
+                        rung.Comment = comment;
+                    }
+
+                    continue;
+                }
+
+                if (rung.Language == LanguageType.Ladder && rung.LadderEntities.Count > 0)
+                {
+                    if (laddersDone.Add(rung))
+                    {
+                        Action change = () =>
+                        {
+                            foreach (var element in rung.LadderEntities.Where(e => !string.IsNullOrEmpty(e.Address)))
+                            {
+                                element.Address = pattern.Replace(element.Address, replacement);
+                            }
+                        };
+                        if (controller != null)
+                        {
+                            controller.EditLadder(change);
+                        }
+                        else
+                        {
+                            change();
+                            rung.IlCode = string.Join("\n", LadderIlConverter.ToIl(rung.LadderEntities));
+                        }
+                    }
+
                     continue;
                 }
 
                 var lines = rung.IlCode.Split('\n');
                 if (result.Line >= 1 && result.Line <= lines.Length)
                 {
-                    lines[result.Line - 1] = pattern.Replace(lines[result.Line - 1], replacement);
+                    var line = pattern.Replace(lines[result.Line - 1], replacement);
+                    if (controller != null)
+                    {
+                        controller.SetInstructionLine(lines.Take(result.Line - 1).Count(l => l.Trim().Length > 0), line.TrimEnd('\r'));
+                        continue;
+                    }
+
+                    lines[result.Line - 1] = line;
                     rung.IlCode = string.Join("\n", lines);
                 }
             }

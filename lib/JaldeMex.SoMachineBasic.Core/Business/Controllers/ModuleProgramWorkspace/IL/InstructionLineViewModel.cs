@@ -72,11 +72,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public IlLine Line { get; private set; }
 
         /// <summary>
-        /// Gets the line with '!' between its operator and its operand, as the line view colours it.
+        /// Gets the line with '!' between its operator and its operand, as the line view colours it;
+        /// sets the line typed (its comment kept): the rung keeps it, or reports it and keeps the old one.
+        /// A line opened empty is inserted in the rung.
         /// </summary>
         public string SourceIL
         {
             get { return this.IsComment ? this.Text : this.Line.ToSourceIl(); }
+            set
+            {
+                var text = (value ?? string.Empty).Replace("!", string.Empty);
+                if (!this.IsComment && this.Line.Comment != null)
+                {
+                    text += " (*" + this.Line.Comment + "*)";
+                }
+
+                if (this.Text.Length == 0)
+                {
+                    this.ParentRung.InsertNewLine(this.Index, text);
+                }
+                else
+                {
+                    this.ParentRung.SetInstructionLine(this.Index, text);
+                }
+            }
         }
 
         /// <summary>
