@@ -621,6 +621,18 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 		}
 
 		/// <summary>
+		/// Opens an empty IL line for typing (the first one of an empty rung), when the rung allows it
+		/// at the time of the click (its command tells no change of that).
+		/// </summary>
+		private void OnInsertIlLineClick(object sender, RoutedEventArgs e)
+		{
+			if (_rungController != null && _rungController.InsertNewLineCommand.CanExecute(null))
+			{
+				_rungController.InsertNewLineCommand.Execute(null);
+			}
+		}
+
+		/// <summary>
 		/// The box follows the rung's language (a conversion, an undo).
 		/// </summary>
 		private void OnRungControllerPropertyChanged(object sender, PropertyChangedEventArgs e)
