@@ -117,7 +117,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
                 return;
             }
 
-            _presenter.CreateContextMenu(this, item);
+            _presenter.CreateContextMenu(tree, item);
         }
 
         private void TreeView_OnMouseDoubleClick(object sender, MouseButtonEventArgs e)

@@ -20,6 +20,7 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Display;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox;
 
 using DisplayResources = JaldeMex.Automation.SoMachineBasic.Business.Resources.Display;
@@ -262,6 +263,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
 
                     // Save parameters to model in all cases (if value is true, we have to save default language if it's first time multilanguage is activated)
                     GeneralParameters.SaveToModel();
+                    PresenterHelper.Publish<MultilingualSupportEnabledChanged, MultilingualSupportEnabledChangedEventArgs>(new MultilingualSupportEnabledChangedEventArgs(value));
+                    RaisePropertyChanged("MultilingualSupportEnabled");
                 }
             }
         }

@@ -22,7 +22,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
 {
     public partial class DisplayEditorPresenter : DisplayControllerBase<IDisplayEditorView>, IDisplayValidator, IDataErrorInfo
     {
-        private const int MinimumDisplayFunctionalLevel = 12;
+        /// <summary>The first level with a display, below which the conversion of the display application returns (M2516).</summary>
+        private const int MinimumDisplayFunctionalLevel = (int)JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel.ManagementLevel.M2516;
 
         #region public functions & methods and properties
 
@@ -187,6 +188,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         private void OnProjectOnNewProjectLoaded(object s, JaldeMex.Automation.SoMachineBasic.Entities.Events.ProjectLoadedEventArgs e)
         {
             Entities.SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.PropertyChanged += HandlerPlcPropertyChanged;
+            CurrentProject.PropertyChanged += CurrentProjectOnPropertyChanged;
         }
 
         private void HandlerPlcPropertyChanged(object sender, PropertyChangedEventArgs propertyChangedEventArgs)

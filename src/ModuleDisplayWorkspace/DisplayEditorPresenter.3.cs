@@ -311,6 +311,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                 RaisePropertyChanged("Password");
                 RaisePropertyChanged("IsSetupAppProtected");
                 RaisePropertyChanged("OperatingApplicationHomePage");
+                RaisePropertyChanged("MultilingualSupportEnabled");
+                PresenterHelper.Publish<MultilingualSupportEnabledChanged, MultilingualSupportEnabledChangedEventArgs>(new MultilingualSupportEnabledChangedEventArgs(GeneralParameters.MultilingualSupportEnabled));
             }
         }
         #endregion
@@ -520,17 +522,22 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             if (false == string.IsNullOrEmpty(fullPath))
             {
                 ExportPage exportedPage = SelectedPage.ExportPage();
-                using (FileStream fs = new FileStream(fullPath, FileMode.Create, FileAccess.Write))
+                try
                 {
-                    try
+                    using (FileStream fs = new FileStream(fullPath, FileMode.Create, FileAccess.Write))
                     {
                         DataContractSerializer serializer = new DataContractSerializer(typeof(ExportPage));
                         serializer.WriteObject(fs, exportedPage);
                     }
-                    catch (Exception ex)
+                }
+                catch (Exception ex) when (ex is SerializationException || ex is IOException || ex is UnauthorizedAccessException)
+                {
+                    if (ex is SerializationException)
                     {
-                        Console.WriteLine(@"Display ExportPage Exception Message:{0}{2}Stack Trace:{1}", ex.Message, ex.StackTrace, System.Environment.NewLine);
+                        File.Delete(fullPath);
                     }
+
+                    AttachedView.Display(string.Format(Resources.LocalizationResources.DisplayPageFileNotWritten, ex.Message), Resources.LocalizationResources.dlgInvalidOperationTitle, InformationLevel.Error);
                 }
             }
         }

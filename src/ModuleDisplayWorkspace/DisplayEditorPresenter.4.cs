@@ -58,13 +58,20 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
 
                 ExportPage importPage = null;
 
-                using (var fs = new FileStream(importPageFileName, FileMode.Open, FileAccess.Read))
+                try
                 {
-                    var serializer = new DataContractSerializer(typeof(ExportPage));
-                    importPage = (ExportPage)serializer.ReadObject(fs);
+                    using (var fs = new FileStream(importPageFileName, FileMode.Open, FileAccess.Read))
+                    {
+                        var serializer = new DataContractSerializer(typeof(ExportPage));
+                        importPage = (ExportPage)serializer.ReadObject(fs);
+                    }
+                }
+                catch (Exception ex) when (ex is SerializationException || ex is System.Xml.XmlException || ex is IOException || ex is UnauthorizedAccessException)
+                {
+                    AttachedView.Display(string.Format(Resources.LocalizationResources.DisplayPageFileNotRead, ex.Message), Resources.LocalizationResources.dlgInvalidOperationTitle, InformationLevel.Error);
                 }
 
-                if (importPage != null)
+                if (importPage != null && importPage.Page != null)
                 {
                     if (!IsImportingPageSupported(importPage, this.CurrentFunctionalLevel))
                     {

@@ -51,6 +51,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             if (SoMachineBasicContext.Instance.CurrentProject.DisplayConfiguration != null)
             {
                 _presenter = new DisplayEditorPresenter { AttachedView = this };
+                _presenter.AlmostOnCurrentProjectChanged(SoMachineBasicContext.Instance.CurrentProject, null);
                 this.DataContext = _presenter;
             }
 

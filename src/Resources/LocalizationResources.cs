@@ -2058,5 +2058,23 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources {
                 return ResourceManager.GetString("DisplayPageNameRefused", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The file is not a display page that can be imported: {0}.
+        /// </summary>
+        public static string DisplayPageFileNotRead {
+            get {
+                return ResourceManager.GetString("DisplayPageFileNotRead", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The display page could not be written to the file: {0}.
+        /// </summary>
+        public static string DisplayPageFileNotWritten {
+            get {
+                return ResourceManager.GetString("DisplayPageFileNotWritten", resourceCulture);
+            }
+        }
     }
 }

@@ -1,12 +1,15 @@
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
     /// <summary>
-    /// Base of the project model's objects: change notification and copy of their plain values.
+    /// Base of the project model's objects: change notification and copy of their plain values. A data contract
+    /// with no member, so that its data contracts (the display application, a page's export) can be written.
     /// </summary>
+    [DataContract]
     public abstract class EntityBase : INotifyPropertyChanged
     {
         /// <summary>

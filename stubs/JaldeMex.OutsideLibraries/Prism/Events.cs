@@ -1,6 +1,7 @@
 // Stand-in for Prism 4 (Microsoft.Practices.Prism.Events): the event aggregator and its events,
-// with the members that the project calls. Handlers run on the publisher's thread, or through the
-// WPF dispatcher for ThreadOption.UIThread.
+// with the members that the project calls. Handlers run on the publisher's thread, on a worker thread, or
+// (ThreadOption.UIThread) posted to the WPF dispatcher as Prism 4 does: they run after the publisher's code,
+// even when published from the UI thread (directly only where no WPF application runs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -100,9 +101,9 @@ namespace Microsoft.Practices.Prism.Events
                 {
                     case ThreadOption.UIThread:
                         var dispatcher = Application.Current != null ? Application.Current.Dispatcher : null;
-                        if (dispatcher != null && !dispatcher.CheckAccess())
+                        if (dispatcher != null)
                         {
-                            dispatcher.Invoke(action, payload);
+                            dispatcher.BeginInvoke(action, payload);
                         }
                         else
                         {

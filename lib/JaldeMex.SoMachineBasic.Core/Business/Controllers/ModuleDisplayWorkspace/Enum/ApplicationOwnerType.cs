@@ -34,7 +34,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         LabelString,
         Language,
         LanguagesSupportContainer,
-        LogicalOwner,
         Machine,
         MainDisplay,
         MenuDisplayText,
@@ -52,10 +51,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         TranslationReportPage,
         TranslationViewPage,
         TrendString,
-        UnknowOwner,
         UserLabel,
-        UserLabelCSVImport,
-        UserLabelEditor,
+
+        /// <summary>The page tree's nodes under the names the editor's selection takes: the general parameters,
+        /// the display's messages, the languages and one language's texts.</summary>
+        LogicalOwner = Application,
+        UnknowOwner = MainDisplay,
+        UserLabelEditor = LanguagesSupportContainer,
+        UserLabelCSVImport = Language,
 
         /// <summary>A page's node in the page tree, under the names the files use (the factories' page nodes,
         /// the rename of a user page, the page's properties, a page's messages).</summary>
