@@ -343,6 +343,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                     switch (e.Type)
                     {
                         case ApplicationOwnerType.PageRangeOwner:
+                            InitItems();
                             CurrentDisplayViewType = DisplayViewType.DisplayViewPage;
                             break;
                         case ApplicationOwnerType.ApplicationLocalRangeOwner:

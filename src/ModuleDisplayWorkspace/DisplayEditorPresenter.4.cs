@@ -212,6 +212,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         public void SaveModelCommandExecute()
         {
             //IMA_0000146771 : Property grid loose focus when save by tips(ctrl+s)
+            SelectedPageSaveToModel();
         }
 
         /// <summary>

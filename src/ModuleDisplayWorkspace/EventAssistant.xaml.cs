@@ -76,6 +76,28 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             _owner.Close();
         }
 
+        /// <summary>
+        /// Shows the assistant of the presenter's current event in a window over the main window.
+        /// </summary>
+        internal static void Show(DisplayEditorPresenter presenter)
+        {
+            if (presenter == null || presenter.CurrentEvent == null)
+            {
+                return;
+            }
+
+            var window = new Window
+            {
+                Owner = Application.Current.MainWindow,
+                Title = JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources.LocalizationResources.Event,
+                SizeToContent = SizeToContent.WidthAndHeight,
+                ResizeMode = ResizeMode.NoResize,
+                WindowStartupLocation = WindowStartupLocation.CenterOwner
+            };
+            window.Content = new EventAssistant(window) { DataContext = presenter };
+            window.ShowDialog();
+        }
+
         public bool IsValid
         {
             get

@@ -5,6 +5,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
     using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
     using System.Collections.Generic;
+    using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
+    using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
 
     /// <summary>
     /// Interaction logic for GeneralDisplayPropertiesGrid.xaml
@@ -40,6 +42,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e) {
             if (e.Property.Name == "DataContext" && e.NewValue != e.OldValue && e.NewValue != null && e.NewValue is DisplayEditorPresenter) {
                 this._presenter = (DisplayEditorPresenter)e.NewValue;
+                cb_date.ItemsSource = System.Enum.GetValues(typeof(DateFormat));
+                cb_time.ItemsSource = System.Enum.GetValues(typeof(TimeFormat));
+                cb_homePage.ItemsSource = ((ComboBoxProperty)DisplayEditorPresenter.GeneralParameters.Property("OperatingAppHomePage")).AvailableItems;
             }
 
             base.OnPropertyChanged(e);

@@ -373,6 +373,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         }
         #endregion
 
+        private void OnEditEventClick(object sender, RoutedEventArgs e)
+        {
+            EventAssistant.Show(this._presenter);
+        }
+
         #region ICommonView Members
 
         public void Display(string message, string title, InformationLevel level) {

@@ -2076,5 +2076,275 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources {
                 return ResourceManager.GetString("DisplayPageFileNotWritten", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Save.
+        /// </summary>
+        public static string DisplayToolSave {
+            get {
+                return ResourceManager.GetString("DisplayToolSave", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Pointer.
+        /// </summary>
+        public static string DisplayToolPointer {
+            get {
+                return ResourceManager.GetString("DisplayToolPointer", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Delete.
+        /// </summary>
+        public static string DisplayToolDelete {
+            get {
+                return ResourceManager.GetString("DisplayToolDelete", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Horizontal line.
+        /// </summary>
+        public static string DisplayToolHorizontalLine {
+            get {
+                return ResourceManager.GetString("DisplayToolHorizontalLine", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Vertical line.
+        /// </summary>
+        public static string DisplayToolVerticalLine {
+            get {
+                return ResourceManager.GetString("DisplayToolVerticalLine", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Rectangle.
+        /// </summary>
+        public static string DisplayToolRectangle {
+            get {
+                return ResourceManager.GetString("DisplayToolRectangle", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Text.
+        /// </summary>
+        public static string DisplayToolText {
+            get {
+                return ResourceManager.GetString("DisplayToolText", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to I/O.
+        /// </summary>
+        public static string DisplayToolIO {
+            get {
+                return ResourceManager.GetString("DisplayToolIO", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Memory.
+        /// </summary>
+        public static string DisplayToolMemory {
+            get {
+                return ResourceManager.GetString("DisplayToolMemory", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Content.
+        /// </summary>
+        public static string DisplayToolContent {
+            get {
+                return ResourceManager.GetString("DisplayToolContent", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to VU meter.
+        /// </summary>
+        public static string DisplayToolVuMeter {
+            get {
+                return ResourceManager.GetString("DisplayToolVuMeter", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Bar graph.
+        /// </summary>
+        public static string DisplayToolBarGraph {
+            get {
+                return ResourceManager.GetString("DisplayToolBarGraph", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Scroll panel.
+        /// </summary>
+        public static string DisplayToolScroll {
+            get {
+                return ResourceManager.GetString("DisplayToolScroll", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Convert to page.
+        /// </summary>
+        public static string DisplayToolConvert {
+            get {
+                return ResourceManager.GetString("DisplayToolConvert", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Title.
+        /// </summary>
+        public static string DisplayPageTitle {
+            get {
+                return ResourceManager.GetString("DisplayPageTitle", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Help.
+        /// </summary>
+        public static string DisplayPageHelp {
+            get {
+                return ResourceManager.GetString("DisplayPageHelp", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Password protected.
+        /// </summary>
+        public static string DisplayPagePasswordProtected {
+            get {
+                return ResourceManager.GetString("DisplayPagePasswordProtected", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Edit the event....
+        /// </summary>
+        public static string DisplayEditEvent {
+            get {
+                return ResourceManager.GetString("DisplayEditEvent", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Home page.
+        /// </summary>
+        public static string DisplayHomePage {
+            get {
+                return ResourceManager.GetString("DisplayHomePage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Date format.
+        /// </summary>
+        public static string DisplayDateFormat {
+            get {
+                return ResourceManager.GetString("DisplayDateFormat", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Time format.
+        /// </summary>
+        public static string DisplayTimeFormat {
+            get {
+                return ResourceManager.GetString("DisplayTimeFormat", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Setup application protected.
+        /// </summary>
+        public static string DisplaySetupAppProtected {
+            get {
+                return ResourceManager.GetString("DisplaySetupAppProtected", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Destination.
+        /// </summary>
+        public static string DisplayDestination {
+            get {
+                return ResourceManager.GetString("DisplayDestination", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Variable.
+        /// </summary>
+        public static string DisplayVariable {
+            get {
+                return ResourceManager.GetString("DisplayVariable", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Step.
+        /// </summary>
+        public static string DisplayStep {
+            get {
+                return ResourceManager.GetString("DisplayStep", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Add.
+        /// </summary>
+        public static string DisplayAddItem {
+            get {
+                return ResourceManager.GetString("DisplayAddItem", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Insert.
+        /// </summary>
+        public static string DisplayInsertItem {
+            get {
+                return ResourceManager.GetString("DisplayInsertItem", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Remove.
+        /// </summary>
+        public static string DisplayRemoveItem {
+            get {
+                return ResourceManager.GetString("DisplayRemoveItem", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to None.
+        /// </summary>
+        public static string DisplayActionNone {
+            get {
+                return ResourceManager.GetString("DisplayActionNone", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Navigation.
+        /// </summary>
+        public static string DisplayActionNavigation {
+            get {
+                return ResourceManager.GetString("DisplayActionNavigation", resourceCulture);
+            }
+        }
     }
 }

@@ -1,4 +1,6 @@
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor.TextField
 {
@@ -13,8 +15,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEdit
         /// <summary>
         /// Initializes a new instance.
         /// </summary>
+        /// <summary>The text, bound two ways by default.</summary>
+        public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(TextField),
+            new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
         public TextField()
         {
+            this._textBox.SetBinding(TextBox.TextProperty, new Binding("Text") { Source = this, Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
             this._textBox.TextChanged += (sender, e) =>
             {
                 if (this.TextChanged != null)
@@ -29,8 +36,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEdit
         /// <summary>Gets or sets the text.</summary>
         public string Text
         {
-            get { return this._textBox.Text; }
-            set { this._textBox.Text = value; }
+            get { return (string)this.GetValue(TextProperty); }
+            set { this.SetValue(TextProperty, value); }
         }
 
         /// <summary>Gets or sets the caret position in the text.</summary>

@@ -7,7 +7,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     {
         None,
         Pointer,
-        Selection,
         HorizontalLine,
         VerticalLine,
         Rectangle,
@@ -17,6 +16,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         Content,
         VuMeter,
         BarGraph,
-        Scroll
+        Scroll,
+
+        /// <summary>The pointer, under the name the editor's canvas selects with.</summary>
+        Selection = Pointer
     }
 }
