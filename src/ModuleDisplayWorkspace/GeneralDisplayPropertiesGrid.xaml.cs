@@ -23,6 +23,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         /// </summary>
         public GeneralDisplayPropertiesGrid() {
             this.InitializeComponent();
+            cb_date.ItemsSource = System.Enum.GetValues(typeof(DateFormat));
+            cb_time.ItemsSource = System.Enum.GetValues(typeof(TimeFormat));
+            cb_homePage.ItemsSource = ((ComboBoxProperty)DisplayEditorPresenter.GeneralParameters.Property("OperatingAppHomePage")).AvailableItems;
 
             if (this.cb_date != null) {
                 cb_date.SelectedIndex = 0;
@@ -42,9 +45,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e) {
             if (e.Property.Name == "DataContext" && e.NewValue != e.OldValue && e.NewValue != null && e.NewValue is DisplayEditorPresenter) {
                 this._presenter = (DisplayEditorPresenter)e.NewValue;
-                cb_date.ItemsSource = System.Enum.GetValues(typeof(DateFormat));
-                cb_time.ItemsSource = System.Enum.GetValues(typeof(TimeFormat));
-                cb_homePage.ItemsSource = ((ComboBoxProperty)DisplayEditorPresenter.GeneralParameters.Property("OperatingAppHomePage")).AvailableItems;
             }
 
             base.OnPropertyChanged(e);
