@@ -21,6 +21,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
         }
 
         [Fact]
+        public void TheRootNodesOfThePageTreeAreTheKindsTheEditorOpensAViewFor()
+        {
+            Assert.Equal(ApplicationOwnerType.LogicalOwner, ApplicationOwnerType.Application);
+            Assert.Equal(ApplicationOwnerType.UnknowOwner, ApplicationOwnerType.MainDisplay);
+            Assert.Equal(ApplicationOwnerType.UserLabelCSVImport, ApplicationOwnerType.Language);
+            Assert.Equal(ToolsType.Selection, ToolsType.Pointer);
+        }
+
+        [Fact]
         public void ATemplateMadeUnderAnyOfItsNamesCarriesTheNameItsTreeFactoryAndEditorAsk()
         {
             Assert.IsType<MenuTemplate>(TemplateFactory.CreateTemplate(TemplateType.Base_V3020));
