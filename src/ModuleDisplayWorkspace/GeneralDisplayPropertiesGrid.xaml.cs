@@ -5,6 +5,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
     using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
     using System.Collections.Generic;
+    using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
+    using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
 
     /// <summary>
     /// Interaction logic for GeneralDisplayPropertiesGrid.xaml
@@ -21,6 +23,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         /// </summary>
         public GeneralDisplayPropertiesGrid() {
             this.InitializeComponent();
+            cb_date.ItemsSource = System.Enum.GetValues(typeof(DateFormat));
+            cb_time.ItemsSource = System.Enum.GetValues(typeof(TimeFormat));
+            cb_homePage.ItemsSource = ((ComboBoxProperty)DisplayEditorPresenter.GeneralParameters.Property("OperatingAppHomePage")).AvailableItems;
 
             if (this.cb_date != null) {
                 cb_date.SelectedIndex = 0;
