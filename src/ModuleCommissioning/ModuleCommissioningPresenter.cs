@@ -99,8 +99,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
             SelectedCommissioningTreeItemType = CommissioningTreeItemType.Connection;
             this.ConnectionPresenter.VersioningController.PropertyChanged += OnVersioningControllerPropertyChanged;
             SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.Cpu.PropertyChanged += Cpu_PropertyChanged;
-            // A CPU replaced in the hardware tab is checked as well.
-            SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.PropertyChanged += Cpu_PropertyChanged;
+            // A CPU replaced in the hardware tab, or a project opened or uploaded, is checked as well.
+            ServiceLocator.Current.GetInstance<HardwareErrorManagementService>().PlcViewModel.PropertyChanged += Cpu_PropertyChanged;
         }
 
         private void OnVersioningControllerPropertyChanged(object sender, PropertyChangedEventArgs e)
