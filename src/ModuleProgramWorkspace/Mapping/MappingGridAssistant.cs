@@ -13,9 +13,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         /// Shows the assistant of the row in a popup window (its view comes from the data template of
         /// the row's type), or brings the open assistant to the front.
         /// </summary>
-        /// <param name="e">the row whose assistant opens</param>
+        /// <param name="e">the row whose assistant opens (none for a cross references result, which opens its rung)</param>
         private void OnProgramDataOpenAssistant(ProgramDataOpenAssistantEventArgs e)
         {
+            if (e.DataConfigurationViewModel == null)
+            {
+                return;
+            }
+
             if (_assistantWindows != null)
             {
                 _assistantWindows.Activate();
