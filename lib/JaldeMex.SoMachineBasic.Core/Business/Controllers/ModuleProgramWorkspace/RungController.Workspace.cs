@@ -221,13 +221,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private void OpenNewLine()
         {
-            var below = this.SelectedInstructions.LastOrDefault() ?? this.InstructionLines.LastOrDefault();
-            foreach (var line in this.InstructionLines)
+            // A line still typed is committed by its view as its edit ends, which lists the lines again.
+            foreach (var line in this.InstructionLines.ToList())
             {
                 line.IsEditing = false;
                 line.IsEditingComment = false;
             }
 
+            var below = this.SelectedInstructions.LastOrDefault() ?? this.InstructionLines.LastOrDefault();
             var empty = new InstructionLineViewModel(below == null ? 0 : below.Index + 1, string.Empty) { ParentRung = this };
             this.InstructionLines.Insert(below == null ? this.InstructionLines.Count : this.InstructionLines.IndexOf(below) + 1, empty);
             empty.IsEditing = true;

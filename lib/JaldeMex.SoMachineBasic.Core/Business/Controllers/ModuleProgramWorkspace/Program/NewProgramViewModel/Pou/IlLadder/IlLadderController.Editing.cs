@@ -698,6 +698,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var comment = from.IsEditingComment;
             from.IsEditing = false;
             from.IsEditingComment = false;
+            // The line typed is committed by its view as its edit ends, which lists the lines again.
+            to = rung.InstructionLines.FirstOrDefault(l => l.SerialNumber == toSerialNumber) ?? to;
             rung.RemoveEmptyLines(to);
             rung.SelectIlLine(toSerialNumber, true);
             to.IsEditing = !comment;
