@@ -14,8 +14,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules
 
             var binding = new System.Windows.Data.Binding
             {
-                Source = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.SerialLineConfiguration,
-                Path = new System.Windows.PropertyPath("ModemReference"),
+                Source = SoMachineBasicContext.Instance,
+                Path = new System.Windows.PropertyPath("CurrentProject.HardwareConfiguration.Plc.SerialLineConfiguration.ModemReference"),
                 UpdateSourceTrigger = System.Windows.Data.UpdateSourceTrigger.PropertyChanged,
                 Converter = new ModemNameToVisibilityConverter(),
                 Mode = System.Windows.Data.BindingMode.TwoWay

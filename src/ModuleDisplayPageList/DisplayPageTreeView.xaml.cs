@@ -31,8 +31,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
 
             var modemBinding = new Binding
             {
-                Source = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.SerialLineConfiguration,
-                Path = new PropertyPath("ModemReference"),
+                Source = SoMachineBasicContext.Instance,
+                Path = new PropertyPath("CurrentProject.HardwareConfiguration.Plc.SerialLineConfiguration.ModemReference"),
                 UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged
             };
             var enabledBinding = new MultiBinding

@@ -61,8 +61,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                 {
                     new Binding
                     {
-                        Source = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.SerialLineConfiguration,
-                        Path = new PropertyPath("ModemReference"),
+                        Source = SoMachineBasicContext.Instance,
+                        Path = new PropertyPath("CurrentProject.HardwareConfiguration.Plc.SerialLineConfiguration.ModemReference"),
                         UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged
                     },
                 },
@@ -74,8 +74,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             // set visibility of B_Unable 
             Binding binding = new Binding
             {
-                Source = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.SerialLineConfiguration,
-                Path = new PropertyPath("ModemReference"),
+                Source = SoMachineBasicContext.Instance,
+                Path = new PropertyPath("CurrentProject.HardwareConfiguration.Plc.SerialLineConfiguration.ModemReference"),
                 UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged,
                 Converter = new ModemNameToHiddenVisibilityConverter(),
                 Mode = BindingMode.TwoWay
@@ -84,8 +84,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
 
             Binding binding2 = new Binding
             {
-                Source = SoMachineBasicContext.Instance.CurrentProject,
-                Path = new PropertyPath("ManagementLevel"),
+                Source = SoMachineBasicContext.Instance,
+                Path = new PropertyPath("CurrentProject.ManagementLevel"),
                 Converter = new MinimumManagementLevelToVisibilityConverter(),
                 ConverterParameter = ManagementLevel.Level4,
                 UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged
@@ -94,8 +94,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
 
             Binding binding3 = new Binding
             {
-                Source = SoMachineBasicContext.Instance.CurrentProject,
-                Path = new PropertyPath("ManagementLevel"),
+                Source = SoMachineBasicContext.Instance,
+                Path = new PropertyPath("CurrentProject.ManagementLevel"),
                 Converter = new MinimumManagementLevelToTextConverter(),
                 ConverterParameter = ManagementLevel.Level4,
                 UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged

@@ -12,13 +12,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEdit
     {
         private readonly TextBox _textBox = new TextBox();
 
-        /// <summary>
-        /// Initializes a new instance.
-        /// </summary>
         /// <summary>The text, bound two ways by default.</summary>
         public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(TextField),
             new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
+        /// <summary>
+        /// Initializes a new instance.
+        /// </summary>
         public TextField()
         {
             this._textBox.SetBinding(TextBox.TextProperty, new Binding("Text") { Source = this, Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
