@@ -277,6 +277,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                     CurrentEvent.ActionSelector.SetCleanValidatorOwner(SelectedPage, this, EventSelectorProperty.GetApplicationOwnerTypeFromEventType(CurrentEvent.Event));
                 }
                 _kpApplication.ForceDirtyIfNeeded();
+                RaisePropertyChanged("TypeAction");
             }
         }
 
