@@ -15,6 +15,7 @@ using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioning.S
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Monitoring.Trace;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties.Views;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
@@ -72,6 +73,7 @@ namespace JaldeMex.Automation.SoMachineBasic.App
             HelpProperty.SetSectionId((UIElement)programTab.Content, HelpSubscriptionHelper.ProgramSection);
             HelpProperty.SetSectionId((UIElement)displayTab.Content, HelpSubscriptionHelper.DisplaySection);
             HelpProperty.SetSectionId((UIElement)commissioningTab.Content, HelpSubscriptionHelper.CommissioningSection);
+            HelpProperty.SetSectionId((UIElement)reportTab.Content, HelpSubscriptionHelper.ReportSettings);
             HelpProperty.SetSectionId((UIElement)systemSettingsTab.Content, HelpSubscriptionHelper.SystemSettingsSection);
         }
 
@@ -153,6 +155,18 @@ namespace JaldeMex.Automation.SoMachineBasic.App
         public void NavigateToTraceView()
         {
             programTab.IsSelected = true;
+
+            // The trace runs in its own window (the program workspace's): it comes back to the front.
+            var traceWindow = Application.Current.Windows.OfType<PopupWindows>().FirstOrDefault(w => w.PopupContent is TraceView);
+            if (traceWindow != null)
+            {
+                if (traceWindow.WindowState == WindowState.Minimized)
+                {
+                    traceWindow.WindowState = WindowState.Normal;
+                }
+
+                traceWindow.Activate();
+            }
         }
     }
 }

@@ -54,6 +54,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Business
         }
 
         [Fact]
+        public void PagesFollowTheProjectMadeCurrent()
+        {
+            var controller = NewController(new View());
+            controller.CurrentPropertiesViewModel = controller.UserInformationsViewModel;
+            var opened = new SoMachineBasicProject();
+            opened.GlobalProperties.UserInformations.FirstName = "Ada";
+            opened.GlobalProperties.ProjectProtection.SetPassword("secret", false);
+
+            opened.MakeCurrent();
+
+            Assert.Same(controller.UserInformationsViewModel, controller.CurrentPropertiesViewModel);
+            Assert.Equal("Ada", controller.UserInformationsViewModel.Values.FirstName);
+            Assert.True(controller.ProjectProtectionViewModel.Protection.IsProtected);
+            controller.UserInformationsViewModel.Values.FirstName = "Grace";
+            controller.Apply();
+            Assert.Equal("Grace", opened.GlobalProperties.UserInformations.FirstName);
+        }
+
+        [Fact]
         public void ALockedProjectAppliesOnlyOnceItsPasswordIsEntered()
         {
             var view = new View();

@@ -69,7 +69,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main
         public MainController()
         {
             var context = SoMachineBasicContext.Instance;
-            context.PropertyChanged += (s, e) => this.RaisePropertyChanged("CurrentProject");
+            context.PropertyChanged += (s, e) =>
+            {
+                this.RaisePropertyChanged("CurrentProject");
+                if (e.PropertyName == "CurrentProject")
+                {
+                    // The project made current has not been checked yet.
+                    this._programStatus = MessageLevel.Ok;
+                    this.RaisePropertyChanged("ProgramStatus");
+                }
+            };
             this._plcViewModel = ServiceLocator.Current.GetInstance<HardwareErrorManagementService>().PlcViewModel;
             this._plcViewModel.PropertyChanged += (s, e) => this.RaisePropertyChanged("HardwareStatus");
             context.ApplicationContext.ProgramStatusChanged += (s, e) =>
@@ -106,7 +115,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main
         }
 
         /// <summary>
-        /// Gets the worst level of the program's messages at its last check.
+        /// Gets the worst level of the program's messages at its last check, Ok while the current project is unchecked.
         /// </summary>
         public MessageLevel ProgramStatus
         {

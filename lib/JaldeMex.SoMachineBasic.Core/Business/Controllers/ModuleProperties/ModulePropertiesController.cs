@@ -1,3 +1,4 @@
+using System;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
@@ -13,9 +14,48 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperti
         private PropertiesPageViewModel _currentPropertiesViewModel;
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="ModulePropertiesController"/> class on the current project.
+        /// Initializes a new instance of the <see cref="ModulePropertiesController"/> class on the current project,
+        /// whose pages follow the project made current later.
         /// </summary>
         public ModulePropertiesController()
+        {
+            this.LoadPages();
+            SoMachineBasicContext.Instance.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == "CurrentProject")
+                {
+                    this.OnCurrentProjectChanged(sender, EventArgs.Empty);
+                }
+            };
+        }
+
+        /// <summary>
+        /// Called when another project becomes the current one: the pages, the one shown included, show its properties.
+        /// </summary>
+        protected virtual void OnCurrentProjectChanged(object sender, EventArgs args)
+        {
+            var shown = Array.IndexOf(this.Pages, this._currentPropertiesViewModel);
+            this.LoadPages();
+            if (shown >= 0)
+            {
+                this.CurrentPropertiesViewModel = this.Pages[shown];
+            }
+            this.RaisePropertyChanged(string.Empty);
+        }
+
+        private PropertiesPageViewModel[] Pages
+        {
+            get
+            {
+                return new PropertiesPageViewModel[]
+                {
+                    this.UserInformationsViewModel, this.CompanyInformationsViewModel, this.ProjectInformationsViewModel,
+                    this.ProjectProtectionViewModel, this.ApplicationProtectionViewModel
+                };
+            }
+        }
+
+        private void LoadPages()
         {
             var properties = SoMachineBasicContext.Instance.CurrentProject.GlobalProperties;
             this.UserInformationsViewModel = new InformationsViewModel<UserInformations>(properties.UserInformations);
