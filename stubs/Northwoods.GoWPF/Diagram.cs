@@ -1,7 +1,7 @@
 // Stands in for GoXam's Diagram: shows the node and link data of its model as parts on a canvas
 // (nodes at their data's location, links along their routes; laid out when arranged), keeps the selection, and runs its
 // tools from the mouse (a drag moves the selected nodes, a Shift drag from a node links it to the
-// node where the mouse is released, a drag with Alt from the selected link relinks its end, a double
+// node where the mouse is released (not to a node the tool itself previews), a drag with Alt from the selected link relinks its end, a double
 // click on the background creates a node) and its command handler from the keys (Delete, Ctrl+C,
 // Ctrl+X, Ctrl+V, F2).
 using System;
@@ -40,6 +40,7 @@ namespace Northwoods.GoXam
         private ClickCreatingTool _clickCreatingTool;
         private readonly CommandHandler _defaultCommandHandler;
         private DiagramTool _currentTool;
+        private HashSet<Node> _toolTargets = new HashSet<Node>();
         private bool _initialLayoutDone;
 
         public Diagram()
@@ -328,14 +329,19 @@ namespace Northwoods.GoXam
         private void Start(DiagramTool tool)
         {
             tool.StartPoint = this.LastMousePointInModel;
+            this._toolTargets = new HashSet<Node>(this._nodes);
             this._currentTool = tool;
             tool.DoActivate();
             tool.DoStart();
         }
 
+        /// <summary>
+        /// Gets the topmost node at a point among those there when the tool started: the nodes a tool
+        /// adds as its preview (and takes away again) are not its targets.
+        /// </summary>
         private Node NodeAt(Point point)
         {
-            return this._nodes.LastOrDefault(n => new Rect(n.Location, new Size(Math.Max(n.ActualWidth, 1), Math.Max(n.ActualHeight, 1))).Contains(point));
+            return this._nodes.LastOrDefault(n => this._toolTargets.Contains(n) && new Rect(n.Location, new Size(Math.Max(n.ActualWidth, 1), Math.Max(n.ActualHeight, 1))).Contains(point));
         }
 
         private void Rebuild(IDiagramModel oldModel)

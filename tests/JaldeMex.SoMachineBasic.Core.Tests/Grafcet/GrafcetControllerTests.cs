@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
@@ -69,6 +71,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Grafcet
             Assert.Same(junction, s1.From);
             Assert.Same(junction, t2.To);
             Assert.Equal(new IGrafcetElement[] { t0, t2 }, junction.From);
+        }
+
+        [Fact]
+        public void ATransitionsRungShowsItsConditionInLadderAndKeepsItsEndWhenEdited()
+        {
+            SystemSettingsStore.Current.LadderEditor.ColumnCount = 11;
+            var t0 = (GrafcetTransition)this._controller.InsertLink(this._controller.AddStep(0, 0), this._controller.AddStep(1, 0));
+            var rung = this._controller.GrafcetElementControllers.OfType<TransitionPouController>().Single(c => c.Pou == t0.TransitionPou).Rungs[0];
+
+            Assert.True(rung.IsLadderSelected);
+            Assert.Equal("0", rung.LadderElements.GetItemFromCell(0, 0).Address);
+            Assert.True(rung.LadderElements.GetItemFromCell(0, 10).IsEndTransition);
+            rung.AddNewElement(ProgramElementTypes.NormalContact, new LadderCell { Row = 0, Column = 1 }).Address = "%I0.1";
+            Assert.Equal("LD 0\nAND %I0.1\nENDT", rung.Entity.IlCode);
         }
 
         [Fact]

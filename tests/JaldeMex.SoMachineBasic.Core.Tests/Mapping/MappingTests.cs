@@ -145,6 +145,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
         }
     
         [Fact]
+        public void TheFastCountersGridCarriesTheirPresets()
+        {
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            var pou = new IlLadderPou();
+            pou.RungEntities.Add(new RungEntity { IlCode = "LD %FC0.D\nST %Q0.0" });
+            SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
+            var controller = new MappingController { SelectedMappingType = ProgramTreeItemType.FastCounter };
+
+            Assert.True(controller.HasPreset);
+            var row = Assert.IsType<PresetFunctionBlockViewModel>(controller.AllDataObjectsVm.Single());
+            row.Preset = 500;
+            Assert.True(controller.ApplyAll());
+            Assert.Equal(500, SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.FastCounters[0].Preset);
+        }
+
+        [Fact]
         public void TheIoObjectsGridListsTheHardwaresObjectsAndAppliesTheirSymbols()
         {
             SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();

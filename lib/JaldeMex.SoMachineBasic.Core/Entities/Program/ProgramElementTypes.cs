@@ -86,6 +86,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         NextCase,
         EndCase,
 
+        // The end of a Grafcet transition's condition (ENDT), in the last column of its rung.
+        EndTransition,
+
         // The monitoring highlight's kinds (MonitoringValueToColorConverter): a block lit while its value is on,
         // the energizing cell while it is off.
         BASIC_LD_BLOCK,

@@ -27,7 +27,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             this.MemoryBits = new ObservableCollection<BaseObject>();
             this.MemoryWords = new ObservableCollection<BaseObject>();
             this.ConstantWords = new ObservableCollection<WordObject>();
-            this.FastCounters = new ObservableCollection<FunctionBlock>();
+            this.FastCounters = new ObservableCollection<PresetFunctionBlock>();
             this.Registers = new ObservableCollection<FunctionBlock>();
             this.Drums = new ObservableCollection<FunctionBlock>();
             this.ShiftBitRegisters = new ObservableCollection<FunctionBlock>();
@@ -97,9 +97,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public ObservableCollection<WordObject> ConstantWords { get; private set; }
 
         /// <summary>
-        /// Gets the fast counters (%FC) of the application.
+        /// Gets the fast counters (%FC) of the application, with their presets as the counters.
         /// </summary>
-        public ObservableCollection<FunctionBlock> FastCounters { get; private set; }
+        public ObservableCollection<PresetFunctionBlock> FastCounters { get; private set; }
 
         /// <summary>
         /// Gets the registers (%R) of the application.

@@ -130,7 +130,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         }
 
         /// <summary>
-        /// Tells whether a kind of element ends a rung (coils, jumps, calls and operation blocks).
+        /// Tells whether a kind of element ends a rung (coils, jumps, calls, operation blocks and the end of a transition).
         /// </summary>
         public static bool IsOutput(ProgramElementTypes type)
         {
@@ -145,6 +145,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                 case ProgramElementTypes.Jump:
                 case ProgramElementTypes.CallSubroutine:
                 case ProgramElementTypes.OperationBlock:
+                case ProgramElementTypes.EndTransition:
                     return true;
                 default:
                     return false;
@@ -197,6 +198,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                     return "CALC " + e.Address;
                 case ProgramElementTypes.OperationBlock:
                     return "[" + e.Address.Trim('[', ']') + "]";
+                case ProgramElementTypes.EndTransition:
+                    return "ENDT";
                 default:
                     return "ST " + e.Address;
             }
@@ -328,6 +331,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                     return ProgramElementTypes.Jump;
                 case "CALC":
                     return ProgramElementTypes.CallSubroutine;
+                case "ENDT":
+                    return ProgramElementTypes.EndTransition;
                 case "":
                     return line.Operand.Contains(":=") ? ProgramElementTypes.OperationBlock : ProgramElementTypes.None;
                 default:

@@ -70,7 +70,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Gets a value indicating whether the kind shown has a preset (timers and counters).
+        /// Gets a value indicating whether the kind shown has a preset (timers, counters and fast counters).
         /// </summary>
         public bool HasPreset
         {

@@ -240,7 +240,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public bool IsEndTransition
         {
-            get { return false; }
+            get { return this.ElementType == ProgramElementTypes.EndTransition; }
         }
 
         /// <summary>

@@ -4,12 +4,12 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels
 {
     /// <summary>
-    /// A row of the timer or counter grid: its preset must lie from 0 to 32767.
+    /// A row of the timer, counter or fast counter grid: its preset must lie from 0 to 32767.
     /// </summary>
     public class PresetFunctionBlockViewModel : DataConfigurationViewModelBase
     {
         /// <summary>
-        /// Initializes a new row on a timer or counter of the project.
+        /// Initializes a new row on a timer, counter or fast counter of the project.
         /// </summary>
         public PresetFunctionBlockViewModel(PresetFunctionBlock source)
             : base(source)

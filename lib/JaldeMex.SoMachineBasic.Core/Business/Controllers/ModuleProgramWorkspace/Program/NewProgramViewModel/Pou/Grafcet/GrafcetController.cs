@@ -6,6 +6,7 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationContext;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Events;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Clipboard;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
@@ -454,13 +455,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Makes the rung of a new transition: the default condition, never true (LD 0, ENDT).
+        /// Makes the rung of a new transition: the default condition, never true (LD 0, ENDT), drawn in
+        /// ladder (a contact 0 and the end of transition in the last column).
         /// </summary>
         public static RungEntity NewTransitionRung()
         {
             var rung = new RungEntity { IlCode = "LD 0\nENDT" };
             rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = "LD 0" });
             rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = "ENDT" });
+            foreach (var element in LadderIlConverter.ToLadder(rung.InstructionLines.Select(l => l.InstructionLine), SystemSettingsStore.Current.LadderEditor.ColumnCount))
+            {
+                rung.LadderEntities.Add(element);
+            }
+
             return rung;
         }
 
