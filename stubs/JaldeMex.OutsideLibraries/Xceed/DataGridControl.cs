@@ -1,6 +1,7 @@
 // Stand-in for the Xceed data grid (Xceed.Wpf.DataGrid): a grid of columns named by the field of
 // the row they show, drawn with a WPF DataGrid whose rows are DataRows and whose cells each hold a
-// DataCell (the field's value, shown through the column's content template).
+// DataCell (the field's value, shown through the column's content template, edited by the column's
+// cell editor or a text box, and written to the field when the edit is committed).
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -87,11 +88,15 @@ namespace Xceed.Wpf.DataGrid
 
         internal abstract DataGridColumn CreateColumn();
 
-        // A cell holds a DataCell bound to the field (to the row itself without field); in edit, the
-        // column's cell editor edits the cell's value (written to the field as it changes), and a column
-        // with neither content template nor editor edits the field in a text box.
+        /// <summary>Gets the path of the field the cells show, "." for the row itself.</summary>
+        internal string Path { get; private set; }
+
+        // A cell holds a DataCell bound to the field (to the row itself without field), shown through the
+        // column's content template; in edit, the column's cell editor, or the default one (a text box),
+        // edits the cell's value, which goes to the field when the edit is committed (RaiseCellEvent).
         internal DataGridColumn CreateCellColumn(string path)
         {
+            Path = path;
             var column = new DataGridTemplateColumn { CellTemplate = CellTemplate(path, false), CellEditingTemplate = CellTemplate(path, true) };
             GridColumn = column;
             Bind(column);
@@ -103,18 +108,11 @@ namespace Xceed.Wpf.DataGrid
             var cell = new FrameworkElementFactory(typeof(DataCell));
             cell.SetValue(Cell.ParentColumnProperty, this);
             cell.SetValue(Cell.IsBeingEditedProperty, editing);
-            var twoWay = editing && CellEditor != null && path != ".";
-            cell.SetBinding(ContentControl.ContentProperty, new Binding(path) { Mode = twoWay ? BindingMode.TwoWay : BindingMode.OneWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
-            var template = editing && CellEditor != null ? CellEditor.EditTemplate : CellContentTemplate;
-            if (template == null && editing)
-            {
-                var box = new FrameworkElementFactory(typeof(TextBox));
-                // The text goes to the row as it is typed: the cell's editor leaves the tree when the edit ends.
-                box.SetBinding(TextBox.TextProperty, new Binding("DataContext." + path) { RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(DataCell), 1), UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
-                template = new DataTemplate { VisualTree = box };
-            }
-
-            cell.SetValue(ContentControl.ContentTemplateProperty, template);
+            // The edited value stays in the cell until the end of the edit; the binding joins no row's binding group.
+            var binding = editing && path != "." ? new Binding(path) { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.Explicit, BindingGroupName = "DataCell" }
+                : new Binding(path) { Mode = BindingMode.OneWay };
+            cell.SetBinding(ContentControl.ContentProperty, binding);
+            cell.SetValue(ContentControl.ContentTemplateProperty, editing ? (CellEditor ?? CellEditor.TextBoxEditor).EditTemplate : CellContentTemplate);
             return new DataTemplate { VisualTree = cell };
         }
 
@@ -173,6 +171,9 @@ namespace Xceed.Wpf.DataGrid
 
         private readonly System.Windows.Controls.DataGrid _grid;
 
+        // Set while the edit of a cell clicked once begins (EditTriggers.SingleClick).
+        private bool _singleClick;
+
         public DataGridControl()
         {
             Columns = new ColumnCollection();
@@ -181,7 +182,7 @@ namespace Xceed.Wpf.DataGrid
             _grid.SelectionChanged += (s, e) => RaiseSelectionChanged(e);
             _grid.BeginningEdit += OnBeginningEdit;
             _grid.PreparingCellForEdit += (s, e) => RaiseCellEvent(e.EditingElement, Cell.EditBegunEvent);
-            _grid.CellEditEnding += (s, e) => RaiseCellEvent(e.EditingElement, Cell.EditEndedEvent);
+            _grid.CellEditEnding += (s, e) => RaiseCellEvent(e.EditingElement, Cell.EditEndedEvent, e.EditAction == DataGridEditAction.Commit);
             _grid.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("ItemsSource") { Source = this });
             _grid.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding("SelectedItem") { Source = this, Mode = BindingMode.TwoWay });
             Columns.CollectionChanged += (s, e) => BuildColumns();
@@ -274,7 +275,7 @@ namespace Xceed.Wpf.DataGrid
                 var cell = FindCell(e.OriginalSource as DependencyObject);
                 if (cell != null && (EditTriggers & EditTriggers.SingleClick) != 0)
                 {
-                    Dispatcher.BeginInvoke((System.Action)cell.BeginEdit, System.Windows.Threading.DispatcherPriority.Input);
+                    Dispatcher.BeginInvoke((System.Action)(() => { _singleClick = true; cell.BeginEdit(); _singleClick = false; }), System.Windows.Threading.DispatcherPriority.Input);
                 }
             }
         }
@@ -293,10 +294,30 @@ namespace Xceed.Wpf.DataGrid
         private void OnBeginningEdit(object sender, DataGridBeginningEditEventArgs e)
         {
             var cell = CellOf(e.Column.GetCellContent(e.Row));
-            var trigger = e.EditingEventArgs is System.Windows.Input.MouseButtonEventArgs ? EditTriggers.ClickOnCurrentCell | EditTriggers.SingleClick
+            var trigger = _singleClick || e.EditingEventArgs is System.Windows.Input.MouseButtonEventArgs ? EditTriggers.ClickOnCurrentCell | EditTriggers.SingleClick
                 : e.EditingEventArgs is System.Windows.Input.KeyEventArgs && ((System.Windows.Input.KeyEventArgs)e.EditingEventArgs).Key == System.Windows.Input.Key.F2 ? EditTriggers.BeginEditCommand
                 : e.EditingEventArgs != null ? EditTriggers.ActivationGesture : EditTriggers.BeginEditCommand;
-            e.Cancel = (EditTriggers & trigger) == 0 || (cell != null && cell.ReadOnly) || (e.Row is DataRow && ((DataRow)e.Row).ReadOnly);
+            var column = Columns.FirstOrDefault(c => c.GridColumn == e.Column);
+            e.Cancel = (EditTriggers & trigger) == 0 || (cell != null && cell.ReadOnly) || (e.Row is DataRow && ((DataRow)e.Row).ReadOnly)
+                || column == null || !IsWritable(e.Row.Item, column.Path);
+        }
+
+        // A field is edited only when its property can be set: the row itself, or a property without setter, can't.
+        private static bool IsWritable(object item, string path)
+        {
+            var names = path == "." ? new string[0] : path.Split('.');
+            for (var i = 0; i < names.Length && item != null; i++)
+            {
+                var property = System.ComponentModel.TypeDescriptor.GetProperties(item)[names[i]];
+                if (property == null || i == names.Length - 1)
+                {
+                    return property != null && !property.IsReadOnly;
+                }
+
+                item = property.GetValue(item);
+            }
+
+            return false;
         }
 
         // The element of a template column is the presenter of the template whose root is the cell.
@@ -311,11 +332,18 @@ namespace Xceed.Wpf.DataGrid
             return element as Cell;
         }
 
-        private static void RaiseCellEvent(FrameworkElement element, RoutedEvent routedEvent)
+        // An edit committed writes the cell's value to the field, once, before its end is told.
+        private static void RaiseCellEvent(FrameworkElement element, RoutedEvent routedEvent, bool commit = false)
         {
             var cell = CellOf(element);
             if (cell != null)
             {
+                var value = BindingOperations.GetBindingExpression(cell, ContentControl.ContentProperty);
+                if (commit && value != null && value.Status != BindingStatus.Detached)
+                {
+                    value.UpdateSource();
+                }
+
                 cell.RaiseEvent(new RoutedEventArgs(routedEvent, cell));
             }
         }

@@ -1,3 +1,4 @@
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -48,6 +49,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Monitoring
             Assert.Equal(0x10, plc.Words[3]);
             Assert.Equal("16", item.Value);
             WatchListHelper.Instance.DynamicallyRemoveAnimationTableObjects(new[] { item.Expression });
+        }
+
+        [Fact]
+        public void ARemovalLeavesNoSelectionSoTheNextTakesTheCurrentObject()
+        {
+            ProgramSamples.ProjectWithRungs("LD %M1");
+            var controller = new WatchListController { SelectedWatchList = new WatchListViewModel(new WatchListEntity()) };
+            controller.SelectedWatchList.AddObject("%MW1");
+            controller.SelectedWatchList.AddObject("%MW2");
+            controller.SelectedWatchedObjects.Add(controller.SelectedWatchList.WatchedObjects[0]);
+
+            controller.RemoveObjectsFromWatchList(controller.SelectedWatchedObjects);
+
+            Assert.Null(controller.SelectedWatchedObjects);
+            Assert.Equal("%MW2", controller.SelectedWatchList.WatchedObjects.Single().Expression);
         }
 
         [Fact]

@@ -1201,6 +1201,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             {
                 _isPopupClosing = true;
                 _popup.Close();
+                // A close cancelled (the save question's Cancel) leaves the window open, to be closed again.
+                _isPopupClosing = !_popup.IsVisible;
             }
         }
         #endregion

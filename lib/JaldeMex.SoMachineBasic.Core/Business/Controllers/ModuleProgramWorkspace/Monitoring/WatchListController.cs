@@ -78,12 +78,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Removes objects from the selected watch list.
+        /// Removes objects from the selected watch list; no object stays selected (null), so that the next
+        /// removal takes the current object.
         /// </summary>
         public void RemoveObjectsFromWatchList(List<WatchListItemViewModel> items)
         {
             this._selectedWatchList.RemoveObjects(items);
-            this.SelectedWatchedObjects = new List<WatchListItemViewModel>();
+            this.SelectedWatchedObjects = null;
         }
 
         /// <summary>
