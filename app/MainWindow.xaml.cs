@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
@@ -133,6 +134,9 @@ namespace JaldeMex.Automation.SoMachineBasic.App
         public void NavigateToConfigErrorWindow()
         {
             hardwareTab.IsSelected = true;
+
+            // The errors open as the tree's Errors node does: selected, the tree publishes it to the module editor.
+            hardwareTreeView.Presenter.HardwareTreeViewModel.Items.First(i => i.Type == ModuleHardwareTreeItemType.Ecb).IsSelected = true;
         }
 
         public void NavigateToSoftwareErrorWindow()

@@ -229,7 +229,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
                         else
                         {
                             CurrentConfigurationType = ConfigurationViewType.MasterSLView;
-                            if (CurrentProject.HardwareConfiguration.Plc.Cartridge1 != null && ((ControllerBaseObject)CurrentProject.HardwareConfiguration.Plc.Cartridge1).AdditionalSerialLineConfiguration != null)
+                            if (CurrentProject.HardwareConfiguration.Plc.Cartridge1 != null && args.Device != CurrentProject.HardwareConfiguration.Plc.Cartridge2 && ((ControllerBaseObject)CurrentProject.HardwareConfiguration.Plc.Cartridge1).AdditionalSerialLineConfiguration != null)
                             {
                                 PresenterConfiguration = new SerialLinePresenter(CurrentProject.HardwareConfiguration.Plc.Cartridge1, ((ControllerBaseObject)CurrentProject.HardwareConfiguration.Plc.Cartridge1).AdditionalSerialLineConfiguration,
                                                                                     args.SerialLinePortNumber)
@@ -273,7 +273,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
                         }
                         else
                         {
-                            if (CurrentProject.HardwareConfiguration.Plc.Cartridge1 != null && ((ControllerBaseObject)CurrentProject.HardwareConfiguration.Plc.Cartridge1).AdditionalSerialLineConfiguration != null)
+                            if (CurrentProject.HardwareConfiguration.Plc.Cartridge1 != null && args.Device != CurrentProject.HardwareConfiguration.Plc.Cartridge2 && ((ControllerBaseObject)CurrentProject.HardwareConfiguration.Plc.Cartridge1).AdditionalSerialLineConfiguration != null)
                             {
                                 PresenterConfiguration = new SerialLinePresenter((IPhysicalResource)CurrentProject.HardwareConfiguration.Plc, CurrentProject.HardwareConfiguration.Plc.Cartridge1, ((ControllerBaseObject)CurrentProject.HardwareConfiguration.Plc.Cartridge1).AdditionalSerialLineConfiguration,
 
@@ -320,7 +320,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
                         }
                         else
                         {
-                            if (CurrentProject.HardwareConfiguration.Plc.Cartridge1 != null && ((ControllerBaseObject)CurrentProject.HardwareConfiguration.Plc.Cartridge1).AdditionalSerialLineConfiguration != null)
+                            if (CurrentProject.HardwareConfiguration.Plc.Cartridge1 != null && args.Device != CurrentProject.HardwareConfiguration.Plc.Cartridge2 && ((ControllerBaseObject)CurrentProject.HardwareConfiguration.Plc.Cartridge1).AdditionalSerialLineConfiguration != null)
                             {
                                 PresenterConfiguration = new SerialLinePresenter((IPhysicalResource)CurrentProject.HardwareConfiguration.Plc, CurrentProject.HardwareConfiguration.Plc.Cartridge1, ((ControllerBaseObject)CurrentProject.HardwareConfiguration.Plc.Cartridge1).AdditionalSerialLineConfiguration,
 
@@ -372,7 +372,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
                         }
                         else
                         {
-                            if (CurrentProject.HardwareConfiguration.Plc.Cartridge1 != null && ((ControllerBaseObject)CurrentProject.HardwareConfiguration.Plc.Cartridge1).AdditionalSerialLineConfiguration != null)
+                            if (CurrentProject.HardwareConfiguration.Plc.Cartridge1 != null && args.Device != CurrentProject.HardwareConfiguration.Plc.Cartridge2 && ((ControllerBaseObject)CurrentProject.HardwareConfiguration.Plc.Cartridge1).AdditionalSerialLineConfiguration != null)
                             {
                                 PresenterConfiguration = new SerialLinePresenter((IPhysicalResource)CurrentProject.HardwareConfiguration.Plc, CurrentProject.HardwareConfiguration.Plc.Cartridge1, ((ControllerBaseObject)CurrentProject.HardwareConfiguration.Plc.Cartridge1).AdditionalSerialLineConfiguration,
                                     args.SerialLinePortNumber, Protocol.ModbusIoScanner)

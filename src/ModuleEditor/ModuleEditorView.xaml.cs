@@ -30,6 +30,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
             DataContext = _presenter;
         }
 
+        // The keys of the graphic configuration (Delete removes its selected cartridge or module).
+        private void OnHardwareConfigurationKeyUp(object sender, KeyEventArgs e)
+        {
+            PropagateExternalKey(e);
+        }
+
         #region IModuleEditorView implementation
 
         public bool DisplayConflictList(List<string> conflictList)

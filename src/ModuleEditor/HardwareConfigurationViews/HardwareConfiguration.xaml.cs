@@ -440,12 +440,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Hard
                 {
                     if (isReplaced)
                     {
-                        if (!draggedFromCatalog &&
-                            _hardwareConfigurationPresenter.DragOverPosition > _hardwareConfigurationPresenter.SelectedIndex)
-                        {
-                            _hardwareConfigurationPresenter.DragOverPosition -= 1;
-                        }
-
+                        // The module dropped on is the one at the drop position (the replacement moves the dragged one itself)
                         var draggedModuleExtension = _hardwareConfigurationPresenter.DraggedDevice as ModuleExtensionObject;
                         ModuleExtensionObject droppedModuleExtension = null;
                         if (_hardwareConfigurationPresenter.DragOverPosition >= 0 &&
@@ -788,24 +783,35 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Hard
             // Key pushed
             else
             {
+                // The items in their order: the CPU (-1), the cartridges there (100, 200), then the modules (0 to Extensions.Count - 1)
+                var plc = _hardwareConfigurationPresenter.CurrentProject.HardwareConfiguration.Plc;
+                var positions = new[] { -1, plc.Cartridge1 != null ? 100 : -2, plc.Cartridge2 != null ? 200 : -2 }.Where(p => p != -2)
+                    .Concat(Enumerable.Range(0, plc.Extensions.Count)).ToList();
+                var current = positions.IndexOf(_hardwareConfigurationPresenter.SelectedIndex);
                 // Left => Select previous item
-                if (e.Key == Key.Left && _hardwareConfigurationPresenter.SelectedIndex > -1)
+                if (e.Key == Key.Left && current > 0)
                 {
-                    _hardwareConfigurationPresenter.SelectedIndex = _hardwareConfigurationPresenter.SelectedIndex - 1;
+                    _hardwareConfigurationPresenter.SelectedIndex = positions[current - 1];
                     SetFocusOnSelectedIndex();
+                    e.Handled = true;
                 }
-                // Right => Select Next item (index to CurrentProject.Plc.Extensions.Count - 1 inclusively)
-                else if (e.Key == Key.Right && _hardwareConfigurationPresenter.SelectedIndex < _hardwareConfigurationPresenter.CurrentProject.HardwareConfiguration.Plc.Extensions.Count - 1)
+                // Right => Select Next item
+                else if (e.Key == Key.Right && current < positions.Count - 1)
                 {
-                    _hardwareConfigurationPresenter.SelectedIndex = _hardwareConfigurationPresenter.SelectedIndex + 1;
+                    _hardwareConfigurationPresenter.SelectedIndex = positions[current + 1];
                     SetFocusOnSelectedIndex();
+                    e.Handled = true;
                 }
             }
         }
 
         private void SetFocusOnSelectedIndex()
         {
-            if (_hardwareConfigurationPresenter.SelectedIndex > -1)
+            if (_hardwareConfigurationPresenter.SelectedIndex == 100 || _hardwareConfigurationPresenter.SelectedIndex == 200)
+            {
+                (_hardwareConfigurationPresenter.SelectedIndex == 100 ? CartridgeSlot : CartridgeSlot2).Focus();
+            }
+            else if (_hardwareConfigurationPresenter.SelectedIndex > -1)
             {
                 var currentListBoxItem = RectListBox.ItemContainerGenerator.ContainerFromIndex(_hardwareConfigurationPresenter.SelectedIndex) as ListBoxItem;
                 if (currentListBoxItem != null)

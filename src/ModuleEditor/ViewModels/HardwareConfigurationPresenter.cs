@@ -152,6 +152,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.View
                 {
                     eventArgs.Device = CurrentProject.HardwareConfiguration.Plc.Extensions[SelectedIndex];
                     eventArgs.Type = ModuleHardwareTreeItemType.Extension;
+                    CurrentConfigurationType = ConfigurationViewType.Extension;
                 }
                 else if (vm.DeviceType == DeviceType.CommunicationInterface)
                 {
@@ -338,7 +339,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.View
                         {
                             CurrentConfigurationType = ConfigurationViewType.SerialPort1;
 
-                            if (CurrentProject.HardwareConfiguration.Plc.Cartridge1 != null
+                            if (CurrentProject.HardwareConfiguration.Plc.Cartridge1 != null && args.Device != CurrentProject.HardwareConfiguration.Plc.Cartridge2
                                 && CurrentProject.HardwareConfiguration.Plc.Cartridge1.AdditionalSerialLineConfiguration != null)
                             {
                                     SelectedIndex = 100;

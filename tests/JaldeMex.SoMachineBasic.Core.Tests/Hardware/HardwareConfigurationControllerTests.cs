@@ -23,6 +23,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
             public bool IsConfigurationApplyable() { return false; }
             public void AskApplyMappingChanges() { }
             public ConversionType AskKeepConfigurationSymbolAndComment(ConversionType conversionType) { return Keep; }
+            public bool AcceptLoss;
+            public List<string> Losses = new List<string>();
+            public bool AskReplaceModuleLoosingSymbolOrCommentConfirmation(string sourceModuleRef, string destModuleRef) { Losses.Add("symbols"); return AcceptLoss; }
+            public bool AskReplaceModuleLoosingConfigurationConfirmation(string sourceModuleRef, string destModuleRef) { Losses.Add("configuration"); return AcceptLoss; }
             public void ShowReportMessages(IEnumerable<ReportMessage> messages, string reportName, bool allowSave = false) { }
         }
 
@@ -161,6 +165,33 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
             controller.ReplaceCpuCommandExecute();
             Assert.Equal(12, CurrentPlc.Cpu.DigitalInputs[0].Filter);
             Assert.Null(CurrentPlc.Cpu.DigitalInputs[0].Symbol);
+        }
+
+        [Fact]
+        public void AReplacingModuleKeepsWhatTheUserAnswersToKeepAndAsksBeforeLosingTheRest()
+        {
+            var view = new View { Keep = ConversionType.Configuration };
+            var controller = NewController(view, "CPU24T");
+            Drop(controller, new ModuleExtensionObject { Reference = "TM3-DI8" }, 0);
+            controller.AddExtensionCommandExecute();
+            CurrentPlc.Extensions[0].DigitalInputs[0].Filter = 12;
+            CurrentPlc.Extensions[0].DigitalInputs[0].Symbol = "START";
+
+            Drop(controller, new ModuleExtensionObject { Reference = "TM2-DI8" }, 0);
+            controller.ReplaceExpansion(false, (ModuleExtensionObject)CurrentPlc.Extensions[0]);
+            Assert.Equal(12, CurrentPlc.Extensions[0].DigitalInputs[0].Filter);
+            Assert.Null(CurrentPlc.Extensions[0].DigitalInputs[0].Symbol);
+            Assert.Empty(view.Losses);
+
+            CurrentPlc.Extensions[0].DigitalInputs[0].Comment = "start button";
+            Drop(controller, new ModuleExtensionObject { Reference = "TM3-DQ8" }, 0);
+            controller.ReplaceExpansion(false, (ModuleExtensionObject)CurrentPlc.Extensions[0]);
+            Assert.Equal("TM2-DI8", CurrentPlc.Extensions[0].Reference);
+
+            view.AcceptLoss = true;
+            controller.ReplaceExpansion(false, (ModuleExtensionObject)CurrentPlc.Extensions[0]);
+            Assert.Equal("TM3-DQ8", CurrentPlc.Extensions[0].Reference);
+            Assert.Equal(new[] { "configuration", "configuration", "symbols" }, view.Losses);
         }
 
         [Fact]

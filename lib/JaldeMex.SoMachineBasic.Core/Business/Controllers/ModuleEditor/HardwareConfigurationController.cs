@@ -337,8 +337,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         private static void Keep(CpuDeviceObject oldCpu, CpuDeviceObject newCpu, ConversionType keep)
         {
             var configuration = (keep & ConversionType.Configuration) == ConversionType.Configuration;
+            KeepObjects(oldCpu, newCpu, keep);
+            if (configuration && oldCpu.EthernetConfiguration != null && newCpu.EthernetConfiguration != null)
+            {
+                newCpu.EthernetConfiguration = oldCpu.EthernetConfiguration;
+            }
+
+            if (configuration && oldCpu.AdditionalSerialLineConfiguration != null && newCpu.AdditionalSerialLineConfiguration != null)
+            {
+                newCpu.AdditionalSerialLineConfiguration = oldCpu.AdditionalSerialLineConfiguration;
+            }
+        }
+
+        /// <summary>
+        /// Gives the I/O of a new device what it keeps of the I/O of the same kind and address of the device it replaces.
+        /// </summary>
+        private static void KeepObjects(DeviceObject oldDevice, DeviceObject newDevice, ConversionType keep)
+        {
+            var configuration = (keep & ConversionType.Configuration) == ConversionType.Configuration;
             var symbols = (keep & ConversionType.SymbolAndComment) == ConversionType.SymbolAndComment;
-            var pairs = Objects(oldCpu).Join(Objects(newCpu), o => o.GetType().Name + o.Address, n => n.GetType().Name + n.Address, (o, n) => new { o, n });
+            var pairs = Objects(oldDevice).Join(Objects(newDevice), Key, Key, (o, n) => new { o, n });
             foreach (var pair in pairs)
             {
                 var symbol = symbols ? pair.o.Symbol : pair.n.Symbol;
@@ -351,16 +369,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
                 pair.n.Symbol = symbol;
                 pair.n.Comment = comment;
             }
+        }
 
-            if (configuration && oldCpu.EthernetConfiguration != null && newCpu.EthernetConfiguration != null)
-            {
-                newCpu.EthernetConfiguration = oldCpu.EthernetConfiguration;
-            }
-
-            if (configuration && oldCpu.AdditionalSerialLineConfiguration != null && newCpu.AdditionalSerialLineConfiguration != null)
-            {
-                newCpu.AdditionalSerialLineConfiguration = oldCpu.AdditionalSerialLineConfiguration;
-            }
+        private static string Key(Entities.PLCObjects.BasePlcObject plcObject)
+        {
+            return plcObject.GetType().Name + plcObject.Address;
         }
 
         private static IEnumerable<Entities.PLCObjects.BasePlcObject> Objects(DeviceObject device)
@@ -482,7 +495,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
 
         /// <summary>
         /// Replaces a module of the configuration by the dragged one; a module moved from the
-        /// configuration leaves its former place.
+        /// configuration leaves its former place. A module of the catalog keeps what the user answers to
+        /// keep (all when no view asks) of the replaced module's I/O of the same kind and address: their
+        /// configuration, their symbols and comments. When it can keep none, the user agrees first to lose
+        /// the configuration; then to lose the symbols and comments of the I/O it cannot keep.
         /// </summary>
         /// <param name="isMoved">Whether the dragged module comes from the configuration.</param>
         /// <param name="replaced">The module replaced.</param>
@@ -494,6 +510,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
                 return;
             }
 
+            var module = isMoved ? null : Create<ModuleExtensionObject>(this.DraggedDevice.Reference, position + 1, 0);
+            var keys = isMoved ? new List<string>() : Objects(module).Select(Key).ToList();
+            var kept = Objects(replaced).Where(o => keys.Contains(Key(o))).ToList();
+            var keep = kept.Any() ? ConversionType.Configuration | ConversionType.SymbolAndComment : ConversionType.None;
+            if (this.AttachedView != null)
+            {
+                try
+                {
+                    if (keep != ConversionType.None)
+                    {
+                        keep = this.AttachedView.AskKeepConfigurationSymbolAndComment(keep);
+                    }
+                    else if (!this.AttachedView.AskReplaceModuleLoosingConfigurationConfirmation(replaced.Reference, this.DraggedDevice.Reference))
+                    {
+                        return;
+                    }
+                }
+                catch (OperationCanceledException)
+                {
+                    return;
+                }
+
+                if (Objects(replaced).Except(kept).Any(o => !string.IsNullOrEmpty(o.Symbol) || !string.IsNullOrEmpty(o.Comment))
+                    && !this.AttachedView.AskReplaceModuleLoosingSymbolOrCommentConfirmation(replaced.Reference, this.DraggedDevice.Reference))
+                {
+                    return;
+                }
+            }
+
             if (isMoved)
             {
                 this.Plc.Extensions.Remove((ModuleExtensionObject)this.DraggedDevice);
@@ -502,7 +547,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             }
             else
             {
-                this.Plc.Extensions[position] = Create<ModuleExtensionObject>(this.DraggedDevice.Reference, 0, 0);
+                KeepObjects(replaced, module, keep);
+                this.Plc.Extensions[position] = module;
             }
 
             this.AddressModules();

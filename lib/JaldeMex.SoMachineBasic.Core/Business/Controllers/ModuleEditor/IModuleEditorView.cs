@@ -32,6 +32,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         ConversionType AskKeepConfigurationSymbolAndComment(ConversionType conversionType);
 
         /// <summary>
+        /// Asks whether to replace a module, losing the symbols and comments the new one cannot keep.
+        /// </summary>
+        /// <param name="sourceModuleRef">The module replaced.</param>
+        /// <param name="destModuleRef">The module replacing it.</param>
+        /// <returns>true to replace.</returns>
+        bool AskReplaceModuleLoosingSymbolOrCommentConfirmation(string sourceModuleRef, string destModuleRef);
+
+        /// <summary>
+        /// Asks whether to replace a module, losing its configuration.
+        /// </summary>
+        /// <param name="sourceModuleRef">The module replaced.</param>
+        /// <param name="destModuleRef">The module replacing it.</param>
+        /// <returns>true to replace.</returns>
+        bool AskReplaceModuleLoosingConfigurationConfirmation(string sourceModuleRef, string destModuleRef);
+
+        /// <summary>
         /// Asks the user a question.
         /// </summary>
         QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses);
