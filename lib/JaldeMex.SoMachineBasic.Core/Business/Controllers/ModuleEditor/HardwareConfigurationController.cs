@@ -337,26 +337,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         private static void Keep(CpuDeviceObject oldCpu, CpuDeviceObject newCpu, ConversionType keep)
         {
             var configuration = (keep & ConversionType.Configuration) == ConversionType.Configuration;
-            KeepObjects(oldCpu, newCpu, keep);
-            if (configuration && oldCpu.EthernetConfiguration != null && newCpu.EthernetConfiguration != null)
-            {
-                newCpu.EthernetConfiguration = oldCpu.EthernetConfiguration;
-            }
-
-            if (configuration && oldCpu.AdditionalSerialLineConfiguration != null && newCpu.AdditionalSerialLineConfiguration != null)
-            {
-                newCpu.AdditionalSerialLineConfiguration = oldCpu.AdditionalSerialLineConfiguration;
-            }
-        }
-
-        /// <summary>
-        /// Gives the I/O of a new device what it keeps of the I/O of the same kind and address of the device it replaces.
-        /// </summary>
-        private static void KeepObjects(DeviceObject oldDevice, DeviceObject newDevice, ConversionType keep)
-        {
-            var configuration = (keep & ConversionType.Configuration) == ConversionType.Configuration;
             var symbols = (keep & ConversionType.SymbolAndComment) == ConversionType.SymbolAndComment;
-            var pairs = Objects(oldDevice).Join(Objects(newDevice), Key, Key, (o, n) => new { o, n });
+            var pairs = Objects(oldCpu).Join(Objects(newCpu), o => o.GetType().Name + o.Address, n => n.GetType().Name + n.Address, (o, n) => new { o, n });
             foreach (var pair in pairs)
             {
                 var symbol = symbols ? pair.o.Symbol : pair.n.Symbol;
@@ -369,11 +351,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
                 pair.n.Symbol = symbol;
                 pair.n.Comment = comment;
             }
-        }
 
-        private static string Key(Entities.PLCObjects.BasePlcObject plcObject)
-        {
-            return plcObject.GetType().Name + plcObject.Address;
+            if (configuration && oldCpu.EthernetConfiguration != null && newCpu.EthernetConfiguration != null)
+            {
+                newCpu.EthernetConfiguration = oldCpu.EthernetConfiguration;
+            }
+
+            if (configuration && oldCpu.AdditionalSerialLineConfiguration != null && newCpu.AdditionalSerialLineConfiguration != null)
+            {
+                newCpu.AdditionalSerialLineConfiguration = oldCpu.AdditionalSerialLineConfiguration;
+            }
         }
 
         private static IEnumerable<Entities.PLCObjects.BasePlcObject> Objects(DeviceObject device)
@@ -554,6 +541,32 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             this.AddressModules();
 
             this.SelectedIndex = position;
+        }
+
+        /// <summary>
+        /// Gives the I/O of a new module what it keeps of the I/O of the same kind and address of the module it replaces.
+        /// </summary>
+        private static void KeepObjects(DeviceObject oldDevice, DeviceObject newDevice, ConversionType keep)
+        {
+            var configuration = (keep & ConversionType.Configuration) == ConversionType.Configuration;
+            var symbols = (keep & ConversionType.SymbolAndComment) == ConversionType.SymbolAndComment;
+            foreach (var pair in Objects(oldDevice).Join(Objects(newDevice), Key, Key, (o, n) => new { o, n }))
+            {
+                var symbol = symbols ? pair.o.Symbol : pair.n.Symbol;
+                var comment = symbols ? pair.o.Comment : pair.n.Comment;
+                if (configuration)
+                {
+                    pair.n.CopyValuesFrom(pair.o);
+                }
+
+                pair.n.Symbol = symbol;
+                pair.n.Comment = comment;
+            }
+        }
+
+        private static string Key(Entities.PLCObjects.BasePlcObject plcObject)
+        {
+            return plcObject.GetType().Name + plcObject.Address;
         }
 
         /// <summary>
