@@ -337,21 +337,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         private static void Keep(CpuDeviceObject oldCpu, CpuDeviceObject newCpu, ConversionType keep)
         {
             var configuration = (keep & ConversionType.Configuration) == ConversionType.Configuration;
-            var symbols = (keep & ConversionType.SymbolAndComment) == ConversionType.SymbolAndComment;
-            var pairs = Objects(oldCpu).Join(Objects(newCpu), o => o.GetType().Name + o.Address, n => n.GetType().Name + n.Address, (o, n) => new { o, n });
-            foreach (var pair in pairs)
-            {
-                var symbol = symbols ? pair.o.Symbol : pair.n.Symbol;
-                var comment = symbols ? pair.o.Comment : pair.n.Comment;
-                if (configuration)
-                {
-                    pair.n.CopyValuesFrom(pair.o);
-                }
-
-                pair.n.Symbol = symbol;
-                pair.n.Comment = comment;
-            }
-
+            KeepObjects(oldCpu, newCpu, keep);
             if (configuration && oldCpu.EthernetConfiguration != null && newCpu.EthernetConfiguration != null)
             {
                 newCpu.EthernetConfiguration = oldCpu.EthernetConfiguration;
