@@ -49,6 +49,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
         public void OnViewLoaded(IFirmwareUpdateView firmwareUpdateView)
         {
             AttachedView = firmwareUpdateView;
+            ShowPendingMessage();
         }
     }
 }

@@ -30,6 +30,20 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
         }
 
         #endregion            
+
+        /// <summary>
+        /// Closes the commissioning window that holds the view.
+        /// </summary>
+        /// <param name="sender">The close button.</param>
+        /// <param name="e">The event data.</param>
+        private void CloseButtonClick(object sender, System.Windows.RoutedEventArgs e)
+        {
+            var window = System.Windows.Window.GetWindow(this);
+            if (window != null)
+            {
+                window.Close();
+            }
+        }
       
         #region IStartPageCommissioningView Members
 

@@ -110,8 +110,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
             SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.Cpu.Reference = "CPU2";
             _connection.ConnectCommandExecute();
 
-            Assert.Equal(DeviceMessageLevel.Error, check.Checks[0].Level);
-            Assert.Equal(DeviceMessageLevel.Information, check.Checks[1].Level);
+            Assert.EndsWith(": CPU2", check.Checks[0].Message);
+            Assert.Equal(DeviceMessageLevel.Error, check.Checks[1].Level);
+            Assert.EndsWith(": CPU1", check.Checks[1].Message);
+            Assert.Equal(DeviceMessageLevel.Information, check.Checks[2].Level);
         }
 
         [Fact]

@@ -1,9 +1,12 @@
 using System;
+using System.IO;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 using Xunit;
@@ -102,6 +105,45 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
             var uploaded = Assert.IsType<FreePou>(Assert.Single(SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous));
             Assert.Equal("LD %I0.0", uploaded.RungEntities.Single().IlCode);
             Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
+        }
+
+        [Fact]
+        public void UploadIntoANewProjectGivesBackTheModulesSymbolsAndPasswordDownloaded()
+        {
+            var project = _connection.CurrentProject;
+            project.HardwareConfiguration.Plc.Extensions.Add(new ModuleExtensionObject { Reference = "EXT8" });
+            project.SoftwareConfiguration.Symbols.Add(new SymbolEntity { Address = "%M0", Symbol = "Start" });
+            project.GlobalProperties.ApplicationProtection.IsEnabled = true;
+            project.GlobalProperties.ApplicationProtection.Password = "secret";
+            _connection.ConnectionDevicesController.SelectedDevice.UserPassword = "secret";
+            _connection.ConnectCommandExecute();
+            _connection.DownloadCommandExecute();
+
+            project.HardwareConfiguration.Plc.Extensions.Clear();
+            _connection.Refresh();
+            Assert.False(_connection.ApplicationContext.IsSyncWithPlc);
+
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            _connection.UploadCommandExecute();
+            var uploaded = SoMachineBasicContext.Instance.CurrentProject;
+            Assert.Equal("EXT8", Assert.Single(uploaded.HardwareConfiguration.Plc.Extensions).Reference);
+            Assert.Equal("Start", Assert.Single(uploaded.SoftwareConfiguration.Symbols).Symbol);
+            Assert.Equal("secret", uploaded.GlobalProperties.ApplicationProtection.Password);
+            Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
+        }
+
+        [Fact]
+        public void FirmwareOfferedOnceDisconnectedIsNewerThanTheControllerWas()
+        {
+            var folder = Directory.CreateTempSubdirectory().FullName;
+            File.WriteAllText(Path.Combine(folder, "CTRL_V1.0.0.0.mfw"), "x");
+            VersioningController.FirmwareFolder = folder;
+            _connection.ConnectCommandExecute();
+
+            // "Update now" disconnects before it looks for the file.
+            _connection.DisconnectCommandExecute();
+
+            Assert.Equal(string.Empty, _connection.VersioningController.GetMaxVersionFirmwarePath());
         }
 
         [Fact]

@@ -22,7 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
         /// <summary>Gets or sets the password protecting the application, null when none.</summary>
         public string Password { get; set; }
 
-        /// <summary>Gets or sets the program (the project's software configuration) in the project file's form.</summary>
-        public string Program { get; set; }
+        /// <summary>Gets or sets the project (hardware, program, display, properties) in the project file's form.</summary>
+        public string Project { get; set; }
     }
 }

@@ -151,11 +151,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
 
         private void DownloadMetadata()
         {
-            var image = ApplicationImage.Build(this.CurrentProject);
-            var application = ConnectionPollingService.Instance.Device.Application;
-            application.Name = image.Name;
-            application.Description = image.Description;
-            application.Password = image.Password;
+            ApplicationImage.WriteMetadata(ConnectionPollingService.Instance.Device.Application, this.CurrentProject);
             this.Refresh();
         }
     }

@@ -46,8 +46,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             var project = this._connectionController.CurrentProject;
             var versioning = this._connectionController.VersioningController;
             var projectReference = project.HardwareConfiguration.Plc.Cpu.Reference;
+            this.Add(DeviceMessageLevel.Information, CommissioningTexts.Get("lblCurrentController") + ": " + projectReference);
             this.Add(string.IsNullOrEmpty(projectReference) || projectReference == device.Reference ? DeviceMessageLevel.Information : DeviceMessageLevel.Error,
-                CommissioningTexts.Get("lblCurrentController") + ": " + device.Reference);
+                CommissioningTexts.Get("ControllerTitle") + ": " + device.Reference);
             this.Add(versioning.CanDownload(project.ManagementLevel) ? DeviceMessageLevel.Information : DeviceMessageLevel.Error,
                 CommissioningTexts.Get("FirmwareLabel") + ": " + device.FirmwareVersion + " (" + versioning.LevelMaxPlcString + ")");
             if (device.Application == null)

@@ -1,9 +1,9 @@
+using System.Text.Json.Nodes;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.Business.ProjectManagement;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using Microsoft.Practices.ServiceLocation;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection
@@ -14,7 +14,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
     public static class ApplicationImage
     {
         /// <summary>
-        /// Builds the application of a project.
+        /// The project's own state, which the application leaves out: its file, and whether it is saved, checked or locked.
+        /// </summary>
+        private static readonly string[] ProjectStateFields = { "Name", "FullName", "IsDefaultProject", "IsDirty", "IsBuilt", "LastBuildDateTime", "HasOnlineChange", "IsPasswordLocked" };
+
+        /// <summary>
+        /// Builds the application of a project: the whole project in the project file's form, but for its own state.
         /// </summary>
         public static PlcApplication Build(SoMachineBasicProject project)
         {
@@ -27,27 +32,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
                 Reference = project.HardwareConfiguration.Plc.Cpu.Reference,
                 ManagementLevel = project.ManagementLevel,
                 Password = protection.IsEnabled ? protection.Password : null,
-                Program = ProjectFile.Write(project.SoftwareConfiguration)
+                Project = WriteProject(project)
             };
         }
 
         /// <summary>
-        /// Gives an application back as the project: a copy of the project (hardware, display, report setup), with the
-        /// application's name, description, level and program, becomes the current one, no longer the default one nor
-        /// saved; an application of another CPU replaces the CPU as the hardware configuration does (asking the module editor's view).
+        /// Gives an application back as the project: the application's project (hardware, program, symbols, display, report
+        /// setup, password), with the application's name, description and level, becomes the current one, no longer the
+        /// default one nor saved, locked when protected as an opened project is. An application that carries no project gives
+        /// a copy of the current one instead, whose CPU an application of another CPU replaces as the hardware configuration
+        /// does (asking the module editor's view).
         /// </summary>
         public static void ApplyTo(PlcApplication application, SoMachineBasicProject project)
         {
-            var given = ProjectFile.Read<SoMachineBasicProject>(ProjectFile.Write(project));
+            var given = ProjectFile.Read<SoMachineBasicProject>(application.Project ?? ProjectFile.Write(project));
             var informations = given.GlobalProperties.ProjectInformations;
             informations.ProjectName = application.Name;
             informations.Description = application.Description;
-            if (application.Program != null)
-            {
-                given.SoftwareConfiguration = ProjectFile.Read<SoftwareConfiguration>(application.Program);
-            }
-
             given.ManagementLevel = application.ManagementLevel;
+            given.IsPasswordLocked = given.GlobalProperties.ProjectProtection.IsProtected;
             given.IsDefaultProject = false;
             given.FullName = string.Empty;
             given.Name = null;
@@ -60,7 +63,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         }
 
         /// <summary>
-        /// Tells whether an application is the one a project builds (same name, description, CPU, level, password and program).
+        /// Tells whether an application is the one a project builds (same name, description, CPU, level, password and project).
         /// </summary>
         public static bool IsApplicationOf(PlcApplication application, SoMachineBasicProject project)
         {
@@ -72,7 +75,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             var built = Build(project);
             return application.Name == built.Name && application.Description == built.Description
                 && application.Reference == built.Reference && application.ManagementLevel == built.ManagementLevel
-                && application.Password == built.Password && application.Program == built.Program;
+                && application.Password == built.Password && application.Project == built.Project;
+        }
+
+        /// <summary>
+        /// Writes the name, description and password of a project into an application, in its project as well.
+        /// </summary>
+        public static void WriteMetadata(PlcApplication application, SoMachineBasicProject project)
+        {
+            var image = Build(project);
+            application.Name = image.Name;
+            application.Description = image.Description;
+            application.Password = image.Password;
+            if (application.Project != null)
+            {
+                var held = ProjectFile.Read<SoMachineBasicProject>(application.Project);
+                held.GlobalProperties.ProjectInformations.ProjectName = image.Name;
+                held.GlobalProperties.ProjectInformations.Description = image.Description;
+                held.GlobalProperties.ApplicationProtection.IsEnabled = project.GlobalProperties.ApplicationProtection.IsEnabled;
+                held.GlobalProperties.ApplicationProtection.Password = project.GlobalProperties.ApplicationProtection.Password;
+                application.Project = WriteProject(held);
+            }
         }
 
         /// <summary>
@@ -86,6 +109,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             }
 
             return application.Password == password;
+        }
+
+        private static string WriteProject(SoMachineBasicProject project)
+        {
+            var written = JsonNode.Parse(ProjectFile.Write(project)).AsObject();
+            foreach (var field in ProjectStateFields)
+            {
+                written.Remove(field);
+            }
+
+            return written.ToJsonString();
         }
     }
 }

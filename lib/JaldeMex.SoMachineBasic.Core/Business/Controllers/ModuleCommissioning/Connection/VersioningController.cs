@@ -21,6 +21,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         private readonly IManagementLevelService _managementLevelService;
         private bool _isPasswordUnlocked = true;
         private string _firmwareVersion;
+        private string _connectedFirmwareVersion;
         private ManagementLevel _levelMaxPlc;
         private ManagementLevel _plcApplicationLevel;
 
@@ -97,6 +98,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         {
             Version firmware;
             this.FirmwareVersion = device != null ? device.FirmwareVersion : null;
+            this._connectedFirmwareVersion = device != null ? device.FirmwareVersion : this._connectedFirmwareVersion;
             this.PlcApplicationLevel = device != null && device.Application != null ? device.Application.ManagementLevel : ManagementLevel.Undefined;
             var levelMax = device != null && Version.TryParse(device.FirmwareVersion, out firmware)
                 ? this._managementLevelService.GetManagementLevel(firmware)
@@ -127,7 +129,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
 
         /// <summary>
         /// Gets the firmware file of the highest version in the firmware folder, when it is newer
-        /// than the controller's; empty otherwise.
+        /// than the controller's (the last one connected: the update runs once disconnected); empty otherwise.
         /// </summary>
         public string GetMaxVersionFirmwarePath()
         {
@@ -137,7 +139,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             }
 
             Version current;
-            Version.TryParse(this._firmwareVersion ?? string.Empty, out current);
+            Version.TryParse(this._connectedFirmwareVersion ?? string.Empty, out current);
             var newest = Directory.GetFiles(FirmwareFolder, "*" + FirmwareExtension)
                 .Select(f => new { Path = f, Version = GetFirmwareVersion(f) })
                 .Where(f => f.Version != null && (current == null || f.Version > current))

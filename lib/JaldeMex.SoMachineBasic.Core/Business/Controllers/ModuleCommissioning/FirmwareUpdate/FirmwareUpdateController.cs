@@ -16,6 +16,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
     {
         private string _firmwareFileName;
         private string _controllerFirmwareVersion;
+        private string _pendingMessageKey;
+        private InformationLevel _pendingMessageLevel;
 
         /// <summary>Gets or sets the firmware file.</summary>
         public string FirmwareFileName
@@ -133,11 +135,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             }
         }
 
+        /// <summary>
+        /// Shows the result of an update run before the view was given (the connection's "update now"
+        /// switches to the page and updates at once); called when the view is given.
+        /// </summary>
+        protected void ShowPendingMessage()
+        {
+            var messageKey = this._pendingMessageKey;
+            this._pendingMessageKey = null;
+            if (messageKey != null)
+            {
+                this.Notify(messageKey, this._pendingMessageLevel);
+            }
+        }
+
         private void Notify(string messageKey, InformationLevel level)
         {
             if (this.AttachedView != null)
             {
                 this.AttachedView.Display(CommissioningTexts.Get(messageKey), CommissioningTexts.Get("headerFirmwareUpdate"), level);
+            }
+            else
+            {
+                this._pendingMessageKey = messageKey;
+                this._pendingMessageLevel = level;
             }
         }
     }
