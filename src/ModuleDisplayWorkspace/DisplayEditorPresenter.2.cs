@@ -22,8 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
 {
     public partial class DisplayEditorPresenter : DisplayControllerBase<IDisplayEditorView>, IDisplayValidator, IDataErrorInfo
     {
-        /// <summary>The first level with a display, below which the conversion of the display application returns (M2516).</summary>
-        private const int MinimumDisplayFunctionalLevel = (int)JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel.ManagementLevel.M2516;
+        private const int MinimumDisplayFunctionalLevel = 12;
 
         #region public functions & methods and properties
 

@@ -1,16 +1,17 @@
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
 {
     /// <summary>
-    /// Functional level of an application: the higher, the more features it may use.
+    /// Functional level of an application: the higher, the more features it may use. The display reads the numbers:
+    /// 12 the first level it converts its application at, 16 the level of its trend and alarm functions.
     /// </summary>
     public enum ManagementLevel
     {
         Undefined = 0,
         L1 = 1,
-        Level4 = 4,
-        Level05_Or_More = 5,
-        Level06_Or_More = 6,
-        ProPlusOEM = 7,
+        Level4 = 12,
+        Level05_Or_More = 16,
+        Level06_Or_More = 20,
+        ProPlusOEM = 24,
 
         /// <summary>The level from which the display offers its advanced functions.</summary>
         RANGE_BFP_ADVANCED_FUNCTIONS = Level05_Or_More,

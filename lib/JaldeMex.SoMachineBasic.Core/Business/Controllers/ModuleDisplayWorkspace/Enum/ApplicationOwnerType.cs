@@ -24,7 +24,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         DisplayLabel,
         DisplayNavigationButton,
         DisplayRectangleArea,
-        DisplaysString,
         F1,
         F2,
         Folder,
@@ -41,7 +40,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         Page,
         PressOwner,
         PushOwner,
-        RegistersString,
         ReportTranslationViewContainer,
         ScrollPanelRangeOwner,
         SetupBasicDisplayAlarms,
@@ -50,7 +48,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         TransferStartOwner,
         TranslationReportPage,
         TranslationViewPage,
-        TrendString,
         UserLabel,
 
         /// <summary>The page tree's nodes under the names the editor's selection takes: the general parameters,
@@ -72,10 +69,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         DisplayPage_SectionNode = Page,
 
         /// <summary>The footer buttons R2 to R4 as the page tree's factories name them, each a page's R2, R3, R4
-        /// in the order the factories place them.</summary>
+        /// in the order the factories place them (the monitor and bar graph pages' trend, registers and animations).</summary>
         R2Button = ButtonR2,
         MenuDisplayDownButton = ButtonR2,
         DiagnosisButtonDetail = ButtonR2,
+        TrendString = ButtonR2,
         DataPoints_Folder_SectionNode = ButtonR2,
         AlarmHistoryButton = ButtonR2,
         R3Button = ButtonR3,
@@ -83,10 +81,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         DiagnosisButtonTable = ButtonR3,
         Output_Folder_SectionNode = ButtonR3,
         AlarmCurrentButton = ButtonR3,
+        RegistersString = ButtonR3,
         R4Button = ButtonR4,
         MenuDisplayCancelButton = ButtonR4,
         DiagnosisButtonActive = ButtonR4,
         Input_Folder_SectionNode = ButtonR4,
+        DisplaysString = ButtonR4,
 
         /// <summary>The setup application (the display's fixed setup pages), under the names the files use.</summary>
         SETUP_APP,
