@@ -276,6 +276,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
                 }
 
                 this.RootNodes.Insert(2, new DisplayTreeItemViewModel(LocalizationResources.DisplayTreeItemLanguagesSupport, ApplicationOwnerType.LanguagesSupportContainer));
+                foreach (UserLabelLanguageViewModel language in UserLabelManagerViewModel.Instance.ActivatedLanguages)
+                {
+                    this.OnLanguageActivated(new UserLabelLanguageActivatedEventArgs(language));
+                }
             }
             else
             {

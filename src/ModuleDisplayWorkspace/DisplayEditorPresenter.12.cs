@@ -292,7 +292,15 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         {
             if (e.IsImport)
             {
-                UserLabelsManager.ImportTranslations(e.Format, e.LanguageCodes);
+                try
+                {
+                    UserLabelsManager.ImportTranslations(e.Format, e.LanguageCodes);
+                }
+                catch (Exception ex)
+                {
+                    // A file that is not a translations file fails in the reader, whichever way it is cut.
+                    AttachedView.Display(string.Format(Resources.LocalizationResources.DisplayTranslationsFileNotRead, ex.Message), Resources.LocalizationResources.dlgInvalidOperationTitle, InformationLevel.Error);
+                }
             }
             else
             {

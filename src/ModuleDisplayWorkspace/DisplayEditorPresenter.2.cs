@@ -232,6 +232,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                     && null != _homePage)
                 {
                     _homePage.OperatingApplicationHomePage = DisplayGeneralParameterViewModel.OperatingApplicationHomePage;
+                    _homePage.SaveToModel();
                     Valid();
                 }
                 else if (@"IsSetupAppProtected" == e.PropertyName)

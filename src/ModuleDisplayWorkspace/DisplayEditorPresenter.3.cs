@@ -275,6 +275,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             if (sender is ProjectDescriptor)
             {
                 DisplayValidatorManager.Instance.DisableUpdateMessageList(this);
+                CurrentFunctionalLevel = (sender as ProjectDescriptor).ManagementLevel;
                 _kpApplication = (sender as ProjectDescriptor).DisplayConfiguration;
 
                 _kpApplication.ClearAllSerializer(); // Empty the display configuration file to take into account pages added without using the Display.
@@ -471,6 +472,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         {
             if (e != null && e.PropertyName == "PageName")
             {
+                ((DisplayPage)sender).SaveToModel();
                 RaisePropertyChanged(PagesPropertyName);
 
                 NavigationViewModel.SetAvailableDestinations(_pages);

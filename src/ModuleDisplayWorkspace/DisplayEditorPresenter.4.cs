@@ -265,9 +265,15 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                     return;
                 }
 
+                int modelIndex = _kpApplication.Pages.IndexOf(_kpApplication.FindPage(templatePage.PageGuid));
                 RemovePage(_selectedPage, false);
 
                 newPage.SetModel(_kpApplication);
+                newPage.SaveToModel();
+                if (modelIndex >= 0)
+                {
+                    _kpApplication.Pages.Move(_kpApplication.Pages.Count - 1, modelIndex);
+                }
                 newPage.Changed += new DisplayBaseViewModel.ChangedEventHandler(PagePropertyChanged);
                 _pages.Insert(index, newPage);
 
@@ -412,6 +418,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             page.Changed += new DisplayBaseViewModel.ChangedEventHandler(PagePropertyChanged);
             page.Password = GeneralParameters.Password;
             _pages.Add(page);
+            page.SaveToModel();
 
             if (doValidation)
             {

@@ -248,6 +248,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                 alarmItem.DeleteItem();
             }
 
+            AlarmsSaveToModel();
+
             if (Alarms.Count > 0)
             {
                 SelectedItemAlarm = Alarms[0];

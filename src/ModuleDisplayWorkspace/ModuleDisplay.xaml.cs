@@ -153,6 +153,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
 
         private void DisplayHyperlink_Click(object sender, RoutedEventArgs e)
         {
+            _maincontroller = _maincontroller ?? ConnectionPresenter.Instance.MainController;
             _maincontroller.AttachedView.NavigateToConfigSerialLineWindow();
         }
 

@@ -2078,6 +2078,15 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to The file is not a translations file that can be imported: {0}.
+        /// </summary>
+        public static string DisplayTranslationsFileNotRead {
+            get {
+                return ResourceManager.GetString("DisplayTranslationsFileNotRead", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Save.
         /// </summary>
         public static string DisplayToolSave {

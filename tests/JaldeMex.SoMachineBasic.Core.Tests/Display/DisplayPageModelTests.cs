@@ -84,6 +84,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
         }
 
         [Fact]
+        public void ARenamedPageSavedAgainReplacesItsModelAndItsScreenName()
+        {
+            var application = new KP_Application();
+            var page = TemplateFactory.CreateTemplate(TemplateType.Monitor);
+            page.PageName = "M";
+            page.SetModel(application);
+            page.SaveToModel();
+            page.PageName = "N";
+            page.SaveToModel();
+
+            Assert.Equal("N", application.Pages.Single().Name);
+            Assert.Equal(new[] { "N" }, application.ScreenDefinitionFile.Screens.Keys);
+        }
+
+        [Fact]
         public void ATemplateConvertedToAPageKeepsItsItemsUnderANewIdentifier()
         {
             var template = new BarGraphTemplate { PageName = "G" };
@@ -98,15 +113,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
         }
 
         [Fact]
-        public void AnItemIsResizedByItsHandleAndNeverBelowOnePixel()
+        public void AnItemIsResizedByMovingItsHandleToTheMouseAndNeverBelowOnePixel()
         {
             var box = new RectangleViewModel { Left = 10, Top = 10, Width = 20, Height = 20 };
 
-            box.ResizeObjet(5, 5, 1);
-            Assert.Equal(new[] { 15, 15, 15, 15 }, new[] { box.Left, box.Top, box.Width, box.Height });
+            box.ResizeObjet(35, 40, 3);
+            box.ResizeObjet(35, 40, 3);
+            Assert.Equal(new[] { 10, 10, 25, 30 }, new[] { box.Left, box.Top, box.Width, box.Height });
 
-            box.ResizeObjet(-30, 0, 3);
-            Assert.Equal(15, box.Width);
+            box.ResizeObjet(5, 5, 1);
+            Assert.Equal(new[] { 5, 5, 30, 35 }, new[] { box.Left, box.Top, box.Width, box.Height });
+
+            box.ResizeObjet(0, 100, 3);
+            Assert.Equal(new[] { 30, 95 }, new[] { box.Width, box.Height });
         }
 
         [Fact]

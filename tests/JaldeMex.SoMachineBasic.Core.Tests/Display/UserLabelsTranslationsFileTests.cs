@@ -38,6 +38,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
         }
 
         [Fact]
+        public void ImportOfAllLanguagesFromASpreadsheetTakesEveryLanguageOfTheFile()
+        {
+            var file = new MemoryStream();
+            UserLabelsTranslationsFile.Export(Labels("Start", "Marche", "Start DE"), ImportExportFormat.Xls, new[] { UserLabelLanguageCode.French, UserLabelLanguageCode.German }, file);
+
+            var project = Labels("Start", "old", "alt");
+            file.Position = 0;
+            UserLabelsTranslationsFile.Import(project, ImportExportFormat.Xls, null, file);
+
+            Assert.Equal("Marche", project.Labels[0].Translations[UserLabelLanguageCode.French]);
+            Assert.Equal("Start DE", project.Labels[0].Translations[UserLabelLanguageCode.German]);
+        }
+
+        [Fact]
         public void ALabelKeyThatIsEmptyOrUsedIsRefused()
         {
             var configuration = Labels("Start", "Marche", "Start DE");

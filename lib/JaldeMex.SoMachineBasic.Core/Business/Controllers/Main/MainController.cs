@@ -78,7 +78,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main
                 this.RaisePropertyChanged("ProgramStatus");
             };
 
-            // The display's validation is the display's status.
+            // The display's validation is the display's status, from the validation made before this controller
+            // (the display tab's start load) on.
+            context.ApplicationContext.DisplayStatus = DisplayValidatorManager.Instance.MaxDisplayErrorLevel;
             DisplayValidatorManager.Instance.PropertyChanged += (s, e) =>
             {
                 if (e.PropertyName == "MaxDisplayErrorLevel")

@@ -68,23 +68,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
 
         /// <summary>
-        /// Resizes the item by dragging one of its handles by (dX, dY).
+        /// Resizes the item by dragging one of its handles (1 top left, 2 top right, 3 bottom right, 4 bottom left)
+        /// to the point (x, y) of the page, the mouse's position; the opposite sides stay.
         /// </summary>
-        public virtual void ResizeObjet(int dX, int dY, int handleNumber)
+        public virtual void ResizeObjet(int x, int y, int handleNumber)
         {
             bool movesLeft = handleNumber == 1 || handleNumber == 4;
             bool movesTop = handleNumber == 1 || handleNumber == 2;
-            int newWidth = movesLeft ? this.Width - dX : this.Width + dX;
-            int newHeight = movesTop ? this.Height - dY : this.Height + dY;
+            int newWidth = movesLeft ? this.Left + this.Width - x : x - this.Left;
+            int newHeight = movesTop ? this.Top + this.Height - y : y - this.Top;
             if (newWidth >= 1)
             {
-                this.Left += movesLeft ? dX : 0;
+                this.Left = movesLeft ? x : this.Left;
                 this.Width = newWidth;
             }
 
             if (newHeight >= 1)
             {
-                this.Top += movesTop ? dY : 0;
+                this.Top = movesTop ? y : this.Top;
                 this.Height = newHeight;
             }
         }
@@ -184,10 +185,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         /// <summary>
         /// A line has two handles (1 its start, 2 its end) and only gets longer or shorter.
         /// </summary>
-        public override void ResizeObjet(int dX, int dY, int handleNumber)
+        public override void ResizeObjet(int x, int y, int handleNumber)
         {
             bool horizontal = this.Orientation == LineOrientation.Horizontal;
-            base.ResizeObjet(horizontal ? dX : 0, horizontal ? 0 : dY, handleNumber == 1 ? 1 : 3);
+            bool start = handleNumber == 1;
+            int keptX = start ? this.Left : this.Left + this.Width;
+            int keptY = start ? this.Top : this.Top + this.Height;
+            base.ResizeObjet(horizontal ? x : keptX, horizontal ? keptY : y, start ? 1 : 3);
         }
 
         public override KP_Object ToModel()

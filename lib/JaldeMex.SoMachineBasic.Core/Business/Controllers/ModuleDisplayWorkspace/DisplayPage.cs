@@ -170,7 +170,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
 
         /// <summary>
-        /// Writes the page to its application: replaces its former model or adds it.
+        /// Writes the page to its application: replaces its former model (and its former name's screen) or adds it.
         /// </summary>
         public void SaveToModel()
         {
@@ -183,6 +183,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             var former = this.Model.FindPage(this.PageGuid);
             if (former != null)
             {
+                this.Model.ScreenDefinitionFile.Screens.Remove(former.Name ?? string.Empty);
                 this.Model.Pages[this.Model.Pages.IndexOf(former)] = model;
             }
             else

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserLabels.Events;
 using JaldeMex.Automation.SoMachineBasic.Display.UserLabelsInterfaces;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.UserLabels;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
@@ -122,15 +123,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
 
         /// <summary>
-        /// Takes the user labels of a project.
+        /// Takes the user labels of a project; its activated languages are published (the page list's nodes), and the
+        /// former project's languages it does not carry are published as deactivated.
         /// </summary>
         public void LoadModel(DisplayUserLabelsConfiguration configuration)
         {
+            var formerCodes = this.ActivatedLanguages.Select(language => language.Code).ToList();
             this._configuration = configuration;
             this.Languages = configuration.Languages.ToDictionary(language => language.Code, language => new UserLabelLanguageViewModel(language));
             foreach (var language in this.Languages.Values)
             {
                 language.PropertyChanged += (sender, e) => OnPropertyChanged("ActivatedLanguages");
+                if (language.IsActivated)
+                {
+                    PresenterHelper.Publish<UserLabelLanguageActivated, UserLabelLanguageActivatedEventArgs>(new UserLabelLanguageActivatedEventArgs(language));
+                }
+                else if (formerCodes.Contains(language.Code))
+                {
+                    PresenterHelper.Publish<UserLabelLanguageDeactivated, UserLabelLanguageDeactivatedEventArgs>(new UserLabelLanguageDeactivatedEventArgs(language));
+                }
             }
 
             this.Items.Clear();

@@ -56,7 +56,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
 
         /// <summary>
         /// Reads translations into the labels of <paramref name="configuration"/>: only the languages
-        /// given are taken, and only for keys the configuration holds.
+        /// given are taken (all of the file's when none is given), and only for keys the configuration holds.
         /// </summary>
         public static void Import(DisplayUserLabelsConfiguration configuration, ImportExportFormat format, UserLabelLanguageCode[] languageCodes, Stream stream)
         {
@@ -68,7 +68,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
                     continue;
                 }
 
-                foreach (var text in entry.Value.Where(pair => languageCodes.Contains(pair.Key)))
+                foreach (var text in entry.Value.Where(pair => languageCodes == null || languageCodes.Contains(pair.Key)))
                 {
                     label.Translations[text.Key] = text.Value;
                 }
