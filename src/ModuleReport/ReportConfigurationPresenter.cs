@@ -440,6 +440,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
                 firstTreeItem.IsSelected = true;
                 SelectedItem = firstTreeItem;
             }
+            // The root may already be selected, so every binding (the page setup included) re-reads
+            // the new project through the base's notification.
+            base.OnCurrentProjectChanged(sender, args);
             PresenterHelper.Suscribe<SubReportActivationChangedEvent, SubReportActivationChangedEventArgs>(OnSubReportActivationChanged, ThreadOption.UIThread);
         }
 

@@ -6,6 +6,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Report;
@@ -71,6 +72,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Report
         }
 
         [Fact]
+        public void HardwareInputsShareTheSymbolListsSymbols()
+        {
+            var project = new SoMachineBasicProject();
+            var inputs = project.HardwareConfiguration.Plc.Cpu.DigitalInputs;
+            inputs.Add(new DiscretInput { Address = "%I0.0" });
+            inputs.Add(new DiscretInput { Address = "%I0.1", Symbol = "Stop" });
+            project.SoftwareConfiguration.Symbols.Add(new SymbolEntity { Address = "%I0.0", Symbol = "Start" });
+            Choose(project, ReportManagerConfiguration.HardwareConfigurationId, true, true);
+
+            var lines = new ReportContentBuilder(project).Build(Definitions.SubReports, false)
+                .Single(s => s.SubReport.Guid == ReportManagerConfiguration.HardwareConfigurationId).Lines.Select(l => l.Text).ToList();
+            Assert.Contains("%I0.0  Start", lines);
+            Assert.Contains("%I0.1  Stop", lines);
+            Assert.Equal("Stop", project.SoftwareConfiguration.Symbols.Single(s => s.Address == "%I0.1").Symbol);
+        }
+
+        [Fact]
         public void ProgramPrintsTheInstructionListUnlessItsOptionIsOff()
         {
             var project = new SoMachineBasicProject();
@@ -84,6 +102,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Report
             Choose(project, ReportManagerConfiguration.ProgramId, true, false);
             Assert.Contains("start", program());
             Assert.DoesNotContain("ST %Q0.0", program());
+        }
+
+        [Fact]
+        public void LadderRungIsDrawnInItsHeightAndAnIlRungStaysText()
+        {
+            var project = new SoMachineBasicProject();
+            var pou = new FreePou { Number = 3 };
+            var ladder = new RungEntity { IlCode = "LD %I0.0\nST %Q0.0" };
+            ladder.LadderEntities.Add(new LadderEntity { ElementType = ProgramElementTypes.NormalContact, Address = "%I0.0" });
+            pou.RungEntities.Add(ladder);
+            pou.RungEntities.Add(new RungEntity { Language = LanguageType.Il, IlCode = "LD %I0.1\nST %Q0.1" });
+            project.SoftwareConfiguration.FreePous.Add(pou);
+
+            var section = new ReportContentBuilder(project).Build(Definitions.SubReports, false).Single(s => s.SubReport.Guid == ReportManagerConfiguration.ProgramId);
+            var drawn = section.Lines.Single(l => l.DiagramRung != null);
+            Assert.Same(ladder, drawn.DiagramRung);
+            Assert.DoesNotContain(section.Lines, l => l.Text == "    ST %Q0.0");
+            Assert.Contains(section.Lines, l => l.Text == "    ST %Q0.1");
+
+            drawn.Height = 150;
+            var layout = new ReportPageLayout(new PageSetup());
+            layout.Layout(new[] { section });
+            var placed = layout.Pages.SelectMany(p => p.Lines).ToList();
+            var next = placed[placed.FindIndex(l => l.Line == drawn) + 1];
+            Assert.Equal(150, next.Top - placed.Single(l => l.Line == drawn).Top);
         }
 
         [Fact]

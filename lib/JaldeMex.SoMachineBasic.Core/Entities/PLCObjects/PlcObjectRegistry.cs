@@ -39,6 +39,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                 var program = this._project().SoftwareConfiguration;
                 var plc = this._project().HardwareConfiguration.Plc;
                 var devices = new DeviceObject[] { plc.Cpu, plc.Cartridge1, plc.Cartridge2 }.Concat(plc.Extensions).Where(d => d != null).ToList();
+                devices.ForEach(d => d.AttachSymbolStore(program.Symbols));
                 return new IEnumerable<BasePlcObject>[]
                 {
                     program.Timers, program.Counters, program.MemoryBits, program.MemoryWords, program.ConstantWords, program.FastCounters,
@@ -75,6 +76,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         {
             var plc = this._project().HardwareConfiguration.Plc;
             var devices = new DeviceObject[] { plc.Cpu, plc.Cartridge1, plc.Cartridge2 }.Concat(plc.Extensions).Where(d => d != null).ToList();
+            devices.ForEach(d => d.AttachSymbolStore(this._project().SoftwareConfiguration.Symbols));
             switch (kind)
             {
                 case ProgramTreeItemType.Input:

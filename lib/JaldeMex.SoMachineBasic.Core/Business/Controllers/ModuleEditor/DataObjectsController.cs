@@ -26,7 +26,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         /// <param name="createRow">Makes the row of an object.</param>
         protected DataObjectsController(IEnumerable<T> objects, Func<T, TRow> createRow)
         {
-            this.DataObjects = new ObservableCollection<TRow>(objects.Select(createRow));
+            var list = objects.ToList();
+            BasePlcObject.AttachAll(list, this.CurrentProject.SoftwareConfiguration.Symbols);
+            this.DataObjects = new ObservableCollection<TRow>(list.Select(createRow));
         }
 
         /// <summary>

@@ -148,7 +148,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
             var plc = this._project.HardwareConfiguration.Plc;
             var devices = new List<DeviceObject> { plc.Cpu, plc.Cartridge1, plc.Cartridge2 };
             devices.AddRange(plc.Extensions);
-            return devices.Where(d => d != null);
+            devices = devices.Where(d => d != null).ToList();
+            devices.ForEach(d => d.AttachSymbolStore(this._project.SoftwareConfiguration.Symbols));
+            return devices;
         }
 
         private static string Describe(DeviceObject device)
@@ -257,7 +259,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
                         section.Add("    " + rung.Comment);
                     }
 
-                    if (withInstructionList && !string.IsNullOrEmpty(rung.IlCode))
+                    // A ladder rung is drawn; an instruction list rung is printed as text.
+                    if (withInstructionList && rung.Language == LanguageType.Ladder && rung.LadderEntities.Count > 0)
+                    {
+                        section.Lines.Add(new ReportLine { Text = rung.Name, DiagramRung = rung });
+                    }
+                    else if (withInstructionList && !string.IsNullOrEmpty(rung.IlCode))
                     {
                         foreach (var code in rung.IlCode.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None))
                         {

@@ -1,9 +1,10 @@
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
 {
     /// <summary>
-    /// One line of a report section: a text, or the diagram of a Grafcet POU.
+    /// One line of a report section: a text, the diagram of a Grafcet POU or the ladder of a rung.
     /// </summary>
     public class ReportLine
     {
@@ -15,5 +16,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
 
         /// <summary>Gets or sets the POU whose diagram the line holds, if any.</summary>
         public ProgramOrganizationUnits DiagramPou { get; set; }
+
+        /// <summary>Gets or sets the rung whose ladder the line holds, if any.</summary>
+        public RungEntity DiagramRung { get; set; }
+
+        /// <summary>Gets or sets the height the line takes, in hundredths of an inch; 0 for a text's or a diagram's.</summary>
+        public double Height { get; set; }
     }
 }

@@ -106,7 +106,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
                 int titlePage = -1;
                 foreach (var line in lines)
                 {
-                    double height = line.DiagramPou != null ? DiagramHeight : LineHeight;
+                    double height = line.Height > 0 ? line.Height : (line.DiagramPou != null || line.DiagramRung != null ? DiagramHeight : LineHeight);
                     // A line always goes on an empty page, even when the margins leave it too little room.
                     bool newSection = line == title && section.StartsOnNewPage;
                     if (page == null || (page.Lines.Count > 0 && (newSection || top + height > bottom)))

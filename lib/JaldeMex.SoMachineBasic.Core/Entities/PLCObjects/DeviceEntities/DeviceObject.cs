@@ -55,6 +55,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         public ObservableCollection<PulseTrainOutput> PulseTrainOutputs { get; }
 
         /// <summary>
+        /// Makes the device's I/O objects keep their symbols and comments in the project's store, as the
+        /// program's objects do: one symbol for an address, whether the symbol list or an I/O grid gave it.
+        /// </summary>
+        internal void AttachSymbolStore(ObservableCollection<Program.SymbolEntity> store)
+        {
+            foreach (var objects in new System.Collections.IList[] { this.DigitalInputs, this.DigitalOutputs, this.AnalogInputs, this.AnalogOutputs, this.HighSpeedCounters, this.PulseTrainOutputs })
+            {
+                BasePlcObject.AttachAll(objects, store);
+            }
+        }
+
+        /// <summary>
         /// Gets or sets the catalog reference.
         /// </summary>
         public string Reference
