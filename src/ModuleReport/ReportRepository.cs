@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using Microsoft.Practices.ServiceLocation;
 using Northwoods.GoXam;
 using Northwoods.GoXam.Model;
@@ -13,11 +15,14 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Report;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport.Controls;
 using System.Windows.Markup;
 using System.Xaml;
 
@@ -115,6 +120,37 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
 			//we unsubscribe event. Easy memory leak
 			grafcetEditor.GrafcetPresenter.UnsubscribeEvent();
 			return grafcetReportData;
+		}
+
+		/// <summary>
+		/// Draws a ladder rung with the ladder editor's controls (ReportLadderRungView). An element whose operand has a
+		/// symbol or a comment gets a footnote: its number on the element, the address, symbol and comment under the rung.
+		/// </summary>
+		public override ImageSource GetLadderRung(RungEntity rung)
+		{
+			RungController controller = new RungController(rung, null);
+			List<string> footnotes = new List<string>();
+			foreach (var element in controller.LadderElements)
+			{
+				var plcObject = SoMachineBasicContext.Instance.PlcObjects.GetPlcObject(element.Address, false);
+				if (plcObject != null && (!string.IsNullOrEmpty(plcObject.Symbol) || !string.IsNullOrEmpty(plcObject.Comment)))
+				{
+					element.ReportFootnote = (footnotes.Count + 1).ToString(CultureInfo.InvariantCulture);
+					footnotes.Add(string.Join("  ", new[] { element.ReportFootnote, plcObject.Address, plcObject.Symbol, plcObject.Comment }.Where(t => !string.IsNullOrEmpty(t))));
+				}
+			}
+
+			ReportLadderRungView view = new ReportLadderRungView(controller, footnotes);
+			view.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
+			view.Arrange(new Rect(view.DesiredSize));
+			view.UpdateLayout();
+
+			// Twice the screen's resolution, for the printed page.
+			RenderTargetBitmap image = new RenderTargetBitmap(Math.Max(1, (int)Math.Ceiling(view.ActualWidth * 2)), Math.Max(1, (int)Math.Ceiling(view.ActualHeight * 2)), 192, 192, PixelFormats.Pbgra32);
+			image.Render(view);
+			image.Freeze();
+			controller.Release();
+			return image;
 		}
 
 		/// <summary>

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
+using System.Windows.Media;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport;
@@ -11,8 +13,8 @@ namespace JaldeMex.Automation.SoMachineBasic.ReportTool
     /// <summary>
     /// The project's report: when its document is created, the repository's sections are laid out
     /// on the page setup's paper after a cover and a table of contents, each page gets a footer
-    /// with its number, Grafcet POUs get their diagram, and the sections' bookmarks are given to
-    /// the document.
+    /// with its number, Grafcet POUs get their diagram, ladder rungs their drawing (narrowed
+    /// to the page's width), and the sections' bookmarks are given to the document.
     /// </summary>
     public class SombReport : XtraReport
     {
@@ -42,8 +44,22 @@ namespace JaldeMex.Automation.SoMachineBasic.ReportTool
             this.ApplyPageSetup();
             var setup = this._repository.Project.ReportConfiguration.PageSetup;
             string title = string.IsNullOrEmpty(this.Bookmark) ? this._repository.Project.GlobalProperties.ProjectInformations.ProjectName : this.Bookmark;
-            var layout = ReportPageLayout.LayoutReport(setup, title ?? string.Empty, LocalizationResources.TOCTitle,
-                this._repository.GetSections(this._definitions, this._bomOnly, this._titleOf));
+            var sections = this._repository.GetSections(this._definitions, this._bomOnly, this._titleOf);
+            var rungs = new Dictionary<ReportLine, ImageSource>();
+            foreach (var section in sections)
+            {
+                double width = Math.Max(0, setup.PaperWidth - setup.Left - setup.Right - (section.Level * ReportPageLayout.LevelIndent));
+                foreach (var line in section.Lines.Where(l => l.DiagramRung != null))
+                {
+                    var image = this._repository.GetLadderRung(line.DiagramRung);
+                    rungs[line] = image;
+                    // Hundredths of an inch at 96 pixels an inch, narrowed to the page's width, no taller than the page.
+                    double scale = Math.Min(1, width / (image.Width / PixelsPerHundredth));
+                    line.Height = Math.Max(ReportPageLayout.LineHeight, Math.Min(setup.PaperHeight - setup.Top - setup.Bottom, image.Height / PixelsPerHundredth * scale));
+                }
+            }
+
+            var layout = ReportPageLayout.LayoutReport(setup, title ?? string.Empty, LocalizationResources.TOCTitle, sections);
 
             var document = this.PrintingSystem.Document;
             foreach (var reportPage in layout.Pages)
@@ -56,6 +72,12 @@ namespace JaldeMex.Automation.SoMachineBasic.ReportTool
                     {
                         var diagram = this._repository.GetFbGrafcetDiagram(placed.Line.DiagramPou, new Size(placed.Width * PixelsPerHundredth, placed.Height * PixelsPerHundredth));
                         page.Bricks.Add(new ImageBrick { Rect = rect, Image = diagram == null ? null : diagram.ImageBuffer });
+                    }
+                    else if (placed.Line.DiagramRung != null)
+                    {
+                        // Set at the left of its place, as the page's texts are.
+                        var image = rungs[placed.Line];
+                        page.Bricks.Add(new ImageBrick { Rect = new Rect(rect.X, rect.Y, Math.Min(rect.Width, rect.Height * image.Width / image.Height), rect.Height), Image = image });
                     }
                     else
                     {

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
+using System.Windows.Media;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
 {
@@ -32,5 +34,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
         /// Draws the diagram of a Grafcet POU for the report.
         /// </summary>
         public abstract ReportGrafcetDiagramData GetFbGrafcetDiagram(ProgramOrganizationUnits pouData, Size reportSize);
+
+        /// <summary>
+        /// Draws the ladder of a rung for the report, with its function blocks' properties and its footnotes.
+        /// </summary>
+        public abstract ImageSource GetLadderRung(RungEntity rung);
     }
 }
