@@ -57,7 +57,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
             var programming = new SubReport(ProgrammingId, SubReportKind.Group, "Programming");
             programming.Children.Add(new SubReport(ProgramId, SubReportKind.Program, "Program")
             {
-                ParameterBool = new ParameterBool { Label = "Rungs", LabelForTrue = "Comments and instruction list", LabelForFalse = "Comments only", DefaultValue = true }
+                ParameterBool = new ParameterBool { Label = "Rungs", LabelForTrue = "Comments and rungs (ladder or instruction list)", LabelForFalse = "Comments only", DefaultValue = true }
             });
             programming.Children.Add(new SubReport(WatchListsId, SubReportKind.WatchLists, "Watch lists"));
             configuration.SubReports.Add(programming);
