@@ -185,7 +185,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
                 rung.InsertNewLine(-1, line);
             }
 
-            rung.SelectIlLine(2, true);
+            rung.SelectIlLine(1, true);
             Assert.True(rung.CutInstructions());
             rung.InstructionLines[2].InsertBelow = true;
             Assert.True(rung.PasteInstructions());

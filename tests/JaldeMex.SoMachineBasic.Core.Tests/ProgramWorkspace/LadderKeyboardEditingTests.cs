@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
@@ -106,6 +108,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
             Assert.Equal(1, rung.LadderElements.GetItemFromCell(1, 1).Row);
             rung.RestoreBackupPosition(rung.LadderElements.GetItemFromCell(1, 1));
             Assert.Equal(0, rung.SelectedElements.Single().Row);
+        }
+
+        [Fact]
+        public void A_placement_from_the_keyboard_is_one_undo_step_giving_back_the_ladder_and_its_il()
+        {
+            var pou = NewPou();
+            var rung = pou.SelectedRung;
+            Place(pou, ProgramElementTypes.NormalContact, 0, 0);
+            var il = rung.Entity.IlCode;
+            var changes = new RungControllerChanges(id => pou.SelectedRung, () => pou.SelectedRung);
+            pou.UpdateLadderSelection(rung.GetCell(0, 1), true);
+            pou.UpdateLadderSelection(rung.AddNewElement(ProgramElementTypes.NormallyClosedContact, Connections.Left, false), true);
+
+            changes.BeginAddingLadderElements();
+            rung.ValidateBranchingItem();
+            pou.SwitchFloatingState(true);
+            changes.EndAddingLadderElements(rung.Entity.Id, new List<LadderElementViewModel>(), new List<LadderElementViewModel>());
+            Assert.Equal(2, rung.Entity.LadderEntities.Count);
+
+            _undoRedo.Undo();
+            Assert.Single(rung.Entity.LadderEntities);
+            Assert.Equal(il, rung.Entity.IlCode);
+            _undoRedo.Undo();
+            Assert.Empty(rung.Entity.LadderEntities);
         }
 
         [Fact]

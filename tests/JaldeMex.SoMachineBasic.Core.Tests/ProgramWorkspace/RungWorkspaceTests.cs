@@ -45,7 +45,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
         {
             var rung = NewPou(IlRung("LD %I0.0\nST %Q0.0\nLD %I0.1\nST %Q0.1")).SelectedRung;
             Assert.False(rung.CopyCommand.CanExecute(null));
-            rung.SelectIlLine(1, true);
+            rung.SelectIlLine(0, true);
             rung.CopyCommand.Execute(null);
             rung.UnSelectAllInstructionsLines();
             rung.InstructionLines[3].InsertBelow = true;
@@ -53,16 +53,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
             rung.PasteCommand.Execute(null);
             Assert.Equal("LD %I0.0", rung.InstructionLines[4].Text);
 
+            rung.SelectIlLine(1, true);
             rung.SelectIlLine(2, true);
-            rung.SelectIlLine(3, true);
             rung.CutCommand.Execute(null);
             Assert.Equal(new[] { "LD %I0.0", "ST %Q0.1", "LD %I0.0" }, rung.InstructionLines.Select(l => l.Text));
 
-            rung.SelectIlLine(3, true);
+            rung.SelectIlLine(2, true);
             rung.DeleteInstructionsCommand.Execute(null);
             Assert.Equal(2, rung.InstructionLines.Count);
 
-            rung.SelectIlLine(1, true);
+            rung.SelectIlLine(0, true);
             rung.InsertNewLineCommand.Execute(null);
             Assert.True(rung.InstructionLines[1].IsEditing);
             Assert.Equal(string.Empty, rung.InstructionLines[1].Text);
@@ -71,6 +71,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
             SoMachineBasicContext.Instance.ApplicationContext.IsConnected = true;
             Assert.False(rung.InsertNewLineCommand.CanExecute(null));
             SoMachineBasicContext.Instance.ApplicationContext.IsConnected = false;
+        }
+
+        [Fact]
+        public void Il_lines_are_numbered_from_0_so_the_down_arrow_reaches_the_last_line()
+        {
+            var pou = NewPou(IlRung("LD %I0.0\nAND %I0.1\nST %Q0.0"));
+            var rung = pou.SelectedRung;
+            var line = rung.InstructionLines[1];
+            rung.SelectIlLine(line.SerialNumber, true);
+            line.IsEditing = true;
+            Assert.True(line.SerialNumber < rung.InstructionLines.Count - 1);
+            pou.ChangeLine(line.SerialNumber, line.SerialNumber + 1);
+            Assert.True(rung.InstructionLines[2].IsEditing);
+            Assert.Contains(rung.InstructionLines[2], rung.SelectedInstructions);
         }
 
         [Fact]

@@ -31,6 +31,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private ObservableCollection<LadderElementViewModel> _ladderElements;
         private ObservableCollection<InstructionLineViewModel> _instructionLines;
         private readonly ObservableCollection<InstructionLineViewModel> _selectedInstructions = new ObservableCollection<InstructionLineViewModel>();
+        private Tuple<List<LadderEntity>, string, LanguageType> _changeBefore;
+        private bool _changedSinceBegin;
 
         /// <summary>
         /// Occurs when the lines of the instruction list have been made again.
@@ -219,6 +221,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             change();
             this.Entity.IlCode = string.Join("\n", LadderIlConverter.ToIl(this.Entity.LadderEntities));
             this.RecordChange(before);
+        }
+
+        /// <summary>
+        /// Begins an edit made in several steps (a drop of elements): its changes are recorded for undo
+        /// as one change, with the ladder and the instruction list, when it ends.
+        /// </summary>
+        public void BeginChange()
+        {
+            this._changeBefore = this.Snapshot();
+            this._changedSinceBegin = false;
+        }
+
+        /// <summary>
+        /// Ends the edit begun by <see cref="BeginChange"/>: records it as one change when it changed the rung.
+        /// </summary>
+        public void EndChange()
+        {
+            var before = this._changeBefore;
+            this._changeBefore = null;
+            if (before != null && this._changedSinceBegin)
+            {
+                this.RecordChange(before);
+            }
         }
 
         private bool ChangeConnection(int row, int column, DrawingDirection direction, bool draw)
@@ -659,8 +684,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             this.LastError = null;
             var after = this.Snapshot();
             this.Refresh();
+            this._changedSinceBegin = true;
             var controller = this.PouController;
-            if (controller != null && controller.UndoRedo != null)
+            if (this._changeBefore == null && controller != null && controller.UndoRedo != null)
             {
                 controller.UndoRedo.Record(() => this.Restore(after), () => this.Restore(before));
             }

@@ -10,14 +10,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 {
     /// <summary>
     /// Records for undo the ladder edits the workspace makes in several steps (a drop of elements, a
-    /// move, a line drawn): the rung's elements before and after the edit become one change of the
-    /// rung (<see cref="RungController.EditLadder"/>), which also writes its instruction list again.
+    /// move, a line drawn): the rung's state before and after the edit (its elements and the
+    /// instruction list written from them) become one change of the rung.
     /// </summary>
     public class RungControllerChanges
     {
         private readonly Func<Guid, RungController> _findRung;
         private readonly Func<RungController> _selectedRung;
-        private List<LadderEntity> _before;
+        private RungController _changing;
 
         public RungControllerChanges(Func<Guid, RungController> findRung, Func<RungController> selectedRung)
         {
@@ -28,25 +28,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>Keeps the elements of the selected rung before elements are dropped in it.</summary>
         public void BeginAddingLadderElements()
         {
-            this._before = Copy(this._selectedRung());
+            this.Begin();
         }
 
         /// <summary>Keeps the elements of the selected rung before elements are moved in it.</summary>
         public void BeginMovingLadderElements()
         {
-            this._before = Copy(this._selectedRung());
+            this.Begin();
         }
 
-        /// <summary>Records the drop of elements in a rung, from the elements kept when it began.</summary>
+        /// <summary>Records the drop of elements in a rung, from the state kept when it began, as one change.</summary>
         public void EndAddingLadderElements(Guid rungId, IList<LadderElementViewModel> addedElements, IList<LadderElementViewModel> createdElements)
         {
-            var rung = this._findRung(rungId);
-            if (rung != null)
-            {
-                this.Record(rung, this._before ?? Copy(rung), Copy(rung));
-            }
-
-            this._before = null;
+            this.End();
         }
 
         /// <summary>Records the move of elements in a rung.</summary>
@@ -58,21 +52,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 this.Record(rung, before, after);
             }
 
-            this._before = null;
+            this.End();
         }
 
-        /// <summary>Records a line drawn in a rung: the connections of its cells before and after.</summary>
+        /// <summary>
+        /// Records a line drawn in a rung: the connections of its cells before and after; a line the drop
+        /// has already drawn was recorded with it.
+        /// </summary>
         public void DrawLine(Guid rungId, Dictionary<LadderEntity, Connections> before, Dictionary<LadderEntity, Connections> after)
         {
             var rung = this._findRung(rungId);
-            if (rung == null)
+            if (rung == null || after.All(cell => cell.Key.Connections == cell.Value))
             {
                 return;
-            }
-
-            foreach (var cell in before)
-            {
-                cell.Key.Connections = cell.Value;
             }
 
             rung.EditLadder(() =>
@@ -105,9 +97,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             rung.EditLadder(() => Replace(rung.Entity, kept));
         }
 
-        private static List<LadderEntity> Copy(RungController rung)
+        private void Begin()
         {
-            return rung == null ? null : rung.Entity.LadderEntities.Select(e => new LadderEntity(e, e.Id)).ToList();
+            this._changing = this._selectedRung();
+            if (this._changing != null)
+            {
+                this._changing.BeginChange();
+            }
+        }
+
+        private void End()
+        {
+            if (this._changing != null)
+            {
+                this._changing.EndChange();
+            }
+
+            this._changing = null;
         }
 
         private static void Replace(RungEntity rung, IEnumerable<LadderEntity> elements)

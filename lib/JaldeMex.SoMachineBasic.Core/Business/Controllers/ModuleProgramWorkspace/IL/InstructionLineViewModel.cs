@@ -34,11 +34,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public string Text { get; private set; }
 
         /// <summary>
-        /// Gets the number of the line in the rung, from 1.
+        /// Gets the number of the line in the rung, from 0 (the IL editor's row).
         /// </summary>
         public int SerialNumber
         {
-            get { return this.Index + 1; }
+            get { return this.Index; }
         }
 
         /// <summary>
