@@ -1,6 +1,7 @@
 // Stand-in for the controller (the PLC), a device this machine lacks. It keeps what a controller
 // keeps: its application, its run/stop state, its clock, its memory (with its forced bits) and its firmware version; it
-// refuses an application built for another CPU and any download while it runs. Everything else
+// refuses an application built for another CPU and any download while it runs, but takes an online change of the
+// application it holds in Run too. Everything else
 // is worked out by the connection code.
 using System;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
@@ -61,6 +62,15 @@ namespace JaldeMex.ControllerStandIn
 
             this.Application = application;
             return true;
+        }
+
+        public bool ChangeOnline(PlcApplication application)
+        {
+            var running = this.IsRunning;
+            this.IsRunning = false;
+            var accepted = this.Application != null && this.Download(application);
+            this.IsRunning = running;
+            return accepted;
         }
 
         public bool Run()

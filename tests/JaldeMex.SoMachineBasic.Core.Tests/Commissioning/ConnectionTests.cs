@@ -4,6 +4,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissionin
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 using Xunit;
@@ -101,6 +102,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
             _connection.UploadCommandExecute();
             var uploaded = Assert.IsType<FreePou>(Assert.Single(SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous));
             Assert.Equal("LD %I0.0", uploaded.RungEntities.Single().IlCode);
+            Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
+        }
+
+        [Fact]
+        public void AnOnlineChangeIsSentToTheRunningController()
+        {
+            var workspace = Tests.Program.ProgramTreeTests.SharedWorkspace;
+            var pou = new FreePou { Name = "Main" };
+            pou.RungEntities.Add(new RungEntity { Language = LanguageType.Il, IlCode = "LD %I0.0\nST %Q0.0" });
+            _connection.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
+            _connection.ConnectCommandExecute();
+            _connection.DownloadCommandExecute();
+            _connection.RunCommandExecute();
+
+            workspace.GetPouController(pou).Rungs[0].SetInstructionLine(0, "LD %I0.1");
+            Assert.True(workspace.SendLadderChangesCanExecute());
+            workspace.SendLadderChangesExecute();
+            Assert.Empty(workspace.OnlineChangedRungs());
+            Assert.Equal(PlcStates.Run, _connection.PlcState);
+            _connection.Refresh();
             Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
         }
 

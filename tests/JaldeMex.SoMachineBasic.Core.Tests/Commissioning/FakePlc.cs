@@ -9,7 +9,7 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 
 namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
 {
-    /// <summary>A controller in memory, found at one address, that refuses downloads when told to.</summary>
+    /// <summary>A controller in memory, found at one address, that refuses downloads when told to and while it runs (but for an online change).</summary>
     internal class FakePlc : IPlcDevice, IPlcDeviceProvider
     {
         public bool RefuseDownloads;
@@ -30,7 +30,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
 
         public bool Download(PlcApplication application)
         {
-            if (RefuseDownloads) return false;
+            if (RefuseDownloads || IsRunning) return false;
+            Application = application;
+            return true;
+        }
+
+        public bool ChangeOnline(PlcApplication application)
+        {
+            if (RefuseDownloads || Application == null) return false;
             Application = application;
             return true;
         }

@@ -79,6 +79,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
         }
 
         [Fact]
+        public void A_branch_drawn_cell_by_cell_is_written_with_its_or()
+        {
+            var rung = NewRung();
+            rung.AddNewElement(ProgramElementTypes.NormalContact, Cell(0, 0)).Address = "%I0.0";
+            rung.AddNewElement(ProgramElementTypes.NormalContact, Cell(0, 1)).Address = "%I0.1";
+            rung.AddNewElement(ProgramElementTypes.Coil, Cell(0, 0)).Address = "%Q0.0";
+            for (var column = 2; column <= 10; column++)
+            {
+                rung.DrawConnection(0, column - 1, DrawingDirection.Right);
+            }
+
+            rung.AddNewElement(ProgramElementTypes.NormalContact, Cell(1, 0)).Address = "%I0.2";
+            rung.DrawConnection(1, 0, DrawingDirection.Right);
+            rung.DrawConnection(1, 1, DrawingDirection.Up);
+            Assert.Equal(Connections.UpLeftRight, rung.LadderElements.GetItemFromCell(1, 1).Connections);
+            Assert.Equal("LD %I0.0\nAND %I0.1\nOR %I0.2\nST %Q0.0", rung.Entity.IlCode);
+        }
+
+        [Fact]
         public void Function_block_input_is_written_in_its_block_and_its_output_read_after()
         {
             var rung = NewRung();

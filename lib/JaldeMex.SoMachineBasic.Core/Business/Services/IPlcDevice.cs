@@ -38,6 +38,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
         /// <summary>Stores an application; false when the controller refuses it.</summary>
         bool Download(PlcApplication application);
 
+        /// <summary>Sends an online change: the application held takes the program sent, while it runs too; false when the controller refuses it.</summary>
+        bool ChangeOnline(PlcApplication application);
+
         /// <summary>Starts the application; false when the controller refuses.</summary>
         bool Run();
 

@@ -691,14 +691,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 && ConnectionPollingService.Instance.Device != null && this.OnlineChangedRungs().Any();
         }
 
-        /// <summary>Sends the program with its changes to the controller; a refusal is reported and the changes stay pending.</summary>
+        /// <summary>Sends the program with its changes to the controller as an online change (it may run); a refusal is reported and the changes stay pending.</summary>
         public void SendLadderChangesExecute()
         {
             bool accepted;
             this.ApplicationContext.OperationInProgress = true;
             try
             {
-                accepted = ConnectionPollingService.Instance.Device.Download(ApplicationImage.Build(this.CurrentProject));
+                accepted = ConnectionPollingService.Instance.Device.ChangeOnline(ApplicationImage.Build(this.CurrentProject));
             }
             finally
             {

@@ -297,6 +297,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
 
             entity.Connections = draw ? entity.Connections | side : entity.Connections & ~side;
+            if (draw && entity.ElementType == ProgramElementTypes.HorizontalLink && (entity.Connections & Connections.Left) != 0 && (entity.Connections & Connections.Vertical) != 0)
+            {
+                // The vertical link lies on the right edge: a line drawn to it crosses the cell (Left and Right).
+                entity.Connections |= Connections.Right;
+            }
+
             if ((entity.ElementType == ProgramElementTypes.HorizontalLink && (entity.Connections & Connections.Horizontal) == 0)
                 || (entity.ElementType == ProgramElementTypes.None && entity.Connections == Connections.None))
             {
