@@ -97,6 +97,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         public ProgramEditorAmericanToolbar()
         {
             InitializeComponent();
+            this.InitializeMenus();
             DataContextChanged += OnDataContextChanged;
             Loaded += OnLoaded;
         }

@@ -60,6 +60,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         public ProgramEditorAsianSet1Toolbar()
         {
             InitializeComponent();
+            this.InitializeMenus();
 
             DataContextChanged += OnDataContextChanged;
             Loaded += OnLoaded;

@@ -69,6 +69,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         public ProgramEditorAsianSet2Toolbar()
         {
             InitializeComponent();
+            this.InitializeMenus();
 
             DataContextChanged += OnDataContextChanged;
             Loaded += OnLoaded;

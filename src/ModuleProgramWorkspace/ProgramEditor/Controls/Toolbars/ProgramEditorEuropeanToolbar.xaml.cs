@@ -56,6 +56,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         public ProgramEditorEuropeanToolbar()
         {
             this.InitializeComponent();
+            this.InitializeMenus();
             this.DataContextChanged += this.OnDataContextChanged;
             this.Loaded += this.OnLoaded;
         }

@@ -39,6 +39,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 		public ProgramEditorToolbar()
 		{
 			InitializeComponent();
+			this.InitializeMenus();
 
 			DataContextChanged += OnDataContextChanged;
 			Loaded += OnLoaded;

@@ -3,7 +3,9 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Helpers;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -16,6 +18,85 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 {
     public static class ProgramEditorToolbarHelper
     {
+        /// <summary>
+        /// The kinds the function blocks menu places, in its items' order (every function block but the
+        /// user-defined ones, which no object list holds).
+        /// </summary>
+        private static readonly ProgramElementTypes[] FunctionBlockKinds = Enum.GetValues(typeof(ProgramElementTypes)).Cast<ProgramElementTypes>()
+            .Where(k => k >= ProgramElementTypes.Timer && k <= ProgramElementTypes.SendRecvSMS && k != ProgramElementTypes.Lfb && k != ProgramElementTypes.UserDefinedFunctionBlock)
+            .Distinct().ToArray();
+
+        /// <summary>
+        /// The kinds the other menu places (the coils menu of the shortcuts): the outputs.
+        /// </summary>
+        private static readonly ProgramElementTypes[] OtherKinds =
+        {
+            ProgramElementTypes.Coil, ProgramElementTypes.NegatedCoil, ProgramElementTypes.SetCoil, ProgramElementTypes.ResetCoil,
+            ProgramElementTypes.SetStepCoil, ProgramElementTypes.ResetStepCoil, ProgramElementTypes.Jump, ProgramElementTypes.CallSubroutine
+        };
+
+        /// <summary>
+        /// Gives the toolbar's menus their headers and items: an item chosen (clicked, or Enter) selects its
+        /// element's kind and places it on the selected cell, as the shortcut keys do. The exclusive-or items
+        /// stay disabled: the ladder has no such element.
+        /// </summary>
+        /// <param name="toolbar">The toolbar.</param>
+        public static void InitializeMenus(this IProgramEditorToolbar toolbar)
+        {
+            toolbar.XorMenuHeader.Header = LocalizationResources.tooltipXor;
+            var xorTexts = new[] { LocalizationResources.tooltipXor, LocalizationResources.tooltipXorn, LocalizationResources.tooltipXorr, LocalizationResources.tooltipXorf };
+            var xorItems = toolbar.XorMenuHeader.Items.Cast<MenuItem>().ToList();
+            for (var i = 0; i < xorItems.Count; i++)
+            {
+                xorItems[i].Header = i < xorTexts.Length ? xorTexts[i] : null;
+                xorItems[i].IsEnabled = false;
+            }
+
+            toolbar.FunctionBlocksMenuHeader.Header = LocalizationResources.tooltipFunctionBlocks;
+            FillMenu(toolbar, toolbar.FunctionBlocksMenuHeader, FunctionBlockKinds);
+            toolbar.OtherMenuHeader.Header = LocalizationResources.tooltipOther;
+            FillMenu(toolbar, toolbar.OtherMenuHeader, OtherKinds);
+        }
+
+        private static void FillMenu(IProgramEditorToolbar toolbar, MenuItem menu, ProgramElementTypes[] kinds)
+        {
+            while (menu.Items.Count < kinds.Length)
+            {
+                var added = new MenuItem();
+                added.KeyUp += (s, e) => e.Handled = HandleKeyUp(toolbar, e.Key, (MenuItem)s);
+                menu.Items.Add(added);
+            }
+
+            var items = menu.Items.Cast<MenuItem>().ToList();
+            for (var i = 0; i < items.Count; i++)
+            {
+                var item = items[i];
+                if (i >= kinds.Length)
+                {
+                    item.Visibility = Visibility.Collapsed;
+                    continue;
+                }
+
+                var kind = kinds[i];
+                item.Header = kind.ToString();
+                item.Checked += (s, e) =>
+                {
+                    item.IsChecked = false;
+                    if (toolbar.IlLadderController != null)
+                    {
+                        toolbar.IlLadderController.SelectedTool = kind;
+                    }
+                };
+                item.Click += (s, e) =>
+                {
+                    item.IsChecked = true;
+                    CloseMenu(toolbar);
+                    AddSelectedTool(toolbar);
+                    e.Handled = true;
+                };
+            }
+        }
+
         /// <summary>
         /// Gets the current program workspace presenter.
         /// </summary>
@@ -93,16 +174,19 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             switch (ladderAction)
             {
 
+                case LadderAction.OpenFunctionBlocksMenu:
                 case LadderAction.AddFunctionBlock:
                     toolbar.FunctionBlocksMenuHeader.IsSubmenuOpen = true;
                     programWorkspacePresenter.LadderToolbarMenuOpened = true;
                     Keyboard.Focus(toolbar.FirstFunctionBlockMenuItem);
                     break;
+                case LadderAction.OpenOperationsMenu:
                 case LadderAction.AddXor:
                     toolbar.XorMenuHeader.IsSubmenuOpen = true;
                     programWorkspacePresenter.LadderToolbarMenuOpened = true;
                     Keyboard.Focus(toolbar.FirstXorMenuItem);
                     break;
+                case LadderAction.OpenCoilsMenu:
                 case LadderAction.AddOther:
                     toolbar.OtherMenuHeader.IsSubmenuOpen = true;
                     programWorkspacePresenter.LadderToolbarMenuOpened = true;
@@ -137,6 +221,28 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             pouView.Focus();
         }
         /// <summary>
+        /// Adds an element of the selected tool's kind on the selected cell of the selected rung, floating
+        /// until Enter places it, as the shortcut keys do (joined up in branch mode).
+        /// </summary>
+        /// <param name="toolbar">The toolbar.</param>
+        public static void AddSelectedTool(this IProgramEditorToolbar toolbar)
+        {
+            if (toolbar.IlLadderController != null && toolbar.IlLadderController.SelectedRung != null)
+            {
+                toolbar.IlLadderController.DesactivateLadderExtendedSelection();
+                toolbar.IlLadderController.DesactivateLadderMultiSelection();
+                Connections connections = Connections.Left;
+                bool verticalOutputs = toolbar.IlLadderController.IsBranchingEnabled();
+                if (verticalOutputs)
+                {
+                    connections |= Connections.Up;
+                }
+                LadderElementViewModel ladderElementAdded = toolbar.IlLadderController.SelectedRung.AddNewElement(toolbar.IlLadderController.SelectedTool, connections, verticalOutputs);
+                toolbar.IlLadderController.UpdateLadderSelection(ladderElementAdded, true);
+            }
+        }
+
+        /// <summary>
         /// Handles the key up event.
         /// </summary>
         /// <param name="toolbar">The toolbar.</param>
@@ -155,19 +261,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     selectedItem.IsChecked = true;
                 }
                 CloseMenu(toolbar);
-                if (toolbar.IlLadderController != null)
-                {
-                    toolbar.IlLadderController.DesactivateLadderExtendedSelection();
-                    toolbar.IlLadderController.DesactivateLadderMultiSelection();
-                    Connections connections = Connections.Bottom;
-                    bool verticalOutputs = toolbar.IlLadderController.IsBranchingEnabled();
-                    if (verticalOutputs)
-                    {
-                        connections |= Connections.Right;
-                    }
-                    LadderElementViewModel ladderElementAdded = toolbar.IlLadderController.SelectedRung.AddNewElement(toolbar.IlLadderController.SelectedTool, connections, verticalOutputs);
-                    toolbar.IlLadderController.UpdateLadderSelection(ladderElementAdded, true);
-                }
+                AddSelectedTool(toolbar);
                 handled = true;
             }
             else if (key == Key.Escape)
