@@ -25,13 +25,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             this._selectedRung = selectedRung;
         }
 
-        /// <summary>Keeps the elements of the selected rung before elements are dropped in it.</summary>
+        /// <summary>Keeps the state of the selected rung before elements are dropped in it: its edits until the end are one change.</summary>
         public void BeginAddingLadderElements()
         {
             this.Begin();
         }
 
-        /// <summary>Keeps the elements of the selected rung before elements are moved in it.</summary>
+        /// <summary>Keeps the state of the selected rung before elements are moved in it: its edits until the end are one change.</summary>
         public void BeginMovingLadderElements()
         {
             this.Begin();
