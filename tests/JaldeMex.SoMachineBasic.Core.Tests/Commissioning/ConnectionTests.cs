@@ -133,6 +133,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
         }
 
         [Fact]
+        public void AnOnlineChangeIsSentToTheRunningController()
+        {
+            var workspace = Tests.Program.ProgramTreeTests.SharedWorkspace;
+            var pou = new FreePou { Name = "Main" };
+            pou.RungEntities.Add(new RungEntity { Language = LanguageType.Il, IlCode = "LD %I0.0\nST %Q0.0" });
+            _connection.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
+            _connection.ConnectCommandExecute();
+            _connection.DownloadCommandExecute();
+            _connection.RunCommandExecute();
+
+            workspace.GetPouController(pou).Rungs[0].SetInstructionLine(0, "LD %I0.1");
+            Assert.True(workspace.SendLadderChangesCanExecute());
+            workspace.SendLadderChangesExecute();
+            Assert.Empty(workspace.OnlineChangedRungs());
+            Assert.Equal(PlcStates.Run, _connection.PlcState);
+            _connection.Refresh();
+            Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
+        }
+
+        [Fact]
         public void FirmwareOfferedOnceDisconnectedIsNewerThanTheControllerWas()
         {
             var folder = Directory.CreateTempSubdirectory().FullName;

@@ -31,6 +31,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private ObservableCollection<LadderElementViewModel> _ladderElements;
         private ObservableCollection<InstructionLineViewModel> _instructionLines;
         private readonly ObservableCollection<InstructionLineViewModel> _selectedInstructions = new ObservableCollection<InstructionLineViewModel>();
+        private Tuple<List<LadderEntity>, string, LanguageType> _changeBefore;
+        private bool _changedSinceBegin;
 
         /// <summary>
         /// Occurs when the lines of the instruction list have been made again.
@@ -221,6 +223,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             this.RecordChange(before);
         }
 
+        /// <summary>
+        /// Begins an edit made in several steps (a drop of elements): its changes are recorded for undo
+        /// as one change, with the ladder and the instruction list, when it ends.
+        /// </summary>
+        public void BeginChange()
+        {
+            this._changeBefore = this.Snapshot();
+            this._changedSinceBegin = false;
+        }
+
+        /// <summary>
+        /// Ends the edit begun by <see cref="BeginChange"/>: records it as one change when it changed the rung.
+        /// </summary>
+        public void EndChange()
+        {
+            var before = this._changeBefore;
+            this._changeBefore = null;
+            if (before != null && this._changedSinceBegin)
+            {
+                this.RecordChange(before);
+            }
+        }
+
         private bool ChangeConnection(int row, int column, DrawingDirection direction, bool draw)
         {
             switch (direction)
@@ -272,6 +297,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
 
             entity.Connections = draw ? entity.Connections | side : entity.Connections & ~side;
+            if (draw && entity.ElementType == ProgramElementTypes.HorizontalLink && (entity.Connections & Connections.Left) != 0 && (entity.Connections & Connections.Vertical) != 0)
+            {
+                // The vertical link lies on the right edge: a line drawn to it crosses the cell (Left and Right).
+                entity.Connections |= Connections.Right;
+            }
+
             if ((entity.ElementType == ProgramElementTypes.HorizontalLink && (entity.Connections & Connections.Horizontal) == 0)
                 || (entity.ElementType == ProgramElementTypes.None && entity.Connections == Connections.None))
             {
@@ -659,8 +690,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             this.LastError = null;
             var after = this.Snapshot();
             this.Refresh();
+            this._changedSinceBegin = true;
             var controller = this.PouController;
-            if (controller != null && controller.UndoRedo != null)
+            if (this._changeBefore == null && controller != null && controller.UndoRedo != null)
             {
                 controller.UndoRedo.Record(() => this.Restore(after), () => this.Restore(before));
             }
