@@ -138,12 +138,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
             controller.AddExtensionCommandExecute();
             Drop(controller, new ModuleExtensionObject { Reference = "TM3-DQ8" }, 1);
             controller.AddExtensionCommandExecute();
+            SoMachineBasicContext.Instance.PlcObjects.GetPlcObject("%Q2.0", false).Symbol = "LAMP";
 
             controller.SelectedIndex = 0;
             Assert.True(controller.RemoveDeviceCommandCanExecute());
             controller.RemoveDeviceCommandExecute();
 
             Assert.Equal(new[] { "TM3-DQ8" }, CurrentPlc.Extensions.Select(m => m.Reference));
+            Assert.Equal("LAMP", CurrentPlc.Extensions[0].DigitalOutputs[0].Symbol);
             Assert.False(controller.RemoveDeviceCommandCanExecute());
         }
 
@@ -175,12 +177,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
             Drop(controller, new ModuleExtensionObject { Reference = "TM3-DI8" }, 0);
             controller.AddExtensionCommandExecute();
             CurrentPlc.Extensions[0].DigitalInputs[0].Filter = 12;
-            CurrentPlc.Extensions[0].DigitalInputs[0].Symbol = "START";
+            SoMachineBasicContext.Instance.PlcObjects.GetPlcObject("%I1.0", false).Symbol = "START";
 
             Drop(controller, new ModuleExtensionObject { Reference = "TM2-DI8" }, 0);
             controller.ReplaceExpansion(false, (ModuleExtensionObject)CurrentPlc.Extensions[0]);
             Assert.Equal(12, CurrentPlc.Extensions[0].DigitalInputs[0].Filter);
-            Assert.Null(CurrentPlc.Extensions[0].DigitalInputs[0].Symbol);
+            Assert.Empty(SoMachineBasicContext.Instance.PlcObjects.GetPlcObject("%I1.0", false).Symbol);
             Assert.Empty(view.Losses);
 
             CurrentPlc.Extensions[0].DigitalInputs[0].Comment = "start button";

@@ -334,10 +334,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             this.SelectedIndex = -1;
         }
 
-        private static void Keep(CpuDeviceObject oldCpu, CpuDeviceObject newCpu, ConversionType keep)
+        private void Keep(CpuDeviceObject oldCpu, CpuDeviceObject newCpu, ConversionType keep)
         {
             var configuration = (keep & ConversionType.Configuration) == ConversionType.Configuration;
-            KeepObjects(oldCpu, newCpu, keep);
+            this.KeepObjects(oldCpu, newCpu, keep);
             if (configuration && oldCpu.EthernetConfiguration != null && newCpu.EthernetConfiguration != null)
             {
                 newCpu.EthernetConfiguration = oldCpu.EthernetConfiguration;
@@ -483,6 +483,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
                 return;
             }
 
+            replaced.AttachSymbolStore(this.CurrentProject.SoftwareConfiguration.Symbols);
             var module = isMoved ? null : Create<ModuleExtensionObject>(this.DraggedDevice.Reference, position + 1, 0);
             var keys = isMoved ? new List<string>() : Objects(module).Select(Key).ToList();
             var kept = Objects(replaced).Where(o => keys.Contains(Key(o))).ToList();
@@ -512,6 +513,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
                 }
             }
 
+            this.KeepObjects(replaced, isMoved ? this.DraggedDevice : module, keep);
             if (isMoved)
             {
                 this.Plc.Extensions.Remove((ModuleExtensionObject)this.DraggedDevice);
@@ -520,7 +522,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             }
             else
             {
-                KeepObjects(replaced, module, keep);
                 this.Plc.Extensions[position] = module;
             }
 
@@ -530,13 +531,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         }
 
         /// <summary>
-        /// Gives the I/O of a new module what it keeps of the I/O of the same kind and address of the module it replaces.
+        /// Gives the I/O of a new module what it keeps of the I/O of the same kind and address of the module it replaces;
+        /// the symbols and comments it does not keep leave the project's store, where the new I/O would find them.
         /// </summary>
-        private static void KeepObjects(DeviceObject oldDevice, DeviceObject newDevice, ConversionType keep)
+        private void KeepObjects(DeviceObject oldDevice, DeviceObject newDevice, ConversionType keep)
         {
             var configuration = (keep & ConversionType.Configuration) == ConversionType.Configuration;
             var symbols = (keep & ConversionType.SymbolAndComment) == ConversionType.SymbolAndComment;
-            foreach (var pair in Objects(oldDevice).Join(Objects(newDevice), Key, Key, (o, n) => new { o, n }))
+            oldDevice.AttachSymbolStore(this.CurrentProject.SoftwareConfiguration.Symbols);
+            var pairs = Objects(oldDevice).Join(Objects(newDevice), Key, Key, (o, n) => new { o, n }).ToList();
+            foreach (var lost in Objects(oldDevice).Where(o => !symbols || pairs.All(p => p.o != o)).ToList())
+            {
+                lost.Symbol = string.Empty;
+                lost.Comment = string.Empty;
+            }
+
+            foreach (var pair in pairs)
             {
                 var symbol = symbols ? pair.o.Symbol : pair.n.Symbol;
                 var comment = symbols ? pair.o.Comment : pair.n.Comment;
@@ -722,14 +732,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         }
 
         /// <summary>
-        /// Gives the modules the addresses of their place on the bus: slot 1 for the first.
+        /// Gives the modules the addresses of their place on the bus: slot 1 for the first. Their I/O take their
+        /// symbols and comments, kept in the project's store by address, to their new addresses.
         /// </summary>
         private void AddressModules()
         {
+            var store = this.CurrentProject.SoftwareConfiguration.Symbols;
+            this.Plc.Extensions.ToList().ForEach(m => m.AttachSymbolStore(store));
+            var named = this.Plc.Extensions.SelectMany(Objects).Select(o => new { Object = o, o.Symbol, o.Comment }).ToList();
+            named.ForEach(n => { n.Object.Symbol = string.Empty; n.Object.Comment = string.Empty; });
             for (var i = 0; i < this.Plc.Extensions.Count; i++)
             {
                 Address(this.Plc.Extensions[i], i + 1);
             }
+
+            named.ForEach(n => { n.Object.Symbol = n.Symbol; n.Object.Comment = n.Comment; });
         }
 
         private static bool IsCategory(string reference, DeviceCategory category)
