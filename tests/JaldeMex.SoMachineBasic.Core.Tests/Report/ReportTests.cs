@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Files;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -127,6 +129,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Report
             var placed = layout.Pages.SelectMany(p => p.Lines).ToList();
             var next = placed[placed.FindIndex(l => l.Line == drawn) + 1];
             Assert.Equal(150, next.Top - placed.Single(l => l.Line == drawn).Top);
+        }
+
+        [Fact]
+        public void ARungDrawnOutOfItsPouAllocatesNoFunctionBlock()
+        {
+            var project = new SoMachineBasicProject();
+            SoMachineBasicContext.Instance.CurrentProject = project;
+            var rung = new RungEntity();
+            rung.LadderEntities.Add(new LadderEntity { ElementType = ProgramElementTypes.Timer, Address = "%TM2" });
+            var block = (LadderFunctionBlockViewModel)new RungController(rung, null).LadderElements.Single();
+
+            Assert.Null(block.PlcObject);
+            Assert.Empty(project.SoftwareConfiguration.Timers);
         }
 
         [Fact]

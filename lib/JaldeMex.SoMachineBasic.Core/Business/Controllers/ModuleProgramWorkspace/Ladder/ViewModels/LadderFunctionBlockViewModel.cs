@@ -22,11 +22,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Gets the project's object of the instance (the timer %TM0), whose parameters the block shows (the application holds the objects its rungs use); null for none.
+        /// Gets the project's object of the instance (the timer %TM0), whose parameters the block shows (the application holds the objects its rungs use;
+        /// a rung drawn out of its POU, as the report's, only looks the object up); null for none.
         /// </summary>
         public BasePlcObject PlcObject
         {
-            get { return SoMachineBasicContext.Instance.PlcObjects.GetPlcObject(this.Descriptor, true); }
+            get { return SoMachineBasicContext.Instance.PlcObjects.GetPlcObject(this.Descriptor, this.ParentRung == null || this.ParentRung.PouController != null); }
         }
     }
 }

@@ -49,7 +49,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public string BinaryValue
         {
             get { return ValueTobaseNumberHelper.ConvertFromInt16(this.Value.ToString(CultureInfo.InvariantCulture), 2); }
-            set { this.Parse(value, 2, 16, "Binary", "BinaryValue"); }
+            set { this.Parse(value, 2, 16, "Binary"); }
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public string HexaValue
         {
             get { return ValueTobaseNumberHelper.ConvertFromInt16(this.Value.ToString(CultureInfo.InvariantCulture), 16); }
-            set { this.Parse(value, 16, 4, "Hexadecimal", "HexaValue"); }
+            set { this.Parse(value, 16, 4, "Hexadecimal"); }
         }
 
         /// <summary>
@@ -72,12 +72,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 var text = value ?? string.Empty;
                 if (text.Length > 2 || text.Any(c => c > 127))
                 {
-                    this.SetEntry(null, "ASCII: 2 characters", "AsciiValue");
+                    this.SetEntry(null, "ASCII: 2 characters");
                     return;
                 }
 
                 text = text.PadLeft(2, '\0');
-                this.SetEntry(unchecked((short)((text[0] << 8) | text[1])), null, "AsciiValue");
+                this.SetEntry(unchecked((short)((text[0] << 8) | text[1])), null);
             }
         }
 
@@ -132,26 +132,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return this._entryError; }
         }
 
-        private void Parse(string text, int baseNumber, int digits, string name, string property)
+        private void Parse(string text, int baseNumber, int digits, string name)
         {
             text = (text ?? string.Empty).Trim();
             var valid = text.Length > 0 && text.Length <= digits
                 && text.All(c => Uri.IsHexDigit(c) && Convert.ToInt32(c.ToString(), 16) < baseNumber);
             if (valid)
             {
-                this.SetEntry(unchecked((short)Convert.ToUInt16(text, baseNumber)), null, property);
+                this.SetEntry(unchecked((short)Convert.ToUInt16(text, baseNumber)), null);
             }
             else
             {
-                this.SetEntry(null, name + ": " + digits + " digits", property);
+                this.SetEntry(null, name + ": " + digits + " digits");
             }
         }
 
-        /// <summary>
-        /// Keeps an entry's value and fault and tells of the values changed; the text being typed (the
-        /// entry's own property) is not told, so that its padded form does not replace it keystroke by keystroke.
-        /// </summary>
-        private void SetEntry(short? value, string error, string entered = null)
+        private void SetEntry(short? value, string error)
         {
             this._entryError = error;
             if (value.HasValue)
@@ -159,7 +155,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 this.Value = value.Value;
             }
 
-            foreach (var name in new[] { "Value", "DecimalValue", "BinaryValue", "HexaValue", "AsciiValue", "FloatValue", "Error" }.Where(n => n != entered))
+            foreach (var name in new[] { "Value", "DecimalValue", "BinaryValue", "HexaValue", "AsciiValue", "FloatValue", "Error" })
             {
                 this.RaisePropertyChanged(name);
             }
