@@ -14,7 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProjectManagement
     /// The project file (.smbp): the project model written in JSON as it stands, every property kept by a field
     /// (those with a setter, even private, and the get-only ones with their own field), lists filled in place,
     /// objects of a derived kind named by their type, links between objects kept as references. The application
-    /// a controller holds carries its program in the same form.
+    /// a controller holds carries its project in the same form.
     /// </summary>
     public static class ProjectFile
     {

@@ -1,6 +1,7 @@
 using Microsoft.Practices.ServiceLocation;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
@@ -222,12 +223,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         }
         /// <summary>
         /// Adds an element of the selected tool's kind on the selected cell of the selected rung, floating
-        /// until Enter places it, as the shortcut keys do (joined up in branch mode).
+        /// until Enter places it, as the shortcut keys do (joined up in branch mode; no output in a transition).
         /// </summary>
         /// <param name="toolbar">The toolbar.</param>
         public static void AddSelectedTool(this IProgramEditorToolbar toolbar)
         {
-            if (toolbar.IlLadderController != null && toolbar.IlLadderController.SelectedRung != null)
+            if (toolbar.IlLadderController != null && toolbar.IlLadderController.SelectedRung != null
+                && !(toolbar.IlLadderController is TransitionPouController && OtherKinds.Contains(toolbar.IlLadderController.SelectedTool)))
             {
                 toolbar.IlLadderController.DesactivateLadderExtendedSelection();
                 toolbar.IlLadderController.DesactivateLadderMultiSelection();
