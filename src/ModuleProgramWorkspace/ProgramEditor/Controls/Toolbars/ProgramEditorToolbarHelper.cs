@@ -75,6 +75,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 if (i >= kinds.Length)
                 {
                     item.Visibility = Visibility.Collapsed;
+                    item.IsEnabled = false;
                     continue;
                 }
 
