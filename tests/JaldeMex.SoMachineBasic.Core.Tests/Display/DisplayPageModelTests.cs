@@ -126,6 +126,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
 
             box.ResizeObjet(0, 100, 3);
             Assert.Equal(new[] { 30, 95 }, new[] { box.Width, box.Height });
+
+            var panel = new ScrollPanelViewModel { Left = 10, Top = 10, Width = 50, Height = 40, Orientation = Orientation.Horizontal };
+            panel.ResizeObjet(30, 25, 5);
+            Assert.Equal(new[] { 15, 50, 40 }, new[] { panel.SecondElementPosition, panel.Width, panel.Height });
         }
 
         [Fact]

@@ -96,6 +96,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             }
         }
 
+        /// <summary>
+        /// Handles 5 and 6 are the starts of the second and third columns (from the top of a horizontal panel, from
+        /// the left of a vertical one, as the editor draws them): dragged to (x, y), the column starts there.
+        /// </summary>
+        public override void ResizeObjet(int x, int y, int handleNumber)
+        {
+            int position = this.Orientation == Orientation.Horizontal ? y - this.Top : x - this.Left;
+            if (handleNumber == 5)
+            {
+                this.SecondElementPosition = position;
+            }
+            else if (handleNumber == 6)
+            {
+                this.ThirdElementPosition = position;
+            }
+            else
+            {
+                base.ResizeObjet(x, y, handleNumber);
+            }
+        }
+
         public override void Dispose()
         {
             foreach (var item in this.Objects)
