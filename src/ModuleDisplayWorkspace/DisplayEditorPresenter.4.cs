@@ -366,6 +366,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                         }
 
                         _alarmVisuPage.IsLoading = false;
+                        _alarmVisuPage.SaveToModel();
                     }
                     continue;
                 }

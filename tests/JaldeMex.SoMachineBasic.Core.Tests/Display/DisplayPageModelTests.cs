@@ -3,6 +3,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
+using JaldeMex.Automation.SoMachineBasic.Business.ProjectManagement;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 using Xunit;
@@ -65,6 +66,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
             Assert.Equal("D#Pwd", password.PageName);
             Assert.Null(TemplateFactory.LoadFromModel(application.Pages[1], application));
             Assert.Equal("P1", ((HomePage)TemplateFactory.LoadFromModel(application.Pages[0], application)).OperatingApplicationHomePage);
+        }
+
+        [Fact]
+        public void SetupPagesMadeAgainAtALoadWriteTheSameApplication()
+        {
+            var first = new KP_Application();
+            var again = new KP_Application();
+            foreach (var application in new[] { first, again })
+            {
+                var page = new PwdPage();
+                page.SetModel(application);
+                page.SaveToModel();
+            }
+
+            Assert.Equal(ProjectFile.Write(first), ProjectFile.Write(again));
         }
 
         [Fact]

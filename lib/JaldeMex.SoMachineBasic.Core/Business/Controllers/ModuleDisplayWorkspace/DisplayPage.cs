@@ -55,7 +55,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
 
         /// <summary>Gets the identifier of the page, kept through renames.</summary>
-        public Guid PageGuid { get; private set; }
+        public Guid PageGuid { get; protected set; }
 
         /// <summary>Gets or sets the number of the page in its application.</summary>
         public int Id

@@ -12,7 +12,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// <summary>
     /// A fixed page of the setup application. Its name is "D#" and the page's short name (navigation keeps
     /// destinations of this form when a page is imported); the user does not edit it. The presenter makes
-    /// the setup pages itself, so they are not read back from the project, but for the home page.
+    /// the setup pages itself, so they are not read back from the project, but for the home page; made again at
+    /// each load, a setup page keeps its identifier (drawn from its name), so that the project written is the same.
     /// </summary>
     public class SetupPage : EmptyTemplate
     {
@@ -27,6 +28,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         {
             string shortName = this.GetType().Name;
             this.PageName = SetupPrefix + (shortName.EndsWith("Page", StringComparison.Ordinal) ? shortName.Substring(0, shortName.Length - 4) : shortName);
+            this.PageGuid = new Guid(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(this.PageName)));
             this.ApplicationOwner = ApplicationOwnerType.SETUP_APP;
             this.IsReadOnly = true;
         }
