@@ -84,23 +84,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
         }
 
         [Fact]
-        public void ARemovedPageLeavesTheApplication()
-        {
-            var application = new KP_Application();
-            var page = TemplateFactory.CreateTemplate(TemplateType.Monitor);
-            page.PageName = "M";
-            page.SetModel(application);
-            page.SaveToModel();
-            page.SaveToModel();
-
-            Assert.Single(application.Pages);
-            page.RemoveFromModel();
-            Assert.Empty(application.Pages);
-            Assert.Empty(application.ScreenDefinitionFile.Screens);
-        }
-
-        [Fact]
-        public void ARenamedPageSavedAgainReplacesItsModelAndItsScreenName()
+        public void ARenamedPageSavedAgainReplacesItsModelAndItsScreenNameAndARemovedPageLeavesTheApplication()
         {
             var application = new KP_Application();
             var page = TemplateFactory.CreateTemplate(TemplateType.Monitor);
@@ -112,6 +96,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
 
             Assert.Equal("N", application.Pages.Single().Name);
             Assert.Equal(new[] { "N" }, application.ScreenDefinitionFile.Screens.Keys);
+            page.RemoveFromModel();
+            Assert.Empty(application.Pages);
+            Assert.Empty(application.ScreenDefinitionFile.Screens);
         }
 
         [Fact]
