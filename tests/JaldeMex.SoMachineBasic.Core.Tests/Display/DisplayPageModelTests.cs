@@ -3,6 +3,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
+using JaldeMex.Automation.SoMachineBasic.Business.ProjectManagement;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 using Xunit;
@@ -68,23 +69,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
         }
 
         [Fact]
-        public void ARemovedPageLeavesTheApplication()
+        public void SetupPagesMadeAgainAtALoadWriteTheSameApplication()
         {
-            var application = new KP_Application();
-            var page = TemplateFactory.CreateTemplate(TemplateType.Monitor);
-            page.PageName = "M";
-            page.SetModel(application);
-            page.SaveToModel();
-            page.SaveToModel();
+            var first = new KP_Application();
+            var again = new KP_Application();
+            foreach (var application in new[] { first, again })
+            {
+                var page = new PwdPage();
+                page.SetModel(application);
+                page.SaveToModel();
+            }
 
-            Assert.Single(application.Pages);
-            page.RemoveFromModel();
-            Assert.Empty(application.Pages);
-            Assert.Empty(application.ScreenDefinitionFile.Screens);
+            Assert.Equal(ProjectFile.Write(first), ProjectFile.Write(again));
         }
 
         [Fact]
-        public void ARenamedPageSavedAgainReplacesItsModelAndItsScreenName()
+        public void ARenamedPageSavedAgainReplacesItsModelAndItsScreenNameAndARemovedPageLeavesTheApplication()
         {
             var application = new KP_Application();
             var page = TemplateFactory.CreateTemplate(TemplateType.Monitor);
@@ -96,6 +96,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
 
             Assert.Equal("N", application.Pages.Single().Name);
             Assert.Equal(new[] { "N" }, application.ScreenDefinitionFile.Screens.Keys);
+            page.RemoveFromModel();
+            Assert.Empty(application.Pages);
+            Assert.Empty(application.ScreenDefinitionFile.Screens);
         }
 
         [Fact]
@@ -126,6 +129,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
 
             box.ResizeObjet(0, 100, 3);
             Assert.Equal(new[] { 30, 95 }, new[] { box.Width, box.Height });
+
+            var panel = new ScrollPanelViewModel { Left = 10, Top = 10, Width = 50, Height = 40, Orientation = Orientation.Horizontal };
+            panel.ResizeObjet(30, 25, 5);
+            Assert.Equal(new[] { 15, 50, 40 }, new[] { panel.SecondElementPosition, panel.Width, panel.Height });
         }
 
         [Fact]
