@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -105,6 +106,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
             var uploaded = Assert.IsType<FreePou>(Assert.Single(SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous));
             Assert.Equal("LD %I0.0", uploaded.RungEntities.Single().IlCode);
             Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
+        }
+
+        [Fact]
+        public void WatchListsEditedAfterTheDownloadKeepTheSyncButARungEditLeavesIt()
+        {
+            var rung = new RungEntity { IlCode = "LD %I0.0" };
+            var pou = new FreePou { Name = "Main" };
+            pou.RungEntities.Add(rung);
+            _connection.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
+            _connection.ConnectCommandExecute();
+            _connection.DownloadCommandExecute();
+
+            var list = new WatchListEntity { Name = "WatchList1" };
+            _connection.CurrentProject.SoftwareConfiguration.WatchLists.Add(list);
+            new WatchListViewModel(list).AddObject("%MW3");
+            _connection.Refresh();
+            Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
+
+            rung.IlCode = "LD %I0.1";
+            _connection.Refresh();
+            Assert.False(_connection.ApplicationContext.IsSyncWithPlc);
         }
 
         [Fact]

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.Business.ProjectManagement;
@@ -63,7 +65,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         }
 
         /// <summary>
-        /// Tells whether an application is the one a project builds (same name, description, CPU, level, password and project).
+        /// Tells whether an application is the one a project builds (same name, description, CPU, level, password and project,
+        /// but for what the monitoring keeps for itself: the watch lists).
         /// </summary>
         public static bool IsApplicationOf(PlcApplication application, SoMachineBasicProject project)
         {
@@ -75,7 +78,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             var built = Build(project);
             return application.Name == built.Name && application.Description == built.Description
                 && application.Reference == built.Reference && application.ManagementLevel == built.ManagementLevel
-                && application.Password == built.Password && application.Project == built.Project;
+                && application.Password == built.Password && Compared(application.Project) == Compared(built.Project);
         }
 
         /// <summary>
@@ -109,6 +112,48 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             }
 
             return application.Password == password;
+        }
+
+        /// <summary>
+        /// Gives a project of an application without its watch lists, its objects numbered again in the order written.
+        /// </summary>
+        private static string Compared(string project)
+        {
+            if (project == null)
+            {
+                return null;
+            }
+
+            var written = JsonNode.Parse(project).AsObject();
+            written["SoftwareConfiguration"].AsObject().Remove("WatchLists");
+            Renumber(written, new Dictionary<string, string>());
+            return written.ToJsonString();
+        }
+
+        private static void Renumber(JsonNode node, Dictionary<string, string> ids)
+        {
+            var array = node as JsonArray;
+            var written = node as JsonObject;
+            foreach (var item in array != null ? array.ToList() : Enumerable.Empty<JsonNode>())
+            {
+                Renumber(item, ids);
+            }
+
+            foreach (var property in written != null ? written.ToList() : Enumerable.Empty<KeyValuePair<string, JsonNode>>())
+            {
+                if (property.Key == "$id")
+                {
+                    written["$id"] = ids[property.Value.GetValue<string>()] = (ids.Count + 1).ToString();
+                }
+                else if (property.Key == "$ref")
+                {
+                    written["$ref"] = ids[property.Value.GetValue<string>()];
+                }
+                else
+                {
+                    Renumber(property.Value, ids);
+                }
+            }
         }
 
         private static string WriteProject(SoMachineBasicProject project)
