@@ -539,7 +539,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     string asciiKey = ShortcutKeysHelper.GetAsciiKey(e.Key, Keyboard.Modifiers);
                     foreach (LadderShortcut shortcut in LadderSettings.ShortcutSet.Shortcuts)
                     {
-                        if (asciiKey.Equals(shortcut.ShortcutKey, StringComparison.OrdinalIgnoreCase)
+                        if (LadderShortcutMatch.IsCharacterTyped(asciiKey, shortcut.ShortcutKey)
                             || (shortcut.Key != Key.None && (e.Key == shortcut.Key || e.SystemKey == shortcut.Key) && Keyboard.Modifiers == shortcut.ModifierKeys)
                             || (shortcut.HasAlternativeShortcut && (e.Key == shortcut.AlternativeKey || e.SystemKey == shortcut.AlternativeKey) && Keyboard.Modifiers == shortcut.AlternativeModifierKeys))
                         {

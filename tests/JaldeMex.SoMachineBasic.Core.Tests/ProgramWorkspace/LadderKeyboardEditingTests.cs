@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -5,6 +6,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -214,6 +216,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
             SoMachineBasicContext.Instance.ApplicationContext.IsConnected = true;
             Assert.False(pou.DeleteSelectedRungCommandCanExecute());
             SoMachineBasicContext.Instance.ApplicationContext.IsConnected = false;
+        }
+
+        [Fact]
+        public void A_function_key_runs_its_own_shortcut_and_a_typed_character_its_own()
+        {
+            // As the editor's loop: the first shortcut (action, key, character) whose character is typed or whose key is pressed.
+            var set = new[] { Tuple.Create(LadderAction.NormallyOpenContact, "F2", string.Empty), Tuple.Create(LadderAction.Coil, "F5", string.Empty), Tuple.Create(LadderAction.NormallyClosedContact, "Oem2", "/") };
+            Func<string, string, LadderAction> run = (key, typed) => set.First(s => LadderShortcutMatch.IsCharacterTyped(typed, s.Item3) || s.Item2 == key).Item1;
+            Assert.Equal(LadderAction.Coil, run("F5", string.Empty));
+            Assert.Equal(LadderAction.NormallyClosedContact, run("D7", "/"));
         }
     }
 }

@@ -41,7 +41,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
             new LadderShortcut(LadderAction.Coil, Key.F7),
             new LadderShortcut(LadderAction.OperationBlock, Key.F8),
             new LadderShortcut(LadderAction.HorizontalLine, Key.F9),
-            new LadderShortcut(LadderAction.VerticalLine, Key.F10)
+            new LadderShortcut(LadderAction.VerticalLine, Key.F10),
+            new LadderShortcut(LadderAction.FreeDrawing, Key.F9, ModifierKeys.Shift)
         });
 
         public static readonly ShortcutSet SysmacShortcutSet = new ShortcutSet("Sysmac", new[]
