@@ -197,6 +197,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
         }
 
         [Fact]
+        public void AModuleDraggedOnTheBusMovesThereOrReplacesTheModuleItIsDroppedOn()
+        {
+            var view = new View();
+            var controller = NewController(view, "CPU24T");
+            foreach (var reference in new[] { "TM3-DI8", "TM3-DQ8", "TM3-AI4" })
+            {
+                Drop(controller, new ModuleExtensionObject { Reference = reference }, CurrentPlc.Extensions.Count);
+                controller.AddExtensionCommandExecute();
+            }
+
+            SoMachineBasicContext.Instance.PlcObjects.GetPlcObject("%Q2.0", false).Symbol = "LAMP";
+            controller.SelectedIndex = 1;
+            Drop(controller, CurrentPlc.Extensions[1], 2);
+            Assert.True(controller.MoveExtensionCommandCanExecute());
+            controller.MoveExtensionCommandExecute();
+            Assert.Equal(new[] { "TM3-DI8", "TM3-AI4", "TM3-DQ8" }, CurrentPlc.Extensions.Select(m => m.Reference));
+            Assert.Equal("LAMP", SoMachineBasicContext.Instance.PlcObjects.GetPlcObject("%Q3.0", false).Symbol);
+
+            Drop(controller, CurrentPlc.Extensions[2], 0);
+            controller.ReplaceExpansion(true, (ModuleExtensionObject)CurrentPlc.Extensions[0]);
+            Assert.Equal(3, CurrentPlc.Extensions.Count);
+            view.AcceptLoss = true;
+            controller.ReplaceExpansion(true, (ModuleExtensionObject)CurrentPlc.Extensions[0]);
+            Assert.Equal(new[] { "TM3-DQ8", "TM3-AI4" }, CurrentPlc.Extensions.Select(m => m.Reference));
+            Assert.Equal("LAMP", SoMachineBasicContext.Instance.PlcObjects.GetPlcObject("%Q1.0", false).Symbol);
+            Assert.Equal(new[] { "configuration", "configuration" }, view.Losses);
+        }
+
+        [Fact]
         public void ConsumptionSumsTheModulesOnTheBusThatFeedsThem()
         {
             var controller = NewController(new View(), "CPU24T");
