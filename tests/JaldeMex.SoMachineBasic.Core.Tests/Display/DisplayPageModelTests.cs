@@ -102,17 +102,49 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
         }
 
         [Fact]
-        public void ATemplateConvertedToAPageKeepsItsItemsUnderANewIdentifier()
+        public void ABarGraphPageConvertedToAPageKeepsItsItemsGraphAndCaptionsUnderANewIdentifierOnceSavedAndRead()
         {
+            var application = new KP_Application();
             var template = new BarGraphTemplate { PageName = "G" };
             template.AddElement(new RectangleViewModel { Left = 3, Width = 10 });
+            ((ContentSelectorProperty)template.Property("GraphValue")).SetDataObject(VariableViewModel.Create("%MW4"));
+            template.Footer.TextR2 = "Back";
 
             var page = template.ConvertToPage();
+            page.SetModel(application);
+            page.SaveToModel();
+            var read = TemplateFactory.LoadFromModel(application.Pages.Single(), application);
 
             Assert.False(page.IsTemplate);
             Assert.NotEqual(template.PageGuid, page.PageGuid);
-            Assert.Equal("G", page.PageName);
-            Assert.Equal(3, page.Elements.OfType<RectangleViewModel>().Single().Left);
+            Assert.Equal("G", read.PageName);
+            Assert.Equal(3, read.Elements.OfType<RectangleViewModel>().Single().Left);
+            var graph = (ValueGraphViewModel)read.Elements.OfType<ContentBoxViewModel>().Single(e => e.TypeContent == ContentType.ValueGraph).DataObject;
+            Assert.Equal(Graph.Bar, graph.Graph);
+            Assert.Equal("%MW4", graph.Value.DisplayedText);
+            Assert.Equal("Back", read.Elements.OfType<FooterViewModel>().Single().TextR2);
+        }
+
+        [Fact]
+        public void TheHomePageSetIsToldAtOnceThoughNotOfferedAndWhenLoadedAgain()
+        {
+            var parameters = new DisplayGeneralParameterViewModel();
+            var setupHome = new HomePage();
+            parameters.Changed += (s, e) =>
+            {
+                if (e.PropertyName == "OperatingAppHomePage")
+                {
+                    setupHome.OperatingApplicationHomePage = DisplayGeneralParameterViewModel.OperatingApplicationHomePage;
+                }
+            };
+            parameters.SetPagesList(new[] { new DisplayPage { PageName = "P1" } });
+
+            DisplayGeneralParameterViewModel.OperatingApplicationHomePage = SetupAppPage.SetupAppPageName;
+            Assert.Equal(SetupAppPage.SetupAppPageName, setupHome.OperatingApplicationHomePage);
+
+            setupHome.OperatingApplicationHomePage = null;
+            parameters.LoadFromModel(new KP_Application { OperatingApplicationHomePage = SetupAppPage.SetupAppPageName });
+            Assert.Equal(SetupAppPage.SetupAppPageName, setupHome.OperatingApplicationHomePage);
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFile;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace
@@ -364,6 +365,45 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         public override DataObjectBase ToModel()
         {
             return new Text { TextValue = this.Graph.ToString() };
+        }
+
+        /// <summary>
+        /// Writes the graph to the object of its box: its kind (attribute "Graph") and its variable, unit and
+        /// limits, under the names a graph page gives its graph's object.
+        /// </summary>
+        public void ToObject(KP_Object model)
+        {
+            model.Attributes.Add(new KP_Attribute { Name = "Graph", DataObject = this.ToModel() });
+            model.Attributes.Add(new KP_Attribute { Name = "GraphValue", DataObject = this.Value.ToModel() });
+            model.Attributes.Add(new KP_Attribute { Name = "Unit", DataObject = this.Unit.ToModel() });
+            model.Attributes.Add(new KP_Attribute { Name = "Min", DataObject = this.Min.ToModel() });
+            model.Attributes.Add(new KP_Attribute { Name = "Max", DataObject = this.Max.ToModel() });
+        }
+
+        /// <summary>
+        /// Reads the graph of an object (a box holding a graph, or the graph of a graph page, whose parts are
+        /// named with the graph's number: GraphValue1...); null when the object names no graph.
+        /// </summary>
+        public static ValueGraphViewModel FromObject(KP_Object model)
+        {
+            var kind = model.Attributes.Where(a => a.Name == "Graph").Select(a => a.DataObject).OfType<Text>().FirstOrDefault();
+            Graph graph;
+            if (kind == null || !System.Enum.TryParse(kind.TextValue, out graph))
+            {
+                return null;
+            }
+
+            var result = new ValueGraphViewModel(graph);
+            System.Func<string, DisplayDataObjectViewModel, DisplayDataObjectViewModel> part = (name, kept) =>
+            {
+                var attribute = model.Attributes.FirstOrDefault(a => a.Name.StartsWith(name, System.StringComparison.Ordinal));
+                return (attribute != null ? FromModel(attribute.DataObject) : null) ?? kept;
+            };
+            result.Value = part("GraphValue", result.Value);
+            result.Unit = part("Unit", result.Unit);
+            result.Min = part("Min", result.Min);
+            result.Max = part("Max", result.Max);
+            return result;
         }
 
         protected override void Validate()

@@ -14,6 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     public class DisplayGeneralParameterViewModel : DisplayGraphicsBaseWithEventsViewModel
     {
         private static string _operatingApplicationHomePage;
+        private static DisplayGeneralParameterViewModel _current;
         private readonly ComboBoxProperty _dateFormat = new ComboBoxProperty("DateFormat");
         private readonly ComboBoxProperty _timeFormat = new ComboBoxProperty("TimeFormat");
         private readonly ComboBoxProperty _homePage = new ComboBoxProperty("OperatingAppHomePage");
@@ -42,13 +43,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             this.Add(this._dateFormat);
             this.Add(this._timeFormat);
             this.Add(this._homePage);
+            _current = this;
         }
 
-        /// <summary>Gets or sets the name of the page the operating application starts on.</summary>
+        /// <summary>
+        /// Gets or sets the name of the page the operating application starts on; each setting is told as a
+        /// change of "OperatingAppHomePage" by the parameters last made (the editor's), whether the pages
+        /// offered hold the page or not, so that the setup application's home page takes it at once.
+        /// </summary>
         public static string OperatingApplicationHomePage
         {
             get { return _operatingApplicationHomePage; }
-            set { _operatingApplicationHomePage = value; }
+            set
+            {
+                _operatingApplicationHomePage = value;
+                if (_current != null)
+                {
+                    _current.OnPropertyChanged("OperatingAppHomePage");
+                }
+            }
         }
 
         public DateFormat DateFormat

@@ -224,7 +224,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     }
 
     /// <summary>
-    /// A box that shows a content: a text, a label, a value, an image or a bar graph.
+    /// A box that shows a content: a text, a label, a value, an image or a graph (read also from the graph
+    /// object of a graph page, which <see cref="DisplayViewModelFactory.Create"/> makes a content box of).
     /// </summary>
     public class ContentBoxViewModel : DisplayGraphicsBaseViewModel
     {
@@ -276,6 +277,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
                 model.Attributes.Add(new KP_Attribute { Name = "Content", DataObject = this.DataObject.ToModel() });
             }
 
+            if (this.DataObject is ValueGraphViewModel)
+            {
+                ((ValueGraphViewModel)this.DataObject).ToObject(model);
+            }
+
             return model;
         }
 
@@ -283,7 +289,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         {
             base.FromModel(model);
             var attribute = model.Attributes.FirstOrDefault(a => a.Name == "Content");
-            this.DataObject = attribute != null ? DisplayDataObjectViewModel.FromModel(attribute.DataObject) : null;
+            this.DataObject = (DisplayDataObjectViewModel)ValueGraphViewModel.FromObject(model) ?? (attribute != null ? DisplayDataObjectViewModel.FromModel(attribute.DataObject) : null);
         }
     }
 

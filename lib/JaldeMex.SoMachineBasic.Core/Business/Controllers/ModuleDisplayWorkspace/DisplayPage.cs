@@ -250,7 +250,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
 
         /// <summary>
-        /// Reads the page from a model (the items a template makes itself are read by the template).
+        /// Reads the page from a model (the items a template makes itself are read by the template); a page
+        /// with no footer gets one when the model has footer buttons.
         /// </summary>
         public virtual void FromPageModel(KP_Page model)
         {
@@ -279,6 +280,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             }
 
             var footer = this.Elements.OfType<FooterViewModel>().FirstOrDefault();
+            if (footer == null && model.Zones.Count > 1 && model.Zones[1].Objects.Count > 0)
+            {
+                // a page whose model has footer buttons (a converted template's) gets its footer, after its header
+                footer = new FooterViewModel();
+                this.Elements.Insert(Math.Min(1, this.Elements.Count), footer);
+            }
+
             if (footer != null && model.Zones.Count > 1)
             {
                 footer.FromZone(model.Zones[1]);

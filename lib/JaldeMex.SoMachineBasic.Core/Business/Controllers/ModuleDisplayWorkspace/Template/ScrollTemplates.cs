@@ -202,15 +202,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     /// <summary>
     /// A page that draws variables as graphs: for each graph (suffix "" for one graph, "1" and "2" for two)
     /// the variable shown (GraphValue), its unit, its minimum and maximum, and whether the user may edit
-    /// the value on the display (Edit). They are kept in the page's model as its "Graph" object.
+    /// the value on the display (Edit). They are kept in the page's model as a "Graph" object per graph, which
+    /// also names the kind of graph drawn and its place, so that a plain page made of the page shows it.
     /// </summary>
     public abstract class GraphTemplate : EmptyTemplate
     {
         private const string GraphKind = "Graph";
+        private readonly Graph _graph;
+        private readonly string[] _suffixes;
 
-        protected GraphTemplate(TemplateType templateId, params string[] suffixes)
+        protected GraphTemplate(TemplateType templateId, Graph graph, params string[] suffixes)
             : base(templateId)
         {
+            this._graph = graph;
+            this._suffixes = suffixes;
             foreach (var suffix in suffixes)
             {
                 this.Add(new ContentSelectorProperty("GraphValue" + suffix));
@@ -232,31 +237,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         public override KP_Page ToPageModel()
         {
             var model = base.ToPageModel();
-            var graph = new KP_Object { Kind = GraphKind };
-            foreach (var property in this.OfType<ContentSelectorProperty>().Where(p => p.DataObject != null))
+            for (int i = 0; i < this._suffixes.Length; i++)
             {
-                graph.Attributes.Add(new KP_Attribute { Name = property.Name, DataObject = property.DataObject.ToModel() });
+                // below a 20-pixel header, over a 20-pixel footer: one graph fills the screen between them, two
+                // small bars (58 pixels high as drawn) are put one above the other
+                string suffix = this._suffixes[i];
+                var graph = new KP_Object { Kind = GraphKind, Top = 20 + (i * 60), Width = SystemSettings.Display.DisplaySettings.DisplayWidth, Height = this._suffixes.Length > 1 ? 58 : 120 };
+                graph.Attributes.Add(new KP_Attribute { Name = GraphKind, DataObject = new Entities.Display.ScreenDefinitionFile.Text { TextValue = this._graph.ToString() } });
+                foreach (var property in this.OfType<ContentSelectorProperty>().Where(p => p.DataObject != null && p.Name.EndsWith(suffix, System.StringComparison.Ordinal)))
+                {
+                    graph.Attributes.Add(new KP_Attribute { Name = property.Name, DataObject = property.DataObject.ToModel() });
+                }
+
+                foreach (var property in this.OfType<BoolProperty>().Where(p => p.Name.EndsWith(suffix, System.StringComparison.Ordinal)))
+                {
+                    graph.Attributes.Add(new KP_Attribute { Name = property.Name, DataObject = new Entities.Display.ScreenDefinitionFile.Text { TextValue = property.Value ? "1" : "0" } });
+                }
+
+                model.Zones[0].Objects.Add(graph);
             }
 
-            foreach (var property in this.OfType<BoolProperty>())
-            {
-                graph.Attributes.Add(new KP_Attribute { Name = property.Name, DataObject = new Entities.Display.ScreenDefinitionFile.Text { TextValue = property.Value ? "1" : "0" } });
-            }
-
-            model.Zones[0].Objects.Add(graph);
             return model;
         }
 
         public override void FromPageModel(KP_Page model)
         {
-            var graph = model.Zones.Count > 0 ? model.Zones[0].Objects.FirstOrDefault(o => o.Kind == GraphKind) : null;
-            if (graph != null)
-            {
-                model.Zones[0].Objects.Remove(graph);
-            }
-
+            var graphs = model.Zones.Count > 0 ? model.Zones[0].Objects.Where(o => o.Kind == GraphKind).ToList() : new System.Collections.Generic.List<KP_Object>();
+            graphs.ForEach(graph => model.Zones[0].Objects.Remove(graph));
             base.FromPageModel(model);
-            foreach (var attribute in graph != null ? graph.Attributes : Enumerable.Empty<KP_Attribute>())
+            foreach (var attribute in graphs.SelectMany(graph => graph.Attributes))
             {
                 var property = this.Property(attribute.Name);
                 if (property is BoolProperty)
@@ -282,7 +291,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     public class BarGraphTemplate : GraphTemplate
     {
         public BarGraphTemplate()
-            : base(TemplateType.BarGraph, string.Empty)
+            : base(TemplateType.BarGraph, Graph.Bar, string.Empty)
         {
         }
     }
@@ -291,7 +300,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     public class DoubleBarGraphTemplate : GraphTemplate
     {
         public DoubleBarGraphTemplate()
-            : base(TemplateType.FlowMeterPage, "1", "2")
+            : base(TemplateType.FlowMeterPage, Graph.BarSmall, "1", "2")
         {
         }
     }
@@ -300,7 +309,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     public class VuMeterTemplate : GraphTemplate
     {
         public VuMeterTemplate()
-            : base(TemplateType.VURoundable, string.Empty)
+            : base(TemplateType.VURoundable, Graph.VuMeter, string.Empty)
         {
         }
     }
