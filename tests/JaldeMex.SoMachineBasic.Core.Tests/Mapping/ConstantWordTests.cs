@@ -1,9 +1,9 @@
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
-using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 using Xunit;
 
 namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
@@ -31,6 +31,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
             Assert.False(row.SetClean());
             row.HexaValue = "12345";
             Assert.NotNull(row.Error);
+            row.DecimalValue = 40000;
+            Assert.NotNull(row.Error);
 
             row.DecimalValue = 7;
             Assert.True(row.SetClean());
@@ -38,18 +40,32 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
         }
 
         [Fact]
-        public void AConstantWordsFloatIsItsWordAndTheNextOne()
+        public void TheWorkspaceShowsConstantWordsAsDoubleWordsOrFloatsThatTakeTheWordAndTheNextOne()
         {
             SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
-            new MappingService().Allocate(SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.ConstantWords, ProgramTreeItemType.ConstantBitByte, 2);
-            var controller = new MappingController { SelectedMappingType = ProgramTreeItemType.ConstantBitByte };
-            var rows = controller.AllDataObjectsVm.Cast<WordObjectViewModel>().ToList();
+            var pou = new IlLadderPou();
+            pou.RungEntities.Add(new RungEntity { IlCode = "LD TRUE\n[%MF0 := %KF2]" });
+            SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
+            var workspace = Tests.Program.ProgramTreeTests.SharedWorkspace;
+            workspace.SelectedMappingType = ProgramTreeItemType.ConstantBitByte;
+            workspace.UpdateDataObjectsViewModel();
+            var rows = workspace.AllDataObjectsVm.Cast<WordObjectViewModel>().ToList();
+            Assert.Equal(new[] { false, false, true, true }, rows.Select(r => r.Used));
 
-            rows[0].FloatValue = 1.5f;
-            Assert.Equal(new short[] { 0, 0x3FC0 }, rows.Select(r => r.Value));
-            Assert.Equal(1.5f, rows[0].FloatValue);
-            Assert.Null(rows[1].FloatValue);
-            Assert.True(controller.ApplyAll());
+            workspace.SelectMemoryTypeCommandExecute(MemoryTypeEnum.Double);
+            Assert.False(workspace.SelectMemoryTypeCommandCanExecute(MemoryTypeEnum.Double));
+            rows[0].HexaValue = "000186A0";
+            Assert.Equal(100000, rows[0].DecimalValue);
+            rows[3].DecimalValue = 1;
+            Assert.NotNull(rows[3].Error);
+            workspace.SelectMemoryTypeCommandExecute(MemoryTypeEnum.Real);
+            rows[2].FloatValue = 1.5f;
+            Assert.Null(rows[3].FloatValue);
+            workspace.ApplyAllCommandExecute(ProgramTreeItemType.ConstantBitByte);
+            workspace.SelectMemoryTypeCommandExecute(MemoryTypeEnum.Word);
+
+            Assert.Equal(new short[] { unchecked((short)0x86A0), 1, 0, 0x3FC0 }, SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.ConstantWords.Select(w => w.Value));
+            Assert.False(workspace.AllDataObjectsVm.Any(r => r.Dirty));
         }
     }
 }

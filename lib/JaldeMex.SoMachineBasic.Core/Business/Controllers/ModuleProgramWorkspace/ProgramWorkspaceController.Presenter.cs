@@ -40,7 +40,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private ProgramTreeItemType _selectedProgramTreeItemType;
         private PtoTypeEnum _selectedPulseGeneratorType;
         private WorkspaceViewType _displayedView;
-        private readonly MemoryObjectRepresentation _memoryObjectRepresentation = new MemoryObjectRepresentation();
         private IProgramDataPropertiesView _programDataPropertiesView;
         private ValueRepresentationTypeEnum _selectedIoRepresentation = ValueRepresentationTypeEnum.Inputs;
         private string _searchText = string.Empty;
@@ -124,14 +123,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>Gets how the memory and constant word grids show their objects.</summary>
         public MemoryObjectRepresentation MemoryObjectRepresentation
         {
-            get { return this._memoryObjectRepresentation; }
+            get { return this._mapping.MemoryObjectRepresentation; }
         }
 
         /// <summary>Gets or sets the kind of memory object shown (<see cref="MemoryObjectRepresentation"/>).</summary>
         public MemoryTypeEnum SelectedMemoryType
         {
-            get { return this._memoryObjectRepresentation.MemoryType; }
-            set { this._memoryObjectRepresentation.MemoryType = value; this.RaisePropertyChanged("SelectedMemoryType"); }
+            get { return this.MemoryObjectRepresentation.MemoryType; }
+            set { this.MemoryObjectRepresentation.MemoryType = value; this.RaisePropertyChanged("SelectedMemoryType"); }
         }
 
         /// <summary>Gets a value indicating whether an object of the grids may be dragged to the ladder: the program may be edited and a ladder/IL POU is open.</summary>

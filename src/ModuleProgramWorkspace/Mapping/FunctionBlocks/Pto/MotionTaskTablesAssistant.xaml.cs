@@ -36,11 +36,19 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         private void OnApplyButtonClick(object sender, RoutedEventArgs e)
         {
             EndEdit();
+            // The steps are written to the table when valid, else the assistant stays open on them.
+            var motionTaskTablesAssistantViewModel = this.DataContext as MotionTaskTablesAssistantViewModel;
+            if (motionTaskTablesAssistantViewModel == null || motionTaskTablesAssistantViewModel.SaveCurrentViewModel())
+            {
+                _owner.Close();
+            }
         }
 
         private void OnCancelButtonClick(object sender, RoutedEventArgs e)
         {
             EndEdit();
+            // Closing asks whether to save the steps not saved yet.
+            _owner.Close();
         }
 
         private void OnContextMenuOpening(object sender, ContextMenuEventArgs e)

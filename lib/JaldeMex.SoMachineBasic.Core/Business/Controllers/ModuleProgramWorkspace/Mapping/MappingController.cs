@@ -35,7 +35,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public MappingController()
         {
             this.AllDataObjectsVm = new ObservableCollection<DataConfigurationViewModelBase>();
+            this.MemoryObjectRepresentation = new MemoryObjectRepresentation();
+            this.MemoryObjectRepresentation.PropertyChanged += (s, e) =>
+            {
+                foreach (var row in this.AllDataObjectsVm.OfType<WordObjectViewModel>())
+                {
+                    row.MemoryType = this.MemoryObjectRepresentation.MemoryType;
+                }
+            };
         }
+
+        /// <summary>
+        /// Gets how the constant words grid shows its rows: as words, double words or floats.
+        /// </summary>
+        public MemoryObjectRepresentation MemoryObjectRepresentation { get; private set; }
 
         /// <summary>
         /// Gets the rows of the grid.
@@ -98,7 +111,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
             else if (objects is ObservableCollection<WordObject>)
             {
-                this.Fill((ObservableCollection<WordObject>)objects, o => new WordObjectViewModel(o));
+                this.Fill((ObservableCollection<WordObject>)objects, o => new WordObjectViewModel(o) { MemoryType = this.MemoryObjectRepresentation.MemoryType });
                 var words = this.AllDataObjectsVm.Cast<WordObjectViewModel>().ToList();
                 for (var index = 0; index + 1 < words.Count; index++)
                 {
@@ -177,6 +190,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private void Fill<T>(ObservableCollection<T> objects, System.Func<T, DataConfigurationViewModelBase> createRow) where T : BaseObject, new()
         {
             var used = this._mappingService.GetUsedIndexes(this.Application, MappingService.GetAddressPrefix(this.SelectedMappingType));
+            if (this.SelectedMappingType == ProgramTreeItemType.ConstantBitByte)
+            {
+                // %KDi and %KFi take the constant words %KWi and %KWi+1.
+                foreach (var index in this._mappingService.GetUsedIndexes(this.Application, "KD").Concat(this._mappingService.GetUsedIndexes(this.Application, "KF")))
+                {
+                    used.Add(index);
+                    used.Add(index + 1);
+                }
+            }
+
             this._mappingService.Allocate(objects, this.SelectedMappingType, System.Math.Max(used.Count == 0 ? 0 : used.Max() + 1, objects.Count));
             foreach (var item in objects)
             {

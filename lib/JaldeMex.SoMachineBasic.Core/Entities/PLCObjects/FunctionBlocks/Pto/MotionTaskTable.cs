@@ -51,11 +51,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             set { this.SetValue(ref this._pto, value, "Pto"); }
         }
 
-        /// <summary>Gets or sets the kind of move.</summary>
-        public MotionStepTypeEnum Type
+        /// <summary>Gets or sets the kind of the step (the move, set position or halt), the step grid's "Step" column.</summary>
+        public MotionStepTypeEnum Step
         {
             get { return this._type; }
-            set { this.SetValue(ref this._type, value, "Type"); }
+            set { this.SetValue(ref this._type, value, "Step"); }
         }
 
         /// <summary>Gets or sets the target position (absolute move, set position) or distance (relative move), in pulses.</summary>
@@ -105,7 +105,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
         /// </summary>
         public bool IsMove
         {
-            get { return this.Type == MotionStepTypeEnum.MoveAbsolute || this.Type == MotionStepTypeEnum.MoveRelative || this.Type == MotionStepTypeEnum.MoveVelocity; }
+            get { return this.Step == MotionStepTypeEnum.MoveAbsolute || this.Step == MotionStepTypeEnum.MoveRelative || this.Step == MotionStepTypeEnum.MoveVelocity; }
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
         public string GetError(int index, IList<PulseTrainOutput> ptos)
         {
             var pto = ptos.FirstOrDefault(p => string.Equals(p.Address, this.Pto, System.StringComparison.OrdinalIgnoreCase));
-            if (this.Type == MotionStepTypeEnum.None || (this.Type == MotionStepTypeEnum.Halt && index == 0))
+            if (this.Step == MotionStepTypeEnum.None || (this.Step == MotionStepTypeEnum.Halt && index == 0))
             {
                 return "PtoErrorIdInvalidStepMotionTask";
             }
@@ -143,12 +143,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 return "PtoErrorIdInvalidAccelerationValue";
             }
 
-            if ((this.IsMove || this.Type == MotionStepTypeEnum.Halt) && this.Deceleration <= 0)
+            if ((this.IsMove || this.Step == MotionStepTypeEnum.Halt) && this.Deceleration <= 0)
             {
                 return "PtoErrorIdInvalidDecelerationValue";
             }
 
-            var absolute = this.Type == MotionStepTypeEnum.MoveAbsolute || this.Type == MotionStepTypeEnum.SetPosition;
+            var absolute = this.Step == MotionStepTypeEnum.MoveAbsolute || this.Step == MotionStepTypeEnum.SetPosition;
             if (absolute && pto.SwLimitsEnabled && this.Position < pto.SoftwareLowLimit)
             {
                 return "PtoErrorIdSwPositionLimitN";

@@ -27,6 +27,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         public void Execute(object parameter)
         {
             this._execute();
+            this.RaiseCanExecuteChanged();
+        }
+
+        /// <summary>
+        /// Tells that whether the command may run may have changed.
+        /// </summary>
+        public void RaiseCanExecuteChanged()
+        {
             var handler = this.CanExecuteChanged;
             if (handler != null)
             {

@@ -9,13 +9,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// A row of the constant words grid, with the constant's value, shown and entered in decimal,
     /// binary (16 digits), hexadecimal (4 digits) and ASCII (2 characters, the high byte first), and the
-    /// float it starts with the next word (%KFi takes %KWi, its low half, and %KWi+1).
+    /// float it starts with the next word (%KFi takes %KWi, its low half, and %KWi+1). Shown as double words, the
+    /// decimal and hexadecimal values are those of the double word it starts so (%KDi).
     /// An entry that its base does not take leaves the value and is the row's fault.
     /// </summary>
     public class WordObjectViewModel : DataConfigurationViewModelBase
     {
         private string _entryError;
         private WordObjectViewModel _next;
+        private MemoryTypeEnum _memoryType = MemoryTypeEnum.Word;
 
         /// <summary>
         /// Initializes a new row on a constant word of the project.
@@ -35,12 +37,43 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Gets or sets the value in decimal.
+        /// Gets or sets how the row shows its value: as a word, the double word or the float it starts.
         /// </summary>
-        public short DecimalValue
+        public MemoryTypeEnum MemoryType
         {
-            get { return this.Value; }
-            set { this.SetEntry(value, null); }
+            get
+            {
+                return this._memoryType;
+            }
+
+            set
+            {
+                this._memoryType = value;
+                this.SetEntry(null, this._entryError);
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the value in decimal: the word's, or the double word's when shown as double words.
+        /// </summary>
+        public int DecimalValue
+        {
+            get { return this.IsDouble ? this.DoubleWord ?? this.Value : this.Value; }
+            set
+            {
+                if (this.IsDouble)
+                {
+                    this.SetWords(value, "Double word");
+                }
+                else if (value < short.MinValue || value > short.MaxValue)
+                {
+                    this.SetEntry(null, "Decimal: -32768 to 32767");
+                }
+                else
+                {
+                    this.SetEntry((short)value, null);
+                }
+            }
         }
 
         /// <summary>
@@ -57,8 +90,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public string HexaValue
         {
-            get { return ValueTobaseNumberHelper.ConvertFromInt16(this.Value.ToString(CultureInfo.InvariantCulture), 16); }
-            set { this.Parse(value, 16, 4, "Hexadecimal"); }
+            get { return this.IsDouble ? ValueTobaseNumberHelper.ConvertFromInt32(this.DecimalValue.ToString(CultureInfo.InvariantCulture), 16) : ValueTobaseNumberHelper.ConvertFromInt16(this.Value.ToString(CultureInfo.InvariantCulture), 16); }
+            set { this.Parse(value, 16, this.IsDouble ? 8 : 4, "Hexadecimal"); }
         }
 
         /// <summary>
@@ -98,6 +131,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 {
                     if (e.PropertyName == "Value")
                     {
+                        this.RaisePropertyChanged("DecimalValue");
+                        this.RaisePropertyChanged("HexaValue");
                         this.RaisePropertyChanged("FloatValue");
                     }
                 };
@@ -109,19 +144,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public float? FloatValue
         {
-            get { return this._next == null ? (float?)null : BitConverter.Int32BitsToSingle((ushort)this.Value | (this._next.Value << 16)); }
-            set
-            {
-                if (this._next == null || !value.HasValue)
-                {
-                    this.SetEntry(null, "Float: 2 words");
-                    return;
-                }
+            get { return this._next == null ? (float?)null : BitConverter.Int32BitsToSingle(this.DoubleWord.Value); }
+            set { this.SetWords(value.HasValue ? BitConverter.SingleToInt32Bits(value.Value) : (int?)null, "Float"); }
+        }
 
-                var bits = BitConverter.SingleToInt32Bits(value.Value);
-                this._next.SetEntry(unchecked((short)(bits >> 16)), null);
-                this.SetEntry(unchecked((short)bits), null);
-            }
+        private bool IsDouble
+        {
+            get { return this._memoryType == MemoryTypeEnum.Double; }
+        }
+
+        // The double word this word starts, its low half, with the next one; none for the last word.
+        private int? DoubleWord
+        {
+            get { return this._next == null ? (int?)null : (ushort)this.Value | (this._next.Value << 16); }
         }
 
         /// <summary>
@@ -137,7 +172,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             text = (text ?? string.Empty).Trim();
             var valid = text.Length > 0 && text.Length <= digits
                 && text.All(c => Uri.IsHexDigit(c) && Convert.ToInt32(c.ToString(), 16) < baseNumber);
-            if (valid)
+            if (valid && digits == 8)
+            {
+                this.SetWords(unchecked((int)Convert.ToUInt32(text, baseNumber)), "Double word");
+            }
+            else if (valid)
             {
                 this.SetEntry(unchecked((short)Convert.ToUInt16(text, baseNumber)), null);
             }
@@ -145,6 +184,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 this.SetEntry(null, name + ": " + digits + " digits");
             }
+        }
+
+        // Writes a double word to this word (its low half) and the next one; the last word takes none.
+        private void SetWords(int? bits, string name)
+        {
+            if (this._next == null || !bits.HasValue)
+            {
+                this.SetEntry(null, name + ": 2 words");
+                return;
+            }
+
+            this._next.SetEntry(unchecked((short)(bits.Value >> 16)), null);
+            this.SetEntry(unchecked((short)bits.Value), null);
         }
 
         private void SetEntry(short? value, string error)

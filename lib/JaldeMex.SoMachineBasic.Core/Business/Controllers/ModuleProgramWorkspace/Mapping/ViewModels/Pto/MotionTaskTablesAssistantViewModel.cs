@@ -29,7 +29,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             this._source = source;
             this.Steps = new ObservableCollection<MotionStep>();
             this.AvailableStepTypes = new ObservableCollection<MotionStepTypeEnum>();
-            this.AddStepCommand = new DelegateCommand(() => this.AddStep(new MotionStep { Pto = this.Steps.Select(s => s.Pto).LastOrDefault(), Type = MotionStepTypeEnum.MoveRelative }), () => true);
+            this.AddStepCommand = new DelegateCommand(() => this.AddStep(new MotionStep { Pto = this.Steps.Select(s => s.Pto).LastOrDefault(), Step = MotionStepTypeEnum.MoveRelative }), () => true);
             this.RemoveStepCommand = new DelegateCommand(() => this.Steps.Remove(this.SelectedStep), () => this.SelectedStep != null);
             this.CleanCurrentViewModel();
         }
@@ -48,6 +48,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 this._selectedStep = value;
                 this.RaisePropertyChanged("SelectedStep");
+                ((DelegateCommand)this.RemoveStepCommand).RaiseCanExecuteChanged();
                 this.UpdateSelectedStepAvailability();
             }
         }
@@ -95,27 +96,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 for (int i = 0; i < this.Steps.Count; i++)
                 {
                     var step = this.Steps[i];
-                    if (step.Type == MotionStepTypeEnum.SetPosition)
+                    if (step.Step == MotionStepTypeEnum.SetPosition)
                     {
                         position = step.Position;
                         continue;
                     }
 
-                    double target = step.Type == MotionStepTypeEnum.Halt || !step.IsMove ? 0 : step.Velocity;
+                    double target = step.Step == MotionStepTypeEnum.Halt || !step.IsMove ? 0 : step.Velocity;
                     double ramp = target > velocity ? step.Acceleration : step.Deceleration;
                     time += ramp > 0 ? System.Math.Abs(target - velocity) / ramp : 0;
                     points.Add(new KeyValuePair<double, double>(time, target));
-                    double distance = step.Type == MotionStepTypeEnum.MoveAbsolute ? step.Position - position : step.Type == MotionStepTypeEnum.MoveRelative ? step.Position : 0;
+                    double distance = step.Step == MotionStepTypeEnum.MoveAbsolute ? step.Position - position : step.Step == MotionStepTypeEnum.MoveRelative ? step.Position : 0;
                     position += distance;
                     var blends = i + 1 < this.Steps.Count && this.Steps[i + 1].Next == MotionStepNextEnum.BlendingPrevious;
-                    if (target > 0 && step.Type != MotionStepTypeEnum.MoveVelocity)
+                    if (target > 0 && step.Step != MotionStepTypeEnum.MoveVelocity)
                     {
                         time += System.Math.Abs(distance) / target;
                         points.Add(new KeyValuePair<double, double>(time, target));
                     }
 
                     velocity = target;
-                    if (!blends && velocity > 0 && step.Type != MotionStepTypeEnum.MoveVelocity)
+                    if (!blends && velocity > 0 && step.Step != MotionStepTypeEnum.MoveVelocity)
                     {
                         time += step.Deceleration > 0 ? velocity / step.Deceleration : 0;
                         velocity = 0;
@@ -134,18 +135,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Tells the step kinds the selected step may take: any kind, but a halt only after a step.
+        /// Tells the step kinds the selected step may take: any kind, but a halt only after a step. The list
+        /// is left as it is when it does not change (the step grid's choice shown keeps its kind).
         /// </summary>
         public void UpdateSelectedStepAvailability()
         {
-            this.AvailableStepTypes.Clear();
             var index = this.Steps.IndexOf(this.SelectedStep);
-            foreach (MotionStepTypeEnum type in System.Enum.GetValues(typeof(MotionStepTypeEnum)))
+            var types = System.Enum.GetValues(typeof(MotionStepTypeEnum)).Cast<MotionStepTypeEnum>()
+                .Where(type => type != MotionStepTypeEnum.MultipleAxes && (type != MotionStepTypeEnum.Halt || index > 0)).ToList();
+            if (!types.SequenceEqual(this.AvailableStepTypes))
             {
-                if (type != MotionStepTypeEnum.MultipleAxes && (type != MotionStepTypeEnum.Halt || index > 0))
-                {
-                    this.AvailableStepTypes.Add(type);
-                }
+                this.AvailableStepTypes.Clear();
+                types.ForEach(this.AvailableStepTypes.Add);
             }
         }
 
