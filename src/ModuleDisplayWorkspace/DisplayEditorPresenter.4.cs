@@ -266,7 +266,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                 }
 
                 int modelIndex = _kpApplication.Pages.IndexOf(_kpApplication.FindPage(templatePage.PageGuid));
-                RemovePage(_selectedPage, false);
+                RemovePage(_selectedPage, false, true, false);
 
                 newPage.SetModel(_kpApplication);
                 newPage.SaveToModel();
@@ -402,7 +402,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             var pageToCompute = ComputePageListWithFunctionalLevel(CurrentFunctionalLevel);
             GeneralParameters.SetPagesList(pageToCompute);
 
-            OperatingApplicationHomePage = Level5OrMore ? _pages[kpApplicationToLoad.HomePageIndex].PageName : defaultOperatingAppHomePage;
+            OperatingApplicationHomePage = Level5OrMore && _pages[kpApplicationToLoad.HomePageIndex] != _homePage ? _pages[kpApplicationToLoad.HomePageIndex].PageName : defaultOperatingAppHomePage;
+            GeneralParameters.SaveToModel();
 
             RaisePropertyChanged("AvailableHomePages");
             Valid();

@@ -296,7 +296,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
     }
 
-    /// <summary>Two bar graphs side by side.</summary>
+    /// <summary>Two small bar graphs, one above the other.</summary>
     public class DoubleBarGraphTemplate : GraphTemplate
     {
         public DoubleBarGraphTemplate()
