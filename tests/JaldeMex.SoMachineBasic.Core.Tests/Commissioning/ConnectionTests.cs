@@ -89,27 +89,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
         }
 
         [Fact]
-        public void ProgramIsCarriedDownAndBackAndItsEditLeavesTheSync()
-        {
-            var rung = new RungEntity { IlCode = "LD %I0.0" };
-            var pou = new FreePou { Name = "Main" };
-            pou.RungEntities.Add(rung);
-            _connection.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
-            _connection.ConnectCommandExecute();
-            _connection.DownloadCommandExecute();
-
-            rung.IlCode = "LD %I0.1";
-            _connection.Refresh();
-            Assert.False(_connection.ApplicationContext.IsSyncWithPlc);
-
-            _connection.UploadCommandExecute();
-            var uploaded = Assert.IsType<FreePou>(Assert.Single(SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous));
-            Assert.Equal("LD %I0.0", uploaded.RungEntities.Single().IlCode);
-            Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
-        }
-
-        [Fact]
-        public void WatchListsEditedAfterTheDownloadKeepTheSyncButARungEditLeavesIt()
+        public void ProgramIsCarriedDownAndBackAndItsEditLeavesTheSyncWhileAWatchListEditKeepsIt()
         {
             var rung = new RungEntity { IlCode = "LD %I0.0" };
             var pou = new FreePou { Name = "Main" };
@@ -127,6 +107,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
             rung.IlCode = "LD %I0.1";
             _connection.Refresh();
             Assert.False(_connection.ApplicationContext.IsSyncWithPlc);
+
+            _connection.UploadCommandExecute();
+            var uploaded = Assert.IsType<FreePou>(Assert.Single(SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous));
+            Assert.Equal("LD %I0.0", uploaded.RungEntities.Single().IlCode);
+            Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
         }
 
         [Fact]
