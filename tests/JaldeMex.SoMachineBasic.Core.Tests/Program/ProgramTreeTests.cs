@@ -268,7 +268,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
         public void TheObjectsOfTheSelectedRungsGoOnceToTheSelectedWatchList()
         {
             this._tree.AddWatchList();
-            this._workspace.WatchListController.SelectedWatchList = this._workspace.WatchListController.GetWatchListViewModel(Program.WatchLists[0].Id);
+            var lists = this._workspace.WatchListController;
+            lists.SelectedWatchList = lists.GetWatchListViewModel(Program.WatchLists[0].Id);
+            lists.SelectedWatchList.AddObject("%M12");
             this._tree.AddPou();
             var pou = (IlLadderController)this._workspace.SelectedPouController;
             pou.Pou.RungEntities[0].IlCode = "LD %I0.1\nAND %M12\nST %Q0.0\nLD %I0.1";
@@ -276,7 +278,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
 
             this._tree.AddRungObjectsToWatchList();
 
-            Assert.Equal(new[] { "%I0.1", "%M12", "%Q0.0" }, Program.WatchLists[0].Objects);
+            Assert.Equal(new[] { "%M12", "%I0.1", "%Q0.0" }, Program.WatchLists[0].Objects);
+            Assert.Equal(Program.WatchLists[0].Objects, lists.GetWatchListViewModel(Program.WatchLists[0].Id).WatchedObjects.Select(o => o.Expression));
         }
 
         [Fact]

@@ -602,17 +602,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Adds the objects the selected rungs use (their addresses) to the selected watch list.
+        /// Adds the objects the selected rungs use (their addresses) to the selected watch list, as its own Add
+        /// does (a row each, an object listed already left out).
         /// </summary>
         public void AddRungObjectsToWatchListExecute()
         {
-            var objects = this.WatchListController.SelectedWatchList.Entity.Objects;
             var pou = (IlLadderController)this.SelectedPouController;
-            var addresses = pou.SelectedRungs.SelectMany(r => ObjectAddress.Matches(r.Entity.IlCode ?? string.Empty).Cast<Match>().Select(m => m.Value))
-                .Distinct().Where(a => !objects.Contains(a)).ToList();
-            foreach (var address in addresses)
+            foreach (var address in pou.SelectedRungs.SelectMany(r => ObjectAddress.Matches(r.Entity.IlCode ?? string.Empty).Cast<Match>().Select(m => m.Value)).ToList())
             {
-                objects.Add(address);
+                this.WatchListController.SelectedWatchList.AddObject(address);
             }
         }
 
