@@ -248,5 +248,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
             Assert.Equal(60, plc.ExpanderPower24VTotalConsumption);
             Assert.True(plc.ModuleDeviceViewModels[2].IsExpander);
         }
+
+        [Fact]
+        public void TheGraphicOffersThePortsOfTheCurrentCpuOnly()
+        {
+            var controller = NewController(new View(), "CPU16R");
+            var cpu = controller.PlcViewModel.CpuDeviceViewModel;
+            Assert.True(cpu.HasSerialLine1 && !cpu.HasSerialLine2 && !cpu.HasEthernet);
+
+            Drop(controller, new CpuDeviceObject { Reference = "CPU40E" }, -1);
+            controller.ReplaceCpuCommandExecute();
+            cpu = controller.PlcViewModel.CpuDeviceViewModel;
+            Assert.True(cpu.HasSerialLine2 && cpu.HasEthernet);
+        }
     }
 }

@@ -91,11 +91,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         public void Refresh()
         {
             var plc = this._plc;
-            this.CpuDeviceViewModel = new CpuDeviceViewModel(plc.Cpu);
+            var cpu = this._catalogueService.GetCatalogueItem(plc.Cpu.Reference);
+            this.CpuDeviceViewModel = new CpuDeviceViewModel(plc.Cpu, cpu);
             this.Cartridge1DeviceViewModel = plc.Cartridge1 == null ? null : new HardwareDeviceViewModel<DeviceObject>(plc.Cartridge1, DeviceType.Cartridge);
             this.Cartridge2DeviceViewModel = plc.Cartridge2 == null ? null : new HardwareDeviceViewModel<DeviceObject>(plc.Cartridge2, DeviceType.Cartridge);
 
-            var cpu = this._catalogueService.GetCatalogueItem(plc.Cpu.Reference);
             this.Power5VCapacities = this.Value(plc.Cpu, DetailFields.supply5v);
             this.Power24VCapacities = this.Value(plc.Cpu, DetailFields.supply24v);
             this.Power5VTotalConsumption = this.Value(plc.Cartridge1, DetailFields.consumption5v) + this.Value(plc.Cartridge2, DetailFields.consumption5v);
