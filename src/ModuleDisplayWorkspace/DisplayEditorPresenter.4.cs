@@ -276,6 +276,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                 }
                 newPage.Changed += new DisplayBaseViewModel.ChangedEventHandler(PagePropertyChanged);
                 _pages.Insert(index, newPage);
+                if (Level5OrMore)
+                {
+                    // the converted page keeps its number: the later pages, lowered by the removal, take theirs back
+                    _pages.Where(dp => dp != newPage && ApplicationOwnerType.Operating == dp.ApplicationOwner && dp.Id >= newPage.Id).ToList()
+                        .ForEach(item => item.Id += 1);
+                }
 
                 Valid();
                 OnPagesListChanged();

@@ -84,6 +84,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
         }
 
         [Fact]
+        public void NewTemplatePagesReadBackWriteTheSameApplication()
+        {
+            var first = new KP_Application();
+            var again = new KP_Application();
+            foreach (var type in new[] { TemplateType.Menu, TemplateType.Monitor, TemplateType.DoubleBarGraph })
+            {
+                var page = TemplateFactory.CreateTemplate(type);
+                page.SetModel(first);
+                page.SaveToModel();
+            }
+
+            string written = ProjectFile.Write(first);
+            first.Pages.ToList().ForEach(model => TemplateFactory.LoadFromModel(model, again).SaveToModel());
+
+            Assert.Equal(written, ProjectFile.Write(again));
+        }
+
+        [Fact]
         public void ARenamedPageSavedAgainReplacesItsModelAndItsScreenNameAndARemovedPageLeavesTheApplication()
         {
             var application = new KP_Application();

@@ -26,8 +26,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     {
         private int _left;
         private int _top;
-        private int _width;
-        private int _height;
+        private int _width = 1;
+        private int _height = 1;
         private bool _isVisible = true;
 
         public int Left
