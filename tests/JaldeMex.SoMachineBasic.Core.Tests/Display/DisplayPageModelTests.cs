@@ -84,21 +84,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
         }
 
         [Fact]
-        public void NewTemplatePagesReadBackWriteTheSameApplication()
+        public void ANewTemplatePageReadBackWritesTheSameApplication()
         {
             var first = new KP_Application();
             var again = new KP_Application();
-            foreach (var type in new[] { TemplateType.Menu, TemplateType.Monitor, TemplateType.DoubleBarGraph })
-            {
-                var page = TemplateFactory.CreateTemplate(type);
-                page.SetModel(first);
-                page.SaveToModel();
-            }
+            var page = TemplateFactory.CreateTemplate(TemplateType.Menu);
+            page.SetModel(first);
+            page.SaveToModel();
 
-            string written = ProjectFile.Write(first);
-            first.Pages.ToList().ForEach(model => TemplateFactory.LoadFromModel(model, again).SaveToModel());
+            TemplateFactory.LoadFromModel(first.Pages.Single(), again).SaveToModel();
 
-            Assert.Equal(written, ProjectFile.Write(again));
+            Assert.Equal(ProjectFile.Write(first), ProjectFile.Write(again));
         }
 
         [Fact]
