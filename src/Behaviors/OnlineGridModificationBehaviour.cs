@@ -30,8 +30,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Behaviors
         private static readonly IProgramWorkspaceController ProgramWorkspaceController =
             ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
 
-        private static readonly ProjectDescriptor CurrentProject =
-            ServiceLocator.Current.GetInstance<ISoMachineBasicContext>().CurrentProject;
+        // The project made current, which an opened project replaces.
+        private static ProjectDescriptor CurrentProject
+        {
+            get { return ServiceLocator.Current.GetInstance<ISoMachineBasicContext>().CurrentProject; }
+        }
 
         private static readonly IApplicationContext ApplicationContext =
             ServiceLocator.Current.GetInstance<ISoMachineBasicContext>().ApplicationContext;

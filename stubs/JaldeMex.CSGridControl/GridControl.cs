@@ -1,7 +1,9 @@
 // Stand-in for the maker's grid control (JaldeMex.CustomerSoftware.Pace.CSGridControl): the
-// product's grid, an Xceed data grid.
+// product's grid, an Xceed data grid, whose template holds its rows' scroll viewer (PART_ScrollViewer).
 using System;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
 using System.Windows.Threading;
 using Xceed.Wpf.DataGrid;
 
@@ -12,6 +14,31 @@ namespace JaldeMex.CustomerSoftware.Pace.CSGridControl
     /// </summary>
     public class GridControl : DataGridControl
     {
+        // The grid's template: its rows in a scroll viewer, PART_ScrollViewer, which its behaviours follow
+        // and scroll; the wheel over the rows scrolls it (the inner grid's own viewer, never short of room, would take it).
+        static GridControl()
+        {
+            var scrollViewer = new FrameworkElementFactory(typeof(ScrollViewer), "PART_ScrollViewer");
+            scrollViewer.SetValue(ScrollViewer.HorizontalScrollBarVisibilityProperty, ScrollBarVisibility.Disabled);
+            scrollViewer.SetValue(ScrollViewer.VerticalScrollBarVisibilityProperty, ScrollBarVisibility.Auto);
+            scrollViewer.AppendChild(new FrameworkElementFactory(typeof(ContentPresenter)));
+            TemplateProperty.OverrideMetadata(typeof(GridControl), new FrameworkPropertyMetadata(new ControlTemplate(typeof(GridControl)) { VisualTree = scrollViewer }));
+        }
+
+        public GridControl()
+        {
+            this.PreviewMouseWheel += (s, e) =>
+            {
+                var scrollViewer = this.Template.FindName("PART_ScrollViewer", this) as ScrollViewer;
+                var source = e.OriginalSource as Visual;
+                if (scrollViewer != null && source != null && source.IsDescendantOf(this))
+                {
+                    scrollViewer.ScrollToVerticalOffset(scrollViewer.VerticalOffset - e.Delta / 2.5);
+                    e.Handled = true;
+                }
+            };
+        }
+
         /// <summary>
         /// Occurs once the rows of a new items source are shown.
         /// </summary>

@@ -1,7 +1,8 @@
 // Stand-in for the Xceed data grid (Xceed.Wpf.DataGrid): a grid of columns named by the field of
 // the row they show, drawn with a WPF DataGrid whose rows are DataRows and whose cells each hold a
 // DataCell (the field's value, shown through the column's content template, edited by the column's
-// cell editor or a text box, and written to the field when the edit is committed).
+// cell editor or a text box, and written to the field when the edit is committed; a grid cell keeps
+// its DataCell in and out of edit, as its read-only state and colours do).
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -97,23 +98,24 @@ namespace Xceed.Wpf.DataGrid
         internal DataGridColumn CreateCellColumn(string path)
         {
             Path = path;
-            var column = new DataGridTemplateColumn { CellTemplate = CellTemplate(path, false), CellEditingTemplate = CellTemplate(path, true) };
+            var column = new CellColumn(this);
             GridColumn = column;
             Bind(column);
             return column;
         }
 
-        private DataTemplate CellTemplate(string path, bool editing)
+        // A grid cell keeps its DataCell (its read-only state, colours and edit handlers) in and out of edit.
+        internal DataCell CellOf(DataGridCell gridCell, bool editing)
         {
-            var cell = new FrameworkElementFactory(typeof(DataCell));
+            var cell = gridCell.Content as DataCell ?? new DataCell();
             cell.SetValue(Cell.ParentColumnProperty, this);
             cell.SetValue(Cell.IsBeingEditedProperty, editing);
             // The edited value stays in the cell until the end of the edit; the binding joins no row's binding group.
-            var binding = editing && path != "." ? new Binding(path) { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.Explicit, BindingGroupName = "DataCell" }
-                : new Binding(path) { Mode = BindingMode.OneWay };
+            var binding = editing && Path != "." ? new Binding(Path) { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.Explicit, BindingGroupName = "DataCell" }
+                : new Binding(Path) { Mode = BindingMode.OneWay };
             cell.SetBinding(ContentControl.ContentProperty, binding);
-            cell.SetValue(ContentControl.ContentTemplateProperty, editing ? (CellEditor ?? CellEditor.TextBoxEditor).EditTemplate : CellContentTemplate);
-            return new DataTemplate { VisualTree = cell };
+            cell.ContentTemplate = editing ? (CellEditor ?? CellEditor.TextBoxEditor).EditTemplate : CellContentTemplate;
+            return cell;
         }
 
         internal void Bind(DataGridColumn column)
@@ -122,6 +124,27 @@ namespace Xceed.Wpf.DataGrid
             BindingOperations.SetBinding(column, DataGridColumn.VisibilityProperty, new Binding("Visible") { Source = this, Converter = new BooleanToVisibilityConverter() });
             BindingOperations.SetBinding(column, DataGridColumn.IsReadOnlyProperty, new Binding("ReadOnly") { Source = this });
             column.HeaderTemplate = TitleTemplate;
+        }
+    }
+
+    // The WPF grid's column of a column: its cells' DataCell, shown or edited.
+    internal class CellColumn : DataGridColumn
+    {
+        private readonly ColumnBase _column;
+
+        internal CellColumn(ColumnBase column)
+        {
+            _column = column;
+        }
+
+        protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem)
+        {
+            return _column.CellOf(cell, false);
+        }
+
+        protected override FrameworkElement GenerateEditingElement(DataGridCell cell, object dataItem)
+        {
+            return _column.CellOf(cell, true);
         }
     }
 
@@ -320,15 +343,9 @@ namespace Xceed.Wpf.DataGrid
             return false;
         }
 
-        // The element of a template column is the presenter of the template whose root is the cell.
+        // The element of a column's grid cell is its DataCell.
         private static Cell CellOf(FrameworkElement element)
         {
-            if (element != null && !(element is Cell))
-            {
-                element.ApplyTemplate();
-                return System.Windows.Media.VisualTreeHelper.GetChildrenCount(element) > 0 ? System.Windows.Media.VisualTreeHelper.GetChild(element, 0) as Cell : null;
-            }
-
             return element as Cell;
         }
 
@@ -440,6 +457,15 @@ namespace Xceed.Wpf.DataGrid
         public static readonly DependencyProperty ReadOnlyProperty = DependencyProperty.Register("ReadOnly", typeof(bool), typeof(Cell));
         public static readonly RoutedEvent EditBegunEvent = EventManager.RegisterRoutedEvent("EditBegun", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(Cell));
         public static readonly RoutedEvent EditEndedEvent = EventManager.RegisterRoutedEvent("EditEnded", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(Cell));
+
+        // A cell draws its background (which the grid's behaviours colour) under its content.
+        static Cell()
+        {
+            var border = new FrameworkElementFactory(typeof(Border));
+            border.SetValue(Border.BackgroundProperty, new TemplateBindingExtension(BackgroundProperty));
+            border.AppendChild(new FrameworkElementFactory(typeof(ContentPresenter)));
+            TemplateProperty.OverrideMetadata(typeof(Cell), new FrameworkPropertyMetadata(new ControlTemplate(typeof(Cell)) { VisualTree = border }));
+        }
 
         public event RoutedEventHandler EditBegun
         {

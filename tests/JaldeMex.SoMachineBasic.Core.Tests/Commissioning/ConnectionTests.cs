@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
@@ -155,6 +157,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
             workspace.SendLadderChangesExecute();
             Assert.Empty(workspace.OnlineChangedRungs());
             Assert.Equal(PlcStates.Run, _connection.PlcState);
+            _connection.Refresh();
+            Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
+        }
+
+        [Fact]
+        public void AnObjectEditAppliedOnlineReachesTheRunningController()
+        {
+            var workspace = Tests.Program.ProgramTreeTests.SharedWorkspace;
+            var pou = new FreePou { Name = "Main" };
+            pou.RungEntities.Add(new RungEntity { Language = LanguageType.Il, IlCode = "BLK %TM1" });
+            _connection.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
+            workspace.SelectedMappingType = ProgramTreeItemType.TimerFB;
+            workspace.UpdateDataObjectsViewModel();
+            _connection.ConnectCommandExecute();
+            _connection.DownloadCommandExecute();
+            _connection.RunCommandExecute();
+
+            ((PresetFunctionBlockViewModel)workspace.AllDataObjectsVm[1]).Preset = 200;
+            workspace.ApplyAllCommandExecute(ProgramTreeItemType.TimerFB);
+
+            Assert.Equal(200, _connection.CurrentProject.SoftwareConfiguration.Timers[1].Preset);
             _connection.Refresh();
             Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
         }

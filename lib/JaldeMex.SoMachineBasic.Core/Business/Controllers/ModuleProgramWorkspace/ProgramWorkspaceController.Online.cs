@@ -9,6 +9,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// </summary>
     public partial class ProgramWorkspaceController
     {
+        private bool _connectedAndSync;
+
         /// <inheritdoc />
         public bool IsLockedOrConnected
         {

@@ -281,13 +281,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             return this.IsNotProtected && this.AllDataObjectsVm.Any(r => r.Dirty);
         }
 
-        /// <summary>Applies the edits of the grid of a kind of object; the rows not valid are reported and keep their edits.</summary>
+        /// <summary>Applies the edits of the grid of a kind of object; the rows not valid are reported and keep their edits.
+        /// While a change can be sent online, the controller gets them as the rungs' online change sends them.</summary>
         public void ApplyAllCommandExecute(ProgramTreeItemType mappingType)
         {
             if (mappingType == this.SelectedMappingType)
             {
+                var online = this.CanSendConfigurationModificationOnline();
                 this._mapping.AttachedView = this.AttachedView;
                 this._mapping.ApplyAll();
+                if (online)
+                {
+                    this.SendLadderChangesExecute();
+                }
             }
         }
 
@@ -389,9 +395,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private void ApplySelected()
         {
             var row = this.SelectedDataObjectVm;
+            var online = this.CanSendConfigurationModificationOnline();
             if (!row.SetClean() && this.AttachedView != null)
             {
                 this.AttachedView.ShowReportMessages(new[] { new ReportMessage { Level = DeviceMessageLevel.Error, Message = row.BaseObject.Address + ": " + row.Error } }, "Mapping");
+            }
+            else if (online)
+            {
+                this.SendLadderChangesExecute();
             }
         }
 
@@ -734,6 +745,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private void OnApplicationContextChanged(object sender, PropertyChangedEventArgs e)
         {
+            if ((e.PropertyName == "ConnectedAndSync" || e.PropertyName == "IsConnected") && this._connectedAndSync != this.ApplicationContext.ConnectedAndSync)
+            {
+                // The object grids follow whether a change can be sent online.
+                this._connectedAndSync = this.ApplicationContext.ConnectedAndSync;
+                this.RaisePropertyChanged("IsLockedOrConnected");
+            }
+
             if (e.PropertyName == "IsConnected")
             {
                 if (this.ApplicationContext.IsConnected)

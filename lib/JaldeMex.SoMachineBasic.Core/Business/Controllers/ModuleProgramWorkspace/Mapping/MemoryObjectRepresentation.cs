@@ -11,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private MemoryTypeEnum _memoryType = MemoryTypeEnum.Word;
 
         /// <summary>
-        /// Occurs when the representation changes.
+        /// Occurs when the representation changes (MemoryType), and just before (MemoryTypePropertyChanging).
         /// </summary>
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -25,8 +25,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 if (this._memoryType != value)
                 {
-                    this._memoryType = value;
                     var handler = this.PropertyChanged;
+                    if (handler != null)
+                    {
+                        // The online grid behaviour scrolls its grid, whose rows it then reads again.
+                        handler(this, new PropertyChangedEventArgs("MemoryTypePropertyChanging"));
+                    }
+
+                    this._memoryType = value;
                     if (handler != null)
                     {
                         handler(this, new PropertyChangedEventArgs("MemoryType"));

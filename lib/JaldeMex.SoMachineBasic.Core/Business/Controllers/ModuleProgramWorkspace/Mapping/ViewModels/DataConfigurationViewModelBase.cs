@@ -24,6 +24,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             this.BaseObject = (BasePlcObject)Activator.CreateInstance(source.GetType());
             this.BaseObject.CopyValuesFrom(source);
             this.BaseObject.PropertyChanged += (s, e) => this.RaisePropertyChanged("Dirty");
+            this.IsEditableOnline = true;
         }
 
         /// <summary>
@@ -68,7 +69,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public bool Used { get; set; }
 
         /// <summary>
-        /// Gets or sets a value indicating whether the row may be changed while the controller is connected.
+        /// Gets or sets a value indicating whether the row may be changed while the controller is connected
+        /// (its fields that may change online; true unless set otherwise).
         /// </summary>
         public bool IsEditableOnline { get; set; }
 
@@ -82,11 +84,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         /// <summary>
         /// Gets the fault of a field: the row's entry fault is shown on the kind's value fields, the
-        /// symbol and the comment have none.
+        /// address, the use, the symbol and the comment have none.
         /// </summary>
         public string this[string columnName]
         {
-            get { return columnName == "Symbol" || columnName == "Comment" ? null : this.Error; }
+            get { return columnName == "Symbol" || columnName == "Comment" || columnName == "Used" || columnName == "BaseObject.Address" ? null : this.Error; }
         }
 
         /// <summary>
