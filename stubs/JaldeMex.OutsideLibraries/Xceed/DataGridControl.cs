@@ -104,10 +104,17 @@ namespace Xceed.Wpf.DataGrid
             return column;
         }
 
-        // A grid cell keeps its DataCell (its read-only state, colours and edit handlers) in and out of edit.
-        internal DataCell CellOf(DataGridCell gridCell, bool editing)
+        // A grid cell keeps its DataCell (its read-only state, colours and edit handlers) in and out of edit,
+        // each time in a new border (the WPF grid disconnects the element it replaces).
+        internal FrameworkElement CellOf(DataGridCell gridCell, bool editing)
         {
-            var cell = gridCell.Content as DataCell ?? new DataCell();
+            var border = gridCell.Content as Border;
+            var cell = border != null && border.Child is DataCell ? (DataCell)border.Child : new DataCell();
+            if (border != null)
+            {
+                border.Child = null;
+            }
+
             cell.SetValue(Cell.ParentColumnProperty, this);
             cell.SetValue(Cell.IsBeingEditedProperty, editing);
             // The edited value stays in the cell until the end of the edit; the binding joins no row's binding group.
@@ -115,7 +122,7 @@ namespace Xceed.Wpf.DataGrid
                 : new Binding(Path) { Mode = BindingMode.OneWay };
             cell.SetBinding(ContentControl.ContentProperty, binding);
             cell.ContentTemplate = editing ? (CellEditor ?? CellEditor.TextBoxEditor).EditTemplate : CellContentTemplate;
-            return cell;
+            return new Border { Child = cell };
         }
 
         internal void Bind(DataGridColumn column)
@@ -343,10 +350,10 @@ namespace Xceed.Wpf.DataGrid
             return false;
         }
 
-        // The element of a column's grid cell is its DataCell.
+        // The element of a column's grid cell is the border holding its DataCell.
         private static Cell CellOf(FrameworkElement element)
         {
-            return element as Cell;
+            return element is Border ? ((Border)element).Child as Cell : null;
         }
 
         // An edit committed writes the cell's value to the field, once, before its end is told.
