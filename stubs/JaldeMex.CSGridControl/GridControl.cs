@@ -1,6 +1,7 @@
 // Stand-in for the maker's grid control (JaldeMex.CustomerSoftware.Pace.CSGridControl): the
 // product's grid, an Xceed data grid, whose template holds its rows' scroll viewer (PART_ScrollViewer).
 using System;
+using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -37,6 +38,15 @@ namespace JaldeMex.CustomerSoftware.Pace.CSGridControl
                     e.Handled = true;
                 }
             };
+
+            // Its items source filled again (cleared, then its rows added) is shown as a new one.
+            ((INotifyCollectionChanged)this.Items).CollectionChanged += (s, e) =>
+            {
+                if (e.Action == NotifyCollectionChangedAction.Reset)
+                {
+                    this.RaiseItemsSourceChangeCompleted();
+                }
+            };
         }
 
         /// <summary>
@@ -49,15 +59,20 @@ namespace JaldeMex.CustomerSoftware.Pace.CSGridControl
             base.OnPropertyChanged(e);
             if (e.Property == ItemsSourceProperty)
             {
-                this.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() =>
-                {
-                    var handler = this.ItemsSourceChangeCompleted;
-                    if (handler != null)
-                    {
-                        handler(this, EventArgs.Empty);
-                    }
-                }));
+                this.RaiseItemsSourceChangeCompleted();
             }
+        }
+
+        private void RaiseItemsSourceChangeCompleted()
+        {
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() =>
+            {
+                var handler = this.ItemsSourceChangeCompleted;
+                if (handler != null)
+                {
+                    handler(this, EventArgs.Empty);
+                }
+            }));
         }
     }
 }
