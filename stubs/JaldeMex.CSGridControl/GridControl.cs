@@ -4,6 +4,7 @@ using System;
 using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
 using System.Windows.Threading;
 using Xceed.Wpf.DataGrid;
 
@@ -14,20 +15,36 @@ namespace JaldeMex.CustomerSoftware.Pace.CSGridControl
     /// </summary>
     public class GridControl : DataGridControl
     {
-        // The grid's template: its rows in a scroll viewer, PART_ScrollViewer, which its behaviours follow; it
-        // leaves the inner grid its room, so that the grid scrolls (and virtualizes) its rows itself under fixed
-        // headers, and its scrolls bubble to it.
+        // The grid's template: its rows in a scroll viewer, PART_ScrollViewer, which its behaviours follow
+        // and scroll (its offset and scrollable height are the rows', as the behaviours read them with the
+        // offsets of the scrolls reaching it); the wheel over the rows scrolls it (the inner grid's own viewer,
+        // never short of room, would take it). The headers scroll with the rows, all of them realized.
         static GridControl()
         {
             var scrollViewer = new FrameworkElementFactory(typeof(ScrollViewer), "PART_ScrollViewer");
             scrollViewer.SetValue(ScrollViewer.HorizontalScrollBarVisibilityProperty, ScrollBarVisibility.Disabled);
-            scrollViewer.SetValue(ScrollViewer.VerticalScrollBarVisibilityProperty, ScrollBarVisibility.Disabled);
+            scrollViewer.SetValue(ScrollViewer.VerticalScrollBarVisibilityProperty, ScrollBarVisibility.Auto);
             scrollViewer.AppendChild(new FrameworkElementFactory(typeof(ContentPresenter)));
             TemplateProperty.OverrideMetadata(typeof(GridControl), new FrameworkPropertyMetadata(new ControlTemplate(typeof(GridControl)) { VisualTree = scrollViewer }));
         }
 
         public GridControl()
         {
+            this.PreviewMouseWheel += (s, e) =>
+            {
+                var scrollViewer = this.Template.FindName("PART_ScrollViewer", this) as ScrollViewer;
+                var source = e.OriginalSource as Visual;
+                if (scrollViewer != null && source != null && source.IsDescendantOf(this))
+                {
+                    scrollViewer.ScrollToVerticalOffset(scrollViewer.VerticalOffset - e.Delta / 2.5);
+                    e.Handled = true;
+                }
+            };
+
+            // Only the rows' scrolls reach PART_ScrollViewer: those of the inner grid's viewers (never scrolled
+            // down) stop at the inner grid.
+            ((UIElement)this.Content).AddHandler(ScrollViewer.ScrollChangedEvent, new ScrollChangedEventHandler((s, e) => e.Handled = true));
+
             // Its items source filled again (cleared, then its rows added) is shown as a new one.
             ((INotifyCollectionChanged)this.Items).CollectionChanged += (s, e) =>
             {
