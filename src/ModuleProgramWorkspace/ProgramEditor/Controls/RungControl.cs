@@ -564,6 +564,15 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 			}
 		}
 
+		/// <summary>
+		/// An IL rung's ladder editor is collapsed and has no panel until the rung is converted to
+		/// ladder: the panel made then is taken here, so that the drawing reaches it without a reload.
+		/// </summary>
+		private void OnLadderPanelLoaded(object sender, RoutedEventArgs e)
+		{
+			_ladderPanel = (LadderPanel)sender;
+		}
+
 		private void OnVirtualizeInstructionGridContextMenuClosing(object sender, ContextMenuEventArgs e)
 		{
 			_contextMenuLignPositionInVirtualizeGrid = -1;
