@@ -67,5 +67,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
             Assert.Equal(new short[] { unchecked((short)0x86A0), 1, 0, 0x3FC0 }, SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.ConstantWords.Select(w => w.Value));
             Assert.False(workspace.AllDataObjectsVm.Any(r => r.Dirty));
         }
+
+        [Fact]
+        public void EachRowShowsTheAddressOfTheWordDoubleWordOrFloatItStarts()
+        {
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            var pou = new IlLadderPou();
+            pou.RungEntities.Add(new RungEntity { IlCode = "LD TRUE\n[%MW0 := %KW2]" });
+            SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
+            var workspace = Tests.Program.ProgramTreeTests.SharedWorkspace;
+            workspace.SelectedMappingType = ProgramTreeItemType.ConstantBitByte;
+            workspace.UpdateDataObjectsViewModel();
+            var row = (WordObjectViewModel)workspace.AllDataObjectsVm[1];
+
+            workspace.SelectMemoryTypeCommandExecute(MemoryTypeEnum.Double);
+            Assert.Equal("%KD1", row.Address);
+            workspace.SelectMemoryTypeCommandExecute(MemoryTypeEnum.Real);
+            Assert.Equal("%KF1", row.Address);
+            workspace.SelectMemoryTypeCommandExecute(MemoryTypeEnum.Word);
+            Assert.Equal("%KW1", row.Address);
+        }
     }
 }

@@ -54,6 +54,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// Gets the address the row shows: the word's (%KWi), or that of the double word or float it starts (%KDi, %KFi).
+        /// </summary>
+        public string Address
+        {
+            get { return this._memoryType == MemoryTypeEnum.Word ? this.BaseObject.Address : (this.IsDouble ? "%KD" : "%KF") + this.BaseObject.Index; }
+        }
+
+        /// <summary>
         /// Gets or sets the value in decimal: the word's, or the double word's when shown as double words.
         /// </summary>
         public int DecimalValue
@@ -207,7 +215,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 this.Value = value.Value;
             }
 
-            foreach (var name in new[] { "Value", "DecimalValue", "BinaryValue", "HexaValue", "AsciiValue", "FloatValue", "Error" })
+            foreach (var name in new[] { "Address", "Value", "DecimalValue", "BinaryValue", "HexaValue", "AsciiValue", "FloatValue", "Error" })
             {
                 this.RaisePropertyChanged(name);
             }
