@@ -199,7 +199,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                 case ApplicationOwnerType.SetupApp:
                     return SetupAppFirstPageIndex + _pages.Count(item => item.ApplicationOwner == pageType);
                 case ApplicationOwnerType.OperatingDisplayPage:
-                    return _pages.Count(item => item.ApplicationOwner == pageType);
+                    // the lowest number no page has: the count from level 16, where a removal renumbers the later pages
+                    return Enumerable.Range(0, _pages.Count + 1).First(id => !_pages.Any(item => item.ApplicationOwner == pageType && item.Id == id));
                 default:
                     throw new InvalidOperationException(String.Format("Cannot get the current number of pages for the specified {0}", pageType));
             }

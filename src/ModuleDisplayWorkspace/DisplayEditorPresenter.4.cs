@@ -395,7 +395,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                     GeneralParameters.IsSetupAppProtected = true;
                 }
 
-                AddPage(displayPage, false);
+                // below level 16 a removal leaves the other numbers as they are: the load keeps them too
+                AddPage(displayPage, false, !Level5OrMore);
                 RaisePropertyChanged(PagesPropertyName);
             }
 
@@ -415,9 +416,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             Valid();
         }
 
-        private void AddPage(DisplayPage page, bool doValidation)
+        private void AddPage(DisplayPage page, bool doValidation, bool keepId = false)
         {
-            page.Id = ComputeNewPageIndex(page.ApplicationOwner);
+            page.Id = keepId ? page.Id : ComputeNewPageIndex(page.ApplicationOwner);
             page.PageName = string.IsNullOrEmpty(page.PageName) && page.ApplicationOwner == ApplicationOwnerType.Operating ?
                             CreateUniqueOperatingPageDefaultName() : page.PageName;
 
@@ -451,8 +452,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             if (Level5OrMore)
             {
                 // Setup application page id are not compute by engineering software, ignore them
+                // written to the application, except while a project loads or a conversion gives them back
                 _pages.Where(dp => ApplicationOwnerType.Operating == dp.ApplicationOwner && dp.Id > removedPageId).ToList()
-                    .ForEach(item => item.Id -= 1); // minus one
+                    .ForEach(item => { item.Id -= 1; if (publishPageChanged) item.SaveToModel(); }); // minus one
             }
 
             RaisePropertyChanged(PagesPropertyName);
