@@ -57,6 +57,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                 if (oldFunctionalLevel < ManagementLevel.ManagementLevel.M4064 && newFunctionalLevel >= ManagementLevel.ManagementLevel.M4064)
                 {
                     OperatingApplicationHomePage = OperatingApplicationHomePage == Template.HomePage.SetupAppPageName ? Template.SetupAppPage.SetupAppPageName : OperatingApplicationHomePage;
+
+                    // from level 16 the numbers follow the pages' order, as a load gives them: the gaps removals left below are closed
+                    int id = 0;
+                    _pages.Where(dp => ApplicationOwnerType.Operating == dp.ApplicationOwner).ToList().ForEach(item => { item.Id = id++; item.SaveToModel(); });
                 }
 
                 if (oldFunctionalLevel < ManagementLevel.ManagementLevel.M16384 && newFunctionalLevel >= ManagementLevel.ManagementLevel.M16384

@@ -54,38 +54,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
 
             workspace.SelectMemoryTypeCommandExecute(MemoryTypeEnum.Double);
             Assert.False(workspace.SelectMemoryTypeCommandCanExecute(MemoryTypeEnum.Double));
+            Assert.Equal("%KD1", rows[1].Address);
             rows[0].HexaValue = "000186A0";
             Assert.Equal(100000, rows[0].DecimalValue);
             rows[3].DecimalValue = 1;
             Assert.NotNull(rows[3].Error);
             workspace.SelectMemoryTypeCommandExecute(MemoryTypeEnum.Real);
             rows[2].FloatValue = 1.5f;
+            Assert.Equal("%KF1", rows[1].Address);
             Assert.Null(rows[3].FloatValue);
             workspace.ApplyAllCommandExecute(ProgramTreeItemType.ConstantBitByte);
             workspace.SelectMemoryTypeCommandExecute(MemoryTypeEnum.Word);
 
             Assert.Equal(new short[] { unchecked((short)0x86A0), 1, 0, 0x3FC0 }, SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.ConstantWords.Select(w => w.Value));
             Assert.False(workspace.AllDataObjectsVm.Any(r => r.Dirty));
-        }
-
-        [Fact]
-        public void EachRowShowsTheAddressOfTheWordDoubleWordOrFloatItStarts()
-        {
-            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
-            var pou = new IlLadderPou();
-            pou.RungEntities.Add(new RungEntity { IlCode = "LD TRUE\n[%MW0 := %KW2]" });
-            SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
-            var workspace = Tests.Program.ProgramTreeTests.SharedWorkspace;
-            workspace.SelectedMappingType = ProgramTreeItemType.ConstantBitByte;
-            workspace.UpdateDataObjectsViewModel();
-            var row = (WordObjectViewModel)workspace.AllDataObjectsVm[1];
-
-            workspace.SelectMemoryTypeCommandExecute(MemoryTypeEnum.Double);
-            Assert.Equal("%KD1", row.Address);
-            workspace.SelectMemoryTypeCommandExecute(MemoryTypeEnum.Real);
-            Assert.Equal("%KF1", row.Address);
-            workspace.SelectMemoryTypeCommandExecute(MemoryTypeEnum.Word);
-            Assert.Equal("%KW1", row.Address);
+            Assert.Equal("%KW1", ((WordObjectViewModel)workspace.AllDataObjectsVm[1]).Address);
         }
     }
 }
