@@ -145,12 +145,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
         public void AnOnlineChangeIsSentToTheRunningController()
         {
             var workspace = Tests.Program.ProgramTreeTests.SharedWorkspace;
-            var pou = new FreePou { Name = "Main" };
-            pou.RungEntities.Add(new RungEntity { Language = LanguageType.Il, IlCode = "LD %I0.0\nST %Q0.0" });
-            _connection.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
-            _connection.ConnectCommandExecute();
-            _connection.DownloadCommandExecute();
-            _connection.RunCommandExecute();
+            var pou = this.DownloadAndRun("LD %I0.0\nST %Q0.0");
 
             workspace.GetPouController(pou).Rungs[0].SetInstructionLine(0, "LD %I0.1");
             Assert.True(workspace.SendLadderChangesCanExecute());
@@ -165,14 +160,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
         public void AnObjectEditAppliedOnlineReachesTheRunningController()
         {
             var workspace = Tests.Program.ProgramTreeTests.SharedWorkspace;
-            var pou = new FreePou { Name = "Main" };
-            pou.RungEntities.Add(new RungEntity { Language = LanguageType.Il, IlCode = "BLK %TM1" });
-            _connection.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
+            this.DownloadAndRun("BLK %TM1");
             workspace.SelectedMappingType = ProgramTreeItemType.TimerFB;
             workspace.UpdateDataObjectsViewModel();
-            _connection.ConnectCommandExecute();
-            _connection.DownloadCommandExecute();
-            _connection.RunCommandExecute();
 
             ((PresetFunctionBlockViewModel)workspace.AllDataObjectsVm[1]).Preset = 200;
             workspace.ApplyAllCommandExecute(ProgramTreeItemType.TimerFB);
@@ -257,6 +247,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
         {
             _connection.ConnectionDevicesController.ManualIpAddress = address;
             Assert.Equal(valid, _connection.ConnectionDevicesController.CanAddManualDevice());
+        }
+
+        private FreePou DownloadAndRun(string ilCode)
+        {
+            var pou = new FreePou { Name = "Main" };
+            pou.RungEntities.Add(new RungEntity { Language = LanguageType.Il, IlCode = ilCode });
+            _connection.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
+            _connection.ConnectCommandExecute();
+            _connection.DownloadCommandExecute();
+            _connection.RunCommandExecute();
+            return pou;
         }
     }
 }
