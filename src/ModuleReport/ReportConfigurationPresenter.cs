@@ -280,6 +280,15 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
             return (CurrentProject.ReportConfiguration.PageSetup.ReportUnit == global::DevExpress.XtraReports.UI.ReportUnit.HundredthsOfAnInch ? value : value / (25.4)) * 100;
         }
 
+        private double GetMarginValueHeldToMaximum(double value, double oppositeMargin)
+        {
+            // A typed margin is held to its slider's maximum (MaxMarginConverter): two opposite
+            // margins sum to at most MAX_MARGIN_SUM_HUNDREDTHS_OF_AN_INCH, none when the opposite
+            // one already passes it.
+            double maximum = MarginHelper.MAX_MARGIN_SUM_HUNDREDTHS_OF_AN_INCH > oppositeMargin ? MarginHelper.MAX_MARGIN_SUM_HUNDREDTHS_OF_AN_INCH - oppositeMargin : 0;
+            return Math.Min(GetMarginValueInHundredthsOfAnInch(value), maximum);
+        }
+
         public global::DevExpress.XtraReports.UI.ReportUnit ReportUnit
         {
             get
@@ -312,8 +321,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
             set
             {
                 // The value is converted before storing, so the stored margin stays in hundredths
-                // of an inch whatever unit is shown; Bottom, Left and Right follow the same rule.
-                CurrentProject.ReportConfiguration.PageSetup.Top = GetMarginValueInHundredthsOfAnInch(value);
+                // of an inch whatever unit is shown, and held to the slider's maximum; Bottom,
+                // Left and Right follow the same rule.
+                CurrentProject.ReportConfiguration.PageSetup.Top = GetMarginValueHeldToMaximum(value, CurrentProject.ReportConfiguration.PageSetup.Bottom);
                 RaisePropertyChanged("Top");
             }
         }
@@ -326,7 +336,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
             }
             set
             {
-                CurrentProject.ReportConfiguration.PageSetup.Bottom = GetMarginValueInHundredthsOfAnInch(value);
+                CurrentProject.ReportConfiguration.PageSetup.Bottom = GetMarginValueHeldToMaximum(value, CurrentProject.ReportConfiguration.PageSetup.Top);
                 RaisePropertyChanged("Bottom");
             }
         }
@@ -339,7 +349,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
             }
             set
             {
-                CurrentProject.ReportConfiguration.PageSetup.Left = GetMarginValueInHundredthsOfAnInch(value);
+                CurrentProject.ReportConfiguration.PageSetup.Left = GetMarginValueHeldToMaximum(value, CurrentProject.ReportConfiguration.PageSetup.Right);
                 RaisePropertyChanged("Left");
             }
         }
@@ -352,7 +362,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
             }
             set
             {
-                CurrentProject.ReportConfiguration.PageSetup.Right = GetMarginValueInHundredthsOfAnInch(value);
+                CurrentProject.ReportConfiguration.PageSetup.Right = GetMarginValueHeldToMaximum(value, CurrentProject.ReportConfiguration.PageSetup.Left);
                 RaisePropertyChanged("Right");
             }
         }
