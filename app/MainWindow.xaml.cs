@@ -4,8 +4,10 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
@@ -13,6 +15,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.ProjectManagement.Twido.Macros
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.AttachedProperties;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioning.StartPageCommissioning;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPageList;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls;
@@ -144,11 +147,22 @@ namespace JaldeMex.Automation.SoMachineBasic.App
         public void NavigateToSoftwareErrorWindow()
         {
             programTab.IsSelected = true;
+
+            // The messages open as the toolbox's Debug node does: selected, the tree publishes it and the workspace checks
+            // the program; the workspace shows them below the editor.
+            var programTree = programTreeView.Presenter;
+            programTree.SelectedToolboxItem = programTree.ToolboxItemsList.First(i => i.Type == ProgramTreeItemType.Debug);
+            programWorkspaceView.ShowDebugMessages();
         }
 
         public void NavigateToDisplayErrorWindow()
         {
             displayTab.IsSelected = true;
+            displayEditorTab.IsSelected = true;
+
+            // The messages open as the tree's Display Message node does: selected, the tree publishes it to the editor.
+            var displayTree = (DisplayPageListPresenter)displayPageTreeView.DataContext;
+            displayTree.RootNodes.First(n => n.Type == ApplicationOwnerType.MainDisplay).IsSelected = true;
         }
 
         public void NavigateToConfigSerialLineWindow()

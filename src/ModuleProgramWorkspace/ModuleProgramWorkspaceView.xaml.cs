@@ -152,6 +152,15 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             dataProperties.CrossReferencesView.Presenter.SearchReferences(elementToSearch);
         }
 
+        /// <summary>
+        /// Shows the program messages (the Debug view) below the editor.
+        /// </summary>
+        public void ShowDebugMessages()
+        {
+            dataProperties.debugTab.IsSelected = true;
+            ExpandConfiguration();
+        }
+
         public void ShowWatchList()
         {
             _presenter.ShowWatchList();
