@@ -1,10 +1,18 @@
 // Stand-in for the controller (the PLC), a device this machine lacks. It keeps what a controller
-// keeps: its application, its run/stop state, its clock, its memory (with its forced bits) and its firmware version; it
+// keeps: its application, its run/stop state, its clock, its memory (with its forced bits), the image of the inputs and
+// outputs of its CPU and of the modules its application configures (it runs no program: an input is 0 unless forced,
+// an output keeps what it was forced to, else 0) and its firmware version; it
 // refuses an application built for another CPU and any download while it runs, but takes an online change of the
 // application it holds in Run too. Everything else
 // is worked out by the connection code.
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.ProjectManagement;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 
 namespace JaldeMex.ControllerStandIn
 {
@@ -13,6 +21,8 @@ namespace JaldeMex.ControllerStandIn
         private readonly bool[] _bits;
         private readonly ushort[] _words;
         private readonly bool?[] _forced;
+        private Dictionary<string, int> _io = new Dictionary<string, int>();
+        private readonly Dictionary<string, bool?> _forcedIo = new Dictionary<string, bool?>();
         private TimeSpan _clockOffset;
 
         public StandInController(string name, string reference, string macAddress, string firmwareVersion, int bitCount, int wordCount)
@@ -61,6 +71,7 @@ namespace JaldeMex.ControllerStandIn
             }
 
             this.Application = application;
+            this.ConfigureIo(application);
             return true;
         }
 
@@ -91,6 +102,8 @@ namespace JaldeMex.ControllerStandIn
             Array.Clear(this._bits, 0, this._bits.Length);
             Array.Clear(this._words, 0, this._words.Length);
             Array.Clear(this._forced, 0, this._forced.Length);
+            this._io.Clear();
+            this._forcedIo.Clear();
         }
 
         public DateTime ReadClock()
@@ -129,6 +142,30 @@ namespace JaldeMex.ControllerStandIn
             return this._forced[index];
         }
 
+        public int? ReadIo(string address)
+        {
+            int value;
+            return this._io.TryGetValue(address, out value) ? value : (int?)null;
+        }
+
+        public bool ForceIo(string address, bool? value)
+        {
+            if (!this._io.ContainsKey(address))
+            {
+                return false;
+            }
+
+            this._forcedIo[address] = value;
+            this._io[address] = value.HasValue ? (value.Value ? 1 : 0) : address.StartsWith("%I", StringComparison.Ordinal) ? 0 : this._io[address];
+            return true;
+        }
+
+        public bool? ReadForcedIo(string address)
+        {
+            bool? value;
+            return this._forcedIo.TryGetValue(address, out value) ? value : null;
+        }
+
         public ushort[] ReadWords(int first, int count)
         {
             var values = new ushort[count];
@@ -150,6 +187,29 @@ namespace JaldeMex.ControllerStandIn
 
             this.FirmwareVersion = version;
             return true;
+        }
+
+        // The image of the inputs and outputs the application's configuration gives (the CPU, its cartridges and its
+        // modules); a channel kept by the new configuration keeps its value and force.
+        private void ConfigureIo(PlcApplication application)
+        {
+            var project = application.Project == null ? null : ProjectFile.Read<SoMachineBasicProject>(application.Project);
+            var plc = project == null ? null : project.HardwareConfiguration.Plc;
+            var devices = plc == null ? new DeviceObject[0] : new DeviceObject[] { plc.Cpu, plc.Cartridge1, plc.Cartridge2 }.Concat(plc.Extensions).Where(d => d != null);
+            var addresses = devices.SelectMany(d => d.DigitalInputs.Cast<BasePlcObject>().Concat(d.DigitalOutputs).Concat(d.AnalogInputs).Concat(d.AnalogOutputs)).Select(o => o.Address);
+            var io = new Dictionary<string, int>();
+            foreach (var address in addresses.Where(a => !string.IsNullOrEmpty(a)))
+            {
+                int value;
+                io[address] = this._io.TryGetValue(address, out value) ? value : 0;
+            }
+
+            foreach (var address in this._forcedIo.Keys.Where(a => !io.ContainsKey(a)).ToList())
+            {
+                this._forcedIo.Remove(address);
+            }
+
+            this._io = io;
         }
     }
 }

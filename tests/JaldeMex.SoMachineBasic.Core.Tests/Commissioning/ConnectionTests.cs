@@ -84,10 +84,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
 
             _connection.DownloadCommandExecute();
             Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
+            var raised = 0;
+            ((System.ComponentModel.INotifyPropertyChanged)_connection.ApplicationContext).PropertyChanged += (s, e) => raised += e.PropertyName == "ConnectedAndSync" ? 1 : 0;
+            _connection.Refresh();
+            Assert.Equal(0, raised);
 
             _connection.CurrentProject.GlobalProperties.ProjectInformations.ProjectName = "Other";
             _connection.Refresh();
             Assert.False(_connection.ApplicationContext.IsSyncWithPlc);
+            Assert.Equal(1, raised);
         }
 
         [Fact]

@@ -17,6 +17,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
         public bool[] Bits = new bool[16];
         public ushort[] Words = new ushort[16];
         public bool?[] Forced = new bool?[16];
+        public Dictionary<string, int> Io = new Dictionary<string, int> { { "%I0.0", 0 }, { "%Q0.0", 0 } };
+        public Dictionary<string, bool?> ForcedIo = new Dictionary<string, bool?>();
 
         public string Name => "Fake";
         public string Reference => "CPU1";
@@ -60,6 +62,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
         }
 
         public bool? ReadForcedBit(int index) => Forced[index];
+        public int? ReadIo(string address) => Io.TryGetValue(address, out var value) ? value : null;
+        public bool? ReadForcedIo(string address) => ForcedIo.GetValueOrDefault(address);
+
+        public bool ForceIo(string address, bool? value)
+        {
+            if (!Io.ContainsKey(address)) return false;
+            ForcedIo[address] = value;
+            if (value.HasValue) Io[address] = value.Value ? 1 : 0;
+            return true;
+        }
+
         public ushort[] ReadWords(int first, int count) => Words[first..(first + count)];
         public void WriteWords(int first, ushort[] values) => values.CopyTo(Words, first);
 

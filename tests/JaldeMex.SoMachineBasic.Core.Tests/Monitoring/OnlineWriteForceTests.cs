@@ -1,6 +1,7 @@
 using System;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection.ViewModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -92,7 +93,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Monitoring
 
             Assert.False(valid);
             Assert.Contains(output.Address, WatchListHelper.Instance.InvalidAddress);
-            Assert.False(((IForcableObject)output).CanForce);
+            Assert.False(WatchListHelper.Instance.Force(_plc, "%Q0.1", ForceIoEnum.ForceOne));
+        }
+
+        [Fact]
+        public void InputForcedFromTheContactReachesTheControllerAndItsWatchListRow()
+        {
+            var forcable = (IForcableObject)Element(ProgramElementTypes.NormalContact, "%I0.0").BaseObject;
+            var row = new WatchListItemViewModel("%I0.0");
+            WatchListHelper.Instance.DynamicallyAddAnimationTableObjects(new[] { row.Expression });
+            ConnectInSync(true);
+
+            Assert.True(forcable.CanForce && row.CanAddToScanList);
+            Assert.True(forcable.SetForce(ForceIoEnum.ForceOne));
+            WatchListHelper.Instance.Refresh(_plc);
+            Assert.Equal(("1", ForceIoEnum.ForceOne), (row.Value, forcable.Force));
+
+            Assert.True(forcable.SetForce(ForceIoEnum.NotForced));
+            WatchListHelper.Instance.DynamicallyRemoveAnimationTableObjects(new[] { row.Expression });
+            Assert.Null(_plc.ReadForcedIo("%I0.0"));
         }
     }
 }

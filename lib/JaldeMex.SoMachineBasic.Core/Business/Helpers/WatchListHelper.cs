@@ -203,7 +203,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         public bool Write(IPlcDevice device, string expression, int value)
         {
             var monitored = this.GetObject(expression);
-            if (device == null || monitored == null || Read(device, monitored.Address) == null)
+            if (device == null || monitored == null || !monitored.Address.IsMemory || Read(device, monitored.Address) == null)
             {
                 return false;
             }
@@ -222,18 +222,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         }
 
         /// <summary>
-        /// Forces a memory bit of the controller (or unforces it) and reads it back; false when the
-        /// object is no memory bit of the controller.
+        /// Forces a memory bit or a digital input or output of the controller (or unforces it) and reads it
+        /// back; false when the object is none of the controller's.
         /// </summary>
         public bool Force(IPlcDevice device, string expression, ForceIoEnum force)
         {
             var monitored = this.GetObject(expression);
-            if (device == null || monitored == null || monitored.Address.Kind != "M" || Read(device, monitored.Address) == null)
+            if (device == null || monitored == null || !monitored.CanForce || Read(device, monitored.Address) == null)
             {
                 return false;
             }
 
-            device.ForceBit(monitored.Address.Index, force == ForceIoEnum.NotForced ? (bool?)null : force == ForceIoEnum.ForceOne);
+            var value = force == ForceIoEnum.NotForced ? (bool?)null : force == ForceIoEnum.ForceOne;
+            if (monitored.Address.IsIo)
+            {
+                device.ForceIo(monitored.Address.ToString(), value);
+            }
+            else
+            {
+                device.ForceBit(monitored.Address.Index, value);
+            }
+
             monitored.Force = ReadForce(device, monitored.Address);
             monitored.Value = Read(device, monitored.Address);
             return true;
@@ -241,12 +250,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
 
         private static ForceIoEnum ReadForce(IPlcDevice device, PlcAddress address)
         {
-            var forced = address.Kind == "M" ? device.ReadForcedBit(address.Index) : null;
+            var forced = address.Kind == "M" ? device.ReadForcedBit(address.Index) : address.IsIo ? device.ReadForcedIo(address.ToString()) : null;
             return forced.HasValue ? (forced.Value ? ForceIoEnum.ForceOne : ForceIoEnum.ForceZero) : ForceIoEnum.NotForced;
         }
 
         /// <summary>
-        /// Reads an object of the controller's memory (%M, %MW), null for other objects or out of its memory.
+        /// Reads an object of the controller's memory (%M, %MW) or an input or output, null for other objects,
+        /// out of its memory or a channel its configuration lacks.
         /// </summary>
         public static int? Read(IPlcDevice device, PlcAddress address)
         {
@@ -260,7 +270,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
                 return device.ReadWords(address.Index, 1)[0];
             }
 
-            return null;
+            return address.IsIo ? device.ReadIo(address.ToString()) : null;
         }
     }
 }

@@ -4,7 +4,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
 {
     /// <summary>
     /// A controller as the connection code reaches it: it keeps its application, its run/stop
-    /// state, its clock, its memory and its firmware; the connection code works out the rest.
+    /// state, its clock, its memory, the image of its inputs and outputs and its firmware; the connection code works out the rest.
     /// </summary>
     public interface IPlcDevice
     {
@@ -73,6 +73,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
 
         /// <summary>Reads the value a memory bit is forced to, null when it is not forced.</summary>
         bool? ReadForcedBit(int index);
+
+        /// <summary>Reads an input or output of the CPU or of a module of the application (%I0.2, %Q1.0, %IW0.1, %QW2.0), null when the configuration has no such channel.</summary>
+        int? ReadIo(string address);
+
+        /// <summary>Forces a digital input or output to a value, or unforces it (null); false when the configuration has no such channel.</summary>
+        bool ForceIo(string address, bool? value);
+
+        /// <summary>Reads the value a digital input or output is forced to, null when it is not forced.</summary>
+        bool? ReadForcedIo(string address);
 
         /// <summary>Writes a firmware image; false when the controller refuses it.</summary>
         bool UpdateFirmware(string version, byte[] image);

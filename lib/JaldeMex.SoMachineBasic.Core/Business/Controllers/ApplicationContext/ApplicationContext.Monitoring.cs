@@ -14,8 +14,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationCon
             get { return this._isSyncWithPlc; }
             set
             {
-                this.SetValue(ref this._isSyncWithPlc, value, "IsSyncWithPlc");
-                this.RaisePropertyChanged("ConnectedAndSync");
+                if (this._isSyncWithPlc != value)
+                {
+                    this.SetValue(ref this._isSyncWithPlc, value, "IsSyncWithPlc");
+                    this.RaisePropertyChanged("ConnectedAndSync");
+                }
             }
         }
 

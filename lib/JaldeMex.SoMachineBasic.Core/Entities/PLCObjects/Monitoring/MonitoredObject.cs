@@ -65,7 +65,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring
         /// <inheritdoc />
         public bool CanForce
         {
-            get { return this.Address.Kind == "M"; }
+            get { return this.Address.Kind == "M" || this.Address.Kind == "I" || this.Address.Kind == "Q"; }
         }
 
         /// <inheritdoc />

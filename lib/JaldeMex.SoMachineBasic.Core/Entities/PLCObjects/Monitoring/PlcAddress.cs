@@ -35,6 +35,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring
             get { return this.Kind == "M" || this.Kind == "MW"; }
         }
 
+        /// <summary>Gets a value indicating whether the object is an input or output (%I, %Q, %IW, %QW).</summary>
+        public bool IsIo
+        {
+            get { return this.Channel >= 0; }
+        }
+
         /// <summary>
         /// Reads an address; null when the text is no address. I/O objects need their channel, the others have none.
         /// </summary>

@@ -50,10 +50,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return this.BaseObject != null; }
         }
 
-        /// <summary>Gets a value indicating whether the controller keeps the object (%M, %MW) so it is read.</summary>
+        /// <summary>Gets a value indicating whether the controller keeps the object (%M, %MW, its inputs and outputs) so it is read.</summary>
         public bool CanAddToScanList
         {
-            get { return this.IsValid && this.BaseObject.Address.IsMemory; }
+            get { return this.IsValid && (this.BaseObject.Address.IsMemory || this.BaseObject.Address.IsIo); }
         }
 
         /// <summary>Gets the kind of object.</summary>
