@@ -330,7 +330,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
             _toolboxItemsList.Add(_memoryConsumption);
 
             ((INotifyCollectionChanged)_programController.PouControllers).CollectionChanged += OnProgramTreePresenterCollectionChanged;
-            CurrentProject.SoftwareConfiguration.WatchLists.CollectionChanged += OnWatchListsCollectionChanged;
+            SubscribeToWatchLists();
             ((INotifyPropertyChanged)ApplicationContext).PropertyChanged += ApplicationContextOnPropertyChanged;
             ((INotifyPropertyChanged)_programController).PropertyChanged += ProgramControllerPropertyChanged;
             _programController.SelectedPouControllers.CollectionChanged += OnProgramControllerSelectedPousCollectionChanged;

@@ -459,6 +459,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
         protected override void OnCurrentProjectChanged(object sender, EventArgs args)
         {
             base.OnCurrentProjectChanged(sender, args);
+            SubscribeToWatchLists();
             if ((_selectedApplicationItem != null) && _selectedApplicationItem.Type != ProgramTreeItemType.Program && _selectedApplicationItem.Type != ProgramTreeItemType.WatchElement)
             {
                 _selectedApplicationItem.IsSelected = false;

@@ -219,6 +219,28 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 			}
 		}
 
+		private System.Collections.ObjectModel.ObservableCollection<WatchListEntity> _watchLists;
+
+		/// <summary>
+		/// Follows the watch lists of the current project: its lists become the nodes of the watch lists
+		/// (an upload or an Open makes another project current).
+		/// </summary>
+		private void SubscribeToWatchLists()
+		{
+			if (this._watchLists != null)
+			{
+				this._watchLists.CollectionChanged -= this.OnWatchListsCollectionChanged;
+			}
+
+			this._watchLists = this.CurrentProject.SoftwareConfiguration.WatchLists;
+			this._watchLists.CollectionChanged += this.OnWatchListsCollectionChanged;
+			this.OnWatchListsCollectionChanged(this._watchLists, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+			foreach (WatchListEntity watchList in this._watchLists)
+			{
+				this.AddWatchListNode(watchList);
+			}
+		}
+
 		private void OnWatchListsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
 		{
 			if (e.Action == NotifyCollectionChangedAction.Reset)

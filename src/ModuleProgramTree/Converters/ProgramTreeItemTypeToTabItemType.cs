@@ -69,6 +69,66 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                 case ProgramTreeItemType.AC_S_DEC_IN:
                 case ProgramTreeItemType.AC_S_ACC_IN:
                     return TabItemTypeEnum.FunctionBlock;
+                // The objects and tools of the toolbox a double click on an element's address shows.
+                case ProgramTreeItemType.DataExchange:
+                case ProgramTreeItemType.Variable:
+                case ProgramTreeItemType.DataAddress:
+                case ProgramTreeItemType.DataCst:
+                case ProgramTreeItemType.Timer:
+                case ProgramTreeItemType.Counter:
+                case ProgramTreeItemType.Function:
+                case ProgramTreeItemType.Register:
+                case ProgramTreeItemType.DoubleRegister:
+                case ProgramTreeItemType.Subroutine:
+                case ProgramTreeItemType.Stack:
+                case ProgramTreeItemType.SCHeader:
+                case ProgramTreeItemType.PIDStructure:
+                case ProgramTreeItemType.MessageBlock:
+                case ProgramTreeItemType.PulseGeneratorFunctionBlock:
+                case ProgramTreeItemType.HscFunctionBlock:
+                case ProgramTreeItemType.InputWordStatusRegister:
+                case ProgramTreeItemType.OutputWordStatusRegister:
+                case ProgramTreeItemType.OutputAnalog:
+                case ProgramTreeItemType.InputAnalog:
+                case ProgramTreeItemType.Input:
+                case ProgramTreeItemType.Output:
+                case ProgramTreeItemType.System:
+                case ProgramTreeItemType.SystemAnalog:
+                case ProgramTreeItemType.Stage:
+                case ProgramTreeItemType.MacroStep:
+                case ProgramTreeItemType.ExtendedInputWordRegister:
+                case ProgramTreeItemType.ExtendedOutputWordRegister:
+                case ProgramTreeItemType.MappedInputWordRegister:
+                case ProgramTreeItemType.MappedOutputWordRegister:
+                case ProgramTreeItemType.NetworkInput:
+                case ProgramTreeItemType.NetworkOutput:
+                case ProgramTreeItemType.NetworkInputWordRegister:
+                case ProgramTreeItemType.NetworkOutputWordRegister:
+                case ProgramTreeItemType.McMotionTaskPto:
+                case ProgramTreeItemType.McPowerPto:
+                case ProgramTreeItemType.McMoveAbsolutePto:
+                case ProgramTreeItemType.McMoveVelocityPto:
+                case ProgramTreeItemType.McMoveRelativePto:
+                case ProgramTreeItemType.McHomePto:
+                case ProgramTreeItemType.McSetPositionPto:
+                case ProgramTreeItemType.McStopPto:
+                case ProgramTreeItemType.McHaltPto:
+                case ProgramTreeItemType.McReadActualVelocityPto:
+                case ProgramTreeItemType.McReadActualPositionPto:
+                case ProgramTreeItemType.McReadStsPto:
+                case ProgramTreeItemType.McReadMotionStatePto:
+                case ProgramTreeItemType.McReadAxisErrorPto:
+                case ProgramTreeItemType.McResetPto:
+                case ProgramTreeItemType.McTouchProbePto:
+                case ProgramTreeItemType.McAbortTriggerPto:
+                case ProgramTreeItemType.McReadParameterPto:
+                case ProgramTreeItemType.McWriteParameterPto:
+                case ProgramTreeItemType.ReadVarBasic:
+                case ProgramTreeItemType.WriteVarBasic:
+                case ProgramTreeItemType.WriteReadVarBasic:
+                case ProgramTreeItemType.SendRecvMsgBasic:
+                case ProgramTreeItemType.SendRecvSMS:
+                    return TabItemTypeEnum.Toolbox;
                 default : throw new NotImplementedException(string.Format("The program item type {0} is not defined in this converter", treeItemType));
             }
         }
