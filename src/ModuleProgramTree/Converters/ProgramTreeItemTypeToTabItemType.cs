@@ -129,6 +129,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                 case ProgramTreeItemType.SendRecvMsgBasic:
                 case ProgramTreeItemType.SendRecvSMS:
                     return TabItemTypeEnum.Toolbox;
+                // The editor's own views (a rung, its messages, the cross references) stay with the application tab.
+                case ProgramTreeItemType.Rung:
+                case ProgramTreeItemType.CrossRef:
+                    return TabItemTypeEnum.Application;
                 default : throw new NotImplementedException(string.Format("The program item type {0} is not defined in this converter", treeItemType));
             }
         }
