@@ -3,6 +3,7 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
+using JaldeMex.Automation.SoMachineBasic.Business.ProjectManagement;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
@@ -243,6 +244,28 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
             Assert.True(controller.ApplyAll());
             Assert.Equal("Speed", project.SoftwareConfiguration.Symbols.Single(s => s.Address == "%QWM2").Symbol);
             Assert.Empty(SoMachineBasicContext.Instance.PlcObjects.GetDerivedObjects(ProgramTreeItemType.InputAssembly));
+        }
+        [Fact]
+        public void ANetworkObjectsFallbackValueIsAppliedInItsRangeAndKeptByTheProject()
+        {
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            var project = SoMachineBasicContext.Instance.CurrentProject;
+            var line = project.HardwareConfiguration.Plc.SerialLineConfiguration;
+            line.Protocol = Entities.PLCObjects.SerialLine.Protocol.ModbusIoScanner;
+            line.IoScannerChannels.Add(new Entities.PLCObjects.SerialLine.IoScannerChannel { FunctionCode = 15, Length = 2 });
+            var controller = new MappingController { AttachedView = new ReportView() };
+
+            controller.SelectedMappingType = ProgramTreeItemType.DigitalOutputIoScanner;
+            var row = (NetworkObjectViewModel)controller.AllDataObjectsVm[1];
+            row.FallbackValue = 2;
+            Assert.False(controller.ApplyAll());
+            row.FallbackValue = 1;
+            Assert.True(controller.ApplyAll());
+
+            var read = ProjectFile.Read<SoMachineBasicProject>(ProjectFile.Write(project));
+            Assert.Equal(1, read.SoftwareConfiguration.NetworkFallbackValues["%QN0.1"]);
+            controller.SelectedMappingType = ProgramTreeItemType.DigitalOutputIoScanner;
+            Assert.Equal(new[] { 0, 1 }, controller.AllDataObjectsVm.Cast<NetworkObjectViewModel>().Select(r => r.FallbackValue));
         }
     }
 }

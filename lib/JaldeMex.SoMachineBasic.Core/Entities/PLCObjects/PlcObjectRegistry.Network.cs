@@ -5,6 +5,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
@@ -20,6 +21,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             ProgramTreeItemType.DigitalInputIoScanner, ProgramTreeItemType.DigitalOutputIoScanner, ProgramTreeItemType.RegisterInputIoScanner,
             ProgramTreeItemType.RegisterOutputIoScanner, ProgramTreeItemType.InputAssembly, ProgramTreeItemType.OutputAssembly,
             ProgramTreeItemType.InputRegister, ProgramTreeItemType.HoldingRegister
+        };
+
+        // The kinds whose objects take a value on fallback (their grids' fallback column).
+        private static readonly ProgramTreeItemType[] FallbackKinds =
+        {
+            ProgramTreeItemType.DigitalOutputIoScanner, ProgramTreeItemType.RegisterOutputIoScanner, ProgramTreeItemType.OutputAssembly, ProgramTreeItemType.InputRegister
         };
 
         // The address prefix of each kind (the workspace's go-to reads them so), and for the I/O scanner's
@@ -42,6 +49,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// order) whose function reads or writes the kind, its objects 0 to its length - 1 (%IWN2.0 is the
         /// first register of channel 2). The servers' (%IWE, %QWE while the EtherNet/IP server runs, %IWM,
         /// %QWM while the Modbus TCP server runs): 0 up to the greatest one the rungs use. None for another kind.
+        /// The objects of %QN, %QWN, %QWE and %IWM are NetworkObjects keeping their fallback value in the project.
         /// </summary>
         private IEnumerable<BasePlcObject> GetNetworkObjects(ProgramTreeItemType kind)
         {
@@ -58,7 +66,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                 var ethernet = controllers.Select(c => c.EthernetConfiguration).Where(e => e != null).ToList();
                 var running = kind == ProgramTreeItemType.InputAssembly || kind == ProgramTreeItemType.OutputAssembly
                     ? ethernet.Any(e => e.EthernetIpEntity.Enabled) : ethernet.Any(e => e.ModbusTcpSlave.Enabled);
-                return this.GetUsedObjects(prefix.Key, running);
+                return FallbackKinds.Contains(kind) ? this.WithFallbackValues(this.GetUsedAddresses(prefix.Key, running)) : this.GetUsedObjects(prefix.Key, running);
             }
 
             var addresses = new List<string>();
@@ -73,7 +81,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                 }
             }
 
-            return this.WithSymbols(addresses);
+            return FallbackKinds.Contains(kind) ? this.WithFallbackValues(addresses) : this.WithSymbols(addresses);
+        }
+
+        private IEnumerable<BasePlcObject> WithFallbackValues(IEnumerable<string> addresses)
+        {
+            var program = this._project().SoftwareConfiguration;
+            foreach (var address in addresses)
+            {
+                var item = new NetworkObject { Address = address };
+                item.AttachSymbolStore(program.Symbols);
+                item.AttachFallbackStore(program.NetworkFallbackValues);
+                yield return item;
+            }
         }
 
         /// <summary>
@@ -81,9 +101,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// </summary>
         private IEnumerable<BasePlcObject> GetUsedObjects(string prefix, bool running)
         {
+            return this.WithSymbols(this.GetUsedAddresses(prefix, running));
+        }
+
+        private IEnumerable<string> GetUsedAddresses(string prefix, bool running)
+        {
             var used = new MappingService().GetUsedIndexes(this._project().SoftwareConfiguration, prefix);
             var count = running && used.Count > 0 ? used.Max() + 1 : 0;
-            return this.WithSymbols(Enumerable.Range(0, count).Select(i => "%" + prefix + i.ToString(CultureInfo.InvariantCulture)));
+            return Enumerable.Range(0, count).Select(i => "%" + prefix + i.ToString(CultureInfo.InvariantCulture));
         }
 
         private IEnumerable<BasePlcObject> WithSymbols(IEnumerable<string> addresses)

@@ -13,6 +13,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Com;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Pto;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping
@@ -143,7 +144,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 foreach (var item in registry.GetDerivedObjects(this.SelectedMappingType).ToList())
                 {
                     registry.UpdateUsages(item);
-                    this.AllDataObjectsVm.Add(new DataConfigurationViewModelBase(item) { Used = item.Usages.Count > 0 });
+                    var row = item is NetworkObject ? new NetworkObjectViewModel((NetworkObject)item) : new DataConfigurationViewModelBase(item);
+                    row.Used = item.Usages.Count > 0;
+                    this.AllDataObjectsVm.Add(row);
                 }
             }
 
