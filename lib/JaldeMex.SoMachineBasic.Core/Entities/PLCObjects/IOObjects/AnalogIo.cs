@@ -3,7 +3,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
 {
     /// <summary>
-    /// An analog channel: its signal, its scale, its filter and, for an NTC probe, the probe's R, T and B values.
+    /// An analog channel: its signal, its scale, its filter and its unit, for an NTC probe the probe's R, T and B values
+    /// with their units, and its activation and reactivation values.
     /// </summary>
     public class AnalogIo : BasePlcObject
     {
@@ -16,6 +17,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         private int _t = 25;
         private int _b = 3435;
         private int _fallbackValue;
+        private string _filterUnit = "x100 ms";
+        private string _rUnit = "ohm";
+        private string _tUnit = "\u00B0C";
+        private string _bUnit = "K";
+        private int _activation;
+        private int _reactivation;
 
         /// <summary>
         /// Gets or sets the signal.
@@ -96,6 +103,60 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         {
             get { return this._fallbackValue; }
             set { this.SetValue(ref this._fallbackValue, value, "FallbackValue"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the unit of the filter.
+        /// </summary>
+        public string FilterUnit
+        {
+            get { return this._filterUnit; }
+            set { this.SetValue(ref this._filterUnit, value, "FilterUnit"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the unit of the NTC probe's R.
+        /// </summary>
+        public string RUnit
+        {
+            get { return this._rUnit; }
+            set { this.SetValue(ref this._rUnit, value, "RUnit"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the unit of the NTC probe's T.
+        /// </summary>
+        public string TUnit
+        {
+            get { return this._tUnit; }
+            set { this.SetValue(ref this._tUnit, value, "TUnit"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the unit of the NTC probe's B.
+        /// </summary>
+        public string BUnit
+        {
+            get { return this._bUnit; }
+            set { this.SetValue(ref this._bUnit, value, "BUnit"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the activation value.
+        /// </summary>
+        public int Activation
+        {
+            get { return this._activation; }
+            set { this.SetValue(ref this._activation, value, "Activation"); }
+        }
+
+        /// <summary>
+        /// Gets or sets the reactivation value.
+        /// </summary>
+        public int Reactivation
+        {
+            get { return this._reactivation; }
+            set { this.SetValue(ref this._reactivation, value, "Reactivation"); }
         }
     }
 }
