@@ -31,7 +31,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.DisplayCatalog
         protected void InitializeDragAndDrop(double width, double height, double offsetX, double offsetY)
         {
             this.DragImageBounds = new Rect(offsetX, offsetY, width, height);
-            this.Loaded += (sender, e) => Shown.Add(this);
+            // WPF may raise Loaded again with no Unloaded between (a tab shown the first time): the view is listed once.
+            this.Loaded += (sender, e) =>
+            {
+                if (!Shown.Contains(this))
+                {
+                    Shown.Add(this);
+                }
+            };
             this.Unloaded += (sender, e) => Shown.Remove(this);
         }
 
