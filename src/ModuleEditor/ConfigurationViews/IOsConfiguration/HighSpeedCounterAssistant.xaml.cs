@@ -91,5 +91,15 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conf
          _owner.Closing -= OwnerClosing;
          _owner.Close();
       }
+
+      /// <summary>
+      /// Cancel button handler: closes the owner, whose closing cancels the counter's edits (OwnerClosing).
+      /// </summary>
+      /// <param name="sender">Parameter not used.</param>
+      /// <param name="e">Parameter not used.</param>
+      private void ApplyCancelButtons_CancelButtonClick(object sender, RoutedEventArgs e)
+      {
+         _owner.Close();
+      }
    }
 }
