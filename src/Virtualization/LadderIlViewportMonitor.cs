@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 using Microsoft.Practices.ServiceLocation;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls.Virtualization;
@@ -115,7 +117,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
 
             if (_virtualizingGrid != null && ilLadder != null)
             {
-                foreach (var visibleItem in _virtualizingGrid.GetVisibleItemParts())
+                // Rungs whose grid has no monitor are all shown whole: the viewport covers them all.
+                var viewport = _virtualizingGrid.ViewportMonitor;
+                var viewportStart = viewport == null ? 0d : viewport.Start;
+                var viewportEnd = viewport == null ? double.MaxValue : viewport.End;
+                var visibleItems = viewport == null ? ilLadder.Rungs.Select(r => new VisibleGridItem(r, 0d, r.RungHeight)).ToList() : _virtualizingGrid.GetVisibleItemParts();
+
+                foreach (var visibleItem in visibleItems)
                 {
                     var item = (RungController) visibleItem.DataItem;
 
@@ -139,14 +147,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
                                     ReportVisualChangedFinal();
                                 }
 
-                                _firstLadderCellDisplayed = startRungPoint < _virtualizingGrid.ViewportMonitor.Start
+                                _firstLadderCellDisplayed = startRungPoint < viewportStart
                                                                 ? (int)
-                                                                  ((_virtualizingGrid.ViewportMonitor.Start -
+                                                                  ((viewportStart -
                                                                     startRungPoint) / LadderSettings.CellHeight)
                                                                 : 0;
 
-                                _lastLadderCellDisplayed = endRungPoint > _virtualizingGrid.ViewportMonitor.End
-                                                                ? (int)((endRungPoint - _virtualizingGrid.ViewportMonitor.End) / LadderSettings.CellHeight)
+                                _lastLadderCellDisplayed = endRungPoint > viewportEnd
+                                                                ? (int)((endRungPoint - viewportEnd) / LadderSettings.CellHeight)
                                                                 : _rung.LadderRowsCount;
                             }
                             else
@@ -154,12 +162,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
                                 var oldStart = _start;
                                 var oldEnd   = _end;
 
-                                var start = startRungPoint < _virtualizingGrid.ViewportMonitor.Start
-                                                ? _virtualizingGrid.ViewportMonitor.Start - startRungPoint
+                                var start = startRungPoint < viewportStart
+                                                ? viewportStart - startRungPoint
                                                 : 0;
 
-                                var end = endRungPoint > _virtualizingGrid.ViewportMonitor.End
-                                              ? _rungController.RungHeight - (endRungPoint - _virtualizingGrid.ViewportMonitor.End)
+                                var end = endRungPoint > viewportEnd
+                                              ? _rungController.RungHeight - (endRungPoint - viewportEnd)
                                               : _rungController.RungHeight - RungSettings.RungHeaderSize;
 
                                 if (start != oldStart || end != oldEnd)
@@ -226,8 +234,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
                 {
                     _rungController = controller;
 
-                    // Be notified of the change of ladder selection
+                    // Be notified of the change of ladder selection, and of the lines that make the rung grow
                     _rungController.Entity.PropertyChanged += OnRungControllerOnPropertyChanged;
+                    _rungController.InstructionLines.CollectionChanged += OnInstructionLinesChanged;
                 }
             }
 
@@ -244,6 +253,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
             if (_rungController != null)
             {
                 _rungController.Entity.PropertyChanged -= OnRungControllerOnPropertyChanged;
+                _rungController.InstructionLines.CollectionChanged -= OnInstructionLinesChanged;
             }
 
             _virtualizingGrid = null;
@@ -255,6 +265,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
         /// This is useful while manipulating the scrollbar.
         /// 
         private void VirtualizingGridOnVisualChanged(object sender, EventArgs e)
+        {
+            ManageViewport();
+        }
+
+        /// A line added or removed changes the rung's height, so the lines shown are worked out again.
+        private void OnInstructionLinesChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             ManageViewport();
         }
