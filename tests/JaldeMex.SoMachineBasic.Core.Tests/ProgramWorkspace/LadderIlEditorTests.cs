@@ -165,6 +165,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
         }
 
         [Fact]
+        public void Ladder_losing_unjoined_elements_is_not_converted_to_il_and_the_reason_is_reported()
+        {
+            var rung = NewRung();
+            rung.AddNewElement(ProgramElementTypes.NormalContact, Cell(0, 0)).Address = "%I0.0";
+            rung.AddNewElement(ProgramElementTypes.Coil, Cell(0, 0)).Address = "%Q0.0";
+            Assert.False(rung.Convert(LanguageType.Il));
+            Assert.EndsWith(": %I0.0 at row 1, column 1; %Q0.0 at row 1, column 11.", rung.LastError);
+            for (var column = 1; column <= 10; column++)
+            {
+                rung.DrawConnection(0, column - 1, DrawingDirection.Right);
+            }
+
+            Assert.True(rung.Convert(LanguageType.Il));
+            Assert.Equal(new[] { "LD %I0.0", "ST %Q0.0" }, rung.InstructionLines.Select(l => l.Text));
+            Assert.True(rung.Convert(LanguageType.Ladder));
+        }
+
+        [Fact]
         public void Ladder_elements_are_pasted_only_on_free_cells()
         {
             var rung = NewRung();

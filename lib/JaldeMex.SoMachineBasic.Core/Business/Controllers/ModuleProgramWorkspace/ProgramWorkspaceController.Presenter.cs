@@ -601,7 +601,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
             if (left.Count > 0 && this.AttachedView != null)
             {
-                var messages = left.Select(r => new ReportMessage { Level = DeviceMessageLevel.Warning, Message = r.PouController.Pou.Name + " / " + r.Entity.Name + ": the rung can't be converted." });
+                var messages = left.Select(r => new ReportMessage { Level = DeviceMessageLevel.Warning, Message = r.PouController.Pou.Name + " / " + r.Entity.Name + ": " + r.ConversionRefusal(language) });
                 this.AttachedView.ShowReportMessages(messages.ToList(), "Program");
             }
         }

@@ -449,8 +449,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         #region Instruction list and languages
 
         /// <summary>
-        /// Tells whether the rung can be switched to a language: to the instruction list always, to
-        /// ladder when its instruction list has a ladder form.
+        /// Tells whether the rung can be switched to a language: to the instruction list when it writes
+        /// every element of the ladder, to ladder when its instruction list has a ladder form.
         /// </summary>
         public bool CanConvertTo(LanguageType language)
         {
@@ -459,7 +459,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 return false;
             }
 
-            return language == LanguageType.Il || LadderIlConverter.ToLadder(this.IlLines(), this.ColumnCount) != null;
+            return language == LanguageType.Il ? LadderIlConverter.Unwritten(this.Entity.LadderEntities).Count == 0 : LadderIlConverter.ToLadder(this.IlLines(), this.ColumnCount) != null;
+        }
+
+        /// <summary>
+        /// Tells why the rung can't be switched to a language: the elements the instruction list would lose.
+        /// </summary>
+        internal string ConversionRefusal(LanguageType language)
+        {
+            var lost = language == LanguageType.Il && language != this.Entity.Language ? LadderIlConverter.Unwritten(this.Entity.LadderEntities) : new List<LadderEntity>();
+            return lost.Count == 0 ? "The rung can't be converted."
+                : "The rung can't be converted: these elements are not joined to the left rail and an output, the instruction list would lose them: " + string.Join("; ", lost.Select(LadderIlConverter.Describe)) + ".";
         }
 
         /// <summary>
@@ -469,7 +479,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             if (!this.CanConvertTo(language))
             {
-                this.Report("The rung can't be converted.");
+                this.Report(this.ConversionRefusal(language));
                 return false;
             }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -19,10 +20,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         #region Ladder to IL
 
         /// <summary>
-        /// Writes the instruction list of the ladder elements of a rung.
+        /// Writes the instruction list of the ladder elements of a rung; the elements it writes are
+        /// added to <paramref name="written"/> when given.
         /// </summary>
-        public static List<string> ToIl(IEnumerable<LadderEntity> elements)
+        public static List<string> ToIl(IEnumerable<LadderEntity> elements, ICollection<LadderEntity> written = null)
         {
+            written = written ?? new List<LadderEntity>();
             var list = elements.ToList();
             var nodes = new Dictionary<Tuple<int, int>, Tuple<int, int>>();
             Func<int, int, Tuple<int, int>> find = null;
@@ -74,7 +77,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 
                 var terms = edges.Where(e => find(e.Row, e.Column + e.Width - 1).Equals(node))
                     .GroupBy(e => IsBlock(e) ? Tuple.Create(-1, -1) : find(e.Row, e.Column - 1))
-                    .Select(g => Expr.And(exprOf(g.Key, visiting), Expr.Or(g.Select(Literal).ToList())))
+                    .Select(g => Expr.And(exprOf(g.Key, visiting), Expr.Or(g.Select(e => Literal(e).From(e)).ToList())))
                     .ToList();
                 visiting.Remove(node);
                 var result = terms.Count == 0 ? Expr.False : Expr.Or(terms);
@@ -86,10 +89,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             foreach (var block in edges.Where(IsBlock).OrderBy(e => e.Column).ThenBy(e => e.Row))
             {
                 il.Add("BLK " + block.Address);
+                written.Add(block);
                 var input = exprOf(find(block.Row, block.Column - 1), new HashSet<Tuple<int, int>>());
                 if (input.Kind != ExprKind.False)
                 {
                     EmitFirst(input, il);
+                    input.AddSources(written);
                     il.Add("IN");
                 }
 
@@ -106,13 +111,37 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                 }
 
                 EmitFirst(expr, il);
+                expr.AddSources(written);
                 foreach (var output in group)
                 {
                     il.Add(OutputLine(output));
+                    written.Add(output);
                 }
             }
 
             return il;
+        }
+
+        /// <summary>
+        /// Gets the elements of a rung (links aside) that its instruction list does not write: those not
+        /// joined in a flow from the left rail to an output, or to a function block's input.
+        /// </summary>
+        public static List<LadderEntity> Unwritten(IEnumerable<LadderEntity> elements)
+        {
+            var list = elements.ToList();
+            var written = new HashSet<LadderEntity>();
+            ToIl(list, written);
+            return list.Where(e => !written.Contains(e) && !IsConnector(e) && e.ElementType != ProgramElementTypes.HorizontalLink
+                && e.ElementType != ProgramElementTypes.HorizontalLinkGroup).ToList();
+        }
+
+        /// <summary>
+        /// Names an element for a message: its operand and its cell (row and column from 1).
+        /// </summary>
+        public static string Describe(LadderEntity e)
+        {
+            return string.Format(CultureInfo.InvariantCulture, "{0} at row {1}, column {2}",
+                string.IsNullOrEmpty(e.Address) ? "The element" : e.Address, e.Row + 1, e.Column + 1);
         }
 
         /// <summary>
@@ -533,6 +562,40 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             public string Operand { get; private set; }
 
             public List<Expr> Items { get; private set; }
+
+            /// <summary>
+            /// Gets the element a literal was read from (null for one read from the IL).
+            /// </summary>
+            public LadderEntity Source { get; private set; }
+
+            /// <summary>
+            /// Gives a literal the element it is read from.
+            /// </summary>
+            public Expr From(LadderEntity element)
+            {
+                if (this.Kind == ExprKind.Lit)
+                {
+                    this.Source = element;
+                }
+
+                return this;
+            }
+
+            /// <summary>
+            /// Adds the elements the literals of the expression were read from.
+            /// </summary>
+            public void AddSources(ICollection<LadderEntity> elements)
+            {
+                if (this.Source != null)
+                {
+                    elements.Add(this.Source);
+                }
+
+                foreach (var item in this.Items ?? new List<Expr>())
+                {
+                    item.AddSources(elements);
+                }
+            }
 
             public static Expr Lit(string modifier, string operand)
             {

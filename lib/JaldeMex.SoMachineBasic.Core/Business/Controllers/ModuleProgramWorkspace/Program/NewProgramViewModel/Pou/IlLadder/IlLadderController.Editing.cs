@@ -231,7 +231,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var blocked = rungs.FirstOrDefault(r => !r.CanConvertTo(language));
             if (blocked != null && !keepUnconvertible)
             {
-                blocked.Report("The rung can't be converted.");
+                blocked.Report(blocked.ConversionRefusal(language));
                 return;
             }
 
