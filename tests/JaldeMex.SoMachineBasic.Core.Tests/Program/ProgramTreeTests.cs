@@ -114,6 +114,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
         }
 
         [Fact]
+        public void NewPouAnsweredInStOrFbdGetsARungInIlOrLadder()
+        {
+            SharedReport.Language = LanguageType.ST;
+            this._tree.AddPou();
+            SharedReport.Language = LanguageType.FBD;
+            this._tree.AddPou();
+            SharedReport.Language = LanguageType.IL;
+
+            Assert.Equal(new[] { LanguageType.IL, LanguageType.LD }, Program.MastPous.Select(p => ((IlLadderPou)p).RungEntities[0].Language));
+        }
+
+        [Fact]
         public void AddedPousAreNumberedSelectedAndUndone()
         {
             this._tree.AddPou();

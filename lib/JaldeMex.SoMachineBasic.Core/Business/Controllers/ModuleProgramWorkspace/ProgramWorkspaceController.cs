@@ -552,11 +552,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// The language of a new POU's rung, as the view answers (the rung's own without a view).
+        /// The language of a new POU's rung, as the view answers (the rung's own without a view). A rung
+        /// is edited in ladder or IL only: a text answer (ST) gives IL, a diagram (FBD) ladder.
         /// </summary>
         private LanguageType NewPouLanguage()
         {
-            return this.AttachedView != null ? this.AttachedView.AskPouLanguage() : new RungEntity().Language;
+            var answer = this.AttachedView != null ? this.AttachedView.AskPouLanguage() : new RungEntity().Language;
+            return answer == LanguageType.ST ? LanguageType.Il : RungController.Languages.Contains(answer) ? answer : LanguageType.Ladder;
         }
 
         private PouController NewController(ProgramOrganizationUnits pou)
