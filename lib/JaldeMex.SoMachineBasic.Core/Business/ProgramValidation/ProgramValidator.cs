@@ -3,15 +3,18 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
 {
     /// <summary>
     /// The program check: reads the instruction list of every rung and tells its errors and warnings.
-    /// An empty rung is a warning; a line the IL reader refuses (IlLine) and a symbol that no object
-    /// has (in the symbol list or the object configuration) are errors.
+    /// An empty rung is a warning; a ladder element that the instruction list does not write (not
+    /// joined), a line the IL reader refuses (IlLine) and a symbol that no object has (in the symbol
+    /// list or the object configuration) are errors.
     /// </summary>
     public static class ProgramValidator
     {
@@ -38,9 +41,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
         public static IEnumerable<ProgramMessage> ValidateRung(RungLocation location, ICollection<string> symbols)
         {
             var lines = (location.Rung.IlCode ?? string.Empty).Replace("\r", string.Empty).Split('\n');
+            var unwritten = location.Rung.Language == LanguageType.Ladder ? LadderIlConverter.Unwritten(location.Rung.LadderEntities) : new List<LadderEntity>();
+            foreach (var element in unwritten)
+            {
+                yield return Message(location, 0, MessageLevel.Error, Format("{0} is not joined to the left rail and an output.", LadderIlConverter.Describe(element)));
+            }
+
             if (lines.All(l => IsBlankOrComment(l.Trim())))
             {
-                yield return Message(location, 0, MessageLevel.Warning, "The rung is empty.");
+                if (unwritten.Count == 0)
+                {
+                    yield return Message(location, 0, MessageLevel.Warning, "The rung is empty.");
+                }
+
                 yield break;
             }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
@@ -32,6 +33,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
 
         /// <summary>Gets the POU holding the rung.</summary>
         public ProgramOrganizationUnits Pou { get; private set; }
+
+        /// <summary>
+        /// Gets the POU's name as the program tree shows it: a subroutine's name or SR number, else the
+        /// POU's number and its name (the number alone when it has none).
+        /// </summary>
+        public string PouName
+        {
+            get
+            {
+                var subroutine = this.Pou as Subroutine;
+                return subroutine != null ? subroutine.LinkName
+                    : string.IsNullOrEmpty(this.Pou.Name) ? this.Pou.PouIndex.ToString(CultureInfo.InvariantCulture) : this.Pou.PouIndex + " - " + this.Pou.Name;
+            }
+        }
 
         /// <summary>Gets the IL/ladder POU holding the rung (a Grafcet step for a Grafcet POU).</summary>
         public IlLadderPou RungOwner { get; private set; }

@@ -187,7 +187,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Lists the instruction lines and the rung comments that name an object (by its address or its symbol).
+        /// Lists the instruction lines, the ladder elements not written in them and the rung comments
+        /// that name an object (by its address or its symbol).
         /// </summary>
         public static IEnumerable<SearchResultViewModel> Search(SoftwareConfiguration program, string address, string symbol, SearchOptions options)
         {
@@ -203,6 +204,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                         {
                             yield return new SearchResultViewModel { Location = location, FoundIn = SearchOptions.Program, Line = i + 1, Text = lines[i].Trim(), BaseObjectAddress = address, Symbol = symbol };
                         }
+                    }
+
+                    // The ladder elements the instruction list does not write (not joined) are searched too.
+                    var unwritten = location.Rung.Language == LanguageType.Ladder ? LadderIlConverter.Unwritten(location.Rung.LadderEntities) : new List<LadderEntity>();
+                    foreach (var element in unwritten.Where(e => pattern.IsMatch(e.Address ?? string.Empty)))
+                    {
+                        yield return new SearchResultViewModel { Location = location, FoundIn = SearchOptions.Program, Line = 0, Text = LadderIlConverter.Describe(element), BaseObjectAddress = address, Symbol = symbol };
                     }
                 }
 

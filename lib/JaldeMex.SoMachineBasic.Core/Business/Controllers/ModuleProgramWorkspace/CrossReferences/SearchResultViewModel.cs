@@ -14,7 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>Gets or sets where the object was found: in the program or in a comment.</summary>
         public SearchOptions FoundIn { get; set; }
 
-        /// <summary>Gets or sets the instruction line, from 1; 0 for the comment.</summary>
+        /// <summary>Gets or sets the instruction line, from 1; 0 for the comment or a ladder element not written in the lines.</summary>
         public int Line { get; set; }
 
         /// <summary>Gets or sets the text found (the line or the comment).</summary>
@@ -35,7 +35,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>Gets the task and POU of the result.</summary>
         public string PouName
         {
-            get { return this.Location.TaskName + " - " + this.Location.Pou.Name; }
+            get { return this.Location.TaskName + " - " + this.Location.PouName; }
         }
 
         /// <summary>Gets the rung of the result, by its index.</summary>

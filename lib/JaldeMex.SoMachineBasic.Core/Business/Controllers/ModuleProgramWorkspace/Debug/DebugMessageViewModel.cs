@@ -25,7 +25,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>Gets the first group: the task and the POU.</summary>
         public string FirstGroupName
         {
-            get { return this.MessageBase.Location.TaskName + " - " + this.MessageBase.Location.Pou.Name; }
+            get { return this.MessageBase.Location.TaskName + " - " + this.MessageBase.Location.PouName; }
         }
 
         /// <summary>Gets the second group: the rung (and the Grafcet step holding it).</summary>
