@@ -22,6 +22,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
 using System.Collections;
 using System.Collections.Generic;
@@ -99,6 +100,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
     /// scroll the viewport.
     /// </summary>
     private bool _trackSelectedChange = true;
+    /// <summary>
+    /// Set by Unloaded, so that a grid loaded again (its tab shown again) takes back what Unloaded dropped.
+    /// </summary>
+    private bool _isUnloaded;
 
     public Orientation Orientation
     {
@@ -631,22 +636,47 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       // Unloaded is the only place where the subscriptions to the sources and the monitor are
       // dropped.
       this.Unloaded += new RoutedEventHandler(this.OnUnloaded);
+      this.Loaded += new RoutedEventHandler(this.OnLoaded);
     }
 
     /// <summary>
-    /// Setting ItemSizes to null runs OnItemSizesChanged with a null new value, which calls
-    /// ResetChildren. Since the monitor is still set, nothing is respawned, so unloading empties
+    /// A grid loaded again takes back the subscriptions Unloaded dropped and its sizes (read again
+    /// from their binding), and is rebuilt.
+    /// </summary>
+    private void OnLoaded(object sender, RoutedEventArgs e)
+    {
+      if (!this._isUnloaded)
+        return;
+      this._isUnloaded = false;
+      INotifyCollectionChanged itemsSource = this.ItemsSource as INotifyCollectionChanged;
+      if (itemsSource != null)
+        itemsSource.CollectionChanged += new NotifyCollectionChangedEventHandler(this.OnDataSourceContentChanged);
+      if (this.ViewportMonitor != null)
+      {
+        this.ViewportMonitor.ViewportChangedFinal += new EventHandler(this.OnViewportChangedFinal);
+        this.ViewportMonitor.ViewportChangedIntermediate += new EventHandler(this.OnViewportChangedIntermediate);
+      }
+      BindingExpression itemSizes = BindingOperations.GetBindingExpression(this, ItemSizesProperty);
+      if (itemSizes != null)
+        itemSizes.UpdateTarget();
+      this.ResetChildren();
+    }
+
+    /// <summary>
+    /// Setting ItemSizes to null (its binding kept for OnLoaded) runs OnItemSizesChanged with a null
+    /// new value, which calls ResetChildren. Since the monitor is still set, nothing is respawned, so unloading empties
     /// the grid and raises ChildLiberated for each child. ItemsSource and ViewportMonitor keep
     /// their values; only this grid's handlers are removed.
     /// </summary>
     private void OnUnloaded(object sender, RoutedEventArgs e)
     {
+      this._isUnloaded = true;
       if (this.ItemSizes != null)
       {
         INotifyCollectionChanged itemSizes = this.ItemSizes as INotifyCollectionChanged;
         if (itemSizes != null)
           itemSizes.CollectionChanged -= new NotifyCollectionChangedEventHandler(this.OnItemSizesContentChanged);
-        this.ItemSizes = (IList<double>) null;
+        this.SetCurrentValue(ItemSizesProperty, null);
       }
       if (this.ViewportMonitor != null)
       {

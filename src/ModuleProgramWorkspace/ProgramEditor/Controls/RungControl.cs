@@ -332,6 +332,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 				_pouController.PropertyChanged -= OnIlLadderControllerPropertyChanged;
 			}
 
+			// Taken again by the next load, with the sizes.
+			_instructionsCollection = null;
 			_pouView = null;
 			_rungController = null;
 			_pouController = null;
