@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -20,11 +21,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     /// drawing tool pressed on a cell, then moved from cell to cell) or from the keyboard (one cell per
     /// arrow key). Each step is drawn through the rung's controller, which keeps or refuses it; a
     /// drawing cancelled erases the links it added. With the selection tool an element is dragged to
-    /// another cell.
+    /// another cell. An element whose cell or size changes is placed again at once.
     /// </summary>
     public class LadderPanel : Panel
     {
         private readonly Stack<Tuple<int, int, DrawingDirection>> _drawnLinks = new Stack<Tuple<int, int, DrawingDirection>>();
+        private readonly HashSet<LadderElementViewModel> _placedElements = new HashSet<LadderElementViewModel>();
         private LadderCell _drawingCell;
         private bool _drawingFromMouse;
         private LadderElementViewModel _draggedElement;
@@ -220,6 +222,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         protected override Size MeasureOverride(Size availableSize)
         {
+            this.FollowElements();
             foreach (UIElement child in this.InternalChildren)
             {
                 var element = (child as FrameworkElement)?.DataContext as LadderElementViewModel;
@@ -330,6 +333,33 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             base.OnLostMouseCapture(e);
             this._draggedElement = null;
             this.Cursor = null;
+        }
+
+        /// <summary>
+        /// Listens (weakly) to the cells of the elements shown, and no longer to those gone.
+        /// </summary>
+        private void FollowElements()
+        {
+            var elements = new HashSet<LadderElementViewModel>(this.Elements);
+            foreach (var gone in this._placedElements.Where(e => !elements.Contains(e)).ToList())
+            {
+                PropertyChangedEventManager.RemoveHandler(gone, this.OnElementPropertyChanged, string.Empty);
+                this._placedElements.Remove(gone);
+            }
+
+            foreach (var element in elements.Where(e => this._placedElements.Add(e)))
+            {
+                PropertyChangedEventManager.AddHandler(element, this.OnElementPropertyChanged, string.Empty);
+            }
+        }
+
+        private void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "Row" || e.PropertyName == "Column" || e.PropertyName == "Width" || e.PropertyName == "Height")
+            {
+                this.InvalidateMeasure();
+                this.InvalidateVisual();
+            }
         }
 
         private static LadderCell Neighbour(LadderCell cell, DrawingDirection direction)
