@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Symbols;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -59,6 +60,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Monitoring
 
             Assert.Equal(new[] { "%M1" }, project.SoftwareConfiguration.Symbols.Select(s => s.Address));
             Assert.True(controller.SymbolListItemViewModels[1].IsModified);
+        }
+
+        [Fact]
+        public void SymbolAppliedOrTakenAwayReachesTheLadderContactOfItsAddress()
+        {
+            ProgramSamples.ProjectWithRungs("LD %I0.0\nST %Q0.0");
+            var contact = new LadderContactOrCoilViewModel(new LadderEntity { ElementType = ProgramElementTypes.NormalContact, Address = "%I0.0" }, null);
+            var controller = new SymbolListController();
+            controller.UpdateSymbolsList();
+            var item = controller.SymbolListItemViewModels.Single(i => i.BaseObject.Address == "%I0.0");
+
+            item.Symbol = "START_BTN";
+            controller.ApplyAllCommandExecute();
+            Assert.Equal("START_BTN", contact.BaseObject.Symbol);
+
+            item.Symbol = string.Empty;
+            controller.ApplyAllCommandExecute();
+            Assert.Equal(string.Empty, contact.BaseObject.Symbol);
         }
     }
 }

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -7,6 +10,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
 {
@@ -24,6 +28,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         private readonly HashSet<string> _watchListExpressions = new HashSet<string>();
         private readonly List<string> _anytimeExpressions = new List<string>();
         private List<string> _storedExpressions = new List<string>();
+        private readonly List<SymbolEntity> _followedSymbols = new List<SymbolEntity>();
+        private ObservableCollection<SymbolEntity> _symbols;
 
         private WatchListHelper()
         {
@@ -36,6 +42,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
                     this.OnSyncWithPlcChanged(context.IsSyncWithPlc);
                 }
             };
+            SoMachineBasicContext.Instance.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == "CurrentProject")
+                {
+                    this.FollowSymbols();
+                }
+            };
+            this.FollowSymbols();
         }
 
         /// <summary>Gets the single helper.</summary>
@@ -103,6 +117,48 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             monitored.Symbol = symbol != null ? symbol.Symbol : string.Empty;
             monitored.Comment = symbol != null ? symbol.Comment : string.Empty;
             return monitored;
+        }
+
+        /// <summary>
+        /// Follows the current project's store of symbols: a symbol or comment given, changed or taken
+        /// away there reaches the objects at once (a ladder element shows its object's symbol).
+        /// </summary>
+        private void FollowSymbols()
+        {
+            if (this._symbols != null)
+            {
+                this._symbols.CollectionChanged -= this.OnSymbolsChanged;
+            }
+
+            var project = SoMachineBasicContext.Instance.CurrentProject;
+            this._symbols = project == null ? null : project.SoftwareConfiguration.Symbols;
+            if (this._symbols != null)
+            {
+                this._symbols.CollectionChanged += this.OnSymbolsChanged;
+            }
+
+            this.OnSymbolsChanged(this, null);
+        }
+
+        private void OnSymbolsChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            this._followedSymbols.ForEach(entry => entry.PropertyChanged -= this.OnSymbolChanged);
+            this._followedSymbols.Clear();
+            this._followedSymbols.AddRange(this._symbols ?? Enumerable.Empty<SymbolEntity>());
+            this._followedSymbols.ForEach(entry => entry.PropertyChanged += this.OnSymbolChanged);
+            this.OnSymbolChanged(this, null);
+        }
+
+        private void OnSymbolChanged(object sender, PropertyChangedEventArgs e)
+        {
+            var entries = this._followedSymbols.GroupBy(entry => entry.Address ?? string.Empty).ToDictionary(g => g.Key, g => g.First());
+            foreach (var monitored in this._objects.Values)
+            {
+                SymbolEntity entry;
+                entries.TryGetValue(monitored.Address.ToString(), out entry);
+                monitored.Symbol = entry != null ? entry.Symbol : string.Empty;
+                monitored.Comment = entry != null ? entry.Comment : string.Empty;
+            }
         }
 
         /// <summary>Keeps the watch list's objects while the project is not in sync with the controller.</summary>
