@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
@@ -113,6 +114,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
             }
 
             Assert.Equal("BLK %TM0\nLD %I0.0\nIN\nEND_BLK\nLD %TM0.Q\nST %Q0.0", rung.Entity.IlCode);
+            Assert.Equal(new[] { "IN" }, ((LadderFunctionBlockViewModel)timer).Inputs);
+            Assert.Equal(new[] { "Q" }, ((LadderFunctionBlockViewModel)timer).Outputs);
         }
 
         [Fact]

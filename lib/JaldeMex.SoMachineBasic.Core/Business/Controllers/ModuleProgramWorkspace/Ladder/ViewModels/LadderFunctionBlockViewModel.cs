@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -19,6 +20,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     this.RaisePropertyChanged("PlcObject");
                 }
             };
+        }
+
+        /// <summary>
+        /// Gets the inputs of the block, drawn on its left side (a timer's IN).
+        /// </summary>
+        public IList<string> Inputs
+        {
+            get { return FunctionBlockPins.GetInputs(this.ElementType); }
+        }
+
+        /// <summary>
+        /// Gets the outputs of the block, drawn on its right side (a timer's Q).
+        /// </summary>
+        public IList<string> Outputs
+        {
+            get { return FunctionBlockPins.GetOutputs(this.ElementType); }
         }
 
         /// <summary>
