@@ -66,6 +66,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                 return;
             }
 
+            // The rename ends before the name is kept: a refusal's message takes the focus, and the box
+            // losing it then ends nothing more (the refusal is shown once).
+            node.RenamingMode = false;
             var binding = textBox.GetBindingExpression(TextBox.TextProperty);
             if (binding != null)
             {
@@ -76,8 +79,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 
                 binding.UpdateTarget();
             }
-
-            node.RenamingMode = false;
         }
     }
 }
