@@ -178,6 +178,15 @@ namespace Northwoods.GoXam
             return (T)element;
         }
 
+        /// <summary>
+        /// Paints the background under the parts, so that a click on the background reaches the diagram.
+        /// </summary>
+        protected override void OnRender(DrawingContext drawingContext)
+        {
+            base.OnRender(drawingContext);
+            drawingContext.DrawRectangle(this.Background, null, new Rect(this.RenderSize));
+        }
+
         protected override Size ArrangeOverride(Size arrangeBounds)
         {
             var size = base.ArrangeOverride(arrangeBounds);
@@ -352,20 +361,39 @@ namespace Northwoods.GoXam
                 this.Listen(oldModel.LinksSource, false);
             }
 
+            var model = this.Model;
+            if (model != null)
+            {
+                this.Listen(model.NodesSource, true);
+                this.Listen(model.LinksSource, true);
+            }
+
+            this.RebuildParts();
+            if (model != null)
+            {
+                this.RaiseInitialLayoutCompleted();
+            }
+        }
+
+        /// <summary>
+        /// Makes the parts of the model again; a source emptied keeps the diagram first to hear it, so that the
+        /// parts of new data are there for those who listen to the sources after the diagram.
+        /// </summary>
+        private void RebuildParts()
+        {
             this.SelectedParts.Clear();
             this._canvas.Children.Clear();
             this._nodes.Clear();
             this._links.Clear();
-            var model = this.Model;
-            if (model == null)
+            if (this.Model != null)
             {
-                return;
+                this.AddParts(this.Model.NodesSource, true);
+                this.AddParts(this.Model.LinksSource, false);
             }
+        }
 
-            this.Listen(model.NodesSource, true);
-            this.Listen(model.LinksSource, true);
-            this.AddParts(model.NodesSource, true);
-            this.AddParts(model.LinksSource, false);
+        private void RaiseInitialLayoutCompleted()
+        {
             if (!this._initialLayoutDone)
             {
                 this._initialLayoutDone = true;
@@ -401,7 +429,7 @@ namespace Northwoods.GoXam
             var isNodes = sender == this.Model.NodesSource;
             if (e.Action == NotifyCollectionChangedAction.Reset)
             {
-                this.Rebuild(this.Model);
+                this.RebuildParts();
                 return;
             }
 

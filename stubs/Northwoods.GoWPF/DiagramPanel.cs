@@ -1,6 +1,7 @@
 // Stands in for GoXam's DiagramPanel: the scale, scroll position and bounds of the diagram's canvas,
-// and its image.
+// and its image. Its scale tells when it changes (a zoom slider bound to it follows it).
 using System;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -9,7 +10,7 @@ using System.Windows.Media.Imaging;
 
 namespace Northwoods.GoXam
 {
-    public class DiagramPanel
+    public class DiagramPanel : INotifyPropertyChanged
     {
         private readonly Diagram _diagram;
         private readonly ScaleTransform _scale = new ScaleTransform(1, 1);
@@ -29,6 +30,8 @@ namespace Northwoods.GoXam
             this.MaximumScale = 10000;
         }
 
+        public event PropertyChangedEventHandler PropertyChanged;
+
         public Rect FixedBounds { get; set; }
 
         public double MinimumScale { get; set; }
@@ -47,8 +50,18 @@ namespace Northwoods.GoXam
             set
             {
                 var scale = Math.Max(this.MinimumScale, Math.Min(this.MaximumScale, value));
+                if (scale == this._scale.ScaleX)
+                {
+                    return;
+                }
+
                 this._scale.ScaleX = scale;
                 this._scale.ScaleY = scale;
+                var handler = this.PropertyChanged;
+                if (handler != null)
+                {
+                    handler(this, new PropertyChangedEventArgs("Scale"));
+                }
             }
         }
 
