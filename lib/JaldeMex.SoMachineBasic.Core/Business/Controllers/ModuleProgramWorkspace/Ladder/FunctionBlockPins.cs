@@ -13,14 +13,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private static readonly Dictionary<ProgramElementTypes, string[][]> Pins = new Dictionary<ProgramElementTypes, string[][]>
         {
-            { ProgramElementTypes.Timer, new[] { new[] { "IN" }, new[] { "Q" } } },
-            { ProgramElementTypes.Counter, new[] { new[] { "R", "S", "CU", "CD" }, new[] { "E", "D", "F" } } },
-            { ProgramElementTypes.FastCounter, new[] { new[] { "IN", "S" }, new[] { "D" } } },
-            { ProgramElementTypes.Register, new[] { new[] { "R", "I", "O" }, new[] { "E", "F" } } },
-            { ProgramElementTypes.ShiftBitRegister, new[] { new[] { "R", "CU", "CD" }, None } },
-            { ProgramElementTypes.StepCounter, new[] { new[] { "R", "CU", "CD" }, None } },
-            { ProgramElementTypes.Message, new[] { new[] { "R" }, new[] { "D", "E" } } },
-            { ProgramElementTypes.Drum, new[] { new[] { "R", "U" }, new[] { "F" } } }
+            { ProgramElementTypes.Timer, new[] { new[] { "IN" }, new[] { "Q" } } }
         };
 
         /// <summary>
