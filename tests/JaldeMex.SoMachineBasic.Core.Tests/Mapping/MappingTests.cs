@@ -245,6 +245,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
             Assert.Equal("Speed", project.SoftwareConfiguration.Symbols.Single(s => s.Address == "%QWM2").Symbol);
             Assert.Empty(SoMachineBasicContext.Instance.PlcObjects.GetDerivedObjects(ProgramTreeItemType.InputAssembly));
         }
+
         [Fact]
         public void ANetworkObjectsFallbackValueIsAppliedInItsRangeAndKeptByTheProject()
         {
