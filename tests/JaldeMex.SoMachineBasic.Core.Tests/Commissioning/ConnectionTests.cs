@@ -2,12 +2,14 @@ using System;
 using System.IO;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFile;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
@@ -143,6 +145,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
             Assert.Equal("EXT8", Assert.Single(uploaded.HardwareConfiguration.Plc.Extensions).Reference);
             Assert.Equal("Start", Assert.Single(uploaded.SoftwareConfiguration.Symbols).Symbol);
             Assert.Equal("secret", uploaded.GlobalProperties.ApplicationProtection.Password);
+            Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
+        }
+
+        [Fact]
+        public void DisplayPagesRemovedAndAddedThenLoadedAgainInPageOrderKeepTheUploadInSync()
+        {
+            var display = _connection.CurrentProject.DisplayConfiguration;
+            var pages = new[] { "A", "B", "C", "D" }.Select((name, id) => new DisplayPage { PageName = name, Id = id % 3 }).ToList();
+            pages.ForEach(page => page.SetModel(display));
+            pages.Take(3).ToList().ForEach(page => page.SaveToModel());
+            pages[1].RemoveFromModel();
+            pages[3].SaveToModel();
+            _connection.ConnectCommandExecute();
+            _connection.DownloadCommandExecute();
+
+            _connection.UploadCommandExecute();
+            var uploaded = SoMachineBasicContext.Instance.CurrentProject.DisplayConfiguration;
+            uploaded.ScreenDefinitionFile = new ScreenFile();
+            uploaded.Pages.ToList().ForEach(page => uploaded.ScreenDefinitionFile.Screens[page.Name] = page.Id);
+            _connection.Refresh();
+
             Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
         }
 

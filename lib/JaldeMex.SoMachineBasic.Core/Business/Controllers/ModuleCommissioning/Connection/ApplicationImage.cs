@@ -115,7 +115,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         }
 
         /// <summary>
-        /// Gives a project of an application without its watch lists, its objects numbered again in the order written.
+        /// Gives a project of an application without its watch lists, its objects numbered again in the order written, its
+        /// display's screens by page name (a name written where a removed page's was, or the pages loaded again, keep one list).
         /// </summary>
         private static string Compared(string project)
         {
@@ -126,6 +127,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
 
             var written = JsonNode.Parse(project).AsObject();
             written["SoftwareConfiguration"].AsObject().Remove("WatchLists");
+            if (written["DisplayConfiguration"]?["ScreenDefinitionFile"]?["Screens"] is JsonObject screens)
+            {
+                var byName = screens.OrderBy(screen => screen.Key, System.StringComparer.Ordinal).Select(screen => KeyValuePair.Create(screen.Key, screen.Value?.DeepClone())).ToList();
+                screens.Clear();
+                byName.ForEach(screen => screens.Add(screen));
+            }
+
             Renumber(written, new Dictionary<string, string>());
             return written.ToJsonString();
         }
