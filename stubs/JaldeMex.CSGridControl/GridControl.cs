@@ -18,9 +18,11 @@ namespace JaldeMex.CustomerSoftware.Pace.CSGridControl
         // The grid's template: its rows in a scroll viewer, PART_ScrollViewer, which its behaviours follow
         // and scroll (its offset and scrollable height are the rows', as the behaviours read them with the
         // offsets of the scrolls reaching it); the wheel over the rows scrolls it (the inner grid's own viewer,
-        // never short of room, would take it). The headers scroll with the rows, all of them realized.
+        // never short of room, would take it). The headers scroll with the rows, all of them realized. The grid
+        // takes no theme style (a content control's, which would replace this template).
         static GridControl()
         {
+            OverridesDefaultStyleProperty.OverrideMetadata(typeof(GridControl), new FrameworkPropertyMetadata(true));
             var scrollViewer = new FrameworkElementFactory(typeof(ScrollViewer), "PART_ScrollViewer");
             scrollViewer.SetValue(ScrollViewer.HorizontalScrollBarVisibilityProperty, ScrollBarVisibility.Disabled);
             scrollViewer.SetValue(ScrollViewer.VerticalScrollBarVisibilityProperty, ScrollBarVisibility.Auto);

@@ -465,9 +465,11 @@ namespace Xceed.Wpf.DataGrid
         public static readonly RoutedEvent EditBegunEvent = EventManager.RegisterRoutedEvent("EditBegun", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(Cell));
         public static readonly RoutedEvent EditEndedEvent = EventManager.RegisterRoutedEvent("EditEnded", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(Cell));
 
-        // A cell draws its background (which the grid's behaviours colour) under its content.
+        // A cell draws its background (which the grid's behaviours colour) under its content; it takes no
+        // theme style (a content control's, which would replace this template).
         static Cell()
         {
+            OverridesDefaultStyleProperty.OverrideMetadata(typeof(Cell), new FrameworkPropertyMetadata(true));
             var border = new FrameworkElementFactory(typeof(Border));
             border.SetValue(Border.BackgroundProperty, new TemplateBindingExtension(BackgroundProperty));
             border.AppendChild(new FrameworkElementFactory(typeof(ContentPresenter)));

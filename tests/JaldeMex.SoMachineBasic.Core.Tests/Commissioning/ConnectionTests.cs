@@ -168,6 +168,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
             this.DownloadAndRun("BLK %TM1");
             workspace.SelectedMappingType = ProgramTreeItemType.TimerFB;
             workspace.UpdateDataObjectsViewModel();
+            _connection.Refresh();
+            Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
 
             ((PresetFunctionBlockViewModel)workspace.AllDataObjectsVm[1]).Preset = 200;
             workspace.ApplyAllCommandExecute(ProgramTreeItemType.TimerFB);

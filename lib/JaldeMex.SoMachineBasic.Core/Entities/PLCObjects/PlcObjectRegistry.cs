@@ -145,7 +145,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             return found;
         }
 
-        private static BasePlcObject Allocate(object objects, ProgramTreeItemType kind, int index)
+        internal static BasePlcObject Allocate(object objects, ProgramTreeItemType kind, int index)
         {
             var service = new MappingService();
             if (objects is ObservableCollection<PresetFunctionBlock>)

@@ -2,9 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.ProjectManagement;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using Microsoft.Practices.ServiceLocation;
 
@@ -66,7 +69,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
 
         /// <summary>
         /// Tells whether an application is the one a project builds (same name, description, CPU, level, password and project,
-        /// but for what the monitoring keeps for itself: the watch lists).
+        /// but for what the monitoring keeps for itself: the watch lists). The objects the project allocated since (a grid
+        /// shown allocates those its rungs use) are compared with new ones in the application.
         /// </summary>
         public static bool IsApplicationOf(PlcApplication application, SoMachineBasicProject project)
         {
@@ -78,7 +82,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             var built = Build(project);
             return application.Name == built.Name && application.Description == built.Description
                 && application.Reference == built.Reference && application.ManagementLevel == built.ManagementLevel
-                && application.Password == built.Password && Compared(application.Project) == Compared(built.Project);
+                && application.Password == built.Password && Compared(Allocated(application.Project, project)) == Compared(built.Project);
         }
 
         /// <summary>
@@ -128,6 +132,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             written["SoftwareConfiguration"].AsObject().Remove("WatchLists");
             Renumber(written, new Dictionary<string, string>());
             return written.ToJsonString();
+        }
+
+        private static string Allocated(string written, SoMachineBasicProject project)
+        {
+            if (written == null)
+            {
+                return null;
+            }
+
+            var held = ProjectFile.Read<SoMachineBasicProject>(written);
+            foreach (ProgramTreeItemType kind in System.Enum.GetValues(typeof(ProgramTreeItemType)))
+            {
+                var objects = MappingService.GetObjects(project.SoftwareConfiguration, kind) as System.Collections.ICollection;
+                if (objects != null && objects.Count > 0)
+                {
+                    PlcObjectRegistry.Allocate(MappingService.GetObjects(held.SoftwareConfiguration, kind), kind, objects.Count - 1);
+                }
+            }
+
+            return WriteProject(held);
         }
 
         private static void Renumber(JsonNode node, Dictionary<string, string> ids)
