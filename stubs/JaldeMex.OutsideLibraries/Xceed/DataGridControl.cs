@@ -204,6 +204,9 @@ namespace Xceed.Wpf.DataGrid
         // Set while the edit of a cell clicked once begins (EditTriggers.SingleClick).
         private bool _singleClick;
 
+        // Set while the selected item is being set.
+        private bool _selecting;
+
         public DataGridControl()
         {
             Columns = new ColumnCollection();
@@ -212,7 +215,7 @@ namespace Xceed.Wpf.DataGrid
             _grid.SelectionChanged += (s, e) => RaiseSelectionChanged(e);
             _grid.BeginningEdit += OnBeginningEdit;
             _grid.PreparingCellForEdit += (s, e) => RaiseCellEvent(e.EditingElement, Cell.EditBegunEvent);
-            _grid.CellEditEnding += (s, e) => RaiseCellEvent(e.EditingElement, Cell.EditEndedEvent, e.EditAction == DataGridEditAction.Commit);
+            _grid.CellEditEnding += (s, e) => e.Cancel = !RaiseCellEvent(e.EditingElement, Cell.EditEndedEvent, e.EditAction == DataGridEditAction.Commit);
             _grid.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("ItemsSource") { Source = this });
             _grid.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding("SelectedItem") { Source = this, Mode = BindingMode.TwoWay });
             Columns.CollectionChanged += (s, e) => BuildColumns();
@@ -226,10 +229,26 @@ namespace Xceed.Wpf.DataGrid
             set { SetValue(ItemsSourceProperty, value); }
         }
 
+        // A selection set to the row it already holds, or set again while it is being set (its binding gives the row
+        // to its source before the grid holds it, and the source may set it back), is left as it is.
         public object SelectedItem
         {
             get { return GetValue(SelectedItemProperty); }
-            set { SetValue(SelectedItemProperty, value); }
+            set
+            {
+                if (!_selecting && !Equals(value, SelectedItem))
+                {
+                    _selecting = true;
+                    try
+                    {
+                        SetValue(SelectedItemProperty, value);
+                    }
+                    finally
+                    {
+                        _selecting = false;
+                    }
+                }
+            }
         }
 
         public ColumnCollection Columns { get; set; }
@@ -356,8 +375,9 @@ namespace Xceed.Wpf.DataGrid
             return element is Border ? ((Border)element).Child as Cell : null;
         }
 
-        // An edit committed writes the cell's value to the field, once, before its end is told.
-        private static void RaiseCellEvent(FrameworkElement element, RoutedEvent routedEvent, bool commit = false)
+        // An edit committed writes the cell's value to the field, once, before its end is told; a value the field's
+        // binding can't take is refused: the edit goes on, the cell in error, until mended or cancelled.
+        private static bool RaiseCellEvent(FrameworkElement element, RoutedEvent routedEvent, bool commit = false)
         {
             var cell = CellOf(element);
             if (cell != null)
@@ -366,10 +386,16 @@ namespace Xceed.Wpf.DataGrid
                 if (commit && value != null && value.Status != BindingStatus.Detached)
                 {
                     value.UpdateSource();
+                    if (value.HasError)
+                    {
+                        return false;
+                    }
                 }
 
                 cell.RaiseEvent(new RoutedEventArgs(routedEvent, cell));
             }
+
+            return true;
         }
 
         private void RaiseSelectionChanged(SelectionChangedEventArgs e)

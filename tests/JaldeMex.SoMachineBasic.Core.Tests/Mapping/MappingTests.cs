@@ -99,6 +99,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
         }
 
         [Fact]
+        public void ARowRefusesASymbolThatIsNotValid()
+        {
+            var row = new DataConfigurationViewModelBase(new Entities.BaseObjects.BaseObject { Address = "%M3" }) { Symbol = "Start" };
+
+            row.Symbol = "bad sym!";
+
+            Assert.Equal("Start", row.Symbol);
+        }
+
+        [Fact]
         public void EnumStringsReadBothWays()
         {
             Assert.Equal("MotionStepType_Halt", MotionStepTypeEnum.Halt.GetStringValue());

@@ -38,12 +38,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public BasePlcObject BaseObject { get; private set; }
 
         /// <summary>
-        /// Gets or sets the symbol of the object.
+        /// Gets or sets the symbol of the object; a symbol that is not valid (as the symbol list checks it) is refused.
         /// </summary>
         public string Symbol
         {
             get { return this.BaseObject.Symbol; }
-            set { this.BaseObject.Symbol = value; }
+            set
+            {
+                if (string.IsNullOrEmpty(value) || Symbols.SymbolFile.CheckSymbol(value) == null)
+                {
+                    this.BaseObject.Symbol = value;
+                }
+            }
         }
 
         /// <summary>
