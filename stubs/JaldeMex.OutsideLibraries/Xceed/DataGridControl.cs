@@ -375,15 +375,16 @@ namespace Xceed.Wpf.DataGrid
             return element is Border ? ((Border)element).Child as Cell : null;
         }
 
-        // An edit committed writes the cell's value to the field, once, before its end is told; a value the field's
-        // binding can't take is refused: the edit goes on, the cell in error, until mended or cancelled.
+        // An edit committed writes the cell's value to the field, once, before its end is told; a text the field's
+        // type can't read (letters in a number) never reaches it: the cell keeps the field's value. A value the
+        // binding still refuses keeps the edit going, the cell in error, until mended or cancelled.
         private static bool RaiseCellEvent(FrameworkElement element, RoutedEvent routedEvent, bool commit = false)
         {
             var cell = CellOf(element);
             if (cell != null)
             {
                 var value = BindingOperations.GetBindingExpression(cell, ContentControl.ContentProperty);
-                if (commit && value != null && value.Status != BindingStatus.Detached)
+                if (commit && value != null && value.Status != BindingStatus.Detached && CanRead(value, cell.Content as string))
                 {
                     value.UpdateSource();
                     if (value.HasError)
@@ -396,6 +397,14 @@ namespace Xceed.Wpf.DataGrid
             }
 
             return true;
+        }
+
+        // Tells whether the type of the field a binding writes reads a text.
+        private static bool CanRead(BindingExpression value, string text)
+        {
+            var property = text == null || value.ResolvedSource == null ? null
+                : System.ComponentModel.TypeDescriptor.GetProperties(value.ResolvedSource)[value.ResolvedSourcePropertyName];
+            return property == null || property.PropertyType.IsAssignableFrom(typeof(string)) || property.Converter.IsValid(text);
         }
 
         private void RaiseSelectionChanged(SelectionChangedEventArgs e)
