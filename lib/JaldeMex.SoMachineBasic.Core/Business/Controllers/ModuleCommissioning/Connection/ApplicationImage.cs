@@ -134,6 +134,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             return written.ToJsonString();
         }
 
+        /// <summary>
+        /// Gives a project of an application with, past its own objects of each kind, new ones up to the project's count.
+        /// </summary>
         private static string Allocated(string written, SoMachineBasicProject project)
         {
             if (written == null)
