@@ -31,6 +31,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
             Assert.Equal(new[] { "Main" }, timer.Usages);
             Assert.Equal("Lamp", Assert.IsAssignableFrom<CustomSymbol>(registry.GetPlcObject("%Q0.1", false)).Symbol);
             Assert.Null(registry.GetPlcObject("%XYZ1", true));
+            Assert.Same(registry.GetPlcObject("%MW3", true), registry.GetPlcObject("%MW3:X0", true));
         }
 
         [Fact]

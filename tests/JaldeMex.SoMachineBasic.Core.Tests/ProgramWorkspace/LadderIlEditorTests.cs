@@ -116,6 +116,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
             Assert.Equal("BLK %TM0\nLD %I0.0\nIN\nEND_BLK\nLD %TM0.Q\nST %Q0.0", rung.Entity.IlCode);
             Assert.Equal(new[] { "IN" }, ((LadderFunctionBlockViewModel)timer).Inputs);
             Assert.Equal(new[] { "Q" }, ((LadderFunctionBlockViewModel)timer).Outputs);
+            Assert.Equal("%TM0", ((LadderFunctionBlockViewModel)timer).BaseObject.Address);
         }
 
         [Fact]

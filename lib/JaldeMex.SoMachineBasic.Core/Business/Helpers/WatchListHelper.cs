@@ -20,7 +20,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
     /// </summary>
     public class WatchListHelper
     {
-        private static readonly Regex BitExtraction = new Regex(@"^(%(MW|SW|KW|IW|QW)\d+(\.\d+)?):X(\d{1,2})$", RegexOptions.IgnoreCase);
+        internal static readonly Regex BitExtraction = new Regex(@"^(%(MW|SW|KW|IW|QW)\d+(\.\d+)?):X(\d{1,2})$", RegexOptions.IgnoreCase);
 
         private static WatchListHelper instance;
 

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text.RegularExpressions;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Entities.BaseObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
@@ -117,7 +118,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// <summary>
         /// Finds the object of an address (any case), with the POUs that use it in its usages. A symbol of
         /// the store is found when no other object has the address. When none is found and create is true,
-        /// an address of the object configuration (%TM7) allocates the objects of its kind up to it.
+        /// an address of the object configuration (%TM7) allocates the objects of its kind up to it. A bit of a
+        /// word (%MW3:X0, as a ladder element names it) gives its word.
         /// </summary>
         /// <returns>the object, or null</returns>
         public BasePlcObject GetPlcObject(string address, bool create)
@@ -129,6 +131,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 
             address = address.Trim();
             var found = this.AllObjects.FirstOrDefault(o => string.Equals(o.Address, address, StringComparison.OrdinalIgnoreCase));
+            var wordBit = found == null ? WatchListHelper.BitExtraction.Match(address) : Match.Empty;
+            if (wordBit.Success)
+            {
+                return this.GetPlcObject(wordBit.Groups[1].Value, create);
+            }
+
             string prefix;
             int index;
             ProgramTreeItemType kind;

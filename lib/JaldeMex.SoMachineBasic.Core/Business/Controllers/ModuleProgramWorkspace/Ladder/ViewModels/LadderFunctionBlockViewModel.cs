@@ -46,5 +46,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             get { return SoMachineBasicContext.Instance.PlcObjects.GetPlcObject(this.Descriptor, this.ParentRung == null || this.ParentRung.PouController != null); }
         }
+
+        /// <summary>
+        /// Gets the project's object of the instance under the name the block's control reads (a double click
+        /// shows its grid while there is one); the monitoring reads no object of a block.
+        /// </summary>
+        public new BasePlcObject BaseObject
+        {
+            get { return this.PlcObject; }
+        }
     }
 }
