@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
@@ -185,6 +186,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
         }
 
         [Fact]
+        public void OnlineChangesUndoneAreBackInSync()
+        {
+            var workspace = Tests.Program.ProgramTreeTests.SharedWorkspace;
+            var pou = this.DownloadAndRun("LD %I0.0\nST %Q0.0", "LD %I0.1\nST %Q0.1");
+            var rungs = workspace.GetPouController(pou).Rungs;
+            rungs[0].Convert(LanguageType.Ladder);
+            workspace.SendLadderChangesExecute();
+
+            rungs[0].AddNewElement(ProgramElementTypes.Timer, new LadderCell { Row = 1, Column = 0 });
+            rungs[1].SetInstructionLine(0, "LD %I0.2");
+            _connection.Refresh();
+            Assert.False(_connection.ApplicationContext.IsSyncWithPlc);
+            workspace.UndoLadderChangesExecute();
+            Assert.Empty(workspace.OnlineChangedRungs());
+            _connection.Refresh();
+            Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
+        }
+
+        [Fact]
         public void AnObjectEditAppliedOnlineReachesTheRunningController()
         {
             var workspace = Tests.Program.ProgramTreeTests.SharedWorkspace;
@@ -279,10 +299,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
             Assert.Equal(valid, _connection.ConnectionDevicesController.CanAddManualDevice());
         }
 
-        private FreePou DownloadAndRun(string ilCode)
+        private FreePou DownloadAndRun(params string[] ilCodes)
         {
             var pou = new FreePou { Name = "Main" };
-            pou.RungEntities.Add(new RungEntity { Language = LanguageType.Il, IlCode = ilCode });
+            foreach (var ilCode in ilCodes)
+            {
+                pou.RungEntities.Add(new RungEntity { Language = LanguageType.Il, IlCode = ilCode });
+            }
+
             _connection.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
             _connection.ConnectCommandExecute();
             _connection.DownloadCommandExecute();

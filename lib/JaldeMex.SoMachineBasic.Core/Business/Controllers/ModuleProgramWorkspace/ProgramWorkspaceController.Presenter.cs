@@ -765,7 +765,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private void TakeOnlineBaseline()
         {
-            this._onlineBaseline = this.IlLadderControllers().SelectMany(p => p.Rungs).ToDictionary(r => r.Entity.Id, r => r.Entity.Clone());
+            this._onlineBaseline = this.IlLadderControllers().SelectMany(p => p.Rungs).ToDictionary(r => r.Entity.Id, r => r.Entity.Clone(true));
         }
 
         #endregion

@@ -78,14 +78,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Po
         public ObservableCollection<InstructionLineEntity> InstructionLines { get; private set; }
 
         /// <summary>
-        /// Copies the rung with a new id.
+        /// Copies the rung with a new id; its ladder elements get new ids too, unless they are kept (a baseline to restore).
         /// </summary>
-        public RungEntity Clone()
+        public RungEntity Clone(bool keepElementIds = false)
         {
             var copy = new RungEntity { Name = this.Name, Comment = this.Comment, IlCode = this.IlCode, Language = this.Language };
             foreach (var element in this.LadderEntities)
             {
-                copy.LadderEntities.Add(new LadderEntity(element, Guid.NewGuid()));
+                copy.LadderEntities.Add(new LadderEntity(element, keepElementIds ? element.Id : Guid.NewGuid()));
             }
 
             foreach (var line in this.InstructionLines)
