@@ -5,6 +5,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
 using Xunit;
 
@@ -63,6 +64,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Monitoring
             Assert.Equal(new[] { MessageLevel.Error, MessageLevel.Error, MessageLevel.Warning }, messages.Select(m => m.MessageBase.Level));
             Assert.Equal("%I0.0 at row 1, column 1 is not joined to the left rail and an output.", messages[0].Text);
             Assert.Equal(new[] { incomplete, complete }, controller.SearchResults.Select(r => r.Location.Rung));
+        }
+
+        [Fact]
+        public void MessagesAndCrossReferencesOfAGrafcetStepsActionNameTheStep()
+        {
+            var project = ProgramSamples.ProjectWithRungs();
+            var grafcet = new GrafcetPou { PouIndex = 1 };
+            var first = new GrafcetStepPou { StepNumber = 0 };
+            var second = new GrafcetStepPou { StepNumber = 1 };
+            first.RungEntities.Add(new RungEntity());
+            var action = new RungEntity();
+            action.LadderEntities.Add(new LadderEntity { ElementType = ProgramElementTypes.NormalContact, Address = "%M5", Connections = Connections.Horizontal });
+            second.RungEntities.Add(action);
+            grafcet.Elements.Add(new GrafcetNodeStep(first));
+            grafcet.Elements.Add(new GrafcetNodeStep(second));
+            project.SoftwareConfiguration.MastPous[0] = grafcet;
+
+            var messages = ProgramValidator.Validate(project.SoftwareConfiguration).Select(m => new DebugMessageViewModel(m)).ToList();
+            var controller = new CrossReferencesController { SearchOptions = SearchOptions.Program };
+            controller.SearchReferences("%M5");
+
+            Assert.Equal(new[] { "Step 0 - Rung 0", "Step 1 - Rung 0" }, messages.Select(m => m.SecondGroupName).Distinct());
+            Assert.Equal("MAST - 1 - Step 1", controller.SearchResults.Single().PouName);
         }
     }
 }

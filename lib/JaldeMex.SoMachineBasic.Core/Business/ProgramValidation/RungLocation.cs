@@ -55,6 +55,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
         public RungEntity Rung { get; private set; }
 
         /// <summary>
+        /// Gets the Grafcet step holding the rung as the program tree names it ("Step 1", with the step's name when it
+        /// has one), "Transitions" for a transition's rung, empty outside a Grafcet POU.
+        /// </summary>
+        public string StepName
+        {
+            get
+            {
+                var step = this.RungOwner as GrafcetStepPou;
+                if (step == null)
+                {
+                    return string.Empty;
+                }
+
+                var name = step.IsTransition ? "Transitions" : "Step " + step.StepNumber.ToString(CultureInfo.InvariantCulture);
+                return string.IsNullOrEmpty(step.Name) ? name : name + " - " + step.Name;
+            }
+        }
+
+        /// <summary>
         /// Lists every rung of the program, task by task (master, periodic, events, free), POU by POU.
         /// </summary>
         public static IEnumerable<RungLocation> AllRungs(SoftwareConfiguration program)

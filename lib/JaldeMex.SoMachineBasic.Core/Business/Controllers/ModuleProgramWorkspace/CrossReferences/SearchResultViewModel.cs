@@ -32,10 +32,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return ProgramTreeItemType.IlLadderRungNode; }
         }
 
-        /// <summary>Gets the task and POU of the result.</summary>
+        /// <summary>Gets the task and POU of the result, and the Grafcet step holding it.</summary>
         public string PouName
         {
-            get { return this.Location.TaskName + " - " + this.Location.PouName; }
+            get { return this.Location.TaskName + " - " + this.Location.PouName + (string.IsNullOrEmpty(this.Location.StepName) ? string.Empty : " - " + this.Location.StepName); }
         }
 
         /// <summary>Gets the rung of the result, by its index.</summary>

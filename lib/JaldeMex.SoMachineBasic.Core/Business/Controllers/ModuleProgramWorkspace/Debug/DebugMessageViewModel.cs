@@ -37,7 +37,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 var rung = string.IsNullOrEmpty(location.Rung.Name)
                     ? string.Format(CultureInfo.InvariantCulture, "Rung {0}", location.Rung.RungIndex)
                     : location.Rung.Name;
-                return location.RungOwner != location.Pou ? location.RungOwner.Name + " - " + rung : rung;
+                return string.IsNullOrEmpty(location.StepName) ? rung : location.StepName + " - " + rung;
             }
         }
 
