@@ -194,12 +194,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
             rungs[0].Convert(LanguageType.Ladder);
             workspace.SendLadderChangesExecute();
 
+            var lines = rungs[1].InstructionLines;
             rungs[0].AddNewElement(ProgramElementTypes.Timer, new LadderCell { Row = 1, Column = 0 });
             rungs[1].SetInstructionLine(0, "LD %I0.2");
             _connection.Refresh();
             Assert.False(_connection.ApplicationContext.IsSyncWithPlc);
             workspace.UndoLadderChangesExecute();
             Assert.Empty(workspace.OnlineChangedRungs());
+            Assert.Equal(new[] { "LD %I0.1", "ST %Q0.1" }, lines.Select(l => l.Text));
             _connection.Refresh();
             Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
         }

@@ -736,7 +736,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 RungEntity before;
                 if (this._onlineBaseline.TryGetValue(rung.Entity.Id, out before))
                 {
-                    this.RungControllerChanges.Restore(rung, before.LadderEntities.ToList(), before.IlCode, before.Language);
+                    rung.Restore(before.LadderEntities, before.IlCode, before.Language);
                 }
             }
         }

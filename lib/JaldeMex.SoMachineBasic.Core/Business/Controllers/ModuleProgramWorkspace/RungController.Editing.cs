@@ -682,6 +682,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             return Tuple.Create(this.Entity.LadderEntities.Select(e => new LadderEntity(e, e.Id)).ToList(), this.Entity.IlCode, this.Entity.Language);
         }
 
+        /// <summary>
+        /// Gives the rung the elements (with their ids), instruction list and language it had, as one change for undo.
+        /// </summary>
+        public void Restore(IEnumerable<LadderEntity> ladder, string ilCode, LanguageType language)
+        {
+            var before = this.Snapshot();
+            this.Restore(Tuple.Create(ladder.ToList(), ilCode, language));
+            this.RecordChange(before);
+        }
+
         private void Restore(Tuple<List<LadderEntity>, string, LanguageType> state)
         {
             this.Entity.LadderEntities.Clear();

@@ -76,19 +76,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             });
         }
 
-        /// <summary>
-        /// Gives a rung the elements, instruction list and language it had: the ladder as one change
-        /// for undo, then the instruction list and language of a rung kept in instruction list.
-        /// </summary>
-        public void Restore(RungController rung, IList<LadderEntity> ladder, string ilCode, LanguageType language)
-        {
-            rung.EditLadder(() => Replace(rung.Entity, ladder));
-            if (language != LanguageType.Ladder)
-            {
-                rung.Entity.IlCode = ilCode;
-                rung.Entity.Language = language;
-            }
-        }
 
         private void Record(RungController rung, IList<LadderEntity> before, IList<LadderEntity> after)
         {
