@@ -1,6 +1,7 @@
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Symbols;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
@@ -38,6 +39,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
             Assert.Equal("START", cpu.DigitalInputs[2].Symbol);
             Assert.False(row.Latch);
             Assert.False(controller.CancelAllCommandCanExecute());
+        }
+
+        [Fact]
+        public void ASymbolGivenInTheSymbolListReachesTheRowsAndTheEditorsOwnEditsStay()
+        {
+            var cpu = NewCpu("CPU24T");
+            var controller = new DiscretInputController(cpu);
+            controller.DataObjects[1].Symbol = "MINE";
+            var list = new SymbolListController { NewAddress = "%I0.0", NewSymbol = "START_BTN" };
+            list.AddCustomSymbolCommandExecute();
+            list.NewAddress = "%I0.1";
+            list.NewSymbol = "OTHER";
+            list.AddCustomSymbolCommandExecute();
+            list.ApplyAllCommandExecute();
+            list.SymbolListItemViewModels[0].Comment = "Start";
+            list.ApplyAllCommandExecute();
+
+            controller.ApplyAllCommandExecute();
+            Assert.Equal(new[] { "START_BTN", "MINE" }, cpu.DigitalInputs.Take(2).Select(input => input.Symbol));
+            Assert.Equal("Start", cpu.DigitalInputs[0].Comment);
         }
 
         [Fact]

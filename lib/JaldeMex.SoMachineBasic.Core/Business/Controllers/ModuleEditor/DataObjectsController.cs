@@ -1,22 +1,30 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.ComponentModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels.EntityViewModels;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
 {
     /// <summary>
     /// A configuration grid of objects of a device: the rows are edited copies; Apply stores the
-    /// valid copies in the project's objects, Cancel puts the project's values back in the rows.
+    /// valid copies in the project's objects, Cancel puts the project's values back in the rows. A symbol or
+    /// comment given elsewhere (the symbol list, the program's grids) reaches the rows that still show the one
+    /// they took; a row's own edit stays.
     /// </summary>
     /// <typeparam name="T">The type of the objects.</typeparam>
     /// <typeparam name="TRow">The type of the rows.</typeparam>
-    public abstract class DataObjectsController<T, TRow> : ModuleEditorController
+    public abstract class DataObjectsController<T, TRow> : ModuleEditorController, IDisposable
         where T : BasePlcObject
         where TRow : T, IDataObjectViewModel<T>
     {
+        private readonly ObservableCollection<SymbolEntity> _symbols;
+        private readonly List<SymbolEntity> _followedSymbols = new List<SymbolEntity>();
+        private readonly Dictionary<TRow, string[]> _takenSymbols;
         private TRow _selectedDataObjectVm;
 
         /// <summary>
@@ -27,8 +35,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         protected DataObjectsController(IEnumerable<T> objects, Func<T, TRow> createRow)
         {
             var list = objects.ToList();
-            BasePlcObject.AttachAll(list, this.CurrentProject.SoftwareConfiguration.Symbols);
+            this._symbols = this.CurrentProject.SoftwareConfiguration.Symbols;
+            BasePlcObject.AttachAll(list, this._symbols);
             this.DataObjects = new ObservableCollection<TRow>(list.Select(createRow));
+            this._takenSymbols = this.DataObjects.ToDictionary(row => row, TakenSymbol);
+            this._symbols.CollectionChanged += this.OnSymbolsChanged;
+            this.OnSymbolsChanged(this, null);
         }
 
         /// <summary>
@@ -128,9 +140,51 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             this.SelectedDataObjectVm.CopyValuesFrom(this.SelectedDataObjectVm.BaseObject);
         }
 
+        /// <summary>
+        /// Stops following the project's symbols.
+        /// </summary>
+        public void Dispose()
+        {
+            this._symbols.CollectionChanged -= this.OnSymbolsChanged;
+            this._followedSymbols.ForEach(entry => entry.PropertyChanged -= this.OnSymbolChanged);
+        }
+
         private static bool IsChanged(TRow row)
         {
             return !row.BaseObject.HasSameValues(row);
+        }
+
+        private static string[] TakenSymbol(TRow row)
+        {
+            return new[] { row.BaseObject.Symbol, row.BaseObject.Comment };
+        }
+
+        private void OnSymbolsChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            this._followedSymbols.ForEach(entry => entry.PropertyChanged -= this.OnSymbolChanged);
+            this._followedSymbols.Clear();
+            this._followedSymbols.AddRange(this._symbols);
+            this._followedSymbols.ForEach(entry => entry.PropertyChanged += this.OnSymbolChanged);
+            this.OnSymbolChanged(this, null);
+        }
+
+        private void OnSymbolChanged(object sender, PropertyChangedEventArgs e)
+        {
+            foreach (var row in this.DataObjects)
+            {
+                var taken = this._takenSymbols[row];
+                if (row.Symbol == taken[0])
+                {
+                    row.Symbol = row.BaseObject.Symbol;
+                }
+
+                if (row.Comment == taken[1])
+                {
+                    row.Comment = row.BaseObject.Comment;
+                }
+
+                this._takenSymbols[row] = TakenSymbol(row);
+            }
         }
     }
 }
