@@ -34,6 +34,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
         }
 
         [Fact]
+        public void AMenuPageHoldsTheBoxesOfItsTitleAndCaptionsAndAPanelOfLinesTheEditorDrawsOnceSavedAndRead()
+        {
+            var application = new KP_Application();
+            var menu = (MenuTemplate)TemplateFactory.CreateTemplate(TemplateType.Menu);
+            menu.TitleProperty.Value = "Main";
+            menu.Footer.R2TextProperty.Value = "Down";
+            menu.SetModel(application);
+            menu.SaveToModel();
+
+            var read = TemplateFactory.LoadFromModel(application.Pages.Single(), application);
+
+            var header = (DisplayGraphicsClusterViewModel)read.Elements[0];
+            var footer = (DisplayGraphicsClusterViewModel)read.Elements[1];
+            Assert.Equal("Main", ((ContentBoxViewModel)header.Elements.Single()).DisplayedText);
+            Assert.Equal("Down", ((ContentBoxViewModel)footer.Elements[1]).DisplayedText);
+            Assert.Equal(5, ((MenuTemplate)read).ScrollPanel.NbDisplayedElements);
+            Assert.Equal(120, ((MenuTemplate)read).ScrollPanel.Height);
+        }
+
+        [Fact]
         public void AGraphKeepsItsVariableLimitsAndEditMode()
         {
             var application = new KP_Application();

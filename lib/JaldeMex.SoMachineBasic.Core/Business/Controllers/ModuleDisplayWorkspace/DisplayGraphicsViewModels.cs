@@ -29,6 +29,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         private int _width = 1;
         private int _height = 1;
         private bool _isVisible = true;
+        private bool _isSelectableInEditor = true;
 
         public int Left
         {
@@ -61,10 +62,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             set { this.SetValue(ref this._isVisible, value, "IsVisible"); }
         }
 
-        /// <summary>Gets a value indicating whether the editor lets the user select the item.</summary>
-        public virtual bool IsSelectableInEditor
+        /// <summary>Gets or sets a value indicating whether the editor lets the user select the item.</summary>
+        public bool IsSelectableInEditor
         {
-            get { return true; }
+            get { return this._isSelectableInEditor; }
+            set { this._isSelectableInEditor = value; }
         }
 
         /// <summary>
@@ -309,21 +311,52 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     }
 
     /// <summary>
-    /// The header of a page: its title.
+    /// The header of a page, over the screen's width: the box of its page's title, which the editor draws; neither is
+    /// selected in the editor. Its place is written, not its box (the title is the page's).
     /// </summary>
-    public class HeaderViewModel : ContentBoxViewModel
+    public class HeaderViewModel : DisplayGraphicsClusterViewModel
     {
-        public override bool IsSelectableInEditor
+        /// <summary>The height of a page's header and footer.</summary>
+        public const int BarHeight = 20;
+
+        public HeaderViewModel()
         {
-            get { return false; }
+            this.Width = SystemSettings.Display.DisplaySettings.DisplayWidth;
+            this.Height = BarHeight;
+            this.IsSelectableInEditor = false;
+            this.Elements.Add(new ContentBoxViewModel { Width = this.Width, Height = BarHeight, Alignment = AlignmentType.Center, IsSelectableInEditor = false });
+        }
+
+        /// <summary>
+        /// Shows a title in the header's box.
+        /// </summary>
+        public void ShowTitle(string title)
+        {
+            ((ContentBoxViewModel)this.Elements[0]).DataObject = new TextParameterViewModel { Value = title };
+        }
+
+        public override KP_Object ToModel()
+        {
+            var model = base.ToModel();
+            model.Objects.Clear();
+            return model;
+        }
+
+        public override void FromModel(KP_Object model)
+        {
+            var title = this.Elements[0];
+            base.FromModel(model);
+            this.Elements.Add(title);
         }
     }
 
     /// <summary>
     /// The footer of a page: its buttons R1 to R4. Each button shows the caption its page gives it (a user
-    /// label key or a text, in its box) unless the user wrote another text for it (its text property).
+    /// label key or a text, in its box) unless the user wrote another text for it (its text property). The footer
+    /// holds, at the bottom of the screen, a box per button of the caption shown, which the editor draws; none of
+    /// them is selected in the editor.
     /// </summary>
-    public class FooterViewModel : DisplayGraphicsBaseViewModel
+    public class FooterViewModel : DisplayGraphicsClusterViewModel
     {
         /// <summary>The greatest length of a button caption (the page tree's button text size).</summary>
         public const int ButtonTextMaxLength = 9;
@@ -340,9 +373,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             this.R2TextProperty = new ButtonTextProperty("R2Text", ButtonTextMaxLength, string.Empty, true) { OwnerType = ApplicationOwnerType.ButtonR2 };
             this.R3TextProperty = new ButtonTextProperty("R3Text", ButtonTextMaxLength, string.Empty, true) { OwnerType = ApplicationOwnerType.ButtonR3 };
             this.R4TextProperty = new ButtonTextProperty("R4Text", ButtonTextMaxLength, string.Empty, true) { OwnerType = ApplicationOwnerType.ButtonR4 };
+            this.Top = SystemSettings.Display.DisplaySettings.DisplayHeight - HeaderViewModel.BarHeight;
+            this.Width = SystemSettings.Display.DisplaySettings.DisplayWidth;
+            this.Height = HeaderViewModel.BarHeight;
+            this.IsSelectableInEditor = false;
             foreach (var button in this.Texts)
             {
                 this.Add(button);
+                button.PropertyChanged += (s, e) => this.ShowCaptions();
+                this.Elements.Add(new ContentBoxViewModel { Left = this.Elements.Count * this.Width / 4, Top = this.Top, Width = this.Width / 4, Height = this.Height, Alignment = AlignmentType.Center, IsSelectableInEditor = false });
             }
         }
 
@@ -380,11 +419,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             set { this.SetCaption(2, false, value); }
         }
 
-        public override bool IsSelectableInEditor
-        {
-            get { return false; }
-        }
-
         private ButtonTextProperty[] Texts
         {
             get { return new[] { this.R1TextProperty, this.R2TextProperty, this.R3TextProperty, this.R4TextProperty }; }
@@ -401,6 +435,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         public void SetCaption(int button, bool isLabel, string caption)
         {
             this.Boxes[button].DataObject = new TextParameterViewModel { Value = caption, IsLabel = isLabel };
+            this.ShowCaptions();
             this.OnPropertyChanged("R" + (button + 1));
         }
 
@@ -449,6 +484,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
                 }
 
                 this.Texts[i].Value = attributes.Count > 1 ? ((Text)attributes[1].DataObject).TextValue : string.Empty;
+            }
+
+            this.ShowCaptions();
+        }
+
+        /// <summary>
+        /// Gives the boxes the editor draws the captions the buttons show.
+        /// </summary>
+        private void ShowCaptions()
+        {
+            for (int i = 0; i < 4; i++)
+            {
+                ((ContentBoxViewModel)this.Elements[i]).DataObject = new TextParameterViewModel { Value = this.ShownCaption(i) };
             }
         }
 

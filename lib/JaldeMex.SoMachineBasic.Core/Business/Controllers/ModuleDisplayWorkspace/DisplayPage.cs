@@ -39,6 +39,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             this.HelpTextProperty = new ButtonTextProperty("HelpText", int.MaxValue) { Page = this };
             this.Add(this.TitleProperty);
             this.Add(this.HelpTextProperty);
+            this.TitleProperty.PropertyChanged += (s, e) => this.ShowTitle();
         }
 
         /// <summary>Gets or sets the name of the page, the name that navigation actions point to.</summary>
@@ -158,7 +159,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         /// </summary>
         public void ElementsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            this.ShowTitle();
             this.OnPropertyChanged("Elements");
+        }
+
+        /// <summary>
+        /// Shows the title of the page in its header.
+        /// </summary>
+        private void ShowTitle()
+        {
+            foreach (var header in this.Elements.OfType<HeaderViewModel>())
+            {
+                header.ShowTitle(this.TitleProperty.Value);
+            }
         }
 
         /// <summary>

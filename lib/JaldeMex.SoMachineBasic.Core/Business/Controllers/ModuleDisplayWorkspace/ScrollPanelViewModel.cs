@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFile;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFile.Enum;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace
@@ -130,6 +131,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         public override KP_Object ToModel()
         {
             var model = base.ToModel();
+            model.Attributes.Add(new KP_Attribute { Name = "NbDisplayedElements", DataObject = new Text { TextValue = this.NbDisplayedElements.ToString(System.Globalization.CultureInfo.InvariantCulture) } });
             model.Objects.AddRange(this.Objects.Select(o => o.ToModel()));
             return model;
         }
@@ -137,6 +139,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         public override void FromModel(KP_Object model)
         {
             base.FromModel(model);
+            var lines = model.Attributes.FirstOrDefault(a => a.Name == "NbDisplayedElements");
+            this.NbDisplayedElements = lines != null ? int.Parse(((Text)lines.DataObject).TextValue, System.Globalization.CultureInfo.InvariantCulture) : 1;
             this.Objects.Clear();
             foreach (var child in model.Objects)
             {

@@ -6,14 +6,20 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionF
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template
 {
     /// <summary>
-    /// A template whose body is a scroll panel of items (item 2).
+    /// A template whose body is a scroll panel of items (item 2), five lines between the header and the footer.
     /// </summary>
     public abstract class ScrollPanelTemplate : EmptyTemplate, IGridTemplate
     {
         protected ScrollPanelTemplate(TemplateType templateId)
             : base(templateId)
         {
-            this.AddElement(new ScrollPanelViewModel());
+            this.AddElement(new ScrollPanelViewModel
+            {
+                Top = HeaderViewModel.BarHeight,
+                Width = SystemSettings.Display.DisplaySettings.DisplayWidth,
+                Height = SystemSettings.Display.DisplaySettings.DisplayHeight - (2 * HeaderViewModel.BarHeight),
+                NbDisplayedElements = 5
+            });
         }
 
         public ScrollPanelViewModel ScrollPanel
