@@ -207,6 +207,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
         }
 
         [Fact]
+        public void OnlineChangesAreComparedWithTheProgramLastDownloaded()
+        {
+            var workspace = Tests.Program.ProgramTreeTests.SharedWorkspace;
+            var rung = workspace.GetPouController(this.DownloadAndRun("LD %M3\nST %M4")).Rungs[0];
+            rung.SetInstructionLine(0, "LDN %M3");
+            _connection.StopCommandExecute();
+            _connection.DownloadCommandExecute();
+            Assert.Empty(workspace.OnlineChangedRungs());
+
+            rung.SetInstructionLine(0, "LD %M5");
+            workspace.UndoLadderChangesExecute();
+            Assert.Equal("LDN %M3", rung.InstructionLines[0].Text);
+            _connection.Refresh();
+            Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
+        }
+
+        [Fact]
         public void AnObjectEditAppliedOnlineReachesTheRunningController()
         {
             var workspace = Tests.Program.ProgramTreeTests.SharedWorkspace;

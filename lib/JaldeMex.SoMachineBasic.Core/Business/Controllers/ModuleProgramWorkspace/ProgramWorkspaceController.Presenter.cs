@@ -750,7 +750,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 this.RaisePropertyChanged("IsLockedOrConnected");
             }
 
-            if (e.PropertyName == "IsConnected")
+            // The controller holds the project's program once connected, or once in sync again (after a Download).
+            if (e.PropertyName == "IsConnected" || (e.PropertyName == "IsSyncWithPlc" && this.ApplicationContext.ConnectedAndSync))
             {
                 if (this.ApplicationContext.IsConnected)
                 {
