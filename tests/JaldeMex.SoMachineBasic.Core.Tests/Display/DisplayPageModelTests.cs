@@ -54,6 +54,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
         }
 
         [Fact]
+        public void AControlTableLineIsDrawnInColumnsKeptOnceSavedReadAndConverted()
+        {
+            var application = new KP_Application();
+            var table = new CtrlTableTemplate { PageName = "T" };
+            table.AddCtrlTableItem("Setpoint", "%MW0", "rpm", false);
+            table.ScrollPanel.ResizeObjet(90, 50, 5);
+            table.SetModel(application);
+            table.SaveToModel();
+
+            var read = (CtrlTableTemplate)TemplateFactory.LoadFromModel(application.Pages.Single(), application);
+            var panel = read.ConvertToPage().Elements.OfType<ScrollPanelViewModel>().Single();
+
+            Assert.Equal(ScrollPanelViewModel.ScrollComposition.FirstSecondThields, panel.Composition);
+            Assert.Equal(new[] { 90, 160 }, new[] { panel.SecondElementPosition, panel.ThirdElementPosition });
+            var line = panel.ScrollPanelObject(0);
+            Assert.Equal(new[] { "Setpoint", "rpm", "%MW0" }, new[] { line.FirstElement.DisplayedText, line.SecondElement.DisplayedText, line.ThirdElement.DisplayedText });
+        }
+
+        [Fact]
         public void AGraphKeepsItsVariableLimitsAndEditMode()
         {
             var application = new KP_Application();

@@ -11,6 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
         [InlineData("%M3", DisplayVariableTypeAllowedEnum.Words, false)]
         [InlineData("%I0.1", DisplayVariableTypeAllowedEnum.Bits, false)]
         [InlineData("%I0.1", DisplayVariableTypeAllowedEnum.ReadOnly, true)]
+        [InlineData("%IW0.0", DisplayVariableTypeAllowedEnum.Analoge | DisplayVariableTypeAllowedEnum.Digital | DisplayVariableTypeAllowedEnum.UDInt | DisplayVariableTypeAllowedEnum.TimeBCD, true)]
         [InlineData("%KW2", DisplayVariableTypeAllowedEnum.Words | DisplayVariableTypeAllowedEnum.HMIConstant, true)]
         [InlineData("MW3", DisplayVariableTypeAllowedEnum.ALL, false)]
         public void AVariableIsTakenOnlyWhenItsKindIsAllowed(string text, DisplayVariableTypeAllowedEnum allowed, bool valid)

@@ -62,7 +62,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
 
         /// <summary>
         /// Tells whether a variable is one of the allowed kinds. ReadOnly allowed alone takes any variable
-        /// (it is only read); otherwise a read-only variable is refused, but a constant when HMIConstant is allowed.
+        /// (it is only read); otherwise a read-only variable is refused, but a constant when HMIConstant is allowed
+        /// and an input when its I/O kind (Digital, Analoge) is.
         /// </summary>
         public static bool IsValidVariableType(string text, DisplayVariableTypeAllowedEnum allowed)
         {
@@ -78,9 +79,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             }
 
             bool readOnly = (kinds & DisplayVariableTypeAllowedEnum.ReadOnly) != 0;
-            bool constantAllowed = (kinds & DisplayVariableTypeAllowedEnum.HMIConstant) != 0 && (allowed & DisplayVariableTypeAllowedEnum.HMIConstant) != 0;
+            bool namedAllowed = (kinds & allowed & (DisplayVariableTypeAllowedEnum.HMIConstant | DisplayVariableTypeAllowedEnum.Digital | DisplayVariableTypeAllowedEnum.Analoge)) != 0;
             return (kinds & allowed & ~DisplayVariableTypeAllowedEnum.ReadOnly) != 0
-                && (!readOnly || (allowed & DisplayVariableTypeAllowedEnum.ReadOnly) != 0 || constantAllowed);
+                && (!readOnly || (allowed & DisplayVariableTypeAllowedEnum.ReadOnly) != 0 || namedAllowed);
         }
 
         /// <summary>

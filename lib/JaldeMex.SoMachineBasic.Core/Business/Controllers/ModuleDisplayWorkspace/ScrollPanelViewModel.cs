@@ -132,6 +132,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         {
             var model = base.ToModel();
             model.Attributes.Add(new KP_Attribute { Name = "NbDisplayedElements", DataObject = new Text { TextValue = this.NbDisplayedElements.ToString(System.Globalization.CultureInfo.InvariantCulture) } });
+            model.Attributes.Add(new KP_Attribute { Name = "Composition", DataObject = new Text { TextValue = this.Composition.ToString() } });
+            model.Attributes.Add(new KP_Attribute { Name = "SecondElementPosition", DataObject = new Text { TextValue = this.SecondElementPosition.ToString(System.Globalization.CultureInfo.InvariantCulture) } });
+            model.Attributes.Add(new KP_Attribute { Name = "ThirdElementPosition", DataObject = new Text { TextValue = this.ThirdElementPosition.ToString(System.Globalization.CultureInfo.InvariantCulture) } });
             model.Objects.AddRange(this.Objects.Select(o => o.ToModel()));
             return model;
         }
@@ -139,13 +142,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         public override void FromModel(KP_Object model)
         {
             base.FromModel(model);
-            var lines = model.Attributes.FirstOrDefault(a => a.Name == "NbDisplayedElements");
-            this.NbDisplayedElements = lines != null ? int.Parse(((Text)lines.DataObject).TextValue, System.Globalization.CultureInfo.InvariantCulture) : 1;
+            this.NbDisplayedElements = Number(model, "NbDisplayedElements", 1);
+            var composition = model.Attributes.FirstOrDefault(a => a.Name == "Composition");
+            this.Composition = composition != null ? (ScrollComposition)System.Enum.Parse(typeof(ScrollComposition), ((Text)composition.DataObject).TextValue) : ScrollComposition.FirstOnly;
+            this.SecondElementPosition = Number(model, "SecondElementPosition", 0);
+            this.ThirdElementPosition = Number(model, "ThirdElementPosition", 0);
             this.Objects.Clear();
             foreach (var child in model.Objects)
             {
                 this.Objects.Add(ScrollPanelObjectViewModel.Create(child));
             }
+        }
+
+        private static int Number(KP_Object model, string name, int missing)
+        {
+            var attribute = model.Attributes.FirstOrDefault(a => a.Name == name);
+            return attribute != null ? int.Parse(((Text)attribute.DataObject).TextValue, System.Globalization.CultureInfo.InvariantCulture) : missing;
         }
     }
 }

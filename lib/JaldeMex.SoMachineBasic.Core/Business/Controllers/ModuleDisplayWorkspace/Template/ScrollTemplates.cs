@@ -6,11 +6,12 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionF
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template
 {
     /// <summary>
-    /// A template whose body is a scroll panel of items (item 2), five lines between the header and the footer.
+    /// A template whose body is a scroll panel of items (item 2), five lines between the header and the footer;
+    /// a line's columns start where the template says (the title in the first column).
     /// </summary>
     public abstract class ScrollPanelTemplate : EmptyTemplate, IGridTemplate
     {
-        protected ScrollPanelTemplate(TemplateType templateId)
+        protected ScrollPanelTemplate(TemplateType templateId, ScrollPanelViewModel.ScrollComposition composition, int secondElementPosition, int thirdElementPosition)
             : base(templateId)
         {
             this.AddElement(new ScrollPanelViewModel
@@ -18,7 +19,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
                 Top = HeaderViewModel.BarHeight,
                 Width = SystemSettings.Display.DisplaySettings.DisplayWidth,
                 Height = SystemSettings.Display.DisplaySettings.DisplayHeight - (2 * HeaderViewModel.BarHeight),
-                NbDisplayedElements = 5
+                NbDisplayedElements = 5,
+                Composition = composition,
+                SecondElementPosition = secondElementPosition,
+                ThirdElementPosition = thirdElementPosition
             });
         }
 
@@ -116,7 +120,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     public class MenuTemplate : ScrollPanelTemplate
     {
         public MenuTemplate()
-            : base(TemplateType.PopupMenu)
+            : base(TemplateType.PopupMenu, ScrollPanelViewModel.ScrollComposition.FirstOnly, 0, 0)
         {
         }
 
@@ -133,11 +137,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
     }
 
-    /// <summary>A monitor: lines that each show a variable under a title.</summary>
+    /// <summary>
+    /// A monitor: lines that each show a variable beside a title; a line has no text, so its (empty) second column
+    /// starts where the variable's third does.
+    /// </summary>
     public class MonitorTemplate : ScrollPanelTemplate
     {
         public MonitorTemplate()
-            : base(TemplateType.Monitor)
+            : base(TemplateType.Monitor, ScrollPanelViewModel.ScrollComposition.FirstSecondThields, 120, 120)
         {
         }
 
@@ -166,7 +173,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
 
         protected CtrlTableTemplate(TemplateType templateId)
-            : base(templateId)
+            : base(templateId, ScrollPanelViewModel.ScrollComposition.FirstSecondThields, 100, 160)
         {
         }
 
