@@ -51,6 +51,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             }
         }
 
+        /// <summary>Handles 5 and 6 are the starts of the second and third columns.</summary>
+        protected override Point GetHandle(int handleNumber)
+        {
+            return 4 < handleNumber && handleNumber <= HandleCount ? Points[handleNumber - 1] : base.GetHandle(handleNumber);
+        }
+
         protected override int HandleCount
         {
             get
