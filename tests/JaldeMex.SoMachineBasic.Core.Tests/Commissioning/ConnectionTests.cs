@@ -101,7 +101,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
         [Fact]
         public void ProgramIsCarriedDownAndBackAndItsEditLeavesTheSyncWhileAWatchListEditKeepsIt()
         {
-            var rung = new RungEntity { IlCode = "LD %I0.0" };
+            var rung = new RungEntity { IlCode = "LD %I0.0\nST %M4" };
             var pou = new FreePou { Name = "Main" };
             pou.RungEntities.Add(rung);
             _connection.CurrentProject.SoftwareConfiguration.MastPous.Add(pou);
@@ -111,6 +111,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
             var list = new WatchListEntity { Name = "WatchList1" };
             _connection.CurrentProject.SoftwareConfiguration.WatchLists.Add(list);
             new WatchListViewModel(list).AddObject("%MW3");
+            Assert.NotNull(SoMachineBasicContext.Instance.PlcObjects.GetPlcObject("%M4", false));
             _connection.Refresh();
             Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
 
@@ -120,7 +121,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
 
             _connection.UploadCommandExecute();
             var uploaded = Assert.IsType<FreePou>(Assert.Single(SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous));
-            Assert.Equal("LD %I0.0", uploaded.RungEntities.Single().IlCode);
+            Assert.Equal("LD %I0.0\nST %M4", uploaded.RungEntities.Single().IlCode);
             Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
         }
 

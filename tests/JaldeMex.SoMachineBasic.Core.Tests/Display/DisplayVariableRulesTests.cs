@@ -13,6 +13,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Display
         [InlineData("%I0.1", DisplayVariableTypeAllowedEnum.ReadOnly, true)]
         [InlineData("%IW0.0", DisplayVariableTypeAllowedEnum.Analoge | DisplayVariableTypeAllowedEnum.Digital | DisplayVariableTypeAllowedEnum.UDInt | DisplayVariableTypeAllowedEnum.TimeBCD, true)]
         [InlineData("%KW2", DisplayVariableTypeAllowedEnum.Words | DisplayVariableTypeAllowedEnum.HMIConstant, true)]
+        [InlineData("%M5", DisplayVariableTypeAllowedEnum.Vars, true)]
+        [InlineData("%MW0", DisplayVariableTypeAllowedEnum.Vars, false)]
         [InlineData("MW3", DisplayVariableTypeAllowedEnum.ALL, false)]
         public void AVariableIsTakenOnlyWhenItsKindIsAllowed(string text, DisplayVariableTypeAllowedEnum allowed, bool valid)
         {

@@ -12,7 +12,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
     public class PlcObjectRegistryTests
     {
         [Fact]
-        public void LookupFindsObjectsAndSymbolsAndAllocatesOnRequest()
+        public void LookupFindsObjectsAndSymbolsAndAllocatesThoseTheRungsUseOrOnRequest()
         {
             SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
             var program = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration;
@@ -22,14 +22,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
             program.Symbols.Add(new SymbolEntity { Address = "%Q0.1", Symbol = "Lamp" });
             var registry = SoMachineBasicContext.Instance.PlcObjects;
 
-            Assert.Null(registry.GetPlcObject("%TM2", false));
-            var timer = registry.GetPlcObject("%tm2", true);
+            Assert.Null(registry.GetPlcObject("%TM3", false));
+            var timer = registry.GetPlcObject("%tm2", false);
 
             Assert.IsType<TimerTM>(timer);
             Assert.Equal(new[] { "%TM0", "%TM1", "%TM2" }, program.Timers.Select(t => t.Address));
             Assert.Equal(ProgramElementTypes.Timer, ((IFunctionBlock)timer).ProgramElementType);
             Assert.Equal(new[] { "Main" }, timer.Usages);
             Assert.Equal("Lamp", Assert.IsAssignableFrom<CustomSymbol>(registry.GetPlcObject("%Q0.1", false)).Symbol);
+            Assert.NotNull(registry.GetPlcObject("%TM3", true));
             Assert.Null(registry.GetPlcObject("%XYZ1", true));
             Assert.Same(registry.GetPlcObject("%MW3", true), registry.GetPlcObject("%MW3:X0", true));
         }

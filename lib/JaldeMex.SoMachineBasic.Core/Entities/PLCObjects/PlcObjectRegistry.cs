@@ -117,8 +117,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 
         /// <summary>
         /// Finds the object of an address (any case), with the POUs that use it in its usages. A symbol of
-        /// the store is found when no other object has the address. When none is found and create is true,
-        /// an address of the object configuration (%TM7) allocates the objects of its kind up to it. A bit of a
+        /// the store is found when no other object has the address. When none is found and create is true, or the
+        /// rungs use it, an address of the object configuration (%TM7) allocates the objects of its kind up to it. A bit of a
         /// word (%MW3:X0, as a ladder element names it) gives its word.
         /// </summary>
         /// <returns>the object, or null</returns>
@@ -140,7 +140,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             string prefix;
             int index;
             ProgramTreeItemType kind;
-            if (found == null && create && MappingService.TryParseAddress(address, out prefix, out index) && MappingService.TryGetKind(prefix, out kind))
+            if (found == null && MappingService.TryParseAddress(address, out prefix, out index) && MappingService.TryGetKind(prefix, out kind)
+                && (create || new MappingService().GetUsedIndexes(this._project().SoftwareConfiguration, prefix).Contains(index)))
             {
                 found = Allocate(MappingService.GetObjects(this._project().SoftwareConfiguration, kind), kind, index);
             }

@@ -5,7 +5,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
 {
     /// <summary>
     /// Which variables the display's items and functions take: a variable's kinds come from its address
-    /// (%M a bit, %MW a memory word, %MD a double word, %MF a float, %I/%Q a digital I/O, %IW/%QW an analog
+    /// (%M a memory bit, %MW a memory word, %MD a double word, %MF a float as a double word, %I/%Q a digital I/O, %IW/%QW an analog
     /// I/O, %KW a constant); %I, %IW and %KW are only read.
     /// </summary>
     public static class DisplayVariableRules
@@ -54,9 +54,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
                 case MemoryType.MD:
                     return DisplayVariableTypeAllowedEnum.DoubleWord | DisplayVariableTypeAllowedEnum.UDInt;
                 case MemoryType.MF:
-                    return DisplayVariableTypeAllowedEnum.Vars;
+                    return DisplayVariableTypeAllowedEnum.DoubleWord;
                 default:
-                    return DisplayVariableTypeAllowedEnum.Bits;
+                    return DisplayVariableTypeAllowedEnum.Bits | DisplayVariableTypeAllowedEnum.Vars;
             }
         }
 
@@ -99,7 +99,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
                 case FunctionType.UNFORCE:
                     return IsValidVariableType(text, DisplayVariableTypeAllowedEnum.Digital | DisplayVariableTypeAllowedEnum.ReadOnly);
                 case FunctionType.SET:
-                    return IsValidVariableType(text, DisplayVariableTypeAllowedEnum.Bits | DisplayVariableTypeAllowedEnum.Words | DisplayVariableTypeAllowedEnum.DoubleWord | DisplayVariableTypeAllowedEnum.Vars);
+                    return IsValidVariableType(text, DisplayVariableTypeAllowedEnum.Bits | DisplayVariableTypeAllowedEnum.Words | DisplayVariableTypeAllowedEnum.DoubleWord);
                 default:
                     return IsValidVariableType(text, DisplayVariableTypeAllowedEnum.MemoryWord | DisplayVariableTypeAllowedEnum.DoubleWord);
             }
@@ -111,7 +111,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         /// </summary>
         public static bool IsValidFunctionValue(string text, FunctionType function)
         {
-            var words = DisplayVariableTypeAllowedEnum.Words | DisplayVariableTypeAllowedEnum.DoubleWord | DisplayVariableTypeAllowedEnum.Vars
+            var words = DisplayVariableTypeAllowedEnum.Words | DisplayVariableTypeAllowedEnum.DoubleWord
                 | DisplayVariableTypeAllowedEnum.HMIConstant | DisplayVariableTypeAllowedEnum.ReadOnly;
             return IsValidVariableType(text, function == FunctionType.FORCE ? DisplayVariableTypeAllowedEnum.Bits | DisplayVariableTypeAllowedEnum.ReadOnly : words);
         }

@@ -26,7 +26,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         TimeBCD = 128,
         /// <summary>Constant words (%KW).</summary>
         HMIConstant = 256,
-        /// <summary>Floats (%MF).</summary>
+        /// <summary>Memory bits (%M), the variables an alarm takes.</summary>
         Vars = 512,
         /// <summary>Variables the display only reads (inputs, constants).</summary>
         ReadOnly = 1024,

@@ -78,7 +78,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
                 return MemorySize.Bit;
             }
 
-            return (kinds & (DisplayVariableTypeAllowedEnum.DoubleWord | DisplayVariableTypeAllowedEnum.Vars)) != 0 ? MemorySize.DWord
+            return (kinds & DisplayVariableTypeAllowedEnum.DoubleWord) != 0 ? MemorySize.DWord
                 : kinds != 0 ? MemorySize.Word : MemorySize.Unknown;
         }
 
