@@ -442,7 +442,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                                 {
                                     if (ilLadderController.CanInsertNewLine(instruction.SerialNumber))
                                     {
-                                        ilLadderController.InsertNewLine(new Tuple<InstructionLineViewModel, int>(instruction, carretPosition)); 
+                                        ilLadderController.InsertNewLine(new Tuple<InstructionLineViewModel, int>(instruction, carretPosition), ((System.Windows.Controls.TextBox)e.OriginalSource).Text);
                                     }
                                 }
 							}

@@ -102,6 +102,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
         }
 
         [Fact]
+        public void Return_keeps_the_text_typed_and_a_refused_new_line_leaves_no_blank_row()
+        {
+            var pou = NewPou(IlRung("LD %I0.2\nST %Q0.0"));
+            var rung = pou.SelectedRung;
+            pou.InsertNewLine(System.Tuple.Create(rung.InstructionLines[0], 6), "LD %M1");
+            Assert.True(rung.Entity.IlCode == "LD %M1\nST %Q0.0" && rung.InstructionLines[1].IsEditing);
+            pou.InsertNewLine(System.Tuple.Create(rung.InstructionLines[0], 7), "LDX %M1");
+            Assert.Equal("Unknown operator LDX", rung.LastError);
+            pou.InsertNewLine(System.Tuple.Create(rung.InstructionLines[0], 4), "%L2: LD %M1");
+            Assert.Equal("%L2:\nLD %M1\nST %Q0.0", rung.Entity.IlCode);
+
+            rung.InsertNewLineCommand.Execute(null);
+            rung.InstructionLines[3].SourceIL = "LD %MQ2";
+            rung.InsertNewLineCommand.Execute(null);
+            rung.InstructionLines.Single(l => l.IsEditing).SourceIL = "LD %M20";
+            Assert.Equal(new[] { "%L2:", "LD %M1", "ST %Q0.0", "LD %M20" }, rung.InstructionLines.Select(l => l.Text));
+        }
+
+        [Fact]
         public void Column_count_moves_the_outputs_and_is_reduced_only_when_every_rung_fits()
         {
             var pou = NewPou(new RungEntity());

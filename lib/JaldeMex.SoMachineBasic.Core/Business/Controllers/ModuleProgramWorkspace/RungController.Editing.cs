@@ -620,6 +620,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 if (line.Error != null)
                 {
                     this.Report(line.Error);
+                    this.RefreshInstructionLines();
                     return false;
                 }
             }

@@ -615,21 +615,34 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Runs Enter in a line being typed, at a position: the line is split there; at its end (or
-        /// start) an empty line is opened below (or above) for typing.
+        /// Runs Enter in a line being typed, at a position in its text typed: the text is kept (else
+        /// reported and the old line kept), then split there; at its end (or start) an empty line is
+        /// opened below (or above) for typing.
         /// </summary>
-        public void InsertNewLine(Tuple<InstructionLineViewModel, int> lineAndPosition)
+        public void InsertNewLine(Tuple<InstructionLineViewModel, int> lineAndPosition, string text)
         {
             var rung = this.IlRung;
             var line = lineAndPosition.Item1;
-            var position = Math.Max(0, Math.Min(lineAndPosition.Item2, line.Text.Length));
-            if (line.Text.Substring(position).Trim().Length > 0 && line.Text.Substring(0, position).Trim().Length > 0)
+            line.IsEditing = false;
+            if (rung.InstructionLines.Contains(line))
+            {
+                line.SourceIL = text;
+            }
+
+            if (rung.LastError != null || text.Trim().Length == 0)
+            {
+                return;
+            }
+
+            line = rung.InstructionLines[line.Index];
+            var position = Math.Max(0, Math.Min(lineAndPosition.Item2, text.Length));
+            if (text.Substring(position).Trim().Length > 0 && text.Substring(0, position).Trim().Length > 0)
             {
                 rung.SplitInstructionLine(line.Index, position);
                 return;
             }
 
-            var above = position == 0 && line.Text.Trim().Length > 0;
+            var above = position == 0;
             var at = rung.InstructionLines.IndexOf(line) + (above ? 0 : 1);
             var empty = new InstructionLineViewModel(line.Index + (above ? 0 : 1), string.Empty) { ParentRung = rung };
             line.IsEditing = false;
