@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using System.Windows.Threading;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
@@ -283,6 +284,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             }
             else if (tool == ProgramElementTypes.Selection || tool == ProgramElementTypes.None)
             {
+                if (this.Rung.PouController != null)
+                {
+                    this.Rung.PouController.UpdateLadderSelection(this.Rung.GetCell(cell.Row, cell.Column), false);
+                }
+
+                // Keys go to the editor, after the program tree has focused the rung selected.
+                this.Dispatcher.BeginInvoke(DispatcherPriority.Input, new Action(() => this.Focus()));
+
                 this._draggedElement = this.ElementAt(cell.Row, cell.Column);
                 if (this._draggedElement != null)
                 {
