@@ -154,6 +154,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
         }
 
         [Fact]
+        public void Blocks_take_their_expressions_and_keep_their_cells_through_the_instruction_list()
+        {
+            var rung = NewRung();
+            var comparison = rung.AddNewElement(ProgramElementTypes.ComparisonBlock, Cell(0, 0));
+            comparison.Address = "%MW0 >";
+            Assert.Equal(string.Empty, comparison.Address);
+            comparison.Address = "%MW0 > 5";
+            rung.AddNewElement(ProgramElementTypes.OperationBlock, Cell(0, 2)).Address = "%MW1 := %MW0 + 1";
+            for (var column = 2; column <= 7; column++)
+            {
+                rung.DrawConnection(0, column - 1, DrawingDirection.Right);
+            }
+
+            Assert.Equal("LD [%MW0 > 5]\n[%MW1 := %MW0 + 1]", rung.Entity.IlCode);
+            var cells = rung.LadderElements.Select(e => e.ElementType + " " + e.Column + " " + e.Width + " " + e.Address).ToList();
+            Assert.True(rung.Convert(LanguageType.Il) && rung.Convert(LanguageType.Ladder));
+            Assert.Equal(cells.OrderBy(c => c), rung.LadderElements.Select(e => e.ElementType + " " + e.Column + " " + e.Width + " " + e.Address).OrderBy(c => c));
+        }
+
+        [Fact]
         public void Rung_switches_language_only_when_its_list_has_a_ladder_form()
         {
             var rung = NewRung();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
@@ -318,12 +319,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                 }
 
                 var height = Layout(expr, row, 0, grid);
-                if (grid.Width > columnCount - 1)
+                var last = columnCount - outputs.Max(o => SizeOf(OutputType(o)));
+                if (grid.Width > last)
                 {
                     return null;
                 }
 
-                var last = columnCount - 1;
                 for (var column = Width(expr); column < last; column++)
                 {
                     grid.Add(ProgramElementTypes.HorizontalLink, row, column, string.Empty);
@@ -331,7 +332,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 
                 for (var i = 0; i < outputs.Count; i++)
                 {
-                    grid.Add(OutputType(outputs[i]), row + i, last, outputs[i].Operand.Trim('[', ']'));
+                    for (var column = last; column < columnCount - SizeOf(OutputType(outputs[i])); column++)
+                    {
+                        grid.Add(ProgramElementTypes.HorizontalLink, row + i, column, string.Empty);
+                    }
+
+                    grid.Add(OutputType(outputs[i]), row + i, columnCount - SizeOf(OutputType(outputs[i])), outputs[i].Operand.Trim('[', ']'));
                     if (i > 0)
                     {
                         grid.Join(row + i - 1, last - 1);
@@ -450,12 +456,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             return operand.Trim().ToUpperInvariant() == "TRUE" && modifier.Length == 0 ? Expr.True : Expr.Lit(modifier, operand.Trim());
         }
 
+        private static int SizeOf(ProgramElementTypes type)
+        {
+            int width, height;
+            LadderElementFactory.GetSize(type, out width, out height);
+            return width;
+        }
+
         private static int Width(Expr expr)
         {
             switch (expr.Kind)
             {
                 case ExprKind.Lit:
-                    return 1;
+                    return SizeOf(ContactType(expr));
                 case ExprKind.And:
                     return expr.Items.Sum(Width);
                 case ExprKind.Or:
@@ -653,13 +666,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 
             public int Width
             {
-                get { return this.Elements.Where(e => !LadderIlConverter.IsOutput(e.ElementType)).Select(e => e.Column + 1).DefaultIfEmpty(0).Max(); }
+                get { return this.Elements.Where(e => !LadderIlConverter.IsOutput(e.ElementType)).Select(e => e.Column + e.Width).DefaultIfEmpty(0).Max(); }
             }
 
             public void Add(ProgramElementTypes type, int row, int column, string address)
             {
                 var element = this.At(row, column);
                 element.ElementType = type;
+                element.Width = SizeOf(type);
                 element.Address = address;
                 element.Connections |= Connections.Horizontal;
             }
@@ -675,7 +689,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 
             private LadderEntity At(int row, int column)
             {
-                var element = this.Elements.FirstOrDefault(e => e.Row == row && e.Column == column);
+                var element = this.Elements.FirstOrDefault(e => e.Row == row && e.Column <= column && column < e.Column + e.Width);
                 if (element == null)
                 {
                     element = new LadderEntity { Row = row, Column = column, ElementType = ProgramElementTypes.None };
