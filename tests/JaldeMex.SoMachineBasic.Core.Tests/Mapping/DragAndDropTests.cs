@@ -67,5 +67,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Mapping
             Assert.Equal(2, placed.Column);
             Assert.False(block.IsFloating);
         }
+    
+
+        [Fact]
+        public void AFunctionBlockMadeAgainAtTheCellUnderThePointerIsPlacedThereOnTheDrop()
+        {
+            SoMachineBasicContext.Instance.CurrentProject = new SoMachineBasicProject();
+            SystemSettingsStore.Current.LadderEditor.ColumnCount = 11;
+            SoMachineBasicContext.Instance.PlcObjects.GetPlcObject("%C0", true);
+            var pou = new FreePou();
+            pou.RungEntities.Add(new RungEntity());
+            var rung = new IlLadderController(pou) { UndoRedo = new UndoRedoService() }.Rungs[0];
+            var service = new DragAndDropService();
+
+            service.InitializeDragObject("%C0");
+            service.BeginPreviewDropFunctionBlock();
+            service.DragOverFunctionBlock(rung.AddNewElementCustomDragDrop("%C0", new LadderCell { Row = 0, Column = 2 }, true));
+            rung.AddNewElementCustomDragDrop("%C0", new LadderCell { Row = 0, Column = 5 }, true);
+            service.EndPreviewDropFunctionBlock();
+            service.CommitDropFunctionBlock();
+
+            var placed = Assert.Single(rung.Entity.LadderEntities, e => e.ElementType == ProgramElementTypes.Counter);
+            Assert.Equal(5, placed.Column);
+            Assert.DoesNotContain(rung.LadderElements, e => e.IsFloating);
+        }
     }
 }

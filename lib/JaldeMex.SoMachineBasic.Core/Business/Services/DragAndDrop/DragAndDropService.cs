@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -84,9 +85,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
         public void CommitDropFunctionBlock()
         {
             var element = this._target;
-            if (element != null && element.IsFloating && element.ParentRung != null)
+            if (element != null && element.ParentRung != null && element.ParentRung.LadderElements.Any(e => e.IsFloating))
             {
-                // The block element made for the drag carries the address: its rung places it.
+                // The block element made for the drag (made again at each cell) carries the address: its rung places it.
                 this._target = null;
                 element.ParentRung.DropFloatingElements();
                 return;

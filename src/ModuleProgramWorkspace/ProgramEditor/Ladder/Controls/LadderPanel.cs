@@ -10,7 +10,9 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.DragAndDrop;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.DragAndDrop;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Ladder.Behaviors;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Ladder.Controls
@@ -21,20 +23,26 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     /// drawing tool pressed on a cell, then moved from cell to cell) or from the keyboard (one cell per
     /// arrow key). Each step is drawn through the rung's controller, which keeps or refuses it; a
     /// drawing cancelled erases the links it added. With the selection tool an element is dragged to
-    /// another cell. An element whose cell or size changes is placed again at once.
+    /// another cell. An element whose cell or size changes is placed again at once. A function block
+    /// dragged from the object grids follows the pointer cell by cell and is placed where it is dropped.
     /// </summary>
-    public class LadderPanel : Panel
+    public class LadderPanel : DropableFunctionBlockFromWorkspaceView
     {
         private readonly Stack<Tuple<int, int, DrawingDirection>> _drawnLinks = new Stack<Tuple<int, int, DrawingDirection>>();
         private readonly HashSet<LadderElementViewModel> _placedElements = new HashSet<LadderElementViewModel>();
         private LadderCell _drawingCell;
         private bool _drawingFromMouse;
         private LadderElementViewModel _draggedElement;
+        private LadderCell _dropCell;
 
         public LadderPanel()
         {
             this.Background = Brushes.Transparent;
             this.Focusable = true;
+            this.AllowDrop = true;
+            this.OnCustomDragEnter += (sender, e) => { this._dropCell = null; this.OnFunctionBlockDragOver(sender, e); };
+            this.OnCustomDragOver += this.OnFunctionBlockDragOver;
+            this.OnCustomDragLeave += this.OnFunctionBlockDragLeave;
         }
 
         /// <summary>
@@ -88,7 +96,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         /// <summary>
         /// Gets the cell under a point of the panel, for the tool selected; null outside the grid.
         /// </summary>
-        public LadderCell GetCell(Point point)
+        public new LadderCell GetCell(Point point)
         {
             var column = (int)Math.Floor(point.X / LadderSettings.CellWidth);
             var row = (int)Math.Floor(point.Y / LadderSettings.CellHeight);
@@ -333,6 +341,32 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             base.OnLostMouseCapture(e);
             this._draggedElement = null;
             this.Cursor = null;
+        }
+
+        /// <summary>
+        /// The function block dragged is made again, floating, at each new cell under the pointer.
+        /// </summary>
+        private void OnFunctionBlockDragOver(object sender, DragEventArgs e)
+        {
+            var cell = this.GetCell(e.GetPosition(this));
+            var dragged = e.Data.GetData(typeof(DraggedObject<string>)) as DraggedObject<string>;
+            if (this.Rung != null && cell != null && dragged != null && (this._dropCell == null || this._dropCell.Row != cell.Row || this._dropCell.Column != cell.Column))
+            {
+                this._dropCell = cell;
+                this.UpdateDraggedLadderElement(dragged.Value, cell, this.Rung);
+            }
+        }
+
+        /// <summary>
+        /// The function block dragged out of the rung goes.
+        /// </summary>
+        private void OnFunctionBlockDragLeave(object sender, DragEventArgs e)
+        {
+            this._dropCell = null;
+            if (this.Rung != null)
+            {
+                this.Rung.ResetTemporaryItems(false);
+            }
         }
 
         /// <summary>
