@@ -34,6 +34,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         private LadderCell _drawingCell;
         private bool _drawingFromMouse;
         private LadderElementViewModel _draggedElement;
+        private Point _dragStart;
         private LadderCell _dropCell;
 
         public LadderPanel()
@@ -301,6 +302,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 this.Dispatcher.BeginInvoke(DispatcherPriority.Input, new Action(() => this.Focus()));
 
                 this._draggedElement = this.ElementAt(cell.Row, cell.Column);
+                this._dragStart = this.PointToScreen(e.GetPosition(this));
                 if (this._draggedElement != null)
                 {
                     this.CaptureMouse();
@@ -338,7 +340,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             {
                 var element = this._draggedElement;
                 this.CancelDragging();
-                if (cell != null && (cell.Row != element.Row || cell.Column != element.Column))
+                // A click is no drag, though the rung scrolled under the pointer to show the element selected.
+                var moved = (this.PointToScreen(e.GetPosition(this)) - this._dragStart).Length > SystemParameters.MinimumHorizontalDragDistance;
+                if (moved && cell != null && (cell.Row != element.Row || cell.Column != element.Column))
                 {
                     this.Move(element, cell);
                 }
