@@ -29,5 +29,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleHardwareTre
         _presenter.PublishSelectionChange();
       }
     }
+
+    void NameBoxIsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e) {
+      var box = (TextBox)sender;
+      if (box.IsVisible) {
+        box.Focus();
+        box.SelectAll();
+      }
+    }
   }
 }

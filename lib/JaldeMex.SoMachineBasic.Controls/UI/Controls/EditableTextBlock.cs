@@ -113,7 +113,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
                 control._cancelled = false;
                 control._textBox.Text = control.Text;
                 control.Content = control._textBox;
-                control.Dispatcher.BeginInvoke(new System.Action(() =>
+                control.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Input, new System.Action(() =>
                 {
                     control._textBox.Focus();
                     control._textBox.SelectAll();
