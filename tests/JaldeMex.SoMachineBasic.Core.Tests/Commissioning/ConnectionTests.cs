@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
@@ -147,6 +148,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
             Assert.Equal("EXT8", Assert.Single(uploaded.HardwareConfiguration.Plc.Extensions).Reference);
             Assert.Equal("Start", Assert.Single(uploaded.SoftwareConfiguration.Symbols).Symbol);
             Assert.Equal("secret", uploaded.GlobalProperties.ApplicationProtection.Password);
+            Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
+        }
+
+        [Fact]
+        public void OneDownloadAfterTheCpuIsReplacedLeavesTheProjectInSyncAndItsOutputSymbolComesBack()
+        {
+            new Hardware.HardwareTestContext();
+            var plc = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc;
+            plc.Cpu = HardwareConfigurationController.CreateNewProjectCpu("CPU16R");
+            new HardwareConfigurationController { DraggedDevice = new CpuDeviceObject { Reference = "CPU40E" } }.ReplaceCpuCommandExecute();
+            plc.Cpu.DigitalOutputs[15].Symbol = "LAMP";
+            _connection.ConnectCommandExecute();
+            _connection.DownloadCommandExecute();
+
+            Assert.Equal(16, SoMachineBasicContext.Instance.PlcObjects.GetDerivedObjects(ProgramTreeItemType.Output).Count());
+            _connection.Refresh();
+            Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
+
+            _connection.UploadCommandExecute();
+            Assert.Equal("LAMP", SoMachineBasicContext.Instance.PlcObjects.GetPlcObject("%Q0.15", false).Symbol);
             Assert.True(_connection.ApplicationContext.IsSyncWithPlc);
         }
 

@@ -166,7 +166,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Hardware
             Drop(controller, new CpuDeviceObject { Reference = "CPU24T" }, -1);
             controller.ReplaceCpuCommandExecute();
             Assert.Equal(12, CurrentPlc.Cpu.DigitalInputs[0].Filter);
-            Assert.Null(CurrentPlc.Cpu.DigitalInputs[0].Symbol);
+            Assert.Empty(CurrentPlc.Cpu.DigitalInputs[0].Symbol);
         }
 
         [Fact]

@@ -329,6 +329,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             }
 
             var newCpu = Create<CpuDeviceObject>(cpu.Reference, 0, 0);
+            newCpu.AttachSymbolStore(this.CurrentProject.SoftwareConfiguration.Symbols);
             Keep(this.Plc.Cpu, newCpu, keep);
             this.Plc.Cpu = newCpu;
             this.SelectedIndex = -1;
