@@ -113,6 +113,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
         }
 
         [Fact]
+        public void The_pointer_is_the_tool_again_once_an_element_is_placed_unless_the_settings_keep_the_tool()
+        {
+            var pou = NewPou();
+            pou.SelectedTool = ProgramElementTypes.NormallyOpenContact;
+            Place(pou, ProgramElementTypes.NormalContact, 0, 0);
+            Assert.Equal(ProgramElementTypes.None, pou.SelectedTool);
+
+            SystemSettingsStore.Current.LadderEditor.KeepSelectedTool = true;
+            pou.SelectedTool = ProgramElementTypes.SetCoil;
+            Place(pou, ProgramElementTypes.SetCoil, 0, 0);
+            SystemSettingsStore.Current.LadderEditor.KeepSelectedTool = false;
+            Assert.Equal(ProgramElementTypes.SetCoil, pou.SelectedTool);
+            Assert.Equal(2, pou.SelectedRung.Entity.LadderEntities.Count);
+        }
+
+        [Fact]
         public void A_placement_from_the_keyboard_is_one_undo_step_giving_back_the_ladder_and_its_il()
         {
             var pou = NewPou();

@@ -23,8 +23,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     /// in its cells, finds the cell under a point, and draws links cell by cell, from the mouse (a
     /// drawing tool pressed on a cell, then moved from cell to cell) or from the keyboard (one cell per
     /// arrow key). Each step is drawn through the rung's controller, which keeps or refuses it; a
-    /// drawing cancelled erases the links it added. With the selection tool an element is dragged to
-    /// another cell. An element whose cell or size changes is placed again at once. A function block
+    /// drawing cancelled erases the links it added. With another tool (the pointer, or an element's tool
+    /// kept after it was placed) a click selects the element or cell under it, and an element is dragged
+    /// to another cell. An element whose cell or size changes is placed again at once. A function block
     /// dragged from the object grids follows the pointer cell by cell and is placed where it is dropped.
     /// </summary>
     public class LadderPanel : DropableFunctionBlockFromWorkspaceView
@@ -291,7 +292,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 this.BeginDrawLine(cell, false);
                 e.Handled = true;
             }
-            else if (tool == ProgramElementTypes.Selection || tool == ProgramElementTypes.None)
+            else
             {
                 if (this.Rung.PouController != null)
                 {

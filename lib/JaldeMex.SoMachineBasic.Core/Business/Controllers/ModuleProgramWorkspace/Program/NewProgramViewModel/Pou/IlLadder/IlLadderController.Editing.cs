@@ -5,6 +5,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.IL;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Clipboard;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -397,7 +398,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         /// <summary>
         /// Drops the floating elements of the selected rung (true), or makes its selected elements
-        /// float to be moved (false).
+        /// float to be moved (false). Once dropped, the pointer is the tool again, unless the ladder
+        /// editor's settings keep the tool selected.
         /// </summary>
         public void SwitchFloatingState(bool drop)
         {
@@ -409,7 +411,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
             if (drop)
             {
+                var dropping = rung.LadderElements.Any(e => e.IsFloating);
                 rung.DropFloatingElements();
+                if (dropping && !SystemSettingsStore.Current.LadderEditor.KeepSelectedTool)
+                {
+                    this.SelectedTool = ProgramElementTypes.None;
+                }
             }
             else
             {
