@@ -120,6 +120,28 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
         }
 
         [Fact]
+        public void Function_block_section_is_drawn_and_converts_back_to_the_same_list()
+        {
+            var rung = NewRung();
+            rung.Convert(LanguageType.Il);
+            var il = new[] { "BLK %TM1", "LD %I0.0", "IN", "END_BLK", "LD %TM1.Q", "AND %M0", "ST %Q0.0" };
+            foreach (var line in il)
+            {
+                rung.InsertNewLine(-1, line);
+            }
+
+            Assert.True(rung.Convert(LanguageType.Ladder));
+            var timer = rung.LadderElements.Single(e => e.ElementType == ProgramElementTypes.Timer);
+            Assert.Equal(new[] { 0, 1, 2, 3 }, new[] { timer.Row, timer.Column, timer.Width, timer.Height });
+            Assert.Equal("%M0", rung.LadderElements.GetItemFromCell(0, 3).Address);
+            var cells = rung.LadderElements.Select(e => e.ElementType + " " + e.Row + " " + e.Column + " " + e.Address).OrderBy(c => c).ToList();
+            Assert.True(rung.Convert(LanguageType.Il) && rung.Convert(LanguageType.Ladder));
+            Assert.Equal(il, rung.Entity.IlCode.Split('\n'));
+            Assert.Equal(cells, rung.LadderElements.Select(e => e.ElementType + " " + e.Row + " " + e.Column + " " + e.Address).OrderBy(c => c));
+            Assert.Null(LadderIlConverter.ToLadder(il.Take(2).Concat(Enumerable.Repeat("AND %I0.1", 8)).Concat(il.Skip(2)), 11));
+        }
+
+        [Fact]
         public void Instruction_list_with_parentheses_has_a_ladder_form()
         {
             var il = new List<string> { "LD %I0.0", "AND( %I0.1", "OR %I0.2", ")", "OR( %M1", "ANDN %M2", ")", "ST %Q0.0", "S %M3" };

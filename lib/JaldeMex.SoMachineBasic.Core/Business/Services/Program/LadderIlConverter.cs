@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
@@ -303,9 +304,68 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 
             var grid = new LadderGrid();
             var row = 0;
+            var height = 0;
+            string block = null;
+            var end = 0;
+            Func<Expr, int> place = expr =>
+            {
+                var first = expr.Kind == ExprKind.And ? expr.Items[0] : expr;
+                var column = end;
+                if (block != null && first.Kind == ExprKind.Lit && first.Modifier.Length == 0 && string.Equals(first.Operand, block + ".Q", StringComparison.OrdinalIgnoreCase))
+                {
+                    expr = expr.Kind == ExprKind.And ? expr.Items.Skip(1).Aggregate(Expr.True, Expr.And) : Expr.True;
+                }
+                else
+                {
+                    row += height;
+                    height = 0;
+                    column = 0;
+                }
+
+                block = null;
+                height = Math.Max(height, Layout(expr, row, column, grid));
+                return column + Width(expr);
+            };
             var index = 0;
             while (index < parsed.Count)
             {
+                if (parsed[index].Operator == "BLK")
+                {
+                    var address = parsed[index++].Operand.Trim();
+                    var type = new FunctionBlock { Address = address }.ProgramElementType;
+                    Expr input = null;
+                    if (index < parsed.Count && parsed[index].Operator != "END_BLK")
+                    {
+                        input = ReadExpression(parsed, ref index);
+                        if (input == null || index >= parsed.Count || parsed[index++].Operator != "IN")
+                        {
+                            return null;
+                        }
+                    }
+
+                    if (type == ProgramElementTypes.None || index >= parsed.Count || parsed[index++].Operator != "END_BLK")
+                    {
+                        return null;
+                    }
+
+                    var column = place(input ?? Expr.True) + (input == null ? 1 : 0);
+                    if (grid.Elements.Any(e => IsOutput(e.ElementType) || (IsBlock(e) && e.Column > column)))
+                    {
+                        return null;
+                    }
+
+                    var added = grid.Add(type, row, column, address);
+                    if (grid.Width > columnCount - 1)
+                    {
+                        return null;
+                    }
+
+                    height = Math.Max(height, added.Height);
+                    block = address;
+                    end = column + added.Width;
+                    continue;
+                }
+
                 var expr = ReadExpression(parsed, ref index);
                 var outputs = new List<IlLine>();
                 while (index < parsed.Count && OutputType(parsed[index]) != ProgramElementTypes.None)
@@ -318,14 +378,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                     return null;
                 }
 
-                var height = Layout(expr, row, 0, grid);
+                var start = place(expr);
                 var last = columnCount - outputs.Max(o => SizeOf(OutputType(o)));
                 if (grid.Width > last)
                 {
                     return null;
                 }
 
-                for (var column = Width(expr); column < last; column++)
+                for (var column = start; column < last; column++)
                 {
                     grid.Add(ProgramElementTypes.HorizontalLink, row, column, string.Empty);
                 }
@@ -344,7 +404,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                     }
                 }
 
-                row += Math.Max(height, outputs.Count);
+                height = Math.Max(height, outputs.Count);
             }
 
             return grid.Elements;
@@ -669,13 +729,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                 get { return this.Elements.Where(e => !LadderIlConverter.IsOutput(e.ElementType)).Select(e => e.Column + e.Width).DefaultIfEmpty(0).Max(); }
             }
 
-            public void Add(ProgramElementTypes type, int row, int column, string address)
+            public LadderEntity Add(ProgramElementTypes type, int row, int column, string address)
             {
                 var element = this.At(row, column);
+                int width, height;
+                LadderElementFactory.GetSize(type, out width, out height);
                 element.ElementType = type;
-                element.Width = SizeOf(type);
+                element.Width = width;
+                element.Height = height;
                 element.Address = address;
                 element.Connections |= Connections.Horizontal;
+                return element;
             }
 
             /// <summary>
