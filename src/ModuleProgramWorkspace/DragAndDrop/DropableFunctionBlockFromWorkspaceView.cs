@@ -5,7 +5,8 @@
  * private flag records whether a preview is open, so begin and end calls stay paired and a drop
  * commits only while one is open. While inside, the selected rung's viewport is shifted when the
  * pointer's grid row reaches its first or last displayed row. Derived classes listen to the
- * protected custom events and set the dragged element through UpdateDraggedLadderElement.
+ * protected custom events and set the dragged element through UpdateDraggedLadderElement. A drag
+ * leave off the canvas, by any side, closes the preview too.
  */
 using System;
 using System.Windows;
@@ -39,6 +40,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         /// preview opened by BeginPreviewDropFunctionBlock is still open.
         /// </summary>
         private bool _isOverControl;
+        /// <summary>
+        /// True from a drag leave until the drag enters the canvas or one of its elements again.
+        /// </summary>
+        private bool _isLeaving;
         /// <summary>
         /// Set only through UpdateDraggedLadderElement; while it is null no viewport shifting
         /// happens and DragOverFunctionBlock receives null.
@@ -91,14 +96,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             if (_dragAndDropService.IsDraggingConfiguration)
                 return;
 
-            // The left and right bands are 80 units wide, the top band is anything above zero and
-            // the bottom band is 10 units. For example, with ActualWidth 800 a pointer at X 750 is
-            // past 720, so it counts as leaving.
+            // The right band is 80 units wide, the left band is anything left of zero (column 0
+            // takes a drop), the top band anything above zero and the bottom band is 10 units. For
+            // example, with ActualWidth 800 a pointer at X 750 is past 720, so it counts as leaving.
             const int borderSize = 80;
             var mousePos = e.GetPosition(this);
 
             //Si on est dans les espaces de gauche
-            if ((Math.Floor(Math.Abs(mousePos.X)) >= 0) && (mousePos.X < borderSize) ||
+            if ((Math.Floor(Math.Abs(mousePos.X)) >= 0) && (mousePos.X < 0) ||
                 //à droite 
                 ((Math.Truncate(mousePos.X) <= ActualWidth) && (mousePos.X > ActualWidth - borderSize)) ||
                 //en haut
@@ -118,6 +123,31 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             }
 
             ManageDragEnter(e);
+        }
+
+        protected override void OnDragEnter(DragEventArgs e)
+        {
+            base.OnDragEnter(e);
+            // The pointer went onto the canvas or one of its elements: the leave before it was no
+            // leave of the canvas.
+            _isLeaving = false;
+        }
+
+        protected override void OnDragLeave(DragEventArgs e)
+        {
+            base.OnDragLeave(e);
+            // The leave comes before the enter of what the pointer went onto (its point is not the
+            // pointer's), or alone when the drag leaves the window or is cancelled: once that move's
+            // events are through, a pointer that entered nothing of the canvas has left it.
+            _isLeaving = true;
+            Dispatcher.BeginInvoke(new Action(() =>
+            {
+                if (_isLeaving)
+                {
+                    _isLeaving = false;
+                    ManageDragLeave(e);
+                }
+            }));
         }
 
         protected void OnLoaded(object sender, RoutedEventArgs e)
