@@ -468,7 +468,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                                     e.Handled = true;
                                 }
                             }
-                            else
+                            else if (!ilLadderController.SelectedRung.InstructionLines.Any(inst => inst.IsEditing || inst.IsEditingComment))
                             {
                                 e.Handled = true;
                             }

@@ -121,6 +121,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.ProgramWorkspace
         }
 
         [Fact]
+        public void A_line_typed_keeps_its_rung_selected_and_undeleted_and_a_comment_split_off_is_not_opened_again()
+        {
+            var pou = NewPou(IlRung(string.Empty));
+            var rung = pou.SelectedRung;
+            pou.SelectedRung = null;
+            rung.InsertNewLineCommand.Execute(null);
+            Assert.Same(rung, pou.SelectedRung);
+            Assert.False(pou.DeleteSelectedRungCommandCanExecute());
+
+            pou.InsertNewLine(System.Tuple.Create(rung.InstructionLines[0], 8), "ST %Q0.2 (*lamp*)");
+            Assert.Equal(new[] { "ST %Q0.2", "(*lamp*)" }, rung.InstructionLines.Select(l => l.Text));
+            Assert.DoesNotContain(rung.InstructionLines, l => l.InstText.Length == 0);
+            Assert.True(pou.DeleteSelectedRungCommandCanExecute());
+        }
+
+        [Fact]
         public void Column_count_moves_the_outputs_and_is_reduced_only_when_every_rung_fits()
         {
             var pou = NewPou(new RungEntity());

@@ -221,6 +221,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private void OpenNewLine()
         {
+            // The rung typed in is the selected one, whose lines the editor's keys reach.
+            if (this.PouController != null && this.PouController.SelectedRung != this)
+            {
+                this.PouController.SelectedRung = this;
+            }
+
             // A line still typed is committed by its view as its edit ends, which lists the lines again.
             foreach (var line in this.InstructionLines.ToList())
             {

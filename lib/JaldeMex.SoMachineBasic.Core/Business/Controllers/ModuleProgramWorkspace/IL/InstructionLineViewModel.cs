@@ -42,11 +42,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Gets the instruction of the line, without its comment.
+        /// Gets the instruction of the line, without its comment (a line holding only a comment, its text:
+        /// empty only for a line opened empty).
         /// </summary>
         public string InstText
         {
-            get { return (this.Line.Label != null ? this.Line.Label + ": " : string.Empty) + (this.Line.Operator + " " + this.Line.Operand).Trim(); }
+            get { return this.IsComment ? this.Text : (this.Line.Label != null ? this.Line.Label + ": " : string.Empty) + (this.Line.Operator + " " + this.Line.Operand).Trim(); }
         }
 
         /// <summary>

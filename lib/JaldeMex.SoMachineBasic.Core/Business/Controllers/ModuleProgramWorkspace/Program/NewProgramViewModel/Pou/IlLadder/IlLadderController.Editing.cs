@@ -140,9 +140,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
         }
 
+        /// <summary>
+        /// Tells whether the selected rungs can be deleted: none has a line being typed.
+        /// </summary>
         public bool DeleteSelectedRungCommandCanExecute()
         {
-            return this.CanEdit && this.SelectedRungs.Count > 0;
+            return this.CanEdit && this.SelectedRungs.Count > 0 && !this.SelectedRungs.Any(r => r.InstructionLines.Any(l => l.IsEditing || l.IsEditingComment));
         }
 
         /// <summary>
