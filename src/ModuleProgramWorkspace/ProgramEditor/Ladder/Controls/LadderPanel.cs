@@ -403,7 +403,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         private void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == "Row" || e.PropertyName == "Column" || e.PropertyName == "Width" || e.PropertyName == "Height")
+            if (e.PropertyName == "Row" || e.PropertyName == "Column" || e.PropertyName == "Width" || e.PropertyName == "Height" || e.PropertyName == "IsFloating")
             {
                 this.InvalidateMeasure();
                 this.InvalidateVisual();
