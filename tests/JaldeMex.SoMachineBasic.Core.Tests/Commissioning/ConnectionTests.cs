@@ -158,6 +158,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Commissioning
             var plc = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc;
             plc.Cpu = HardwareConfigurationController.CreateNewProjectCpu("CPU16R");
             new HardwareConfigurationController { DraggedDevice = new CpuDeviceObject { Reference = "CPU40E" } }.ReplaceCpuCommandExecute();
+            new HardwareConfigurationController { DraggedDevice = new CartridgeObject { Reference = "CART-AI2" }, DragOverPosition = 100 }.PlaceCartridgeCommandExecute();
             plc.Cpu.DigitalOutputs[15].Symbol = "LAMP";
             _connection.ConnectCommandExecute();
             _connection.DownloadCommandExecute();

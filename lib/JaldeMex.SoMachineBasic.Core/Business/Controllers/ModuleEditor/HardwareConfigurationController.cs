@@ -392,6 +392,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         public void PlaceCartridgeCommandExecute()
         {
             var cartridge = Create<CartridgeObject>(this.DraggedDevice.Reference, 0, this.DragOverPosition);
+            cartridge.AttachSymbolStore(this.CurrentProject.SoftwareConfiguration.Symbols);
             if (this.DragOverPosition == 100)
             {
                 this.Plc.Cartridge1 = cartridge;
