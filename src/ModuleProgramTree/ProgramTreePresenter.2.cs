@@ -258,7 +258,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 
         public ICommand CutSelectedPousCommand
         {
-            get { return _cutSelectedPousCommand ?? (_cutSelectedPousCommand = new RelayCommand(CutSelectedPousCommandExecute, CutSelectedPousCommandCanExecute)); }
+            get { return _cutSelectedPousCommand ?? (_cutSelectedPousCommand = new RelayCommand(CutSelectedPousCommandExecute, () => CanCut(CopyType.Pou))); }
         } 
 
         public ICommand DeleteSelectedPousCommand

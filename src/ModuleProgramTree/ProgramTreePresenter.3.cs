@@ -27,7 +27,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 
         public ICommand CutSelectedRungsCommand
         {
-            get { return _cutSelectedRungsCommand ?? (_cutSelectedRungsCommand = new RelayCommand(CutSelectedRungsCommandExecute, CutSelectedRungsCommandCanExecute)); }
+            get { return _cutSelectedRungsCommand ?? (_cutSelectedRungsCommand = new RelayCommand(CutSelectedRungsCommandExecute, () => CanCut(CopyType.Rung))); }
         }
 
         public ICommand CopySelectedRungsCommand

@@ -201,11 +201,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
             ClipboardHelper<object>.SetClipboardData(list);
         }
 
-        protected bool CutSelectedPousCommandCanExecute()
-        {
-            return this.CopySelectedPousCommandCanExecute() && this.DeleteSelectedPousCommandCanExecute();
-        }
-
         protected void CutSelectedPousCommandExecute()
         {
             this.CopySelectedPousCommandExecute();
@@ -318,11 +313,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
             var pou = this.SelectedIlLadder;
             var rungs = pou.SelectedRungs.Select(r => r.Entity).OrderBy(pou.Pou.RungEntities.IndexOf).Select(r => r.Clone()).ToList();
             ClipboardHelper<object>.SetClipboardData(rungs.Count == 1 ? (object)rungs[0] : rungs);
-        }
-
-        protected bool CutSelectedRungsCommandCanExecute()
-        {
-            return this.CopySelectedRungsCommandCanExecute() && this.DeleteSelectedRungsCommandCanExecute();
         }
 
         protected void CutSelectedRungsCommandExecute()
