@@ -80,8 +80,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             if (!_isOverControl)
                 return;
 
-            // The preview is closed before the commit, matching the close that ManageDragLeave
-            // performs.
+            // The element of this canvas is reported again (a drop right after the enter, or after
+            // another canvas's late leave, finds the service still on that canvas), and the preview is
+            // closed before the commit, matching the close that ManageDragLeave performs.
+            _dragAndDropService.DragOverFunctionBlock(_dragElementViewModel);
             _dragAndDropService.EndPreviewDropFunctionBlock();
             _dragAndDropService.CommitDropFunctionBlock();
 
