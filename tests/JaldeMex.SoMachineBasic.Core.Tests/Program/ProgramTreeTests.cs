@@ -212,6 +212,32 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
         }
 
         [Fact]
+        public void CtrlClickedRungsAndPousStaySelectedWhenTheTreeSelectsThemAgain()
+        {
+            this._tree.AddPou();
+            this._tree.AddPou();
+            var pou = (IlLadderController)this._workspace.SelectedPouController;
+            this._tree.AddRung();
+            this._tree.AddRung();
+            var rungs = pou.Rungs.ToList();
+            pou.SelectedRung = rungs[0];
+
+            // The tree answers each change of the selected rung (or POU) by setting it again.
+            pou.ToggleSelectionOnRung(rungs[2]);
+            pou.SelectedRung = rungs[2];
+            Assert.Equal(new[] { rungs[0], rungs[2] }, pou.SelectedRungs);
+            this._tree.DeleteSelectedRungsCommandExecute();
+            Assert.Equal(new[] { rungs[1] }, pou.Rungs);
+
+            var first = this._workspace.GetPouController(Program.MastPous[0].Id);
+            this._workspace.ToggleSelectionOnPou(first);
+            this._workspace.SelectedPouController = first;
+            Assert.Equal(new[] { pou, first }, this._workspace.SelectedPouControllers);
+            this._workspace.SelectedPouController = pou;
+            Assert.Equal(new[] { pou }, this._workspace.SelectedPouControllers);
+        }
+
+        [Fact]
         public void CopiedPousArePastedAsNewFreePous()
         {
             this._tree.AddFreePou();

@@ -330,6 +330,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 			if (_pouController != null)
 			{
 				_pouController.PropertyChanged -= OnIlLadderControllerPropertyChanged;
+				_pouController.SelectedRungs.CollectionChanged -= OnSelectedRungsCollectionChanged;
 			}
 
 			// Taken again by the next load, with the sizes.
@@ -487,6 +488,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 			{
 				editorBorder.Width = (_pouController.ColumnCount * SystemSettings.Ladder.LadderSettings.CellWidth) + 10;
 			}
+		}
+
+		private void OnSelectedRungsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+		{
+			UpdateIsSelected();
 		}
 
 		/// <summary>
@@ -1196,6 +1202,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 				}
 
 				_pouController.PropertyChanged += OnIlLadderControllerPropertyChanged;
+				_pouController.SelectedRungs.CollectionChanged += OnSelectedRungsCollectionChanged;
 			}
 		}
 

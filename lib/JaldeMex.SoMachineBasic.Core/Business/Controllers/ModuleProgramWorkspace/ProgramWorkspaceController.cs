@@ -76,10 +76,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public WatchListController WatchListController { get; private set; }
 
+        // Setting another POU makes it the only selected POU, setting the selected one again (as the program tree
+        // answers its change) keeps the others selected.
         public PouController SelectedPouController
         {
             get { return this._selectedPouController; }
-            set { this.SelectPou(value, false); }
+            set { this.SelectPou(value, value != null && value == this._selectedPouController); }
         }
 
         #endregion

@@ -46,12 +46,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public ObservableCollection<RungController> SelectedRungs { get; private set; }
 
         /// <summary>
-        /// Gets or sets the selected rung; setting it makes it the only selected rung.
+        /// Gets or sets the selected rung; setting another rung makes it the only selected rung, setting the
+        /// selected one again (as the program tree answers its change) keeps the others selected.
         /// </summary>
         public RungController SelectedRung
         {
             get { return this._selectedRung; }
-            set { this.SelectRung(value, true, true); }
+            set { this.SelectRung(value, value == null || value != this._selectedRung, true); }
         }
 
         /// <summary>
