@@ -239,6 +239,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 var element = (child as FrameworkElement)?.DataContext as LadderElementViewModel;
                 var size = element == null ? availableSize : new Size(element.Width * LadderSettings.CellWidth, element.Height * LadderSettings.CellHeight);
                 child.Measure(size);
+
+                // A floating element (made again at each cell a dragged block crosses) takes no pointer: the drag's
+                // events go to the panel and the elements that stay, so its leave reaches the panel.
+                child.IsHitTestVisible = element == null || !element.IsFloating;
             }
 
             return new Size(this.ColumnCount * LadderSettings.CellWidth, this.RowsCount * LadderSettings.CellHeight);
