@@ -573,6 +573,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
             this.Presenter.SelectedApplicationItem.IsSelected = false;
           }
 
+          // A plain click on the POU selected makes it the only one selected (setting it again keeps the others).
+          var workspace = ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+          if (this.Presenter.SelectedApplicationItem == pou)
+          {
+            workspace.SelectPou(workspace.GetPouController(pou.Id), false);
+          }
+
           this.Presenter.SelectedApplicationItem = pou;
         }
 
@@ -582,6 +589,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
           if (this.Presenter.SelectedApplicationItem != null && this.Presenter.SelectedApplicationItem.IsSelected && this.Presenter.SelectedApplicationItem != rung)
           {
             this.Presenter.SelectedApplicationItem.IsSelected = false;
+          }
+
+          var ladderController = ServiceLocator.Current.GetInstance<IProgramWorkspaceController>().SelectedPouController as IlLadderController;
+          if (this.Presenter.SelectedApplicationItem == rung && ladderController != null)
+          {
+            ladderController.SelectRung(ladderController.GetRungController(rung.Id), true, true);
           }
 
           this.Presenter.SelectedApplicationItem = rung;

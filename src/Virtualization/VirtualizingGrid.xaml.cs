@@ -1249,7 +1249,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
             }
           }
           else
+          {
+            // A plain click on the selected rung makes it the only one selected (setting it again keeps the others).
+            if (this.SelectedItem == frameworkElement.DataContext)
+              ladderController.SelectRung(dataContext, true, true);
             this.SelectedItem = frameworkElement.DataContext;
+          }
         }
       }
       this._trackSelectedChange = true;
