@@ -1197,16 +1197,16 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
             // The currently selected rung is read before any change and serves as the anchor of
             // the range.
             RungController selectedRung = ServiceLocator.Current.GetInstance<IProgramWorkspaceController>().GetSelectedRungController();
-            // The range update is bracketed by two ProgramTreeShiftSelectionEvent publications,
-            // the first with RemoveCollectionChanged true and the second with it false.
-            PresenterHelper.Publish<ProgramTreeShiftSelectionEvent, ProgramTreeShiftSelectionEventArgs>(new ProgramTreeShiftSelectionEventArgs()
-            {
-              IsRungsCollection = true,
-              RemoveCollectionChanged = true,
-              IlLadderController = ladderController
-            });
             if (selectedRung != null)
             {
+              // The range update is bracketed by two ProgramTreeShiftSelectionEvent publications,
+              // the first with RemoveCollectionChanged true and the second with it false.
+              PresenterHelper.Publish<ProgramTreeShiftSelectionEvent, ProgramTreeShiftSelectionEventArgs>(new ProgramTreeShiftSelectionEventArgs()
+              {
+                IsRungsCollection = true,
+                RemoveCollectionChanged = true,
+                IlLadderController = ladderController
+              });
               // Anchor below the click: rungs from the anchor inclusive to the click exclusive
               // that are not yet selected are added in ascending order. Example: anchor 2 and
               // click 5 add 2, 3, 4.
@@ -1283,14 +1283,20 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
 
     /// <summary>
     /// Scrolls the monitor so the item's start, plus localOffset, becomes the viewport start. A
-    /// null item throws, and the call does nothing when there is no monitor.
+    /// null item throws. With no monitor, the item's visual asks its ScrollViewer to show it (one
+    /// already shown, or under the pointer that clicks it, does not move the view).
     /// </summary>
     public void BringIntoView(object item, double localOffset)
     {
       if (item == null)
         throw new ArgumentNullException("item");
       if (this.ViewportMonitor == null)
+      {
+        FrameworkElement child = this.VisualChildren == null ? null : this.VisualChildren.FirstOrDefault(c => object.Equals(c.DataContext, item));
+        if (child != null && !child.IsMouseOver)
+          child.BringIntoView();
         return;
+      }
       this.ViewportMonitor.SetStartOffset(this.GetVisualElementOffset(item) + localOffset);
     }
 

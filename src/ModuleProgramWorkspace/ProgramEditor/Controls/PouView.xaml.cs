@@ -1,6 +1,10 @@
+using System;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Microsoft.Practices.Prism.Events;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.NewProgramViewModel.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Controls
 {
@@ -19,6 +23,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             this.CommandBindings.Add(new CommandBinding(ApplicationCommands.Copy, (s, e) => this.Controller.CopySelectedLadderItems(), (s, e) => e.CanExecute = this.Controller != null && this.Controller.CanCopyCutSelectedLadderItems()));
             this.CommandBindings.Add(new CommandBinding(ApplicationCommands.Cut, (s, e) => this.Controller.CutSelectedLadderItems(), (s, e) => e.CanExecute = this.Controller != null && this.Controller.CanCopyCutSelectedLadderItems()));
             this.CommandBindings.Add(new CommandBinding(ApplicationCommands.Paste, (s, e) => this.Controller.PasteLadderItems(), (s, e) => e.CanExecute = this.Controller != null && this.Controller.CanPasteLadderItems()));
+            // The program tree asks for the rung it selected (even one selected already) to be shown.
+            PresenterHelper.Suscribe<VirtualizingGridBringIntoViewEvent, EventArgs>(e => { if (this.rungsGrid.SelectedItem != null) this.rungsGrid.BringIntoView(this.rungsGrid.SelectedItem); }, ThreadOption.PublisherThread);
             this.PreviewMouseDown += (s, e) =>
             {
                 if (!this.IsKeyboardFocusWithin)
