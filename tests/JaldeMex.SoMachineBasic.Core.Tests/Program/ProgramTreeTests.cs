@@ -238,6 +238,34 @@ namespace JaldeMex.Automation.SoMachineBasic.Tests.Program
         }
 
         [Fact]
+        public void AShiftClickOntoASelectedRungOrPouTellsTheTreeOfTheRangeAddedBeforeIt()
+        {
+            this._tree.AddPou();
+            this._tree.AddPou();
+            var pou = (IlLadderController)this._workspace.SelectedPouController;
+            this._tree.AddRung();
+            this._tree.AddRung();
+            var rungs = pou.Rungs.ToList();
+            pou.SelectedRung = rungs[0];
+            pou.ToggleSelectionOnRung(rungs[2]);
+            var changes = 0;
+
+            // The Shift+click adds the range unseen, then selects the one clicked.
+            pou.SelectedRungs.Add(rungs[1]);
+            pou.SelectedRungs.CollectionChanged += (s, e) => changes++;
+            pou.SelectRung(rungs[0], false, true);
+            Assert.Equal(1, changes);
+            Assert.Equal(new[] { rungs[2], rungs[1], rungs[0] }, pou.SelectedRungs);
+
+            var first = this._workspace.GetPouController(Program.MastPous[0].Id);
+            this._workspace.ToggleSelectionOnPou(first);
+            this._workspace.SelectedPouControllers.CollectionChanged += (s, e) => changes++;
+            this._workspace.SelectPou(pou, true);
+            Assert.Equal(2, changes);
+            Assert.Equal(new[] { first, pou }, this._workspace.SelectedPouControllers);
+        }
+
+        [Fact]
         public void CopiedPousArePastedAsNewFreePous()
         {
             this._tree.AddFreePou();

@@ -121,6 +121,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 this.SelectedPouControllers.Add(pouController);
             }
+            else if (pouController != null && pouController != this._selectedPouController)
+            {
+                // A POU already selected that becomes the selected one goes last, which tells the tree of a range added before it.
+                this.SelectedPouControllers.Move(this.SelectedPouControllers.IndexOf(pouController), this.SelectedPouControllers.Count - 1);
+            }
 
             if (this._selectedPouController != pouController)
             {

@@ -106,6 +106,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 this.SelectedRungs.Add(rung);
             }
+            else if (rung != null && addToSelection && rung != this._selectedRung)
+            {
+                // A rung already selected that becomes the selected one goes last, which tells the tree of a range added before it.
+                this.SelectedRungs.Move(this.SelectedRungs.IndexOf(rung), this.SelectedRungs.Count - 1);
+            }
 
             if (this._selectedRung != rung)
             {
