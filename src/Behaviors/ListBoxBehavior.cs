@@ -73,7 +73,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Behaviors
             }
 
             var listBox = (ListBox)e.OriginalSource;
-            if (e.AddedItems != null && e.RemovedItems != null && e.AddedItems.Count == e.RemovedItems.Count)
+            if (e.AddedItems != null && e.AddedItems.Count > 0)
             {
                 listBox.Dispatcher.BeginInvoke(
                     (Action)(() =>
