@@ -105,6 +105,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Behaviors
 
         private static void GridOnLoaded(object sender, RoutedEventArgs e)
         {
+            _gridControl = sender as GridControl;
             if (_gridControl != null)
             {
                 _gridControl.IsVisibleChanged += GridControlOnIsVisibleChanged;
@@ -172,6 +173,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Behaviors
 
         private static void GridOnUnloaded(object sender, RoutedEventArgs e)
         {
+            _gridControl = sender as GridControl;
             if (_gridControl != null)
             {
                 _gridControl.ItemsSourceChangeCompleted -= GridControlOnItemsSourceChangeCompleted;
@@ -496,6 +498,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Behaviors
             {
                 if (subscribe)
                 {
+                    dataCell.EditBegun -= OnEditBeginOrEnd;
+                    dataCell.EditEnded -= OnEditBeginOrEnd;
                     dataCell.EditBegun += OnEditBeginOrEnd;
                     dataCell.EditEnded += OnEditBeginOrEnd;
                 }
