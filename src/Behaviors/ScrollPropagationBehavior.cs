@@ -34,7 +34,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Behaviors
 				return;
 
 			if (ScrollViewer.GetVerticalScrollBarVisibility(lb) == ScrollBarVisibility.Disabled &&
-				ScrollViewer.GetVerticalScrollBarVisibility(lb) == ScrollBarVisibility.Disabled)
+				ScrollViewer.GetHorizontalScrollBarVisibility(lb) == ScrollBarVisibility.Disabled)
 			{
 				e.Handled = false;
 			}
