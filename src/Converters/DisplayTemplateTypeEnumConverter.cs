@@ -98,6 +98,22 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
             {
                 return Enum.TemplateType.ControlTable;
             }
+            if (valueString.CompareTo(LocalizationResources.TemplateTypeBarGraph) == 0)
+            {
+                return Enum.TemplateType.BarGraph;
+            }
+            if (valueString.CompareTo(LocalizationResources.TemplateTypeVuMeter) == 0)
+            {
+                return Enum.TemplateType.Vumeter;
+            }
+            if (valueString.CompareTo(LocalizationResources.TemplateTypeDoubleBarGraph) == 0)
+            {
+                return Enum.TemplateType.DoubleBarGraph;
+            }
+            if (valueString.CompareTo(LocalizationResources.TemplateTypeControlTableMono) == 0)
+            {
+                return Enum.TemplateType.DoubleControlTable;
+            }
 
             return null;
         }
