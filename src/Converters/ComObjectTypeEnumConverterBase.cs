@@ -49,7 +49,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
 
 			ResourceManager resourceManager = LocalizationResources.ResourceManager;
 
-			ResourceSet resources = resourceManager.GetResourceSet(CultureInfo.CurrentUICulture, false, false);
+			ResourceSet resources = resourceManager.GetResourceSet(CultureInfo.CurrentUICulture, true, true);
 
 			System.Collections.IDictionaryEnumerator enumerator = resources.GetEnumerator();
 

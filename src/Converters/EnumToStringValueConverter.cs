@@ -88,7 +88,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
             }
 
             var rsm = LocalizationResources.ResourceManager;
-            var rs = rsm.GetResourceSet(CultureInfo.CurrentUICulture, false, false);
+            var rs = rsm.GetResourceSet(CultureInfo.CurrentUICulture, true, true);
             var enumerator = rs.GetEnumerator();
             while (enumerator.MoveNext())
             {

@@ -100,7 +100,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
             }
 
             var resourceManager = LocalizationResources.ResourceManager;
-            var resourceSet = resourceManager.GetResourceSet(CultureInfo.CurrentUICulture, false, false);
+            var resourceSet = resourceManager.GetResourceSet(CultureInfo.CurrentUICulture, true, true);
             var enumerator = resourceSet.GetEnumerator();
             while (enumerator.MoveNext())
             {

@@ -39,7 +39,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conv
             // for inverse binding (not supported by horizontal combo box) 
             string strValue = value as string;
             ResourceManager resourceManager = LocalizationResources.ResourceManager;
-            ResourceSet resourceSet = resourceManager.GetResourceSet(CultureInfo.CurrentUICulture, false, false);
+            ResourceSet resourceSet = resourceManager.GetResourceSet(CultureInfo.CurrentUICulture, true, true);
             IDictionaryEnumerator enumerator = resourceSet.GetEnumerator();
 
             while (enumerator.MoveNext())
