@@ -44,36 +44,23 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers
             // KeyInterop.
             var virtualKey = (Keys)KeyInterop.VirtualKeyFromKey(key);
     
-            var keys = Keys.None;
+            var keyStateList = new List<int>();
 
             if ((modifierKeys & ModifierKeys.Shift) == ModifierKeys.Shift)
             {
-                // Shift and Control are mapped to the ShiftKey and ControlKey virtual-key values,
-                // which double as indexes into the keyboard state array below, while Alt maps to
-                // the Keys.Alt modifier flag.
-                keys |= Keys.ShiftKey;
+                // Shift, Alt and Control are added directly as the ShiftKey, Menu and ControlKey
+                // virtual-key values, which double as indexes into the keyboard state array below.
+                keyStateList.Add((int)Keys.ShiftKey);
             }
 
             if ((modifierKeys & ModifierKeys.Alt) == ModifierKeys.Alt)
             {
-                keys |= Keys.Alt;
+                keyStateList.Add((int)Keys.Menu);
             }
 
             if ((modifierKeys & ModifierKeys.Control) == ModifierKeys.Control)
             {
-                keys |= Keys.ControlKey;
-            }
-
-            var keyStateList = new List<int>();
-            // Every Keys value whose bits are all contained in the combined mask is collected as
-            // an index to mark pressed. For example, Shift alone gives mask 16, which matches None
-            // (0) and ShiftKey (16), so bytes 0 and 16 get set.
-            foreach (Keys item in System.Enum.GetValues(typeof(Keys)))
-        {
-                if ((keys & item) == item)
-            {
-                    keyStateList.Add((int)item);
-                }
+                keyStateList.Add((int)Keys.ControlKey);
             }
 
             byte[] keyBoardState;
