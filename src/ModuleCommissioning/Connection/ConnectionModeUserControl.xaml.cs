@@ -86,6 +86,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
         {
             this.UserPasswordBox.Width = this.IsCommissioningView ? 200 : 80;
 
+            if (this._presenter != null)
+            {
+                this._presenter.ConnectStarted -= this.OnConnectStarted;
+            }
+
             this._presenter = this.DataContext as ConnectionPresenter;
 
             if (this._presenter != null)
