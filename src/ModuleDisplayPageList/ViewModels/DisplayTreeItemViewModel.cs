@@ -332,6 +332,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
                         }
                         
                         break;
+                    case ApplicationOwnerType.ButtonR1:
                     case ApplicationOwnerType.ButtonR2:
                     case ApplicationOwnerType.ButtonR3:
                     case ApplicationOwnerType.ButtonR4:
