@@ -29,6 +29,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
 
             var resizeHelper = new GridColumnResizeHelper();
             resizeHelper.AjustColumnsSize(dataGrid, new List<int> { 0, 1 });
+
+            Unloaded += (s, e) =>
+            {
+                if (_presenter != null)
+                {
+                    _presenter.AddNewItemTemplateCommandExecuted -= AddNewItemTemplateCommand_CommandExecuted;
+                }
+            };
         }
 
         #region Events
@@ -40,6 +48,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                 return;
             }
 
+            _presenter.AddNewItemTemplateCommandExecuted -= AddNewItemTemplateCommand_CommandExecuted;
             _presenter.AddNewItemTemplateCommandExecuted += AddNewItemTemplateCommand_CommandExecuted;
 
             // Focus on the first Item
@@ -130,7 +139,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
 
         private void DataGrid_OnLostFocus(object sender, RoutedEventArgs e)
         {
-            _presenter.SelectedPageSaveToModel();
+            if (_presenter != null)
+            {
+                _presenter.SelectedPageSaveToModel();
+            }
         }
         #endregion
     }
