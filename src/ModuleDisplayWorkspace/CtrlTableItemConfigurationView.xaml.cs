@@ -39,6 +39,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             var resize = new GridColumnResizeHelper();
             // Columns 0, 1 and 2 of the grid are handed to the resize helper.
             resize.AjustColumnsSize(dataGrid, new List<int> {0, 1, 2});
+            this.Unloaded += (s, a) =>
+            {
+                if (_presenter != null)
+                {
+                    _presenter.AddNewItemTemplateCommandExecuted -= this.AddNewItemTemplateCommand_CommandExecuted;
+                }
+            };
         }
 
         private void CtrlTableItemConfigurationView_Loaded(object sender, System.Windows.RoutedEventArgs e)
@@ -49,6 +56,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             {
                 return;
             }
+            _presenter.AddNewItemTemplateCommandExecuted -= this.AddNewItemTemplateCommand_CommandExecuted;
             _presenter.AddNewItemTemplateCommandExecuted += this.AddNewItemTemplateCommand_CommandExecuted;
             // Selects the first row only when nothing is selected and the presenter has at least
             // one item, so an existing selection is kept.
@@ -150,7 +158,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         private void DataGrid_OnLostFocus(object sender, System.Windows.RoutedEventArgs e)
         {
              // Saves the selected page to the model whenever the grid loses focus.
-             _presenter.SelectedPageSaveToModel();
+             if (_presenter != null)
+             {
+                 _presenter.SelectedPageSaveToModel();
+             }
         }
     }
 }
