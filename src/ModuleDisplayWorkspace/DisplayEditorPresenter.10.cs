@@ -246,8 +246,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             set
             {
                 SetFunctionMinMax(value, _functionMax);            
-                FunctionMinProperty.DataObject.SetCleanValidatorOwner(SelectedPage, this, EventSelectorProperty.GetApplicationOwnerTypeFromEventType(CurrentEvent.Event));
-                FunctionMaxProperty.DataObject.SetCleanValidatorOwner(SelectedPage, this, EventSelectorProperty.GetApplicationOwnerTypeFromEventType(CurrentEvent.Event));
+                if (FunctionMinProperty != null && FunctionMaxProperty != null)
+                {
+                    FunctionMinProperty.DataObject.SetCleanValidatorOwner(SelectedPage, this, EventSelectorProperty.GetApplicationOwnerTypeFromEventType(CurrentEvent.Event));
+                    FunctionMaxProperty.DataObject.SetCleanValidatorOwner(SelectedPage, this, EventSelectorProperty.GetApplicationOwnerTypeFromEventType(CurrentEvent.Event));
+                }
 
                 OnPropertyChanged(new PropertyChangedEventArgs("FunctionMin"));
                 Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
@@ -274,8 +277,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             set
             {
                 SetFunctionMinMax(_functionMin, value);
-                FunctionMinProperty.DataObject.SetCleanValidatorOwner(SelectedPage, this, EventSelectorProperty.GetApplicationOwnerTypeFromEventType(CurrentEvent.Event));
-                FunctionMaxProperty.DataObject.SetCleanValidatorOwner(SelectedPage, this, EventSelectorProperty.GetApplicationOwnerTypeFromEventType(CurrentEvent.Event));
+                if (FunctionMinProperty != null && FunctionMaxProperty != null)
+                {
+                    FunctionMinProperty.DataObject.SetCleanValidatorOwner(SelectedPage, this, EventSelectorProperty.GetApplicationOwnerTypeFromEventType(CurrentEvent.Event));
+                    FunctionMaxProperty.DataObject.SetCleanValidatorOwner(SelectedPage, this, EventSelectorProperty.GetApplicationOwnerTypeFromEventType(CurrentEvent.Event));
+                }
 
                 OnPropertyChanged(new PropertyChangedEventArgs("FunctionMax"));
                 Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
