@@ -178,7 +178,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                                        && defaultPageNameRegex.IsMatch(item.PageName)
                               select Convert.ToInt32(item.PageName.Substring(3), CultureInfo.InvariantCulture);
 
-            var availableIndex = Enumerable.Range(0, 9999).Except(usedIndexes).FirstOrDefault();
+            var availableIndex = Enumerable.Range(0, 9999).Except(usedIndexes).Cast<int?>().FirstOrDefault();
 
             if (availableIndex == null)
             {
