@@ -314,7 +314,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
 
         private bool IsLanguageNameValid(string languageName)
         {
-            return !string.IsNullOrEmpty(languageName) && languageName.Length <= 10 && UserLabelManagerViewModel.Instance.Languages.Values.Any(item => item.Name == languageName);
+            return !string.IsNullOrEmpty(languageName) && languageName.Length <= 10 && !UserLabelManagerViewModel.Instance.Languages.Values.Any(item => item.Name == languageName);
         }
 
         #endregion
