@@ -212,10 +212,15 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         {
             get
             {
-                return
-                        (GeneralParameters.FirstOrDefault(a => a.Name == "DateFormat")
-                         as ComboBoxProperty)
-                                   .AvailableItems;
+                if (GeneralParameters != null)
+                {
+                    return
+                            (GeneralParameters.FirstOrDefault(a => a.Name == "DateFormat")
+                             as ComboBoxProperty)
+                                       .AvailableItems;
+                }
+
+                return null;
             }
         }
 
@@ -250,10 +255,15 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         {
             get
             {
-                return
-                        (GeneralParameters.FirstOrDefault(a => a.Name == "TimeFormat")
-                         as ComboBoxProperty)
-                                   .AvailableItems;
+                if (GeneralParameters != null)
+                {
+                    return
+                            (GeneralParameters.FirstOrDefault(a => a.Name == "TimeFormat")
+                             as ComboBoxProperty)
+                                       .AvailableItems;
+                }
+
+                return null;
             }
         }
 
