@@ -145,7 +145,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                 RaisePropertyChanged("VariableMonitoredMin");
                 RaisePropertyChanged("VariableMonitoredMaxProperty");
                 RaisePropertyChanged("VariableMonitoredMax");
-                RaisePropertyChanged("EditMonitoredVariable");
+                RaisePropertyChanged("EditVariableMonitored");
                 RaisePropertyChanged("Edit");
                 RaisePropertyChanged("FunctionVariableValue");
                 // multiple

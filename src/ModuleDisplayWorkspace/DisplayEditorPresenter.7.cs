@@ -190,7 +190,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
 
                 editVariableMonitoredProperty.Value = value;
 
-                OnPropertyChanged(new PropertyChangedEventArgs("EditMonitoredVariable"));
+                OnPropertyChanged(new PropertyChangedEventArgs("EditVariableMonitored"));
                 OnPropertyChanged(new PropertyChangedEventArgs("Edit"));
 
                 SelectedPage.EventsChanged(null, null);
