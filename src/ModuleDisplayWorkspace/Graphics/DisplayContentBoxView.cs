@@ -90,7 +90,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                 {
                     case Graph.Bar:
                         { 
-                            drawingContext.DrawImage(ImgSBarGraph, new Rect(Points[0].X, Points[0].Y, Points[0].X + ImgSBarGraph.Width, ImgSBarGraph.Height));
+                            drawingContext.DrawImage(ImgSBarGraph, new Rect(Points[0].X, Points[0].Y, ImgSBarGraph.Width, ImgSBarGraph.Height));
 
                             var valueText = CreateFormattedText(value.Value.DisplayedText, 36, 220, 60, TextAlignment.Center, "Verdana");
                             var unitText  = CreateFormattedText(value.Unit.DisplayedText,  16,  60, 20, TextAlignment.Left,   "Verdana");
@@ -123,7 +123,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                     case Graph.VuMeter:
                     default:
                         {
-                            drawingContext.DrawImage(ImgSvueMeter, new Rect(Points[0].X, Points[0].Y, Points[0].X + ImgSvueMeter.Width, ImgSvueMeter.Height));
+                            drawingContext.DrawImage(ImgSvueMeter, new Rect(Points[0].X, Points[0].Y, ImgSvueMeter.Width, ImgSvueMeter.Height));
 
                             var valueText = CreateFormattedText(value.Value.DisplayedText, 16, 80, 20, TextAlignment.Left,  "Verdana");
                             var unitText  = CreateFormattedText(value.Unit.DisplayedText,  16, 60, 20, TextAlignment.Right, "Verdana");
@@ -144,7 +144,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                 ViewModel.DataObject is ImageViewModel)
             {
                 var source = new BitmapImage(new Uri("pack://application:,,,/JaldeMex.SoMachineBasic.DisplayModules;component/Resources/DisplayImages/library/" + (ViewModel.DataObject as ImageViewModel).ImageName + ".png"));
-                drawingContext.DrawImage(source, new Rect(Points[0].X, Points[0].Y, Points[0].X + source.Width, Points[0].Y + source.Height));
+                drawingContext.DrawImage(source, new Rect(Points[0].X, Points[0].Y, source.Width, source.Height));
                 return;
             }
 
