@@ -74,7 +74,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             }
             _displayObjects.Clear();
             
-            if(_presenter != null && _presenter.SelectedPage != null && !_presenter.SelectedPage.IsReadOnly)
+            if(_presenter != null && _presenter.SelectedPage != null)
             { 
                 for(var i = 0; _presenter.SelectedPage.CountElements > i;  i++  )
                 {
