@@ -36,6 +36,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             var resize = new GridColumnResizeHelper();
             // Columns 0 to 3 are handed to the resize helper.
             resize.AjustColumnsSize(dataGrid, new List<int> { 0, 1, 2, 3 });
+            this.Unloaded += (s, a) =>
+            {
+                if (_presenter != null)
+                {
+                    _presenter.AddNewItemTemplateCommandExecuted -= this.AddNewItemTemplateCommand_CommandExecuted;
+                }
+            };
         }
 
         private void MonitorItemConfigurationView_Loaded(object sender, System.Windows.RoutedEventArgs e)
@@ -45,6 +52,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             {
                 return;
             }
+            _presenter.AddNewItemTemplateCommandExecuted -= this.AddNewItemTemplateCommand_CommandExecuted;
             _presenter.AddNewItemTemplateCommandExecuted += this.AddNewItemTemplateCommand_CommandExecuted;
             // The first row is chosen only if no row is selected and the presenter's item list is
             // non-empty.
@@ -144,7 +152,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         private void DataGrid_OnLostFocus(object sender, System.Windows.RoutedEventArgs e)
         {
             // Writes the selected page back to the model when the grid loses focus.
-            _presenter.SelectedPageSaveToModel();
+            if (_presenter != null)
+            {
+                _presenter.SelectedPageSaveToModel();
+            }
         }
     }
 }
