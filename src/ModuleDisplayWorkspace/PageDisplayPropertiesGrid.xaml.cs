@@ -340,14 +340,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         {
             int hm = text.Length - 1 - pos > 0 ? Math.Min(max - 1, text.Length - 1 - pos) : max - 1;
 
-            while (hm >= 0 && !char.IsWhiteSpace(text[pos + hm]) && (hm + pos < text.Length || MeasureTextSizeInPixels(text.Substring(pos, hm), isAcii) > 228))
+            while (hm >= 0 && (!char.IsWhiteSpace(text[pos + hm]) || MeasureTextSizeInPixels(text.Substring(pos, hm), isAcii) > 228))
             {
                 hm--;
             }
 
             int count = text.Length - 1 - pos > 0 ? Math.Min(max - 1, text.Length - 1 - pos) : max - 1;
 
-            if (hm < 0 || hm + pos == count || char.IsWhiteSpace(text[pos + hm]))
+            if (hm < 0 || hm + pos == count || !char.IsWhiteSpace(text[pos + hm]))
             {
                 return MeasureMaxCharIndexForMaxTextSizeInPixels(text.Substring(pos), max, isAcii);
             }
