@@ -24,7 +24,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conf
             var ptoUseMode = (PtoVsCwCcwEnum)values[1];
 
             // Search in HardwareConfiguration if the modified Pto is already existing 
-            var selectedPtoMappingInHardwareConfiguration = ((DeviceObject)ServiceLocator.Current.GetInstance<ISoMachineBasicContext>().CurrentProject.HardwareConfiguration.Plc.Cpu).TechnicalConfiguration.PtoIoMappingCollection.PtoMappings.OfType<PtoMapping>().FirstOrDefault(m => ((PulseTrainOutputMapping)m).Type == PtoTypeEnum.Pwm && ((PulseTrainOutputMapping)m).Index == ptoIndexModified);
+            var selectedPtoMappingInHardwareConfiguration = ((DeviceObject)ServiceLocator.Current.GetInstance<ISoMachineBasicContext>().CurrentProject.HardwareConfiguration.Plc.Cpu).TechnicalConfiguration.PtoIoMappingCollection.PtoMappings.OfType<PtoMapping>().FirstOrDefault(m => ((PulseTrainOutputMapping)m).Type == PtoTypeEnum.Pto && ((PulseTrainOutputMapping)m).Index == ptoIndexModified);
             if (selectedPtoMappingInHardwareConfiguration != null)
             {
                 int ptoSharedIndex = ((PulseTrainOutputMapping)selectedPtoMappingInHardwareConfiguration).SharedIndex;
