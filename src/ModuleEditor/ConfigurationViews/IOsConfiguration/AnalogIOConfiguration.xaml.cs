@@ -33,6 +33,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conf
         /// context leaves the previous presenter in place for the update methods.
         /// </summary>
         private ModuleEditorPresenter _moduleEditorPresenter;
+        private Entities.Program.CpuBehaviorConfiguration _cpuBehavior;
 
 
         public AnalogIOConfiguration(ConfigurationViewType typeOfView)
@@ -52,17 +53,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conf
             // header, otherwise the fallback-value header.
             AnaInputDatagrid.Columns["FallbackValue"].Title = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior.MaintainOnFallback ? LocalizationResources.headerMaintainValue : LocalizationResources.headerFallBackValue;
 
-            var behaviorConfiguration = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior;
-            // Keeps that header in step when MaintainOnFallback changes while this control exists.
-            // The handler reads the current project again rather than using the captured
-            // behaviorConfiguration.
-            behaviorConfiguration.PropertyChanged += (s, e) =>
-                {
-                    if (e.PropertyName == "MaintainOnFallback")
-                    {
-                        AnaInputDatagrid.Columns["FallbackValue"].Title = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior.MaintainOnFallback ? LocalizationResources.headerMaintainValue : LocalizationResources.headerFallBackValue;
-                    }
-                };
+            // Loaded keeps that header in step with the current project's CpuBehavior while this
+            // control is loaded.
+            Unloaded += (s, e) => _cpuBehavior.PropertyChanged -= OnCpuBehaviorPropertyChanged;
 
             Loaded += AnalogInputsConfigurationLoaded;
             DataContextChanged += OnDataContextChanged;
@@ -210,6 +203,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conf
         /// </summary>
         private void AnalogInputsConfigurationLoaded(object sender, RoutedEventArgs e)
         {
+            if (_cpuBehavior != null)
+            {
+                _cpuBehavior.PropertyChanged -= OnCpuBehaviorPropertyChanged;
+            }
+            _cpuBehavior = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior;
+            _cpuBehavior.PropertyChanged += OnCpuBehaviorPropertyChanged;
+            OnCpuBehaviorPropertyChanged(this, new PropertyChangedEventArgs("MaintainOnFallback"));
             HideUselessColumns();
             UpdateFilterHeader();
         }
@@ -273,6 +273,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conf
                     SamplingColumn.Visible = false;
                     ajustColumnsHelper.AjustColumnsSize(AnaInputDatagrid, new List<int> { 3, 4, 5, 6 });
                     break;
+            }
+        }
+
+        private void OnCpuBehaviorPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "MaintainOnFallback")
+            {
+                AnaInputDatagrid.Columns["FallbackValue"].Title = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior.MaintainOnFallback ? LocalizationResources.headerMaintainValue : LocalizationResources.headerFallBackValue;
             }
         }
 
