@@ -21,6 +21,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conf
   /// </summary>
   public partial class DiscretOutputsConfiguration {
     ModuleEditorPresenter _moduleEditorPresenter;
+    CpuBehaviorConfiguration _cpuBehavior;
 
     /// <summary>
     /// Initializes a new instance of the DiscretOutputsConfiguration class.
@@ -34,9 +35,26 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conf
 
       //Customize Header Columns
       DiscretOutputDatagrid.Columns["FallbackValue"].Title = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior.MaintainOnFallback ? LocalizationResources.headerMaintainValue : LocalizationResources.headerFallBackValue;
-      CpuBehaviorConfiguration cpuBehavior = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior;
-      cpuBehavior.PropertyChanged += (s, e) => { if (e.PropertyName == "MaintainOnFallback") DiscretOutputDatagrid.Columns["FallbackValue"].Title = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior.MaintainOnFallback ? LocalizationResources.headerMaintainValue : LocalizationResources.headerFallBackValue; };
+      _cpuBehavior = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior;
+      _cpuBehavior.PropertyChanged += OnCpuBehaviorPropertyChanged;
+      Loaded += OnLoaded;
       DataContextChanged += OnDataContextChanged;
+    }
+
+    void OnCpuBehaviorPropertyChanged(object sender, PropertyChangedEventArgs e) {
+      if (e.PropertyName == "MaintainOnFallback") DiscretOutputDatagrid.Columns["FallbackValue"].Title = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior.MaintainOnFallback ? LocalizationResources.headerMaintainValue : LocalizationResources.headerFallBackValue;
+    }
+
+    void OnLoaded(object sender, RoutedEventArgs e) {
+      CpuBehaviorConfiguration cpuBehavior = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior;
+      if (cpuBehavior != _cpuBehavior) {
+        if (_cpuBehavior != null) {
+          _cpuBehavior.PropertyChanged -= OnCpuBehaviorPropertyChanged;
+        }
+        _cpuBehavior = cpuBehavior;
+        _cpuBehavior.PropertyChanged += OnCpuBehaviorPropertyChanged;
+      }
+      DiscretOutputDatagrid.Columns["FallbackValue"].Title = cpuBehavior.MaintainOnFallback ? LocalizationResources.headerMaintainValue : LocalizationResources.headerFallBackValue;
     }
 
     void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e) {
