@@ -11,6 +11,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conf
     /// </summary>
     public partial class DiscretOutputsCpuConfiguration : UserControl
     {
+        private Entities.Program.CpuBehaviorConfiguration _cpuBehavior;
+
         public DiscretOutputsCpuConfiguration()
         {
             InitializeComponent();
@@ -19,13 +21,32 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conf
             var columnResizeHelper = new Helpers.GridColumnResizeHelper();
             columnResizeHelper.AjustColumnsSize(DiscretOutputsDatagrid, new List<int>() { 6 });
             DiscretOutputsDatagrid.Columns["FallbackValue"].Title = Entities.SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior.MaintainOnFallback ? DisplayModules.Resources.LocalizationResources.headerMaintainValue : DisplayModules.Resources.LocalizationResources.headerFallBackValue;
-            Entities.SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior.PropertyChanged += (s, e) =>
+            this.Loaded += DiscretOutputsCpuConfiguration_Loaded;
+            this.Unloaded += DiscretOutputsCpuConfiguration_Unloaded;
+        }
+
+        private void DiscretOutputsCpuConfiguration_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (_cpuBehavior != null)
             {
-                if (e.PropertyName == "MaintainOnFallback")
-                {
-                    DiscretOutputsDatagrid.Columns["FallbackValue"].Title = Entities.SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior.MaintainOnFallback ? DisplayModules.Resources.LocalizationResources.headerMaintainValue : DisplayModules.Resources.LocalizationResources.headerFallBackValue;
-                }
-            };
+                _cpuBehavior.PropertyChanged -= CpuBehavior_PropertyChanged;
+            }
+            _cpuBehavior = Entities.SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior;
+            _cpuBehavior.PropertyChanged += CpuBehavior_PropertyChanged;
+            DiscretOutputsDatagrid.Columns["FallbackValue"].Title = _cpuBehavior.MaintainOnFallback ? DisplayModules.Resources.LocalizationResources.headerMaintainValue : DisplayModules.Resources.LocalizationResources.headerFallBackValue;
+        }
+
+        private void DiscretOutputsCpuConfiguration_Unloaded(object sender, RoutedEventArgs e)
+        {
+            _cpuBehavior.PropertyChanged -= CpuBehavior_PropertyChanged;
+        }
+
+        private void CpuBehavior_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "MaintainOnFallback")
+            {
+                DiscretOutputsDatagrid.Columns["FallbackValue"].Title = Entities.SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior.MaintainOnFallback ? DisplayModules.Resources.LocalizationResources.headerMaintainValue : DisplayModules.Resources.LocalizationResources.headerFallBackValue;
+            }
         }
 
         private void ForceEndEdit()
