@@ -68,6 +68,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conf
             {
                 this._ptoPresenter.CancelSelectedCommand.Execute(null);
             }
+
+            if (this._ptoPresenter != null)
+            {
+                this._ptoPresenter.SelectedDataObjectVm.AdvancedViewModel.PropertyChanged -= this.OnAdvancedViewModelPropertyChanged;
+            }
         }
 
         private void HandlerApplyButtonClick(object sender, RoutedEventArgs e)
