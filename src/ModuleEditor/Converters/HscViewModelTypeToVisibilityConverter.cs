@@ -27,7 +27,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conv
         /// <returns>Visibility of the element</returns>
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            if (values.Length < 2 || (!(values[0] is string) && !(values[1] is int)))
+            if (values.Length < 2 || values[0] == null || values[1] == null || (!(values[0] is string) && !(values[1] is int)))
             {
                 return Visibility.Visible;
             }
