@@ -98,7 +98,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
             switch (level)
             {
                 case InformationLevel.Question: icon = DialogIcon.Warning; break;
-                case InformationLevel.Warning: icon = DialogIcon.Error; break;
+                case InformationLevel.Warning: icon = DialogIcon.Warning; break;
                 case InformationLevel.Error: icon = DialogIcon.Error; break;
             }
             MessageDialogBox.ShowDialog(title, message, String.Empty, icon, DialogButtons.OkButtons);

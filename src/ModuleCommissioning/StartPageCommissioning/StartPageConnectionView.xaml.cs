@@ -340,7 +340,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
                     icon = DialogIcon.Information;
                     break;
                 case InformationLevel.Warning:
-                    icon = DialogIcon.Information;
+                    icon = DialogIcon.Warning;
                     break;
                 default:
                     icon = DialogIcon.Nothing;
