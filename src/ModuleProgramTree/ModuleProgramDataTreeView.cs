@@ -287,7 +287,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
         LocalizationResources.dlgRemarkTitle,
         string.Format(CultureInfo.CurrentCulture, LocalizationResources.dlgRemoveSubroutineErrorMsg, linkedElement),
         DialogIcon.Warning,
-        DialogButtons.OKCancel);
+        DialogButtons.OK);
     }
 
     /// <summary>
