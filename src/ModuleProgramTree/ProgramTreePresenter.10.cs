@@ -35,7 +35,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                 ITreeNodeViewModel updatedItem = null;
                 if (_programController.SelectedPouController != null)
                 {
-                    updatedItem = GetSelectedPouNodeByPouId(_programController.SelectedPouController.Pou.Id);
+                    updatedItem = GetSelectedPouNodeByPouId((_programController.SelectedPouController is StepPouController ? ((StepPouController)_programController.SelectedPouController).GrafcetController.Pou : _programController.SelectedPouController.Pou).Id);
                 }
                 if (updatedItem != null)
                 {
