@@ -172,6 +172,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                         _programController.AddNewFreePou(CurrentProject.SoftwareConfiguration.FreePous.IndexOf(pou));
                         break;
                     }
+                case ProgramTreeItemType.EventTask:
+                    {
+                        string eventAddress = (_selectedApplicationItem.Parent as EventNodeTreeItemViewModel)?.EventAddress;
+                        AddNewFreePouToEventOrFastCommandExecute(eventAddress, false);
+                        break;
+                    }
             }
         }
 
