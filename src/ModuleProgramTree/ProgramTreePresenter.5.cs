@@ -76,7 +76,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                 // check if the element is a Subroutine
                 if (movedPou is Subroutine)
                 {
-                    var subroutineNodeViewModel = _taskFree.Children.FirstOrDefault(s => ((s as PouTreeItemViewModel)?.Pou.Id == selectedSubroutine.Pou.Id));
+                    var subroutineNodeViewModel = _taskFree.Children.FirstOrDefault(s => selectedSubroutine != null && ((s as PouTreeItemViewModel)?.Pou.Id == selectedSubroutine.Pou.Id));
                     if (subroutineNodeViewModel != null)
                     {
                         subroutineNodeViewModel.IsSelected = true;
