@@ -303,11 +303,20 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
         private void SubribeToHscsChanged()
         {
             CurrentProject.HardwareConfiguration.Plc.Cpu.HighSpeedCounters.CollectionChanged += OnHscsChanged;
+            foreach (var hsc in CurrentProject.HardwareConfiguration.Plc.Cpu.HighSpeedCounters)
+            {
+                hsc.Thresholds.CollectionChanged += ThresholdsChanged;
+                foreach (var t in hsc.Thresholds)
+                {
+                    t.PropertyChanged += ThresholdChanged;
+                }
+            }
             foreach (var extension in CurrentProject.HardwareConfiguration.Plc.Extensions)
             {
                 extension.HighSpeedCounters.CollectionChanged += OnHscsChanged;
                 foreach (var hsc in extension.HighSpeedCounters)
                 {
+                    hsc.Thresholds.CollectionChanged += ThresholdsChanged;
                     foreach (var t in hsc.Thresholds)
                     {
                         t.PropertyChanged += ThresholdChanged;
@@ -327,7 +336,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                             ext.HighSpeedCounters.CollectionChanged -= OnHscsChanged;
                             foreach (var hsc in ext.HighSpeedCounters)
                             {
-                                hsc.Thresholds.CollectionChanged -= OnHscsChanged;
+                                hsc.Thresholds.CollectionChanged -= ThresholdsChanged;
                                 foreach (var t in hsc.Thresholds)
                                 {
                                     t.PropertyChanged -= ThresholdChanged;
@@ -340,6 +349,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                         foreach (DeviceObject ext in e.NewItems)
                         {
                             ext.HighSpeedCounters.CollectionChanged += OnHscsChanged;
+                            foreach (var hsc in ext.HighSpeedCounters)
+                            {
+                                hsc.Thresholds.CollectionChanged += ThresholdsChanged;
+                                foreach (var t in hsc.Thresholds)
+                                {
+                                    t.PropertyChanged += ThresholdChanged;
+                                }
+                            }
                         }
                     }
                 }
