@@ -106,7 +106,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 					{
 						if (position.Index < grafcetTransitionFolderNode.Children.Count)
 						{
-							grafcetTransitionFolderNode.Children.Insert(rung.Entity.RungIndex, new TransitionRungTreeItemViewModel(grafcetTransitionFolderNode, rung, transitionPouController, !base.ApplicationContext.IsConnected));
+							grafcetTransitionFolderNode.Children.Insert(position.Index, new TransitionRungTreeItemViewModel(grafcetTransitionFolderNode, rung, transitionPouController, !base.ApplicationContext.IsConnected));
 						}
 						else
 						{
