@@ -48,12 +48,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                 {
                     if (null != _selectedApplicationItem)
                     {
-                        if (_selectedApplicationItem.Type == ProgramTreeItemType.MastRung || _selectedApplicationItem.Type == ProgramTreeItemType.TaskFreePou || _selectedApplicationItem.Type == ProgramTreeItemType.EventPou ||
-                            _selectedApplicationItem.Type == ProgramTreeItemType.TaskFastPou || _selectedApplicationItem.Type == ProgramTreeItemType.TaskFastRung || _selectedApplicationItem.Type == ProgramTreeItemType.TaskFreeRung)
-                        {
-                            _selectedApplicationItem.PropertyChanged -= OnSelectedItemPropertyChanged;
-                        }
-
                         // Before modifying SelectedApplicationItem, check that SelectedPouController does not point a different node.
                         // If it is the case, reset it, otherwise the validation of the selected one will be cancelled.
                         if (_programController.SelectedPouController != null && value != null)
@@ -89,6 +83,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                                 }
                             }
                         }
+
+                        if (_selectedApplicationItem.Type == ProgramTreeItemType.MastRung || _selectedApplicationItem.Type == ProgramTreeItemType.TaskFreePou || _selectedApplicationItem.Type == ProgramTreeItemType.EventPou ||
+                            _selectedApplicationItem.Type == ProgramTreeItemType.TaskFastPou || _selectedApplicationItem.Type == ProgramTreeItemType.TaskFastRung || _selectedApplicationItem.Type == ProgramTreeItemType.TaskFreeRung)
+                        {
+                            _selectedApplicationItem.PropertyChanged -= OnSelectedItemPropertyChanged;
+                        }
                     }
 
                     _selectedApplicationItem = value;
@@ -109,7 +109,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                             UnselectPreviousDataConfigItem();
                         }
 
-                        if (_selectedApplicationItem.Type == ProgramTreeItemType.MastRung ||
+                        if (_selectedApplicationItem.Type == ProgramTreeItemType.MastPou ||
                             _selectedApplicationItem.Type == ProgramTreeItemType.TaskFreePou ||
                             _selectedApplicationItem.Type == ProgramTreeItemType.EventPou ||
                             _selectedApplicationItem.Type == ProgramTreeItemType.TaskFastPou)
