@@ -90,14 +90,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                   if (pouTreeItemViewModel != null)
                   {
                      e.Handled = true;
-                     MultiSelectEvent(sender, new MultiselectEventArgs(pouTreeItemViewModel, Keyboard.Modifiers == ModifierKeys.Shift));
+                     MultiSelectEvent?.Invoke(sender, new MultiselectEventArgs(pouTreeItemViewModel, Keyboard.Modifiers == ModifierKeys.Shift));
                   }
 
                   RungTreeItemViewModel rungTreeItemViewModel = treeViewItem.DataContext as RungTreeItemViewModel;
                   if (rungTreeItemViewModel != null)
                   {
                      e.Handled = true;
-                     MultiSelectEvent(sender, new MultiselectEventArgs(rungTreeItemViewModel, Keyboard.Modifiers == ModifierKeys.Shift));
+                     MultiSelectEvent?.Invoke(sender, new MultiselectEventArgs(rungTreeItemViewModel, Keyboard.Modifiers == ModifierKeys.Shift));
                   }
                }
                else
@@ -105,13 +105,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                   PouTreeItemViewModel pouTreeItemViewModel = treeViewItem.DataContext as PouTreeItemViewModel;
                   if (pouTreeItemViewModel != null)
                   {
-                     SingleSelectEvent(sender, new SingleSelectEventArgs(pouTreeItemViewModel));
+                     SingleSelectEvent?.Invoke(sender, new SingleSelectEventArgs(pouTreeItemViewModel));
                   }
 
                   RungTreeItemViewModel rungTreeItemViewModel = treeViewItem.DataContext as RungTreeItemViewModel;
                   if (rungTreeItemViewModel != null)
                   {
-                     SingleSelectEvent(sender, new SingleSelectEventArgs(rungTreeItemViewModel));
+                     SingleSelectEvent?.Invoke(sender, new SingleSelectEventArgs(rungTreeItemViewModel));
                   }
 
                }
@@ -138,9 +138,17 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
          ProgramTreeView programTreeView = dependencyObject as ProgramTreeView;
          if (programTreeView != null)
          {
-            programTreeView._treeViewModel.AddRootItems(programTreeView.TreeDataSource);
-            programTreeView.ItemsSource = programTreeView._treeViewModel.Items;
-            programTreeView.TreeDataSource.CollectionChanged += programTreeView.OnTreeDataSourceCollectionChanged;
+            var oldSource = dependencyPropertyChangedEventArgs.OldValue as ObservableCollection<ITreeNodeViewModel>;
+            if (oldSource != null)
+            {
+               oldSource.CollectionChanged -= programTreeView.OnTreeDataSourceCollectionChanged;
+            }
+            if (programTreeView.TreeDataSource != null)
+            {
+               programTreeView._treeViewModel.AddRootItems(programTreeView.TreeDataSource);
+               programTreeView.ItemsSource = programTreeView._treeViewModel.Items;
+               programTreeView.TreeDataSource.CollectionChanged += programTreeView.OnTreeDataSourceCollectionChanged;
+            }
          }
       }
 
