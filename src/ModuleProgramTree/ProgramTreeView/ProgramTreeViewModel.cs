@@ -75,6 +75,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                     _items.Insert(lastIndex + 1, treeNode);
                     if (treeNode.IsExpanded)
                     {
+                        this.PopulateChildren(treeNode);
                         foreach (var child in treeNode.Children)
                         {
                             if (child.IsExpanded && child.HasChildren)
