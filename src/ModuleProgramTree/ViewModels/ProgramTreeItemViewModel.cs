@@ -303,7 +303,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                 if (RenamingMode || IsThereAChildrenInEditMode())
                 {
                     // When we are renaming, we have to expand node. Without that, the editable textbox does not appear.
-                    IsExpanded = true;
+                    if (!_isExpanded)
+                    {
+                        _isExpanded = true;
+                        OnPropertyChanged("IsExpanded");
+                    }
                 }
                 OnPropertyChanged("RenamingMode");
             }
