@@ -37,7 +37,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     // For an address such as %MW10:X3 the split gives "%MW10" and "3", so index is
                     // 3; exactly two tokens are required, so an address holding the suffix twice
                     // gives no state.
-                    var stringToken = dataElementSr.Split(new string[] { ":X" }, StringSplitOptions.RemoveEmptyEntries);
+                    var stringToken = dataElementSr.ToUpperInvariant().Split(new string[] { ":X" }, StringSplitOptions.RemoveEmptyEntries);
                     int index;
                     if (stringToken.Length == 2 && int.TryParse(stringToken[1], out index) && value != null)
                     {

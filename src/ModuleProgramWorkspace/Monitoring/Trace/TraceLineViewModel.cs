@@ -240,7 +240,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 }
                 else if (this._isBitExtraction)
                 {
-                    var expressionContent = this._watchListItemViewModel.Expression.Split(new[] { ":X" }, StringSplitOptions.RemoveEmptyEntries);
+                    var expressionContent = this._watchListItemViewModel.Expression.ToUpperInvariant().Split(new[] { ":X" }, StringSplitOptions.RemoveEmptyEntries);
                     if (expressionContent.Length == 2)
                     {
                         int index;

@@ -331,7 +331,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                             if (int.TryParse(inWatchList.GetRuntimeValue(), NumberStyles.Integer, CultureInfo.InvariantCulture, out value))
                             {
                                 int index;
-                                string[] bitExtraction = BasedLadderElementViewModel.Descriptor.Split(new[] { ":X" }, StringSplitOptions.RemoveEmptyEntries);
+                                string[] bitExtraction = BasedLadderElementViewModel.Descriptor.ToUpperInvariant().Split(new[] { ":X" }, StringSplitOptions.RemoveEmptyEntries);
                                 if (bitExtraction.Length != 2 || !int.TryParse(bitExtraction[1], out index))
                                 {
                                     throw new InvalidOperationException("Cannot get bit extraction index");
