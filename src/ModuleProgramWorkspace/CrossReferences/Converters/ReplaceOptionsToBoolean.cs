@@ -41,7 +41,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         /// <param name="targetType">The type of the radio Button</param>
         /// <param name="parameter">The parameter</param>
         /// <param name="culture">The current culture</param>
-        /// <returns>The replace option when the radio button is checked, otherwise null</returns>
+        /// <returns>The replace option when the radio button is checked, otherwise Binding.DoNothing</returns>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (value is bool && parameter != null)
@@ -53,7 +53,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     return replaceOption;
                 }
             }
-            return null;
+            return Binding.DoNothing;
         }
     }
 }
