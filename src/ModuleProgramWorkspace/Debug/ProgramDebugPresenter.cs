@@ -213,7 +213,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         private static bool IsAWarning(object o)
         {
             var messageViewModel = o as DebugMessageViewModel;
-            return messageViewModel != null && (messageViewModel.MessageBase.Level != MessageLevel.Error && messageViewModel.MessageBase.Level != MessageLevel.SimulationError);
+            return messageViewModel != null && (messageViewModel.MessageBase.Level != MessageLevel.Error && messageViewModel.MessageBase.Level != MessageLevel.SimulationError && messageViewModel.MessageBase.Level != MessageLevel.Message);
         }
 
         #endregion
