@@ -126,7 +126,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
 			// Only an IL/ladder controller has its tool reset to selection; other POU controllers
 			// are left as they are.
-			var ilLadderController = _presenter.SelectedPouController as IlLadderController;
+			var ilLadderController = _presenter?.SelectedPouController as IlLadderController;
 			if (ilLadderController != null)
 			{
 				ilLadderController.SelectedTool = ProgramElementTypes.Selection;
@@ -147,7 +147,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 			// The preview is ended with apply before the commit. The hover flag is cleared last,
 			// so the next drag starts from a fresh enter.
 			_dragAndDropService.EndPreviewDropConfiguration(true);
-			Guid rungId = FindRungId(_presenter, _elementViewModel.Entity);
+			Guid rungId = FindRungId(_presenter, _elementViewModel?.Entity);
 			_dragAndDropService.CommitDropConfiguration(rungId);
 			_isOverControl = false;
 		}

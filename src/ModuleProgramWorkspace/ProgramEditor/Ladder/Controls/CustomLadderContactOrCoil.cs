@@ -69,8 +69,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         protected override void OnUnloaded(object sender, RoutedEventArgs e)
         {
             base.OnUnloaded(sender, e);
-            _presenter.PropertyChanged -= OnPresenterPropertyChanged;
-            UnsubscribeSelectedPouControllerHandlers(_presenter.SelectedPouController);
+            if (_presenter != null)
+            {
+                _presenter.PropertyChanged -= OnPresenterPropertyChanged;
+                UnsubscribeSelectedPouControllerHandlers(_presenter.SelectedPouController);
+            }
             MouseDoubleClick -= OnDoubleClick;
             _timer.Elapsed -= TimerOnElapsed;
             _timer.Dispose();
@@ -185,8 +188,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         protected override void OnLoaded(object sender, RoutedEventArgs e)
         {
             base.OnLoaded(sender, e);
-            _presenter.PropertyChanged += OnPresenterPropertyChanged;
-            SubscribeSelectedPouControllerHandlers(_presenter.SelectedPouController);
+            if (_presenter != null)
+            {
+                _presenter.PropertyChanged += OnPresenterPropertyChanged;
+                SubscribeSelectedPouControllerHandlers(_presenter.SelectedPouController);
+            }
             MouseDoubleClick += OnDoubleClick;
             // 50 ms grace period before the adorner is removed after the mouse leaves. The timer
             // repeats by default, but the handler stops it after the first tick.
