@@ -90,6 +90,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     value = BitConverter.ToInt32(BitConverter.GetBytes(System.Convert.ToInt32(value, culture)), 0);
                 }
             }
+            else if ((value is short) || string.Equals(typeInfo, "short"))
+            {
+                RealTargetType = typeof(short);
+            }
             return baseInfo + ValueTobaseNumberHelper.ConvertFromInt16(value.ToString(), baseNumber);
         }
 
