@@ -30,16 +30,24 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             var cpuBehaviorConfig =
                 Automation.SoMachineBasic.Entities.SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration
                     .CpuBehavior;
-            cpuBehaviorConfig.PropertyChanged += (s, e) =>
-                                                                   {
-                                                                       if (e.PropertyName == "MaintainOnFallback")
-                                                                       {
-                                                                          UpdateFallbackColumnTitle();
-                                                                       }
-                                                                   };
+            Loaded += (s, e) =>
+                          {
+                              cpuBehaviorConfig.PropertyChanged -= OnCpuBehaviorPropertyChanged;
+                              cpuBehaviorConfig.PropertyChanged += OnCpuBehaviorPropertyChanged;
+                              UpdateFallbackColumnTitle();
+                          };
+            Unloaded += (s, e) => cpuBehaviorConfig.PropertyChanged -= OnCpuBehaviorPropertyChanged;
             
             UpdateFallbackColumnTitle(); 
             
+        }
+
+        private void OnCpuBehaviorPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "MaintainOnFallback")
+            {
+               UpdateFallbackColumnTitle();
+            }
         }
 
         private void UpdateFallbackColumnTitle()
