@@ -1,8 +1,8 @@
 /*
  * Code-behind for the input-register mapping grid. It shares the column sizing and edit triggers
  * of the holding-register grid, and it also keeps the fallback column's title in step with the
- * project's CPU behavior. That title is set once at construction and again whenever
- * MaintainOnFallback changes. A context-menu handler binds the menu to the grid's presenter and
+ * project's CPU behavior. That title is set at construction and on each load, and, while loaded,
+ * again whenever MaintainOnFallback changes. A context-menu handler binds the menu to the grid's presenter and
  * copies the content of a right-clicked address or symbol cell into its search text.
  */
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -12,6 +12,7 @@ using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspac
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
@@ -40,13 +41,20 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 			CpuBehaviorConfiguration cpuBehaviorConfiguration = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior;
 			// The handler ignores every other property change on the CPU behavior configuration,
 			// so only the maintain-on-fallback switch retitles the column.
-			cpuBehaviorConfiguration.PropertyChanged += (s, e) =>
+			PropertyChangedEventHandler cpuBehaviorChangedHandler = (s, e) =>
 			{
 				if ( e.PropertyName == "MaintainOnFallback" )
 				{
 					this.UpdateFallbackColumnTitle();
 				}
 			};
+			this.Loaded += (s, e) =>
+			{
+				cpuBehaviorConfiguration.PropertyChanged -= cpuBehaviorChangedHandler;
+				cpuBehaviorConfiguration.PropertyChanged += cpuBehaviorChangedHandler;
+				this.UpdateFallbackColumnTitle();
+			};
+			this.Unloaded += (s, e) => cpuBehaviorConfiguration.PropertyChanged -= cpuBehaviorChangedHandler;
 			// Sets the title from the current setting, because the handler above runs only on
 			// later changes.
 			this.UpdateFallbackColumnTitle();
