@@ -1,8 +1,8 @@
 /*
  * Shows the output assemblies in an Xceed grid that enters edit mode only on the edit command or a
  * click on the current cell. The title of the fallback column follows the project's CPU fallback
- * setting. The constructor listens for changes to that setting and also sets the title once, so
- * the first display is already correct. Right-clicking a cell walks up to its DataCell, and for
+ * setting. While loaded it listens for changes to that setting, and it sets the title at
+ * construction and on each load, so the first display is already correct. Right-clicking a cell walks up to its DataCell, and for
  * address or symbol cells it copies the cell text into the presenter's SearchText.
  */
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Mapping.NetworkObjects
@@ -36,13 +36,20 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             this.dataGrid.EditTriggers = EditTriggers.BeginEditCommand | EditTriggers.ClickOnCurrentCell;
 
             var cpuBehavior = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior;
-            cpuBehavior.PropertyChanged += (s, e) =>
+            System.ComponentModel.PropertyChangedEventHandler cpuBehaviorHandler = (s, e) =>
             {
                 if (e.PropertyName == "MaintainOnFallback")
                 {
                     UpdateFallbackColumnTitle();
                 }
             };
+            this.Loaded += (s, e) =>
+            {
+                cpuBehavior.PropertyChanged -= cpuBehaviorHandler;
+                cpuBehavior.PropertyChanged += cpuBehaviorHandler;
+                UpdateFallbackColumnTitle();
+            };
+            this.Unloaded += (s, e) => cpuBehavior.PropertyChanged -= cpuBehaviorHandler;
             // Sets the title for the current value, because the handler above only reacts to later
             // changes.
             UpdateFallbackColumnTitle();
