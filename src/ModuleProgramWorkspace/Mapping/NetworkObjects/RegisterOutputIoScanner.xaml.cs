@@ -26,11 +26,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             CpuBehaviorConfiguration cpuBehaviorConfiguration =
                 SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior;
 
-            cpuBehaviorConfiguration.PropertyChanged +=
-                (s, e) =>
+            Loaded += (s, e) =>
                 {
-                    if (e.PropertyName == "MaintainOnFallback") UpdateFallbackColumnTitle();
+                    cpuBehaviorConfiguration.PropertyChanged -= OnCpuBehaviorPropertyChanged;
+                    cpuBehaviorConfiguration.PropertyChanged += OnCpuBehaviorPropertyChanged;
+                    UpdateFallbackColumnTitle();
                 };
+            Unloaded += (s, e) => cpuBehaviorConfiguration.PropertyChanged -= OnCpuBehaviorPropertyChanged;
 
             UpdateFallbackColumnTitle();
         }
@@ -40,6 +42,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         private void UpdateFallbackColumnTitle()
         {
             dataGrid.Columns["FallbackValue"].Title = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.CpuBehavior.MaintainOnFallback ? LocalizationResources.headerMaintainValue : LocalizationResources.headerNetworkObjectFallBack;
+        }
+
+        private void OnCpuBehaviorPropertyChanged(object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "MaintainOnFallback") UpdateFallbackColumnTitle();
         }
 
         private void OnContextMenuOpening(object sender, global::System.Windows.Controls.ContextMenuEventArgs e)
