@@ -156,16 +156,16 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     var keyValuePair = textBox.Text.Split ( '_' );
                     if ( keyValuePair.Length > 2 )
                     {
+                        var start = 0;
                         foreach ( var cell in keyValuePair )
                         {
-                            if ( cell.Length == indexOfClickedChar ||
-                                 cell.Length == ( indexOfClickedChar + 1 ) )
+                            if ( indexOfClickedChar >= start &&
+                                 indexOfClickedChar <= ( start + cell.Length ) )
                             {
-                                textBox.Text.Split ( '_', ' ', '-' );
+                                textBox.Select ( start, cell.Length );
+                                break;
                             }
-                            textBox.Select ( 0,
-                                             ( textBox.GetLineLength ( 0 ) / 2 )
-                                           );
+                            start += cell.Length + 1;
                         }
                     }
                     else if ( keyValuePair.Length == 2 )
