@@ -219,8 +219,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 }
 
                 this._metadataChartItems.Clear();
-                this._metadataChartItems.Add(new BarChartItemViewModel { BackgroundColor = ProgramLinesAvailableColor, Percentage = (base.MetadataAvailable / base.Metadata) * 100 });
-                this._metadataChartItems.Add(new BarChartItemViewModel { BackgroundColor = ProgramLinesUsedColor, Percentage = (base.MetadataUsed / base.Metadata) * 100 });
+                if (base.Metadata > 0)
+                {
+                    this._metadataChartItems.Add(new BarChartItemViewModel { BackgroundColor = ProgramLinesAvailableColor, Percentage = (base.MetadataAvailable / base.Metadata) * 100 });
+                    this._metadataChartItems.Add(new BarChartItemViewModel { BackgroundColor = ProgramLinesUsedColor, Percentage = (base.MetadataUsed / base.Metadata) * 100 });
+                }
 
                 this.LastInitializeDateTime = DateTime.Now;
             }
