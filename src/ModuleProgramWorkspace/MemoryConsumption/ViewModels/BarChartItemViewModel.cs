@@ -63,7 +63,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         }
         public BarChartItemViewModel(double percentage, Brush backgroundColor)
         {
-            _percentage = percentage;
+            Percentage = percentage;
             _backgroundColor = backgroundColor;
         }
         #endregion
