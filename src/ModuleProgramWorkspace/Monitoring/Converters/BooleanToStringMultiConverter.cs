@@ -29,6 +29,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
+            _isBitExtraction = false;
             if (values != null && values.Length > 1 && values[0] != null)
             {
                 if(values[0] is bool)
