@@ -125,7 +125,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 {
                     Converter = _comaToDotConverter,
                     ValidatesOnExceptions = true,
-                    Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.Default : BindingMode.TwoWay,
+                    Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.OneWay : BindingMode.TwoWay,
                 };
                 decimalTbk.SetBinding(Controls.EditableTextBlock.TextProperty, binding);
             }
@@ -135,7 +135,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 {
                     Converter = _analogIoValueToBaseNumberConverter,
                     ConverterParameter = 16,
-                    Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.Default : BindingMode.TwoWay,
+                    Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.OneWay : BindingMode.TwoWay,
                 };
                 hexaTbk.SetBinding(Controls.EditableTextBlock.TextProperty, binding);
             }
@@ -145,7 +145,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 {
                     Converter = _analogIoValueToBaseNumberConverter,
                     ConverterParameter = 2,
-                    Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.Default : BindingMode.TwoWay,
+                    Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.OneWay : BindingMode.TwoWay,
                 };
                 binaryTbk.SetBinding(Controls.EditableTextBlock.TextProperty, binding);
             }
@@ -155,7 +155,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 {
                     Converter = _decimalToAsciiConverter,
                     ConverterParameter = 8,
-                    Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.Default : BindingMode.TwoWay,
+                    Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.OneWay : BindingMode.TwoWay,
                 };
                 asciiTbk.SetBinding(Controls.EditableTextBlock.TextProperty, binding);
             }
@@ -174,7 +174,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     {
                         Converter = _enumToStringValueConverter,
                         ConverterParameter = EnumerationValues[0].GetType(),
-                        Mode = BindingMode.TwoWay
+                        Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.OneWay : BindingMode.TwoWay
                     };
                     enumerationCmb.SetBinding(Controls.EditableComboBox.TextProperty, bindingComboBox);
                 }
@@ -185,9 +185,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 {
                     Converter = _booleanToNumericMultiConverter,
                     ValidatesOnExceptions = true,
-                    Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.Default : BindingMode.TwoWay,
+                    Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.OneWay : BindingMode.TwoWay,
                 };
-                var valueBinding = new Binding(ValueName) { Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.Default : BindingMode.TwoWay };
+                var valueBinding = new Binding(ValueName) { Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.OneWay : BindingMode.TwoWay };
                 multyBindition.Bindings.Add(valueBinding);
                 multyBindition.Bindings.Add(new Binding("Expression"));
                 numericBoolTbk.SetBinding(Controls.EditableTextBlock.TextProperty, multyBindition);
@@ -197,9 +197,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 var multyBindition = new MultiBinding()
                 {
                     Converter = _booleanToStringMultiConverter,
-                    Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.Default : BindingMode.TwoWay,
+                    Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.OneWay : BindingMode.TwoWay,
                 };
-                var valueBinding = new Binding(ValueName) { Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.Default : BindingMode.TwoWay };
+                var valueBinding = new Binding(ValueName) { Mode = string.IsNullOrEmpty(ValueName) ? BindingMode.OneWay : BindingMode.TwoWay };
                 multyBindition.Bindings.Add(valueBinding);
                 multyBindition.Bindings.Add(new Binding("Expression"));
                 stringBoolTbk.SetBinding(Controls.EditableTextBlock.TextProperty, multyBindition);
