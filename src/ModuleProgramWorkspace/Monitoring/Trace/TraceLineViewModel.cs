@@ -222,7 +222,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
                     for (int i = 1; i < properties.Length; i++)
                     {
-                        outValue = outValue.GetType().GetProperty(properties[i]).GetValue(outValue, null);
+                        PropertyInfo partInfo = outValue == null ? null : outValue.GetType().GetProperty(properties[i]);
+                        outValue = partInfo == null ? null : partInfo.GetValue(outValue, null);
                     }
                 }
             }
