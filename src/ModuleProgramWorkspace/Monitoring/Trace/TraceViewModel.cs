@@ -747,7 +747,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                             return  string.Format(Common.CommonResources.LocalizationResources.CsvInvalidExtension, ReportExtention);
                         }
 
-                        if (Path.Combine(_exportTraceDatasDirectory, Path.GetFileNameWithoutExtension(_exportTraceDatasFileName)  + ReportExtention).Length >= FileHelper.MaxFilepath)
+                        if (!string.IsNullOrEmpty(_exportTraceDatasDirectory) && Path.Combine(_exportTraceDatasDirectory, Path.GetFileNameWithoutExtension(_exportTraceDatasFileName)  + ReportExtention).Length >= FileHelper.MaxFilepath)
                         {
                             return string.Format(Common.CommonResources.LocalizationResources.CsvTooLongFilepath, FileHelper.MaxFilepath);
                         }
