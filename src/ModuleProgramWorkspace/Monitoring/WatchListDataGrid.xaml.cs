@@ -59,14 +59,21 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
+            Unsubscribe();
             Subscribe();
             Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(UpdateAnimationTableObjects));
         }
 
         private void OnUnloaded(object sender, RoutedEventArgs e)
         {
-            Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(UpdateAnimationTableObjects));
-            Unsubscribe();
+            Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() =>
+            {
+                UpdateAnimationTableObjects();
+                if (!IsLoaded)
+                {
+                    Unsubscribe();
+                }
+            }));
         }
 
         private void ForceComboBoxSelectionChanged(object sender, SelectionChangedEventArgs e)
