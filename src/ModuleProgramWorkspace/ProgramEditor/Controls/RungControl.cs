@@ -1325,14 +1325,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
 		/// <summary>
 		/// Replaces the whole collection with one default height per instruction, so bindings
-		/// receive a new instance. Example: 4 lines give four equal heights. A null or empty
-		/// instruction collection leaves the existing sizes untouched.
+		/// receive a new instance. Example: 4 lines give four equal heights. A null instruction
+		/// collection leaves the existing sizes untouched.
 		/// </summary>
 		private void SynchronizeItemSizes()
 		{
 			var collection = new ObservableCollection<double>();
 
-			if (_instructionsCollection == null || _instructionsCollection.Count == 0)
+			if (_instructionsCollection == null)
 			{
 				return;
 			}
