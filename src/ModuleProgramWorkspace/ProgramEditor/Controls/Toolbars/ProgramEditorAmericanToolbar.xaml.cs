@@ -22,6 +22,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         private IlLadderController _ilLadderController;
 
+        private Adorner _toolTipAdorner;
+
         #endregion
 
         #region "Properties"
@@ -104,6 +106,16 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         private void OnLoaded(object sender, RoutedEventArgs routedEventArgs)
         {
+            if (_toolTipAdorner != null)
+            {
+                AdornerLayer oldAdornerLayer = AdornerLayer.GetAdornerLayer(_toolTipAdorner.AdornedElement);
+                if (oldAdornerLayer != null)
+                {
+                    oldAdornerLayer.Remove(_toolTipAdorner);
+                }
+                _toolTipAdorner = null;
+            }
+
             var pou = TreeHelper.FindVisualAncestor<PouView>(this);
             AdornerLayer adornerLayer = AdornerLayer.GetAdornerLayer(pou);
 
@@ -111,7 +123,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             UserControl userControl = new UserControl();
             userControl.Content = dataTemplate.LoadContent();
             
-            adornerLayer.Add(new AdornerContainer(pou, userControl));
+            _toolTipAdorner = new AdornerContainer(pou, userControl);
+            adornerLayer.Add(_toolTipAdorner);
         }
 
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
