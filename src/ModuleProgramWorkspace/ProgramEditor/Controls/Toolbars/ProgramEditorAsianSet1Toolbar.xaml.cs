@@ -19,6 +19,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     public partial class ProgramEditorAsianSet1Toolbar : UserControl, IProgramEditorToolbar
     {
         private IlLadderController _ilLadderController;
+        private AdornerLayer _adornerLayer;
+        private AdornerContainer _adornerContainer;
 
         public IlLadderController IlLadderController
         {
@@ -68,12 +70,20 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         private void OnLoaded(object sender, RoutedEventArgs routedEventArgs)
         {
+            if (_adornerLayer != null && _adornerContainer != null)
+            {
+                _adornerLayer.Remove(_adornerContainer);
+                _adornerLayer = null;
+                _adornerContainer = null;
+            }
             PouView view = TreeHelper.FindVisualAncestor<PouView>(this);
             AdornerLayer layer = AdornerLayer.GetAdornerLayer(view);
             var template = (DataTemplate)FindResource("AsianSet1ToolBarToolTipTemplate");
 
             UserControl adorner = new UserControl { Content = template.LoadContent() };
-            layer.Add(new AdornerContainer(view, adorner));
+            _adornerContainer = new AdornerContainer(view, adorner);
+            layer.Add(_adornerContainer);
+            _adornerLayer = layer;
         }
 
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
