@@ -12,6 +12,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     public partial class ProgramEditorAsianSet2Toolbar : IProgramEditorToolbar
     {
         private IlLadderController _ilLadderController;
+        private AdornerLayer _toolTipAdornerLayer;
+        private Adorner _toolTipAdorner;
 
         public IlLadderController IlLadderController
         {
@@ -81,7 +83,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             AdornerLayer adornerLayer = AdornerLayer.GetAdornerLayer(pouView);
             var dataTemplate = (DataTemplate)FindResource("AsianSet2ToolBarToolTipTemplate");
             var uc = new UserControl { Content = dataTemplate.LoadContent() };
-            adornerLayer.Add(new AdornerContainer(pouView, uc));
+            if (_toolTipAdornerLayer != null && _toolTipAdorner != null)
+            {
+                _toolTipAdornerLayer.Remove(_toolTipAdorner);
+            }
+
+            _toolTipAdorner = new AdornerContainer(pouView, uc);
+            _toolTipAdornerLayer = adornerLayer;
+            adornerLayer.Add(_toolTipAdorner);
         }
 
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
