@@ -18,6 +18,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     {
         private IlLadderController _ilLadderController;
 
+        private Adorner _toolTipAdorner;
+
+        private AdornerLayer _toolTipAdornerLayer;
+
         public IlLadderController IlLadderController
         {
             get { return _ilLadderController; }
@@ -63,6 +67,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         private void OnLoaded(object sender, RoutedEventArgs routedEventArgs)
         {
+            if (this._toolTipAdorner != null && this._toolTipAdornerLayer != null)
+            {
+                this._toolTipAdornerLayer.Remove(this._toolTipAdorner);
+            }
+
             var pouView = TreeHelper.FindVisualAncestor<PouView>(this);
 
             var parentView = AdornerLayer.GetAdornerLayer(pouView);
@@ -71,7 +80,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             {
                 Content = template.LoadContent()
             };
-            parentView.Add(new AdornerContainer(pouView, toolTipContentControl));
+            this._toolTipAdorner = new AdornerContainer(pouView, toolTipContentControl);
+            this._toolTipAdornerLayer = parentView;
+            parentView.Add(this._toolTipAdorner);
         }
 
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
