@@ -34,6 +34,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
 		#region Fields
 		private IlLadderController _ilLadderController;
+		private System.Windows.Documents.AdornerLayer _toolTipAdornerLayer;
+		private DevExpress.Xpf.Core.AdornerContainer _toolTipAdorner;
 		#endregion
 
 		public ProgramEditorToolbar()
@@ -54,7 +56,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
 			var content = new UserControl { Content = template.LoadContent() };
 
-			adornerLayer.Add(new DevExpress.Xpf.Core.AdornerContainer(pouView, content));
+			if (_toolTipAdorner != null && _toolTipAdornerLayer != null)
+			{
+				_toolTipAdornerLayer.Remove(_toolTipAdorner);
+			}
+
+			_toolTipAdorner = new DevExpress.Xpf.Core.AdornerContainer(pouView, content);
+			_toolTipAdornerLayer = adornerLayer;
+			adornerLayer.Add(_toolTipAdorner);
 		}
 
 		private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
