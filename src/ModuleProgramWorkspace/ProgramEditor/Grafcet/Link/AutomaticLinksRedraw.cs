@@ -17,6 +17,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         private readonly GrafcetPresenter _grafcetPresenter;
         private readonly HashSet<Northwoods.GoXam.Link> _linksToInvalidate;
         private readonly List<Guid> _grafcetElements;
+        private readonly HashSet<GrafcetNodeViewModel> _subscribedNodes = new HashSet<GrafcetNodeViewModel>();
 
         public AutomaticLinksRedraw(IGrafcetEditorView grafcetditor, GrafcetPresenter grafcetPresenter)
         {
@@ -219,7 +220,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         {
             if (e.Action == NotifyCollectionChangedAction.Reset)
             {
-                foreach (var grafcetNodeViewModel in _grafcetPresenter.Nodes)
+                foreach (var grafcetNodeViewModel in _subscribedNodes.ToList())
                 {
                     UnsubscribeNodeViewModel(grafcetNodeViewModel);
                 }
@@ -276,10 +277,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         {
             if (e.Action == NotifyCollectionChangedAction.Reset)
             {
-                foreach (var link in _grafcetPresenter.RealLinks)
-                {
-                    RemoveLink(_grafcetditor.GetLinkByViewModel(link));
-                }
+                _linksToInvalidate.Clear();
             }
             else if (e.OldItems != null)
             {
@@ -310,6 +308,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             if (grafcetNodeViewModel != null)
             {
                 grafcetNodeViewModel.PropertyChanged += OnGrafcetNodeViewModelOnPropertyChanged;
+                _subscribedNodes.Add(grafcetNodeViewModel);
             }
         }
 
@@ -318,6 +317,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             if (grafcetNodeViewModel != null)
             {
                 grafcetNodeViewModel.PropertyChanged -= OnGrafcetNodeViewModelOnPropertyChanged;
+                _subscribedNodes.Remove(grafcetNodeViewModel);
             }
         }
 
