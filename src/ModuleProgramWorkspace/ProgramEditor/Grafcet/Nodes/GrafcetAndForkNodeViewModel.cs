@@ -71,9 +71,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         /// </summary>
         private void RemoveAllLinks()
         {
-            foreach (IGrafcetElement child in GrafcetElement.To)
+            foreach (GrafcetPortViewModel port in GrafcetOutputPortViewModel.ToList())
             {
-                RemoveLink(child);
+                _grafcetActions.RemoveLink(port);
+                GrafcetOutputPortViewModel.Remove(port);
             }
         }
 
