@@ -270,6 +270,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
 
         private void OnLoaded(object sender, System.Windows.RoutedEventArgs ev) {
+            if (_viewModel != null) {
+                _viewModel.PropertyChanged -= OnViewModelPropertyChanged;
+                _viewModel.PropertyChanged += OnViewModelPropertyChanged;
+            }
             if (_rungController == null) {
                 var rungControl = JaldeMex.CustomerSoftware.Pace.ShellToolkit.Helpers.TreeHelper.FindVisualAncestor<JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Controls.RungControl>(this);
                 if (rungControl != null) {
@@ -298,7 +302,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 _rungController.InstructionsChanged -= OnInstructionsChanged;
                 _rungController = null;
             }
-            _viewModel.PropertyChanged -= OnViewModelPropertyChanged;
+            if (_viewModel != null) {
+                _viewModel.PropertyChanged -= OnViewModelPropertyChanged;
+            }
         }
 
         private void OnInsertAboveMouseEnter(Object sender, System.Windows.Input.MouseEventArgs e) {
