@@ -4,8 +4,8 @@
  * POU controller, then to that controller's selected rung. Each "...Changing" notification
  * unsubscribes the outgoing object, and the matching final notification subscribes the new one.
  * Every rung subscribe or unsubscribe calls ManageSynchronization, which hides the adorner and
- * reattaches the mouse handlers according to IsSynchronized. A double-click asks the presenter to
- * show the element's address.
+ * detaches the mouse handlers; a subscribe reattaches them when the rung IsSynchronized. A
+ * double-click asks the presenter to show the element's address.
  */
 using System.Windows;
 using System.Windows.Documents;
@@ -151,15 +151,15 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         }
 
         /// <summary>
-        /// ManageSynchronization runs with the outgoing rung. Hover handlers are reattached if that
-        /// rung reports IsSynchronized, until the next rung is subscribed.
+        /// ManageSynchronization runs without a rung, so hover handlers stay detached until the
+        /// next rung is subscribed.
         /// </summary>
         private void UnsubscribeRungControllerHandlers(RungController rungController)
         {
             if (rungController != null)
             {
                 rungController.PropertyChanged -= OnSelectedRungPropertyChanged;
-                ManageSynchronization(rungController);
+                ManageSynchronization(null);
             }
         }
         private void SubscribeRungControllerHandlers(RungController rungController)
@@ -284,7 +284,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             _adorner.MouseEnter -= AdornerOnMouseEnter;
             _adorner.MouseLeave -= AdornerOnMouseLeave;
 
-            if (rungController.IsSynchronized)
+            if (rungController != null && rungController.IsSynchronized)
             {
                 MouseEnter += OnMouseEnter;
                 MouseLeave += OnMouseLeave;
