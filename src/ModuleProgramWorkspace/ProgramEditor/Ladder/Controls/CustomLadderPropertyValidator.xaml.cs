@@ -6,7 +6,8 @@
  * OnApplyTemplate, and the property callbacks do nothing until then because they check those
  * fields for null. While editing with ShowSuggestions on, typing, arrow keys or a middle click
  * copy the box text into FutureText. They then open a popup listing Suggestions, or a "no
- * suggestion" popup when the list is empty. Picking an item writes it to Text and ends editing.
+ * suggestion" popup when the list is empty. Picking an item puts it in the box and ends editing,
+ * which commits it to Text.
  */
 using System.Configuration;
 using System.Linq;
@@ -56,8 +57,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         #region Text
 
         /// <summary>
-        /// The committed value. ExitEditionMode writes it from the text box, a picked suggestion
-        /// writes it directly, and EnterEditionMode copies it back into the box.
+        /// The committed value. ExitEditionMode writes it from the text box, which a picked
+        /// suggestion fills first, and EnterEditionMode copies it back into the box.
         /// </summary>
         public string Text
         {
@@ -682,23 +683,23 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         }
 
         /// <summary>
-        /// A click in the list writes the selected item to Text before edit mode ends. With nothing
-        /// selected, it only ends edit mode. Marking the event handled stops the click from
-        /// bubbling further.
+        /// A click in the list puts the selected item in the box before edit mode ends, which
+        /// commits it to Text. With nothing selected, it only ends edit mode. Marking the event
+        /// handled stops the click from bubbling further.
         /// </summary>
         private void OnSuggestionsListMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             if (_suggestionsList.SelectedItem != null)
             {
-                Text = _suggestionsList.SelectedItem.ToString();
+                _tbx.Text = _suggestionsList.SelectedItem.ToString();
             }
             EditionMode = false;
             e.Handled = true;
         }
 
         /// <summary>
-        /// Return writes the selection to Text and ends editing. Escape, Back and Delete only end
-        /// editing. Other keys are left to the ListBox for navigation.
+        /// Return puts the selection in the box and ends editing, which commits it to Text.
+        /// Escape, Back and Delete only end editing. Other keys are left to the ListBox for navigation.
         /// </summary>
         private void OnSuggestionsListPreviewKeyDown(object sender, KeyEventArgs e)
         {
@@ -706,7 +707,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             {
                 if (_suggestionsList.SelectedItem != null)
                 {
-                    Text = _suggestionsList.SelectedItem.ToString();
+                    _tbx.Text = _suggestionsList.SelectedItem.ToString();
                 }
                 EditionMode = false;
             }
