@@ -45,9 +45,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 }
 
                 // Create the editor for the selected function block
+                RemoveExistingFunctionBlockViews();
                 if (BaseObject is IFunctionBlock)
                 {
-                    RemoveExistingFunctionBlockViews();
 					AddFunctionBlockView(BaseObject as IFunctionBlock);
                 }
             }
@@ -72,7 +72,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 matchCount = factory.GetMatch(functionBlock as BasePlcObject);
                 if (matchCount >= 0)
                 {
-                    bestFactories.Add(matchCount, factory);
+                    bestFactories[matchCount] = factory;
                 }
             }
             if (bestFactories.Count > 0)
