@@ -50,7 +50,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport.Cont
             //indicate function block change  
             if (e.Property.Name == "BaseObject")
             {
-                if(BaseObject == null)
+                if(!(BaseObject is IFunctionBlock))
                 {
                     RemoveExistingFunctionBlockViews();
                     return;
@@ -86,7 +86,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport.Cont
                 matchFactor = factory.GetMatch(functionBlock as Entities.BasePlcObject);
                 if (matchFactor >= 0)
                 {
-                    factories.Add(matchFactor, factory);
+                    factories[matchFactor] = factory;
                 }
             }   
                 
