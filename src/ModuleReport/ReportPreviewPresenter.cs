@@ -345,8 +345,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
             }
          }
          catch (NullReferenceException) { }
-         catch (IOException) { } //File cannot be saved (probably still open)
-         catch (Exception) { }
+         catch (Exception) //File cannot be saved (probably still open)
+         {
+            MessageDialogBox.ShowDialog(LocalizationResources.ImpossibleSaveFileTitle,
+                LocalizationResources.ImpossibleSaveFileMessage);
+         }
       }
 
       private void PrintExecute()
