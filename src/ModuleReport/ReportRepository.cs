@@ -92,7 +92,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
                     diagramArea.Union(l.Bounds);
                 }
 
-                diagramArea.Offset(-50, -25);
                 diagramArea.Inflate(50, 25);
                 grafcetFb.Panel.FixedBounds = diagramArea;
                 grafcetFb.Width = diagramArea.Width;
@@ -111,6 +110,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
 			{
 				AsyncHelper.DoEvents();
 			}
+			grafcetFb.LayoutCompleted -= OnLayoutCompleted;
 			//Reset flag for other graphcet diagram data
 			_isLayoutCompleted = false;
 
