@@ -28,25 +28,22 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 	{
 		private void AddGrafcetStepPouNode(StepPouController stepPouController, ITreeNodeViewModel parentNode, bool registerRungsChanged = true)
 		{
-			IlLadderPouTreeItemViewModel pouNode;
-
-			pouNode = new IlLadderPouTreeItemViewModel(parentNode, stepPouController, !base.ApplicationContext.IsConnected);
-			PouTreeItemViewModel[] array = (from c in parentNode.Children.OfType<PouTreeItemViewModel>() 
+			IlLadderPouTreeItemViewModel pouNode = new IlLadderPouTreeItemViewModel(parentNode, stepPouController, !base.ApplicationContext.IsConnected);
+			PouTreeItemViewModel[] sortedPouNodes = (from c in parentNode.Children.OfType<PouTreeItemViewModel>() 
 			orderby c.Pou.PouIndex
-			select c).ToArray<PouTreeItemViewModel>();
-			int num = 0;
-			int num2;
-			for (num2 = 0; num2 < array.Count<PouTreeItemViewModel>(); num2++)
+			select c).ToArray();
+			int insertIndex = 0;
+			for (int i = 0; i < sortedPouNodes.Length; i++)
 			{
-				if (array[num2].Pou.PouIndex > stepPouController.Pou.PouIndex && stepPouController.Pou.PouIndex > 0)
+				if (sortedPouNodes[i].Pou.PouIndex > stepPouController.Pou.PouIndex && stepPouController.Pou.PouIndex > 0)
 				{
 					break;
 				}
 
-				num++;
+				insertIndex++;
 			}
 
-			parentNode.Children.Insert(num, pouNode);
+			parentNode.Children.Insert(insertIndex, pouNode);
 			int rungIdx = 0;
 			foreach (RungController rung in stepPouController.Rungs)
 			{
@@ -72,11 +69,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 				if (!stepPouController.IsTransitionPou)
 				{
 					this.AddGrafcetStepPouNode(stepPouController, grafcetParentNode, true);
-					this.OrderGrafcetNodeStep((GrafcetStepPou)(object)stepPouController.Pou);
+					this.OrderGrafcetNodeStep((GrafcetStepPou)stepPouController.Pou);
 				}
 				else
 				{
-					this.AddGrafcetTransition((TransitionPouController)(object)stepPouController, grafcetParentNode, true);
+					this.AddGrafcetTransition((TransitionPouController)stepPouController, grafcetParentNode, true);
 				}
 			}
 
@@ -88,21 +85,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 			ITreeNodeViewModel grafcetTransitionFolderNode = parentNode.Children.Single((ITreeNodeViewModel n) => n.Type == ProgramTreeItemType.TransitionFolderNode);
 			foreach (RungController rung in transitionPouController.Rungs)
 			{
-				Func<TransitionRungTreeItemViewModel, bool> predicate = null;
-				ProgramTreePresenter.TransitionRungPosition position;
-				position = new ProgramTreePresenter.TransitionRungPosition();
-				position.Index = 0;
-				bool flag;
-				flag = false;
-				while (!flag)
+				TransitionRungPosition position = new TransitionRungPosition();
+				bool isPlaced = false;
+				while (!isPlaced)
 				{
 					IEnumerable<TransitionRungTreeItemViewModel> pouRungs = grafcetTransitionFolderNode.Children.OfType<TransitionRungTreeItemViewModel>();
-					if (predicate == null)
-					{
-						predicate = position.Matches;
-					}
-
-					if (pouRungs.All(predicate))
+					if (pouRungs.All(position.Matches))
 					{
 						if (position.Index < grafcetTransitionFolderNode.Children.Count)
 						{
@@ -113,7 +101,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 							grafcetTransitionFolderNode.Children.Add(new TransitionRungTreeItemViewModel(grafcetTransitionFolderNode, rung, transitionPouController, !base.ApplicationContext.IsConnected));
 						}
 
-						flag = true;
+						isPlaced = true;
 					}
 
 					position.Index++;

@@ -64,8 +64,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.View
                     return null;
                 }
 
-                var analogIoViewModel = (AnalogIOViewModel)(object)SelectedItem;
-                return ((BasePlcObject)analogIoViewModel.Source).Address;
+                return ((BasePlcObject)SelectedItem.Source).Address;
             }
         }
 
