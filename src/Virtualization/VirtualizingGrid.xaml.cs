@@ -51,44 +51,44 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
     /// Defaults to Vertical. A change resets all children, because the orientation decides whether
     /// rows or columns are used and sets every Grid.Row and Grid.Column value.
     /// </summary>
-    public static readonly DependencyProperty OrientationProperty = DependencyProperty.Register("Orientation", typeof (Orientation), typeof (VirtualizingGrid), (PropertyMetadata) new UIPropertyMetadata((object) Orientation.Vertical, (PropertyChangedCallback) ((sender, e) => ((VirtualizingGrid) sender).OnOrientationChanged())));
+    public static readonly DependencyProperty OrientationProperty = DependencyProperty.Register("Orientation", typeof (Orientation), typeof (VirtualizingGrid), new UIPropertyMetadata(Orientation.Vertical, (sender, e) => ((VirtualizingGrid) sender).OnOrientationChanged()));
     /// <summary>
     /// Any IList is accepted, but only an INotifyCollectionChanged source gets incremental updates;
     /// for any other list, only assigning a new list rebuilds the grid.
     /// </summary>
-    public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof (IList), typeof (VirtualizingGrid), (PropertyMetadata) new UIPropertyMetadata((PropertyChangedCallback) ((sender, e) => ((VirtualizingGrid) sender).OnDataSourceChanged(e))));
+    public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof (IList), typeof (VirtualizingGrid), new UIPropertyMetadata((sender, e) => ((VirtualizingGrid) sender).OnDataSourceChanged(e)));
     /// <summary>
     /// Template for real children. Its root must be a FrameworkElement, and a template with no
     /// content throws as soon as it is assigned.
     /// </summary>
-    public static readonly DependencyProperty ItemTemplateProperty = DependencyProperty.Register("ItemTemplate", typeof (DataTemplate), typeof (VirtualizingGrid), (PropertyMetadata) new UIPropertyMetadata((PropertyChangedCallback) ((sender, e) => ((VirtualizingGrid) sender).OnItemTemplateChanged())));
+    public static readonly DependencyProperty ItemTemplateProperty = DependencyProperty.Register("ItemTemplate", typeof (DataTemplate), typeof (VirtualizingGrid), new UIPropertyMetadata((sender, e) => ((VirtualizingGrid) sender).OnItemTemplateChanged()));
     /// <summary>
     /// Template for placeholders used during scrolling. Its root only has to be a UIElement.
     /// </summary>
-    public static readonly DependencyProperty LowCostItemTemplateProperty = DependencyProperty.Register("LowCostItemTemplate", typeof (DataTemplate), typeof (VirtualizingGrid), (PropertyMetadata) new UIPropertyMetadata((PropertyChangedCallback) ((sender, e) => ((VirtualizingGrid) sender).OnLowCostItemTemplateChanged())));
+    public static readonly DependencyProperty LowCostItemTemplateProperty = DependencyProperty.Register("LowCostItemTemplate", typeof (DataTemplate), typeof (VirtualizingGrid), new UIPropertyMetadata((sender, e) => ((VirtualizingGrid) sender).OnLowCostItemTemplateChanged()));
     /// <summary>
     /// Binds two-way by default. A non-null value scrolls the viewport to the item unless tracking
     /// is switched off.
     /// </summary>
-    public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register("SelectedItem", typeof (object), typeof (VirtualizingGrid), (PropertyMetadata) new FrameworkPropertyMetadata((PropertyChangedCallback) ((sender, e) => VirtualizingGrid.OnSelectedItemChanged(sender, e))) { BindsTwoWayByDefault = true });
-    public static readonly DependencyProperty SelectedItemsProperty = DependencyProperty.Register("SelectedItems", typeof (IList), typeof (VirtualizingGrid), (PropertyMetadata) new FrameworkPropertyMetadata());
+    public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register("SelectedItem", typeof (object), typeof (VirtualizingGrid), new FrameworkPropertyMetadata((sender, e) => VirtualizingGrid.OnSelectedItemChanged(sender, e)) { BindsTwoWayByDefault = true });
+    public static readonly DependencyProperty SelectedItemsProperty = DependencyProperty.Register("SelectedItems", typeof (IList), typeof (VirtualizingGrid), new FrameworkPropertyMetadata());
     /// <summary>
     /// One main-axis length per item, in the same order as ItemsSource. Virtualization is on only
     /// when this and ViewportMonitor are both set.
     /// </summary>
-    public static readonly DependencyProperty ItemSizesProperty = DependencyProperty.Register("ItemSizes", typeof (IList<double>), typeof (VirtualizingGrid), (PropertyMetadata) new UIPropertyMetadata((PropertyChangedCallback) ((sender, e) => ((VirtualizingGrid) sender).OnItemSizesChanged(e))));
-    public static readonly DependencyProperty ViewportMonitorProperty = DependencyProperty.Register("ViewportMonitor", typeof (IViewportMonitor), typeof (VirtualizingGrid), (PropertyMetadata) new UIPropertyMetadata(null, (PropertyChangedCallback) ((sender, e) => ((VirtualizingGrid) sender).OnViewportMonitorChanged(e))));
+    public static readonly DependencyProperty ItemSizesProperty = DependencyProperty.Register("ItemSizes", typeof (IList<double>), typeof (VirtualizingGrid), new UIPropertyMetadata((sender, e) => ((VirtualizingGrid) sender).OnItemSizesChanged(e)));
+    public static readonly DependencyProperty ViewportMonitorProperty = DependencyProperty.Register("ViewportMonitor", typeof (IViewportMonitor), typeof (VirtualizingGrid), new UIPropertyMetadata(null, (sender, e) => ((VirtualizingGrid) sender).OnViewportMonitorChanged(e)));
     /// <summary>
     /// Selects the click path in ChildMouseLeftButtonDown: InstructionLine only checks the parent
     /// rung, while Generic performs rung selection.
     /// </summary>
-    public static readonly DependencyProperty VirtualizedElementTypeProperty = DependencyProperty.Register("VirtualizedElementType", typeof (VirtualizableElement), typeof (VirtualizingGrid), (PropertyMetadata) new UIPropertyMetadata(VirtualizableElement.Generic));
+    public static readonly DependencyProperty VirtualizedElementTypeProperty = DependencyProperty.Register("VirtualizedElementType", typeof (VirtualizableElement), typeof (VirtualizingGrid), new UIPropertyMetadata(VirtualizableElement.Generic));
     /// <summary>
     /// Private attached flag that separates placeholders from real children in the index maps and
     /// in RefreshVirtualizedChildren.
     /// </summary>
-    private static readonly DependencyProperty IsLowCostProperty = DependencyProperty.RegisterAttached("IsLowCost", typeof (bool), typeof (VirtualizingGrid), (PropertyMetadata) new UIPropertyMetadata(false));
-    private static readonly DependencyProperty UseUiElementBufferProperty = DependencyProperty.RegisterAttached("UseUiElementBuffer", typeof (bool), typeof (VirtualizingGrid), (PropertyMetadata) new UIPropertyMetadata(false));
+    private static readonly DependencyProperty IsLowCostProperty = DependencyProperty.RegisterAttached("IsLowCost", typeof (bool), typeof (VirtualizingGrid), new UIPropertyMetadata(false));
+    private static readonly DependencyProperty UseUiElementBufferProperty = DependencyProperty.RegisterAttached("UseUiElementBuffer", typeof (bool), typeof (VirtualizingGrid), new UIPropertyMetadata(false));
     /// <summary>
     /// Inclusive range of indices that should have real children. A value of -1 in both means
     /// nothing is visible or there are no items. Without virtualization the range is 0..Count-1.
@@ -113,7 +113,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       }
       set
       {
-        this.SetValue(OrientationProperty, (object) value);
+        this.SetValue(OrientationProperty, value);
       }
     }
 
@@ -125,7 +125,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       }
       set
       {
-        this.SetValue(ItemsSourceProperty, (object) value);
+        this.SetValue(ItemsSourceProperty, value);
       }
     }
 
@@ -137,7 +137,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       }
       set
       {
-        this.SetValue(ItemTemplateProperty, (object) value);
+        this.SetValue(ItemTemplateProperty, value);
       }
     }
 
@@ -149,7 +149,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       }
       set
       {
-        this.SetValue(LowCostItemTemplateProperty, (object) value);
+        this.SetValue(LowCostItemTemplateProperty, value);
       }
     }
 
@@ -173,7 +173,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       }
       set
       {
-        this.SetValue(SelectedItemsProperty, (object) value);
+        this.SetValue(SelectedItemsProperty, value);
       }
     }
 
@@ -185,7 +185,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       }
       set
       {
-        this.SetValue(ItemSizesProperty, (object) value);
+        this.SetValue(ItemSizesProperty, value);
       }
     }
 
@@ -197,7 +197,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       }
       set
       {
-        this.SetValue(ViewportMonitorProperty, (object) value);
+        this.SetValue(ViewportMonitorProperty, value);
       }
     }
 
@@ -209,7 +209,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       }
       set
       {
-        this.SetValue(VirtualizedElementTypeProperty, (object) value);
+        this.SetValue(VirtualizedElementTypeProperty, value);
       }
     }
 
@@ -231,7 +231,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       }
       set
       {
-        this.SetValue(UseUiElementBufferProperty, (object) value);
+        this.SetValue(UseUiElementBufferProperty, value);
       }
     }
 
@@ -295,7 +295,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       {
         if (this.PART_Grid != null)
           return this.PART_Grid.Children.Cast<FrameworkElement>();
-        return (IEnumerable<FrameworkElement>) null;
+        return null;
       }
     }
 
@@ -348,12 +348,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
     {
       INotifyCollectionChanged oldCollection = e.OldValue as INotifyCollectionChanged;
       if (oldCollection != null)
-        oldCollection.CollectionChanged -= new NotifyCollectionChangedEventHandler(this.OnDataSourceContentChanged);
+        oldCollection.CollectionChanged -= this.OnDataSourceContentChanged;
       INotifyCollectionChanged newCollection = e.NewValue as INotifyCollectionChanged;
       if (newCollection != null)
-        newCollection.CollectionChanged += new NotifyCollectionChangedEventHandler(this.OnDataSourceContentChanged);
+        newCollection.CollectionChanged += this.OnDataSourceContentChanged;
       this.ResetChildren();
-      this.SelectedItem = (object) null;
+      this.SelectedItem = null;
       this.OnItemsSourceChanged();
     }
 
@@ -362,7 +362,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       EventHandler<EventArgs> itemsSourceChanged = this.ItemsSourceChanged;
       if (itemsSourceChanged == null)
         return;
-      itemsSourceChanged((object) this, EventArgs.Empty);
+      itemsSourceChanged(this, EventArgs.Empty);
     }
 
     /// <summary>
@@ -502,14 +502,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       IViewportMonitor oldMonitor = e.OldValue as IViewportMonitor;
       if (oldMonitor != null)
       {
-        oldMonitor.ViewportChangedFinal -= new EventHandler(this.OnViewportChangedFinal);
-        oldMonitor.ViewportChangedIntermediate -= new EventHandler(this.OnViewportChangedIntermediate);
+        oldMonitor.ViewportChangedFinal -= this.OnViewportChangedFinal;
+        oldMonitor.ViewportChangedIntermediate -= this.OnViewportChangedIntermediate;
       }
       IViewportMonitor newMonitor = e.NewValue as IViewportMonitor;
       if (newMonitor != null)
       {
-        newMonitor.ViewportChangedFinal += new EventHandler(this.OnViewportChangedFinal);
-        newMonitor.ViewportChangedIntermediate += new EventHandler(this.OnViewportChangedIntermediate);
+        newMonitor.ViewportChangedFinal += this.OnViewportChangedFinal;
+        newMonitor.ViewportChangedIntermediate += this.OnViewportChangedIntermediate;
       }
       this.ResetChildren();
     }
@@ -562,12 +562,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       bool mustReset = false;
       INotifyCollectionChanged oldSizes = e.OldValue as INotifyCollectionChanged;
       if (oldSizes != null)
-        oldSizes.CollectionChanged -= new NotifyCollectionChangedEventHandler(this.OnItemSizesContentChanged);
+        oldSizes.CollectionChanged -= this.OnItemSizesContentChanged;
       else
         mustReset = true;
       INotifyCollectionChanged newSizes = e.NewValue as INotifyCollectionChanged;
       if (newSizes != null)
-        newSizes.CollectionChanged += new NotifyCollectionChangedEventHandler(this.OnItemSizesContentChanged);
+        newSizes.CollectionChanged += this.OnItemSizesContentChanged;
       else
         mustReset = true;
       if (mustReset)
@@ -627,7 +627,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       EventHandler<EventArgs> visualChanged = this.VisualChanged;
       if (visualChanged == null)
         return;
-      visualChanged((object) this, EventArgs.Empty);
+      visualChanged(this, EventArgs.Empty);
     }
 
     public VirtualizingGrid()
@@ -635,8 +635,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       this.InitializeComponent();
       // Unloaded is the only place where the subscriptions to the sources and the monitor are
       // dropped.
-      this.Unloaded += new RoutedEventHandler(this.OnUnloaded);
-      this.Loaded += new RoutedEventHandler(this.OnLoaded);
+      this.Unloaded += this.OnUnloaded;
+      this.Loaded += this.OnLoaded;
     }
 
     /// <summary>
@@ -650,11 +650,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       this._isUnloaded = false;
       INotifyCollectionChanged itemsSource = this.ItemsSource as INotifyCollectionChanged;
       if (itemsSource != null)
-        itemsSource.CollectionChanged += new NotifyCollectionChangedEventHandler(this.OnDataSourceContentChanged);
+        itemsSource.CollectionChanged += this.OnDataSourceContentChanged;
       if (this.ViewportMonitor != null)
       {
-        this.ViewportMonitor.ViewportChangedFinal += new EventHandler(this.OnViewportChangedFinal);
-        this.ViewportMonitor.ViewportChangedIntermediate += new EventHandler(this.OnViewportChangedIntermediate);
+        this.ViewportMonitor.ViewportChangedFinal += this.OnViewportChangedFinal;
+        this.ViewportMonitor.ViewportChangedIntermediate += this.OnViewportChangedIntermediate;
       }
       BindingExpression itemSizes = BindingOperations.GetBindingExpression(this, ItemSizesProperty);
       if (itemSizes != null)
@@ -675,20 +675,20 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       {
         INotifyCollectionChanged itemSizes = this.ItemSizes as INotifyCollectionChanged;
         if (itemSizes != null)
-          itemSizes.CollectionChanged -= new NotifyCollectionChangedEventHandler(this.OnItemSizesContentChanged);
+          itemSizes.CollectionChanged -= this.OnItemSizesContentChanged;
         this.SetCurrentValue(ItemSizesProperty, null);
       }
       if (this.ViewportMonitor != null)
       {
-        this.ViewportMonitor.ViewportChangedFinal -= new EventHandler(this.OnViewportChangedFinal);
-        this.ViewportMonitor.ViewportChangedIntermediate -= new EventHandler(this.OnViewportChangedIntermediate);
+        this.ViewportMonitor.ViewportChangedFinal -= this.OnViewportChangedFinal;
+        this.ViewportMonitor.ViewportChangedIntermediate -= this.OnViewportChangedIntermediate;
       }
       if (this.ItemsSource == null)
         return;
       INotifyCollectionChanged itemsSource = this.ItemsSource as INotifyCollectionChanged;
       if (itemsSource == null)
         return;
-      itemsSource.CollectionChanged -= new NotifyCollectionChangedEventHandler(this.OnDataSourceContentChanged);
+      itemsSource.CollectionChanged -= this.OnDataSourceContentChanged;
     }
 
     /// <summary>
@@ -699,12 +699,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
     {
       EventHandler<EventArgs> childrenResetting = this.ChildrenResetting;
       if (childrenResetting != null)
-        childrenResetting((object) this, new EventArgs());
+        childrenResetting(this, new EventArgs());
       this.PART_Grid.ColumnDefinitions.Clear();
       this.PART_Grid.RowDefinitions.Clear();
       // Children are liberated without being removed while the collection is enumerated, and Clear
       // then removes them all at once.
-      foreach (UIElement uiElement in (UIElementCollection) this.PART_Grid.Children)
+      foreach (UIElement uiElement in this.PART_Grid.Children)
         this.LiberateChild((FrameworkElement) uiElement, false);
       this.PART_Grid.Children.Clear();
       // The viewport is moved back to its start before the new bounds are read from it.
@@ -726,7 +726,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       EventHandler<ChildrenResettedEventArgs> childrenResetted = this.ChildrenResetted;
       if (childrenResetted == null)
         return;
-      childrenResetted((object) this, new ChildrenResettedEventArgs(this.CanSpawnChildren));
+      childrenResetted(this, new ChildrenResettedEventArgs(this.CanSpawnChildren));
     }
 
     /// <summary>
@@ -736,7 +736,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
     private void SpawnNonVirtualizedChildren()
     {
       int index = 0;
-      foreach (object dataItem in (IEnumerable) this.ItemsSource)
+      foreach (object dataItem in this.ItemsSource)
       {
         if (this.Orientation == Orientation.Horizontal)
         {
@@ -759,15 +759,15 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
     {
       FrameworkElement frameworkElement = this.ItemTemplate.LoadContent() as FrameworkElement;
       if (frameworkElement == null)
-        throw new InvalidOperationException(string.Format((IFormatProvider) CultureInfo.InvariantCulture, JaldeMex.Automation.SoMachineBasic.UI.Controls.Resources.NonLocalizedExceptions.TemplateIsNotValidType, new object[3]
+        throw new InvalidOperationException(string.Format(CultureInfo.InvariantCulture, JaldeMex.Automation.SoMachineBasic.UI.Controls.Resources.NonLocalizedExceptions.TemplateIsNotValidType, new object[3]
         {
-          (object) "ItemTemplate",
-          (object) this.ItemTemplate.LoadContent().GetType().FullName,
-          (object) typeof (FrameworkElement).FullName
+          "ItemTemplate",
+          this.ItemTemplate.LoadContent().GetType().FullName,
+          typeof (FrameworkElement).FullName
         }));
       EventHandler<ChildInOutEventArgs> childCreated = this.ChildCreated;
       if (childCreated != null)
-        childCreated((object) this, new ChildInOutEventArgs(frameworkElement));
+        childCreated(this, new ChildInOutEventArgs(frameworkElement));
       return frameworkElement;
     }
 
@@ -777,14 +777,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
     /// </summary>
     private void LiberateChild(FrameworkElement child, bool removeFromVisualTree)
     {
-      child.MouseLeftButtonDown -= new MouseButtonEventHandler(this.ChildMouseLeftButtonDown);
-      child.PreviewMouseRightButtonDown -= new MouseButtonEventHandler(this.ChildPreviewMouseRightButtonDown);
+      child.MouseLeftButtonDown -= this.ChildMouseLeftButtonDown;
+      child.PreviewMouseRightButtonDown -= this.ChildPreviewMouseRightButtonDown;
       if (removeFromVisualTree)
-        this.PART_Grid.Children.Remove((UIElement) child);
+        this.PART_Grid.Children.Remove(child);
       EventHandler<ChildInOutEventArgs> childLiberated = this.ChildLiberated;
       if (childLiberated == null)
         return;
-      childLiberated((object) this, new ChildInOutEventArgs(child));
+      childLiberated(this, new ChildInOutEventArgs(child));
     }
 
     /// <summary>
@@ -794,18 +794,18 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
     private void AssignChild(FrameworkElement child, object dataItem, int index)
     {
       child.DataContext = dataItem;
-      child.MouseLeftButtonDown += new MouseButtonEventHandler(this.ChildMouseLeftButtonDown);
-      child.PreviewMouseRightButtonDown += new MouseButtonEventHandler(this.ChildPreviewMouseRightButtonDown);
+      child.MouseLeftButtonDown += this.ChildMouseLeftButtonDown;
+      child.PreviewMouseRightButtonDown += this.ChildPreviewMouseRightButtonDown;
       child.SetValue(Grid.RowSpanProperty, 1);
       child.SetValue(Grid.ColumnSpanProperty, 1);
       this.SetIndex(child, index);
       if (this.BuildIndexesToChildren().ContainsKey(index))
         this.PART_Grid.Children.RemoveAt(index);
-      this.PART_Grid.Children.Add((UIElement) child);
+      this.PART_Grid.Children.Add(child);
       EventHandler<ChildAssignedEventArgs> childAssigned = this.ChildAssigned;
       if (childAssigned == null)
         return;
-      childAssigned((object) this, new ChildAssignedEventArgs(child, dataItem, index));
+      childAssigned(this, new ChildAssignedEventArgs(child, dataItem, index));
     }
 
     /// <summary>
@@ -834,7 +834,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
     private void SpawnVirtualizedChildren()
     {
       int index = 0;
-      foreach (object dataItem in (IEnumerable) this.ItemsSource)
+      foreach (object dataItem in this.ItemsSource)
       {
         if (this.Orientation == Orientation.Horizontal)
         {
@@ -863,11 +863,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
     {
       UIElement uiElement = this.LowCostItemTemplate.LoadContent() as UIElement;
       if (uiElement == null)
-        throw new InvalidOperationException(string.Format((IFormatProvider) CultureInfo.InvariantCulture, JaldeMex.Automation.SoMachineBasic.UI.Controls.Resources.NonLocalizedExceptions.TemplateIsNotValidType, new object[3]
+        throw new InvalidOperationException(string.Format(CultureInfo.InvariantCulture, JaldeMex.Automation.SoMachineBasic.UI.Controls.Resources.NonLocalizedExceptions.TemplateIsNotValidType, new object[3]
         {
-          (object) "LowCostItemTemplate",
-          (object) this.LowCostItemTemplate.LoadContent().GetType().FullName,
-          (object) typeof (UIElement).FullName
+          "LowCostItemTemplate",
+          this.LowCostItemTemplate.LoadContent().GetType().FullName,
+          typeof (UIElement).FullName
         }));
       VirtualizingGrid.MarkLowCost(uiElement);
       uiElement.SetValue(Grid.RowSpanProperty, 1);
@@ -899,7 +899,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       // When nothing is visible, the existing children and placeholders are left untouched.
       if (this._lastRenderedIndex < 0)
         return;
-      List<FrameworkElement> outOfBoundsChildren = children.Where<KeyValuePair<int, FrameworkElement>>((Func<KeyValuePair<int, FrameworkElement>, bool>) (child => child.Key < this._firstRenderedIndex || child.Key > this._lastRenderedIndex)).Select<KeyValuePair<int, FrameworkElement>, FrameworkElement>((Func<KeyValuePair<int, FrameworkElement>, FrameworkElement>) (child => child.Value)).ToList<FrameworkElement>();
+      List<FrameworkElement> outOfBoundsChildren = children.Where(child => child.Key < this._firstRenderedIndex || child.Key > this._lastRenderedIndex).Select(child => child.Value).ToList();
       if (this.UseUiElementBuffer)
       {
         // Only the excess over the limit is liberated, farthest from the visible range first.
@@ -907,8 +907,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
         // (distance 30) goes before one at 50 (distance 5).
         if (outOfBoundsChildren.Count > MaxUiElementLoaded)
         {
-          IEnumerable<KeyValuePair<int, FrameworkElement>> childrenBefore = children.Where<KeyValuePair<int, FrameworkElement>>((Func<KeyValuePair<int, FrameworkElement>, bool>) (child => child.Key < this._firstRenderedIndex));
-          IEnumerable<KeyValuePair<int, FrameworkElement>> childrenAfter = children.Where<KeyValuePair<int, FrameworkElement>>((Func<KeyValuePair<int, FrameworkElement>, bool>) (child => child.Key > this._lastRenderedIndex));
+          IEnumerable<KeyValuePair<int, FrameworkElement>> childrenBefore = children.Where(child => child.Key < this._firstRenderedIndex);
+          IEnumerable<KeyValuePair<int, FrameworkElement>> childrenAfter = children.Where(child => child.Key > this._lastRenderedIndex);
           Dictionary<FrameworkElement, int> distances = new Dictionary<FrameworkElement, int>();
           foreach (KeyValuePair<int, FrameworkElement> keyValuePair in childrenBefore)
           {
@@ -920,7 +920,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
             int distance = keyValuePair.Key - this._lastRenderedIndex;
             distances.Add(keyValuePair.Value, distance);
           }
-          List<FrameworkElement> farthestFirst = distances.OrderByDescending<KeyValuePair<FrameworkElement, int>, int>((Func<KeyValuePair<FrameworkElement, int>, int>) (e => e.Value)).Select<KeyValuePair<FrameworkElement, int>, FrameworkElement>((Func<KeyValuePair<FrameworkElement, int>, FrameworkElement>) (e => e.Key)).ToList<FrameworkElement>();
+          List<FrameworkElement> farthestFirst = distances.OrderByDescending(e => e.Value).Select(e => e.Key).ToList();
           int excessCount = outOfBoundsChildren.Count - MaxUiElementLoaded;
           for (int index = 0; index < excessCount; ++index)
           {
@@ -948,7 +948,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       // Placeholders are collected into a list first and removed afterwards, outside the
       // enumeration of the children collection.
       List<UIElement> lowCostChildren = new List<UIElement>();
-      foreach (UIElement uiElement in (UIElementCollection) this.PART_Grid.Children)
+      foreach (UIElement uiElement in this.PART_Grid.Children)
       {
         if (VirtualizingGrid.GetIsLowCost(uiElement))
           lowCostChildren.Add(uiElement);
@@ -992,7 +992,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
     private Dictionary<int, FrameworkElement> BuildIndexesToChildren()
     {
       Dictionary<int, FrameworkElement> children = new Dictionary<int, FrameworkElement>();
-      foreach (UIElement uiElement in (UIElementCollection) this.PART_Grid.Children)
+      foreach (UIElement uiElement in this.PART_Grid.Children)
       {
         FrameworkElement frameworkElement = uiElement as FrameworkElement;
         if (frameworkElement != null && !VirtualizingGrid.GetIsLowCost(uiElement))
@@ -1011,7 +1011,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
     private Dictionary<int, UIElement> BuildIndexesToLowCostChildren()
     {
       Dictionary<int, UIElement> lowCostChildren = new Dictionary<int, UIElement>();
-      foreach (UIElement obj in (UIElementCollection) this.PART_Grid.Children)
+      foreach (UIElement obj in this.PART_Grid.Children)
       {
         if (VirtualizingGrid.GetIsLowCost(obj))
         {
@@ -1045,7 +1045,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       {
         if (this.ItemSizes != null)
         {
-          foreach (double size in (IEnumerable<double>) this.ItemSizes)
+          foreach (double size in this.ItemSizes)
           {
             if (index >= this.PART_Grid.ColumnDefinitions.Count)
               break;
@@ -1065,7 +1065,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
       {
         if (this.ItemSizes != null)
         {
-          foreach (double size in (IEnumerable<double>) this.ItemSizes)
+          foreach (double size in this.ItemSizes)
           {
             if (index >= this.PART_Grid.RowDefinitions.Count)
               break;
@@ -1173,7 +1173,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
         {
           RungController parentRung = dataContext.ParentRung;
           RungController selectedRungController = ServiceLocator.Current.GetInstance<IProgramWorkspaceController>().GetSelectedRungController();
-          if (parentRung != null && selectedRungController != null && ((JaldeMex.Automation.SoMachineBasic.Entities.EntityId) parentRung.Entity).Id == ((JaldeMex.Automation.SoMachineBasic.Entities.EntityId) selectedRungController.Entity).Id)
+          if (parentRung != null && selectedRungController != null && parentRung.Entity.Id == selectedRungController.Entity.Id)
             e.Handled = true;
         }
       }
@@ -1220,7 +1220,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
                     return !ladderController.SelectedRungs.Contains(r);
                   return false;
                 };
-                selectedRungs.AddRange<RungController>(rungs.Where<RungController>(predicate).OrderBy<RungController, int>(r => r.Entity.RungIndex));
+                selectedRungs.AddRange(rungs.Where(predicate).OrderBy(r => r.Entity.RungIndex));
               }
               else
               {
@@ -1235,7 +1235,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
                     return !ladderController.SelectedRungs.Contains(r);
                   return false;
                 };
-                selectedRungs.AddRange<RungController>(rungs.Where<RungController>(predicate).OrderByDescending<RungController, int>(r => r.Entity.RungIndex));
+                selectedRungs.AddRange(rungs.Where(predicate).OrderByDescending(r => r.Entity.RungIndex));
               }
               PresenterHelper.Publish<ProgramTreeShiftSelectionEvent, ProgramTreeShiftSelectionEventArgs>(new ProgramTreeShiftSelectionEventArgs()
               {
