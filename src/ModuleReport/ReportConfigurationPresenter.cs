@@ -99,11 +99,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
                             if (_printOnlyUsedData != subReport.DataSelection.UsedOnlyByDefault)
                             {
                                 // The field is written directly, so no configuration entry is
-                                // created; the notification makes the view re-read the getter,
-                                // which still prefers a saved entry.
+                                // created.
                                 _printOnlyUsedData = subReport.DataSelection.UsedOnlyByDefault;
-                                RaisePropertyChanged("PrintOnlyUsedData");
                             }
+
+                            // The view re-reads the getter, which prefers this section's saved
+                            // entry, whether or not the default changed.
+                            RaisePropertyChanged("PrintOnlyUsedData");
 
                         }
                         else if (subReport.ParameterBool != null)
@@ -119,6 +121,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
                             // kept in the entry's PrintOnlyUsedData slot, the same slot the
                             // data-selection option uses.
                             ParameterBoolValue = (subReportConfiguration != null) ? subReportConfiguration.PrintOnlyUsedData : _parameterBoolDefaultValue;
+                            // The setter raises nothing when the entry already holds the value,
+                            // so the view is told of the newly selected section's value here.
+                            RaisePropertyChanged("ParameterBoolValue");
                         }
                     }
                     // SelectedReportId has no setter, so its dependents are notified here.

@@ -1243,10 +1243,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
                 RemoveCollectionChanged = false,
                 IlLadderController = ladderController
               });
-              // The clicked rung itself is selected last, through the controller, after the range
-              // before it has been added.
-              ladderController.SelectRung(dataContext, false, true);
             }
+            // The clicked rung itself is selected last, through the controller, after the range
+            // before it has been added (alone when no rung was selected).
+            ladderController.SelectRung(dataContext, false, true);
           }
           else
           {

@@ -25,9 +25,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEdit
                 case AlignmentType.Center:
                     return TextAlignment.Center;
                 case AlignmentType.Left:
-                    return TextAlignment.Right;
-                case AlignmentType.Right:
                     return TextAlignment.Left;
+                case AlignmentType.Right:
+                    return TextAlignment.Right;
                 // Any value without its own case falls back to Left.
                 default:
                     return TextAlignment.Left;

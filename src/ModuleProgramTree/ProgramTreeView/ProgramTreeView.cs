@@ -29,7 +29,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
            DependencyProperty.Register("IsSelectionUnique",
            typeof(bool),
            typeof(ProgramTreeView),
-           new FrameworkPropertyMetadata(true));
+           new FrameworkPropertyMetadata(true, new PropertyChangedCallback(OnIsSelectionUniqueChanged)));
       #endregion
 
       #region Static Constructor
@@ -149,6 +149,15 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                programTreeView.ItemsSource = programTreeView._treeViewModel.Items;
                programTreeView.TreeDataSource.CollectionChanged += programTreeView.OnTreeDataSourceCollectionChanged;
             }
+         }
+      }
+
+      private static void OnIsSelectionUniqueChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
+      {
+         ProgramTreeView programTreeView = dependencyObject as ProgramTreeView;
+         if (programTreeView != null && programTreeView._treeViewModel != null)
+         {
+            programTreeView._treeViewModel.IsSelectionUnique = (bool)dependencyPropertyChangedEventArgs.NewValue;
          }
       }
 

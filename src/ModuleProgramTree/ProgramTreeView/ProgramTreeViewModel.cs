@@ -12,7 +12,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
         #region Private members
 
         private readonly ObservableCollection<ITreeNodeViewModel> _items;
-        private readonly bool _isSelectionUnique;
+        private bool _isSelectionUnique;
 
         #endregion
 
@@ -24,6 +24,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
             {
                 return _items;
             }
+        }
+
+        public bool IsSelectionUnique
+        {
+            get { return _isSelectionUnique; }
+            set { _isSelectionUnique = value; }
         }
         #endregion
         #region Constructors

@@ -224,17 +224,17 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
       private void ExitEditionMode(bool commitValue)
       {
-         // Clearing EditionMode fires OnEditionModePropertyChanged, which calls this method again
-         // with commitValue true. That nested call finds _isAlreadyExited false and does the
-         // switch, so the outer call skips the block.
-         if (EditionMode)
-         {
-            EditionMode = false;
-         }
          if (!_isAlreadyExited)
          {
             _isAlreadyExited = true;
             _isAlreadyEntered = false;
+            // Clearing EditionMode fires OnEditionModePropertyChanged, which calls this method
+            // again with commitValue true; that nested call finds _isAlreadyExited set and skips,
+            // so Escape keeps discarding the edit.
+            if (EditionMode)
+            {
+               EditionMode = false;
+            }
             tbk.Visibility = Visibility.Visible;
             tbx.Visibility = Visibility.Collapsed;
             hintTbk.Visibility = Visibility.Collapsed;
